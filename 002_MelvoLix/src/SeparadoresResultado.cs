@@ -1,0 +1,19 @@
+namespace MelvoLix
+{
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Description holds the literal separator character.
+    /// </summary>
+    public enum SeparadoresResultado
+    {
+        [Description("|")]
+        Pipe,
+
+        [Description(";")]
+        PontoVirgula,
+
+        [Description(",")]
+        Virgula
+    }
+}

@@ -1,0 +1,13 @@
+namespace Consumer.Logs.LogProvider
+{
+    /// <summary>
+    /// Outcome of provider maintenance; None is the default value when no status was set.
+    /// </summary>
+    public enum ProviderStatusOptions
+    {
+        None,
+        Success,
+        PreparationError,
+        ClearError,
+    }
+}

@@ -1,0 +1,31 @@
+namespace CALVONO.Common
+{
+    public enum AcessoRemotoDisponibilidade
+    {
+        Plantao = 0,
+        Normal = 1,
+        Indisponivel = 2
+    }
+
+    public enum FuncoesColaborador
+    {
+        Supervisor = 1,
+        Atendente = 2,
+        Entregador = 3
+    }
+
+    /// <summary>
+    /// Local shows as "Default".
+    /// </summary>
+    public enum TipoLogin
+    {
+        [System.ComponentModel.Description("Default")]
+        Local = 0,
+
+        [System.ComponentModel.Description("Facebook")]
+        Facebook = 1,
+
+        [System.ComponentModel.Description("Google")]
+        Google = 2
+    }
+}

@@ -1,0 +1,144 @@
+using System.ComponentModel;
+
+namespace CALVONO.Common
+{
+    /***********************
+    CSE-Entrega
+    ************************/
+    public enum MeioPagamentoFiscal : short
+    {
+        [Description("Dinheiro")]
+        Dinheiro = 1,
+
+        [Description("Cheque")]
+        Cheque = 2,
+
+        [Description("Cartão de Crédito")]
+        CartaoCredito = 3,
+
+        [Description("Cartão de Débito")]
+        CartaoDebito = 4,
+
+        [Description("Crédito Loja")]
+        CreditoLoja = 5,
+
+        [Description("Vale Alimentação")]
+        ValeAlimentacao = 10,
+
+        [Description("Vale Refeição")]
+        ValeRefeicao = 11,
+
+        [Description("Vale Presente")]
+        ValePresente = 12,
+
+        [Description("Vale Combustível")]
+        ValeCombustivel = 13,
+
+        [Description("Depósito Bancário")]
+        DepositoBancario = 16,
+
+        [Description("Pix")]
+        PagamentoInstantaneoPix = 17,
+
+        [Description("Transferência bancária, Carteira Digital")]
+        TransferenciaBancaria = 18,
+
+        [Description("Programa de fidelidade, Cashback, Crédito Virtual")]
+        ProgramaFidelidade = 19,
+
+        [Description("Sem pagamento")]
+        SemPagamento = 90,
+
+        [Description("Outros")]
+        Outros = 99
+    }
+
+    /***********************
+    CSE-Delivery
+    ************************/
+    public enum EntregaTipos : short
+    {
+        [Description("Entregar no endereço")]
+        DeliveryEntregarNoEndereco = 1,
+        [Description("Retirar no local")]
+        RetirarNoLocal = 2,
+        [Description("Consumir no local")]
+        ConsumirNoLocal = 3
+    }
+
+    /***********************
+    EMP-EmpresaEmpresaUsuarioDesmanche
+    ************************/
+    public enum PlataformaVendaProdutos
+    {
+        QualquerUma = 0,
+        DesktopPdv = 1,
+        ComandaMobile = 2,
+        CardapioDigital = 3,
+        Online = 4,
+        Totem = 5
+    }
+
+    /// <summary>
+    /// Descriptions are one-letter codes, not captions.
+    /// </summary>
+    public enum OpcoesOrdenacaoProduto
+    {
+        [Description("A")]
+        Alfabetica = 0,
+        [Description("M")]
+        Manual = 1
+    }
+
+    public enum VersoesSistema
+    {
+        ConsumerRede = 1,
+        Consumer1Computador = 2
+    }
+
+    /// <summary>
+    /// Descriptions are user-facing captions.
+    /// </summary>
+    public enum StatusOptions
+    {
+        [Description("Informação")]
+        Info = 0,
+        [Description("Sucesso")]
+        Success = 1,
+        [Description("Erro")]
+        Error = 2
+    }
+
+    /***********
+     * FORMAS PAGAMENTO
+     **********/
+    public enum FormasPagamento : short
+    {
+        Dinheiro = 1,
+        Cheque = 2,
+        CartaoCredito = 3,
+        CartaoDebito = 4,
+        CreditoLoja = 5,
+        ValeAlimentacao = 10,
+        ValeRefeicao = 11,
+        ValePresente = 12,
+        ValeCombustivel = 13,
+        CieloOnline = 15,
+        iFoodOnline = 14,
+        PagSeguroOnline = 16,
+        DepositoBancario = 17,
+        PixPagtoInstantaneo = 18,
+        TransferenciaBancaria = 19,
+        ProgramaFidelidade = 20,
+        PixOnline = 21,
+        Outros = 99,
+    }
+
+    /***************
+     * CREDENCIADORAS CARTAO
+     ***************/
+    public enum CredenciadorasCartao : short
+    {
+        Outros = 999,
+    }
+}

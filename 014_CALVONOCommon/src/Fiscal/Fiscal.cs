@@ -1,0 +1,136 @@
+using System.ComponentModel;
+
+namespace CALVONO.Common.Fiscal
+{
+    /***********************
+        NFC-e
+    ************************/
+    public enum VersoesSchemaNFCe
+    {
+        Nenhum = 0,
+        pl_007a = 1,
+        pl_008a = 2,
+        pl_008b = 3,
+        pl_008c = 4,
+        pl_008d = 5,
+        pl_008e = 6,
+        pl_008f = 7,
+        pl_008g = 8,
+        pl_008h = 9,
+        pl_008i = 10,
+        pl_008i1 = 11,
+        pl_009 = 12
+    }
+
+    /***********************
+        NF
+    ************************/
+    public enum ModelosDocFiscal : short
+    {
+        [Description("NF-e emitida em substituição ao modelo 1 ou 1A")]
+        NFe = 55,
+
+        [Description("NFC-e, utilizada nas operações de venda no varejo")]
+        NFCe = 65,
+    }
+
+    public enum TiposDocumentoDestinatario : short
+    {
+        Nenhum = 0,
+        Cpf = 1,
+        Cnpj = 2,
+        IdentificacaoEstrangeira = 3
+    }
+
+    public enum RegimesTributarios : short
+    {
+        SimplesNacional = 1,
+        SimplesNacionalExcessoSublimiteReceitaBruta = 2,
+        RegimeNormal = 3,
+        Mei = 4
+    }
+
+    /// <summary>
+    /// Internal index starting at 0; do not use it as the model number in ModelosDocFiscal.
+    /// </summary>
+    public enum ModelosDocumentoFiscal : short
+    {
+        [Description("NF-e")]
+        NFe = 0,
+
+        [Description("NFC-e")]
+        NFCe = 1,
+
+        [Description("CF-e S@T")]
+        CFeSAT = 2,
+
+        [Description("MF-e S@T")]
+        MFeSAT = 3
+    }
+
+    /// <summary>
+    /// Stored in a byte. Development is 0, so an unset value means the test environment.
+    /// </summary>
+    public enum TiposAmbiente : byte
+    {
+        [Description("Desenvolvimento/Testes")]
+        Desenvolvimento = 0,
+
+        [Description("Produção")]
+        Producao = 1,
+
+        [Description("Homologação")]
+        Homologacao = 2
+    }
+
+    /// <summary>
+    /// Only normal and offline contingency are listed; the numbers are the emission type codes.
+    /// </summary>
+    public enum TiposEmissaoNF : short
+    {
+        [Description("Emissão normal")]
+        Normal = 1,
+
+        [Description("Contingência off-line")]
+        ContingenciaOffline = 9,
+    }
+
+    public enum TiposIntegracaoPagamentoNF : short
+    {
+        [Description("Pagamento integrado com o sistema de automação da empresa (Ex.: equipamento TEF, Comércio Eletrônico)")]
+        Integrado = 1,
+
+        [Description("Pagamento não integrado com o sistema de automação da empresa (Ex.: equipamento POS)")]
+        NaoIntegrado = 2
+    }
+
+    public enum BandeirasOperadora : short
+    {
+        [Description("Outros")]
+        Outros = 99,
+    }
+
+    /// <summary>
+    /// Descriptions are short action codes, not captions.
+    /// </summary>
+    public enum AcoesNF
+    {
+        [Description("ENV")]
+        Enviar = 0,
+
+        [Description("CON")]
+        Consultar = 1,
+
+        [Description("IMP")]
+        Imprimir = 2,
+
+        [Description("CAN")]
+        Cancelar = 3,
+
+        [Description("RES")]
+        Resolver = 4,
+
+        [Description("REENV")]
+        Reenviar = 5
+    }
+}

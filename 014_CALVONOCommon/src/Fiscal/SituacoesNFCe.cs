@@ -1,0 +1,17 @@
+namespace CALVONO.Common.Fiscal
+{
+    /// <summary>
+    /// Shares 999 and 8888 with RetornosStatusSefaz, but other codes differ (Autorizada is 1 here,
+    /// 100 there).
+    /// </summary>
+    public enum SituacoesNFCe : short
+    {
+        Rejeitada = 0,
+        Autorizada = 1,
+        Cancelada = 2,
+        Denegada = 3,
+        ContingenciaOffline = 999,
+        EventoRegistrado = 1000,
+        Indefinida = 8888
+    }
+}

@@ -1,0 +1,11 @@
+using Consumer.Providers.Application.Models;
+
+namespace Consumer.Manager.Provider.Models
+{
+    /// <summary>
+    /// Same shape as GetUpSellOfferResponse.
+    /// </summary>
+    public class GetUpSellOfferBySubscriptionIdResponse : GetUpSellOfferResponse
+    {
+    }
+}

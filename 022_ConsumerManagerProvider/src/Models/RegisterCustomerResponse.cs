@@ -1,0 +1,9 @@
+namespace Consumer.Manager.Provider.Models
+{
+    /// <summary>
+    /// Same shape as CustomerResponse.
+    /// </summary>
+    public class RegisterCustomerResponse: CustomerResponse
+    {
+    }
+}

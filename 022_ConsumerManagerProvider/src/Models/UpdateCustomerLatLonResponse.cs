@@ -1,0 +1,10 @@
+namespace Consumer.Manager.Provider.Models
+{
+    /// <summary>
+    /// Same shape as CustomerResponse; kept as its own type for this endpoint.
+    /// </summary>
+    public class UpdateCustomerLatLonResponse
+        : CustomerResponse
+    {
+    }
+}

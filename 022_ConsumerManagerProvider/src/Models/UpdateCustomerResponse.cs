@@ -1,0 +1,12 @@
+using Consumer.Providers.Application.Models;
+
+namespace Consumer.Manager.Provider.Models
+{
+    /// <summary>
+    /// Same shape as CustomerResponse; kept as its own type for this endpoint.
+    /// </summary>
+    public class UpdateCustomerResponse 
+        : CustomerResponse
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Consumer.CommonObjects.Progress
+{
+    /// <summary>
+    /// Exposes one Report method for progress values of type T.
+    /// </summary>
+    public interface INotifyProgress<T>
+    {
+        void Report(T value);
+    }
+}

@@ -1,0 +1,15 @@
+using Consumer.CommonObjects.RequestResults;
+
+namespace Consumer.Utils.Extensions.RequestResults
+{
+    public static class RequestResultExtensions
+    {
+        public static bool IsSuccess(this IRequestResult self)
+        {
+            // Only status code zero counts as success; every other value, including negatives, is
+            // failure.
+            var r = self.StatusCode == 0;
+            return r;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace MeldaNia.Provider.Models.Benefits
+{
+    /// <summary>
+    /// Tells how PromotionProduct.Value is read.
+    /// </summary>
+    public enum PromotionProductValueType
+    {
+        Discount,
+
+        Value,
+
+        FreeItem
+    }
+}

@@ -1,0 +1,12 @@
+namespace MeldaNia.Provider.Models.Merchants
+{
+    /// <summary>
+    /// Selects between a summary and a detailed merchant listing.
+    /// </summary>
+    public enum GetMerchantsViewMode
+    {
+        Summary,
+
+        Detailed
+    }
+}

@@ -1,0 +1,14 @@
+namespace MeldaNia.Provider.Models.Merchants
+{
+    /// <summary>
+    /// None is the default value, zero.
+    /// </summary>
+    public enum MerchantCategoriesViewMode
+    {
+        None,
+
+        Compact,
+
+        Detailed
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DeliveryIntegration.Domain.Entities;
+
+/// <summary>
+/// One caller-ID configuration row per machine, keyed by MAQUINAID.
+/// </summary>
+[Table("Firebird.BINACONFIG")]
+public class BINACONFIG
+{
+    [Key, StringLength(253)]
+    public string MAQUINAID { get; set; }
+    public short INTEGRACAOATIVA { get; set; }
+    [StringLength(30)]
+    public string PORTA { get; set; }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using Consumer.CommonObjects.Entities;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+
+namespace DeliveryIntegration.Domain.Entities;
+/// <summary>
+/// Table name carries no Firebird. prefix, unlike most tables in this model.
+/// </summary>
+[Table("COMBOITEM")]
+public class COMBOITEM
+{
+    public COMBOITEM()
+    {
+        COMBOITEMOPCAO = new HashSet<COMBOITEMOPCAO>();
+    }
+
+    [Key]
+    public int CODIGO { get; set; }
+
+    /// <summary>
+    /// CODIGOGUID has no length limit or Required flag here.
+    /// </summary>
+    public string CODIGOGUID { get; set; }
+
+    public int CODIGOPRODUTODETALHE { get; set; }
+
+    [Required]
+    [StringLength(255)]
+    public string NOME { get; set; }
+
+    public bool OBRIGATORIO { get; set; }
+
+    public DateTime DATAINSERT { get; set; }
+
+    public DateTime? DATAUPDATE { get; set; }
+
+    public DateTime? DATADELETE { get; set; }
+
+    /// <summary>
+    /// Both navigations are NotMapped, so they are never loaded or saved through the mapping and
+    /// must be filled by hand.
+    /// </summary>
+    [NotMapped]
+    public virtual PRODUTODETALHE PRODUTODETALHE{ get; set; }
+
+    [NotMapped]
+    public virtual ICollection<COMBOITEMOPCAO> COMBOITEMOPCAO { get; set; }
+
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DeliveryIntegration.Domain.Entities
+{
+    [Table("Firebird.CONNECTCONFIG")]
+    public partial class CONNECTCONFIG
+    {
+        [Key]
+        [Column(Order = 0)]
+        [StringLength(255)]
+        public string DATABASEID { get; set; }
+
+        public DateTime? DATABASECREATION { get; set; }
+
+        public DateTime? ULTIMASINCRONIZACAOCOMPLETA { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using Consumer.ServiceAbstractions.RepositoriesCmd.PedidoItem;
+using System.Data;
+using static CALVONO.Common.Helper;
+
+namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
+{
+    public static class PedidoItemMap
+    {
+        /// <summary>
+        /// Both columns are read without a DBNull check, so the query must return values even when
+        /// there are no items.
+        /// </summary>
+        public static ResumoItens MapToResumoItens(IDataReader reader)
+        {
+            var info = new ResumoItens
+            {
+                Quantidade = ToInt32(reader["QUANTIDADE"]),
+                SomaValorTotal = ToDecimal(reader["SOMATOTAL"])
+            };
+
+            return info;
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using Consumer.Abstractions.Data.Sql;
+using CALVONO.Common.Data.Command;
+using CALVONO.Common.Data.Command.Sql;
+using CALVONO.Common.Data.Tables.Sql;
+using CALVONO.Entities.Abastract.Database;
+using System.Linq;
+using System.Text;
+
+namespace Consumer.Services.Infra.RepositoriesCmd.Queries
+{
+    public static class PedidoItemQuery
+    {
+        #region Resumo Itens
+
+        /// <summary>
+        /// Returns exactly one row even for an order with no items: 0 for QUANTIDADE and null for
+        /// SOMATOTAL, because sum over no rows is null.
+        /// </summary>
+        public static ISqlCmd CreateSelecaoResumoItens(int codPedido)
+        {
+            StringBuilder bSQL = new StringBuilder();
+
+            bSQL.Append("select ");
+            bSQL.Append("  count(CODIGO) as QUANTIDADE, ");
+            // Items with a null total add 0 to the sum.
+            bSQL.Append("  sum(coalesce(VALORTOTAL, 0)) as SOMATOTAL ");
+            bSQL.Append("from ITENSPEDIDO ");
+            bSQL.Append("where ");
+            bSQL.Append("  CODIGOPEDIDO = @CodigoPedido ");
+
+            ISqlCmd cmd = new SqlCmd(bSQL.ToString());
+
+            SqlCmdParam param = new CALVONO.Common.Data.Command.Sql.SqlCmdParam("@CodigoPedido", codPedido);
+            cmd.Parameters.Add(param);
+
+            return cmd;
+        }
+
+        #endregion
+    }
+}

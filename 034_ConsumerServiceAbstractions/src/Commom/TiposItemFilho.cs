@@ -1,0 +1,9 @@
+namespace Consumer.ServiceAbstractions.Commom
+{
+    public enum TiposItemFilho
+    {
+        Todos,
+        NaoComplemento,
+        Complemento
+    }
+}

@@ -1,0 +1,10 @@
+using Wms.BusinessRules.Corporativo.Identidade;
+
+namespace Consumer.ServiceAbstractions.Services.Crm.Campanhas;
+
+/// <summary>
+/// Empty parameter type for deactivation.
+/// </summary>
+public class InativacaoParam
+{
+}

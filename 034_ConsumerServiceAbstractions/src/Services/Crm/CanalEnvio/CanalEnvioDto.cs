@@ -1,0 +1,16 @@
+using System.ComponentModel.DataAnnotations;
+using Wms.BusinessRules.Corporativo.Configuracao;
+using Wms.BusinessRules.Corporativo.Identidade;
+
+namespace Consumer.ServiceAbstractions.Services.Crm.CanalEnvio;
+
+/// <summary>
+/// Channel used to send campaigns; name limited to 255.
+/// </summary>
+public class CanalEnvioDto
+{
+    public short Codigo { get; set; }
+
+    [StringLength(255)]
+    public string Nome { get; set; }
+}

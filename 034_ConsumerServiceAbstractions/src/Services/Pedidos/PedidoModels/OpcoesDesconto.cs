@@ -1,0 +1,10 @@
+namespace Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels
+{
+    /// <summary>
+    /// Aplicar is 0 and so is the default.
+    /// </summary>
+    public enum OpcoesDesconto
+    {
+        Aplicar = 0, Remover = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace Consumer.ServiceAbstractions.Services.Promocoes
+{
+    public enum TipoVisualizacaoExtrato
+    {
+        /// <summary>
+        /// Ambos covers both Pontos and Cashback.
+        /// </summary>
+        Pontos = 0, Cashback = 1, Ambos = 2
+    }
+}

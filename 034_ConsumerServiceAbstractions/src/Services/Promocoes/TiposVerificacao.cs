@@ -1,0 +1,10 @@
+namespace Consumer.ServiceAbstractions.Services.Promocoes
+{
+    public enum TiposVerificacao
+    {
+        /// <summary>
+        /// Chooses between summing values and counting occurrences.
+        /// </summary>
+        Soma = 0, Contagem = 1
+    }
+}

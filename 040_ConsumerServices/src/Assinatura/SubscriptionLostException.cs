@@ -1,0 +1,19 @@
+using System;
+using Consumer.ServiceAbstractions.Services.Assinatura.AssinaturaModels;
+
+namespace Consumer.Services.Assinatura
+{
+    [Serializable]
+    public class SubscriptionLostException : ApplicationException
+    {
+        public SubscriptionLostException(string message)
+            : base(message)
+        {
+        }
+
+        public SubscriptionLostException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+}

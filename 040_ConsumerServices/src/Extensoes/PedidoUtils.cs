@@ -1,0 +1,74 @@
+using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
+using Consumer.Services.V20;
+using CALVONO.Common;
+using CALVONO.Common.Extensions;
+using CALVONO.Consumer.Data.Entities;
+
+namespace Consumer.Services.Extensoes
+{
+    public static class PedidoUtils
+    {
+        /// <summary>
+        /// Each origin test compares the raw CODIGOPEDIDOORIGEM column with the enum value, so a
+        /// null origin never matches any of them.
+        /// </summary>
+        public static bool IsIfood(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)OrigemPedidos.Ifood);
+        public static bool IsMeldaNia(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)OrigemPedidos.MeldaNia);
+        public static bool IsDeliveryHub(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)OrigemPedidos.DeliveryHub);
+        /// <summary>
+        /// Counts as online only these four origins; Ifood is not in the list, so an Ifood order
+        /// returns false here.
+        /// </summary>
+        public static bool IsOnline(this PEDIDOS item) => item.CODIGOPEDIDOORIGEM.In(
+                                            (int)OrigemPedidos.MobileEletronicos,
+                                            (int)OrigemPedidos.MobileRestaurante,
+                                            (int)OrigemPedidos.MeldaNia,
+                                            (int)OrigemPedidos.DeliveryHub);
+        /// <summary>
+        /// Classifies an order by the sign of NUMERO: -2 and -1 mark special kinds, 0 is counter,
+        /// and every other value, including any other negative, falls to Normal.
+        /// </summary>
+        public static PedidosTipo RetornarTipo(this PEDIDOS self)
+            => self.NUMERO switch
+            {
+                -2 => PedidosTipo.Encomenda,
+                -1 => PedidosTipo.Multiplos,
+                0 => PedidosTipo.Balcao,
+                _ => PedidosTipo.Normal
+            };
+
+        /// <summary>
+        /// Returns true only when the global password setting is on and the flag mapped to this
+        /// order type is set. Read the case pairs as written, because each type is tied to a
+        /// specific module flag.
+        /// </summary>
+        public static bool VerificarUsoSenha(PedidosTipo tipo)
+        {
+            bool usaSenha = false;
+            PedidoSenhaConfig pedidoSenhaConfig = ConfiguracaoFlyweight.GetPedidoSenhaConfig(false);
+
+            // When passwords are off globally, the per-module flags are never consulted and the
+            // result is false.
+            if (!pedidoSenhaConfig.UtilizaSenha)
+                return usaSenha;
+
+            switch (tipo)
+            {
+                case PedidosTipo.Encomenda:
+                    usaSenha = pedidoSenhaConfig.ModuloCaixa;
+                    break;
+                case PedidosTipo.Multiplos:
+                    usaSenha = pedidoSenhaConfig.ModuloBalcao;
+                    break;
+                case PedidosTipo.Balcao:
+                    usaSenha = pedidoSenhaConfig.ModuloDelivery;
+                    break;
+                case PedidosTipo.Normal:
+                    usaSenha = pedidoSenhaConfig.ModuloMesasComandas;
+                    break;
+            }
+
+            return usaSenha;
+        }
+    }
+}

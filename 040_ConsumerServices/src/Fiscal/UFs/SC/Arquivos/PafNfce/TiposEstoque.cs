@@ -1,0 +1,11 @@
+namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
+{
+    /// <summary>
+    /// Whether stock data covers all items or only part of them.
+    /// </summary>
+    public enum TiposEstoque
+    {
+        EstoqueTotal = 0,
+        EstoqueParcial = 1,
+    }
+}

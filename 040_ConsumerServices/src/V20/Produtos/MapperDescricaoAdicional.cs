@@ -1,0 +1,3 @@
+namespace Consumer.Services.V20.Produtos
+{
+}
