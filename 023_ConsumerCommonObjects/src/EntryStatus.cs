@@ -10,7 +10,12 @@ namespace Consumer.CommonObjects
         Info = 0,
         Success = 1,
         Error = 2,
-        Alert = 3
+        Alert = 3,
+
+        Attention = Alert,
+        Warning = Alert,
+        Normal = Info,
+        OK = Success
 
     }
 }

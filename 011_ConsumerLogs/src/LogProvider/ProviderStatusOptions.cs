@@ -9,5 +9,11 @@ namespace Consumer.Logs.LogProvider
         Success,
         PreparationError,
         ClearError,
+        Error,
+        NotRunning,
+
+        Ready = Success,
+        Running = Success,
+        Fail = PreparationError,
     }
 }

@@ -16,6 +16,10 @@ namespace Consumer.Abstractions.Data
         Int64 = 2,
         Decimal = 3,
         DateTime = 4,
-        Text = 5
+        Text = 5,
+
+        Int = Int32,
+        Long = Int64,
+        String = Text
     }
 }

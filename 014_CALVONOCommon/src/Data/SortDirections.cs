@@ -6,6 +6,10 @@ namespace CALVONO.Common.Data
     public enum SortDirections
     {
         Asc = 0,
-        Desc = 1
+        Desc = 1,
+
+        Ascending = Asc,
+        asc = Asc,
+        Descending = Desc
     }
 }

@@ -34,6 +34,11 @@ namespace Consumer.CommonObjects.Responses
             this.Response = new ExecutionResponse(false, message);
         }
 
+        public ResponseException(IExecutionResponse response)
+            : this(response, response?.ErrorMessage)
+        {
+        }
+
         /// <summary>
         /// Response may be null; its Exception becomes InnerException.
         /// </summary>

@@ -61,6 +61,32 @@ namespace Consumer.Abstractions.Data.Filters
         /// <summary>
         ///  Verifica se a coluna de dados Ã© nÃ£o nula, nÃ£o deverÃ¡ ser atribuÃ­da nenhum tipo de valor o operador
         /// </summary>
-        IsNotNull
+        IsNotNull,
+
+        /// <summary>
+        /// Outros nomes dos mesmos operadores, usados pelos chamadores
+        /// </summary>
+        EqualsValue = Equals,
+        EqualsTo = Equals,
+        EqualTo = Equals,
+        Equal = Equals,
+        EqualAutoExpress = Equals,
+        Distinct = NotEqualTo,
+        Different = NotEqualTo,
+        NotEqual = NotEqualTo,
+        DoesNotEqualTo = NotEqualTo,
+        LesserThan = LessThan,
+        IsLessThan = LessThan,
+        LesserThanEqualsTo = LessThanOrEqualTo,
+        LessThanOrEquals = LessThanOrEqualTo,
+        LessThanOrEqual = LessThanOrEqualTo,
+        IsLessThanOrEqualTo = LessThanOrEqualTo,
+        MoreThan = GreaterThan,
+        IsGreaterThan = GreaterThan,
+        GreaterThanEqualsTo = GreaterThanOrEqualTo,
+        GreaterThanOrEqual = GreaterThanOrEqualTo,
+        MoreThanOrEqual = GreaterThanOrEqualTo,
+        IsGreaterThanOrEqualTo = GreaterThanOrEqualTo,
+        BelongsTo = In
     }
 }
