@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Attributes;
 using System.ComponentModel;
 
 namespace Consumer.Db.Firebird

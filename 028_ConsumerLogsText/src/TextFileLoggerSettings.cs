@@ -10,13 +10,20 @@ namespace Consumer.Logs.Text
     {
         One,
         Daily,
-        Momentum
+        Momentum,
+
+        Persistent = One,
+        Unique = One,
+        Day = Daily,
+        OnceTheDayForExecution = Daily
     }
 
     public enum TextContentTypes
     {
         Plain,
-        Json
+        Json,
+
+        PlainText = Plain
     }
 
     /// <summary>

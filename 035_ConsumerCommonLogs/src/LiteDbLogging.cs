@@ -1,6 +1,5 @@
 using System;
 
-using Consumer.Common.FileSystem;
 using Consumer.Logs.LiteDb;
 
 namespace Consumer.Common.Logs

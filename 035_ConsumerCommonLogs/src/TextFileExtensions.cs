@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Logging;
-using Consumer.Common.FileSystem;
 using Consumer.Logs.Text;
 
 namespace Consumer.Common.Logs

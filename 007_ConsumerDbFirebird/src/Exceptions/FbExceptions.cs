@@ -19,6 +19,9 @@ namespace Consumer.Db.Firebird.Exceptions
     {
         None = 0,
         ConnectionProblem = 1,
-        PoolFull = 2
+        PoolFull = 2,
+
+        FullPool = PoolFull,
+        ConnectionPool = PoolFull
     }
 }

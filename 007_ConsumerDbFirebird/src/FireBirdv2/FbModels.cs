@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Remote;
 
 namespace Consumer.Db.Firebird.FireBirdv2
 {
