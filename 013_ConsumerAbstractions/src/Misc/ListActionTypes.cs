@@ -28,6 +28,13 @@ namespace Consumer.Abstractions.Misc
         /// <summary>
         /// Remove o item selecionado da coleÃ§Ã£o
         /// </summary>
-        Remove
+        Remove,
+
+        Undefined = None,
+        ChangeCurrent = Increase,
+        DecreaseCurrent = Decrease,
+        AddNewMasterDetail = CreateNew,
+        ChangeCloned = CreateNewRemovePrevious,
+        Delete = Remove
     }
 }

@@ -9,4 +9,11 @@ namespace Consumer.CommonObjects.Progress
     {
         void Report(T value);
     }
+
+    /// <summary>
+    /// Progress reported as ProgressData.
+    /// </summary>
+    public interface INotifyProgress : INotifyProgress<ProgressData>
+    {
+    }
 }

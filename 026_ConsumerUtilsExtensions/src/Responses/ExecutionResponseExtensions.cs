@@ -1,4 +1,5 @@
 using Consumer.CommonObjects.Responses;
+using CALVONO.Common.Extensions;
 using System;
 using System.Text;
 
