@@ -71,7 +71,7 @@ namespace CALVONO.Common.Data.Command.Sql.Extensions
         /// first 10 skip 20  *...". It must come last, because the insert changes the text built so
         /// far.
         /// </summary>
-        public static string CreateCommand(CommandQuery query, IList<string> filters, IList<string> orders, IPaginationOptions pagination)
+        public static string CreateCommand(this CommandQuery query, IList<string> filters, IList<string> orders, IPaginationOptions pagination)
         {
             StringBuilder strSql = new StringBuilder();
             string cmdConjunction;
