@@ -14,5 +14,13 @@ namespace Consumer.Common.Db
         public DBKeyNotFoundException(int id) : base(id.ToString())
         {
         }
+
+        /// <summary>
+        /// Throws for the entity name and key that were not found.
+        /// </summary>
+        public static void Throw(string entidade, object id)
+        {
+            throw new DBKeyNotFoundException($"{entidade} não encontrado(a): {id}");
+        }
     }
 }
