@@ -1,4 +1,3 @@
-using Constants;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using Constants;
 using CALVONO.Common.Extensions;
 
 namespace CALVONO.Common.Data

@@ -1,7 +1,3 @@
-using Constants;
-using CALVONO.Common.Gerador.DataTemporal;
-using CALVONO.Common.Gerador.DataTemporal.Models;
-using CALVONO.Common.Gerador.Numerico;
 using System;
 using System.Collections.Generic;
 using System.Linq;

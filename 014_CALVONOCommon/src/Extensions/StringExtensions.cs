@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
-using Constants;
 using CALVONO.Common.Extensions;
 
 namespace CALVONO.Common.Extensions
