@@ -28,6 +28,13 @@ namespace CALVONO.Common.Mapas
         public string text { get; set; }
     }
 
+    public class Element
+    {
+        public string status { get; set; }
+        public Duration duration { get; set; }
+        public Distance distance { get; set; }
+    }
+
     public class Row
     {
         public List<Element> elements { get; set; }

@@ -16,7 +16,7 @@ namespace CALVONO.Common.Mapas
     /// </summary>
     public class MapasApi
     {
-        static public string UrlBase = "https://maps.googleapis.com/maps/api/";
+        static public string UrlBase = System.Configuration.ConfigurationManager.AppSettings["MapasApiUrlBase"] ?? "https://maps.googleapis.com/maps/api/";
         static public string UrlParamLanguage = "&language=pt-br";
 
         private System.Net.Http.HttpClient client;

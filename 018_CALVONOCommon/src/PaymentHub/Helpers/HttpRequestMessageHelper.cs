@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using CALVONO.Common.Parametros;
 using System.Net.Http;
 using System.Net.Http.Headers;
 

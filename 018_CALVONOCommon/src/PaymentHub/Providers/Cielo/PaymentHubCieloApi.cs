@@ -5,7 +5,6 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using CALVONO.Common.PaymentHub.Providers;
-using CALVONO.Common.Parametros;
 
 namespace CALVONO.Common.PaymentHub.Providers.Cielo
 {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using CALVONO.Common.Parametros;
 using CALVONO.Common.PaymentHub.Exceptions;
 using CALVONO.Common.PaymentHub.Models;
 using System;

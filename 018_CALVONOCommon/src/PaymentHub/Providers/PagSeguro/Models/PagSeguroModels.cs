@@ -27,6 +27,13 @@ namespace CALVONO.Common.PaymentHub.Providers.PagSeguro.Models
         public PagSeguroAddress BillingAddress { get; set; }
     }
 
+    /// <summary>
+    /// Endereço de cobrança (PagSeguroData.BillingAddress); nenhum campo é preenchido pelo código.
+    /// </summary>
+    public class PagSeguroAddress
+    {
+    }
+
     public class PagSeguroHolder
     {
         public string Name { get; set; }
