@@ -6,7 +6,9 @@ namespace MeldaNia.Common
     public enum ModoVisualizacao
     {
         Compacto = 1,
-        Detalhado = 2
+        Detalhado = 2,
+        ComGaleria = 3,
+        Cardapio = 4
     }
     public enum StatusCardapioEnum
     {
@@ -63,7 +65,9 @@ namespace MeldaNia.Common
         [Description("cielo")]
         Cielo = 1,
         [Description("pagseguro")]
-        PagSeguro = 2
+        PagSeguro = 2,
+        [Description("paymenthub")]
+        PaymentHub = 3
     }
 
     /// <summary>
@@ -99,7 +103,28 @@ namespace MeldaNia.Common
         Cancelado = 8,
         [Description("Expirado")]
         [LocalizedEnum("MdPedidoStatus_9_Expirado", ResourceType = typeof(EnumResource))]
-        Expirado = 9
+        Expirado = 9,
+
+        // Outros nomes que os serviços usam; cada um repete os atributos do status de mesmo valor, pois
+        // ToString() de um valor repetido pode devolver qualquer um dos nomes.
+        [Description("Efetuado Site/App")]
+        [LocalizedEnum("MdPedidoStatus_3_EfetuadoSiteOuApp", ResourceType = typeof(EnumResource))]
+        AguardandoAceiteRecusa = EfetuadoSiteOuApp,
+        [Description("Confirmado")]
+        [LocalizedEnum("MdPedidoStatus_4_Confirmado", ResourceType = typeof(EnumResource))]
+        Aceito = Confirmado,
+        [Description("Produzido")]
+        [LocalizedEnum("MdPedidoStatus_5_Produzido", ResourceType = typeof(EnumResource))]
+        StatusPedido_Finalizado = Produzido,
+        [Description("Despachado")]
+        [LocalizedEnum("MdPedidoStatus_6_Despachado", ResourceType = typeof(EnumResource))]
+        StatusPedido_SaiuParaEntrega = Despachado,
+        [Description("Cancelado")]
+        [LocalizedEnum("MdPedidoStatus_8_Cancelado", ResourceType = typeof(EnumResource))]
+        StatusPedido_Cancelado = Cancelado,
+        [Description("Cancelado")]
+        [LocalizedEnum("MdPedidoStatus_8_Cancelado", ResourceType = typeof(EnumResource))]
+        RejeitadoCancelado = Cancelado
     }
     /// <summary>
     /// Numbering starts at 1, so an unset value of zero matches no delivery type.

@@ -1,4 +1,3 @@
-using MeldaNia.Common.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,3 @@
-using MeldaNia.Common.Enums;
-using MeldaNia.Common.Utils;
 
 namespace MeldaNia.Dto
 {

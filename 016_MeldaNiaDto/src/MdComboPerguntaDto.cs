@@ -1,5 +1,3 @@
-using MeldaNia.Common.Enums;
-using MeldaNia.Common.Utils;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,5 +1,4 @@
 using MeldaNia.Common;
-using MeldaNia.Common.Utils;
 using System;
 using System.Collections.Generic;
 using System.Security.Principal;

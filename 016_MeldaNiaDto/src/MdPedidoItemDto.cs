@@ -1,4 +1,3 @@
-using MeldaNia.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.Security.Principal;
