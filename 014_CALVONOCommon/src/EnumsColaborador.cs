@@ -11,7 +11,10 @@ namespace CALVONO.Common
     {
         Supervisor = 1,
         Atendente = 2,
-        Entregador = 3
+        Entregador = 3,
+
+        // Nomes que os callers usam.
+        Delivery = 4
     }
 
     /// <summary>

@@ -63,7 +63,14 @@ namespace CALVONO.Common
         [Description("Retirar no local")]
         RetirarNoLocal = 2,
         [Description("Consumir no local")]
-        ConsumirNoLocal = 3
+        ConsumirNoLocal = 3,
+
+        // Nomes que os callers usam.
+        Entrega = 4,
+        Entregador = 5,
+        Moto = 6,
+        NaoDefinido = 0,
+        Retirar = 7
     }
 
     /***********************
@@ -76,7 +83,23 @@ namespace CALVONO.Common
         ComandaMobile = 2,
         CardapioDigital = 3,
         Online = 4,
-        Totem = 5
+        Totem = 5,
+
+        // Nomes que os callers usam.
+        Balconista = 6,
+        DeliveryApp = 7,
+        DeliveryWeb = 8,
+        Desktop = 9,
+        MeldaNia = 10,
+        Nenhum = 11,
+        PDV = 12,
+        PDVDesktop = 13,
+        PedidoComum = 14,
+        PizzaOnline = 15,
+        Principal = 16,
+        WebComanda = 17,
+        WebComandaFrente = 18,
+        Nenhuma = Nenhum
     }
 
     /// <summary>
@@ -87,7 +110,10 @@ namespace CALVONO.Common
         [Description("A")]
         Alfabetica = 0,
         [Description("M")]
-        Manual = 1
+        Manual = 1,
+
+        // Nomes que os callers usam.
+        Ordem = 2
     }
 
     public enum VersoesSistema
@@ -140,5 +166,8 @@ namespace CALVONO.Common
     public enum CredenciadorasCartao : short
     {
         Outros = 999,
+
+        // Nomes que os callers usam.
+        NaoDefinido = 0
     }
 }

@@ -14,7 +14,44 @@ namespace CALVONO.Common
         ProdutoTamanho = 5,
         ProdutoTamanhoPersonalizado = 6,
         ProdutoFracionado = 7,
-        Servico = 8
+        Servico = 8,
+
+        // Nomes que os callers usam.
+        Agrupador = 9,
+        Brinde = 10,
+        CobraMaior = 11,
+        Combo02 = 12,
+        ComboFilho = 13,
+        ComboPrincipal = 14,
+        ComplementoProdutoPricipal = 15,
+        CompoeTamanho = 16,
+        CompoeTamanhoFilho = 17,
+        Compor = 18,
+        Composto = 19,
+        Excecao = 20,
+        Fracionado = 21,
+        ItemPorKilo = 22,
+        MeioDoisSaboresInicial = 23,
+        Menu = 24,
+        MontarPacote = 25,
+        Normal = 26,
+        PEDIDOITEM_COMPLEMENTO = 27,
+        PEDIDOITEM_ITEM = 28,
+        PEDIDOITEM_PIZZA = 29,
+        PEDIDOITEM_PIZZA_PARTE = 30,
+        PEDIDOITEM_PIZZA_TIPO = 31,
+        Pacote = 32,
+        ParteComposicao = 33,
+        Pergunta = 34,
+        Personalizado = 35,
+        ProdutoEntrega = 36,
+        ProdutoFracionadoPrincipal = 37,
+        ProdutoFracionadoPrincipalPorTamanho = 38,
+        ProdutoMesa = 39,
+        Promocao = 40,
+        PromocaoMenor = 41,
+        Reduzido = 42,
+        Tamanho = 43
     }
 
     /// <summary>
@@ -33,7 +70,26 @@ namespace CALVONO.Common
         Delivery = 0,
 
         [Description("Mesas/Comandas")]
-        MesasComandas = 1
+        MesasComandas = 1,
+
+        // Nomes que os callers usam.
+        Avulso = 2,
+        Comanda = 3,
+        Delivery_MeldaNia = 4,
+        Encomenda = 5,
+        Inclusao = 6,
+        M = 7,
+        Mesa = 8,
+        Multiplos = 9,
+        Normal = 10,
+        P = 11,
+        PEDIDO_INTERNET = 12,
+        Pedido = 13,
+        PedidoComanda = 14,
+        TELENTREGA = 15,
+        VendaBalcao = 16,
+        VendaPortaria = 17,
+        BALCAO = Balcao
     }
 
     /// <summary>
@@ -51,7 +107,11 @@ namespace CALVONO.Common
         FinalizadoPago = 2,
 
         [Description("Excluído")]
-        Excluido = 3
+        Excluido = 3,
+
+        // Nomes que os callers usam.
+        Finalizado = 4,
+        Aberto = EmAberto
     }
 
     /// <summary>
@@ -82,6 +142,39 @@ namespace CALVONO.Common
         DeliveryHub = 7,
 
         [Description("Totem")]
-        Totem = 8
+        Totem = 8,
+
+        // Nomes que os callers usam.
+        AUTOATENDIMENTO = 9,
+        AppCardapio = 10,
+        AutoIntegracao = 11,
+        Balcao = 12,
+        COM = 13,
+        ComandaEletronica = 14,
+        DELIVERY = 15,
+        DeliveryOMSplataform = 16,
+        Digital = 17,
+        FidelidadeCashback = 18,
+        Garcom = 19,
+        InternoTotem = 20,
+        Local = 21,
+        Loja = 22,
+        MELDANIA = 23,
+        MOBILE = 24,
+        Menu = 25,
+        MobileWinthor = 26,
+        OUTROS_DELIVERY_SERVICES = 27,
+        OrderIntegration = 28,
+        PDVScreenPreparos = 29,
+        Rappi = 30,
+        SistemaNotificacao = 31,
+        TaOnline = 32,
+        TotemWinthor = 33,
+        Venda = 34,
+        Autoatendimento = AUTOATENDIMENTO,
+        DESKTOP = Desktop,
+        Delivery = DELIVERY,
+        IFOOD = Ifood,
+        iFood = Ifood
     }
 }

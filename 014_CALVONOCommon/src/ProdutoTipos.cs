@@ -22,6 +22,27 @@ namespace CALVONO.Common
         ProdutoTamanho = 5,
 
         [System.ComponentModel.Description("Serviço")]
-        Servico = 6
+        Servico = 6,
+
+        // Nomes que os callers usam.
+        ComPrecificacaoPadraoFichaTecnica = 7,
+        Conjunto = 8,
+        Extras = 9,
+        FichaTecnica = 10,
+        FracionadoPorPartes = 11,
+        Generico = 12,
+        Inteligente = 13,
+        Normal = 14,
+        OpcaoProdutoKit = 15,
+        OpcaoProdutoSimples = 16,
+        Personalizado = 17,
+        Pizza = 18,
+        ProdutoComposto = 19,
+        ProdutoGrade = 20,
+        Simples = 21,
+        Complementos = Complemento,
+        Insumos = Insumo,
+        Pizzas = Pizza,
+        Produtos = ProdutoComum
     }
 }
