@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Text;
 
 namespace CALVONO.Common
 {
@@ -30,7 +32,9 @@ namespace CALVONO.Common
         public int ObterFusoEmHoras(DateTime valor, string uf, string cidade = null)
         {
             uf = (uf ?? "").Trim().ToUpper();
-            string municipio = (cidade ?? "").RemoverAcentos().Trim().ToUpper();
+            // Sem acentos pela decomposição Unicode (Encoding "iso-8859-8" de RemoverAcentos não tira acentos no Mono).
+            string municipio = new string((cidade ?? "").Normalize(NormalizationForm.FormD)
+                .Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray()).Trim().ToUpper();
 
             int fuso = -3;
             if (uf == "PE" && municipio == "FERNANDO DE NORONHA")
