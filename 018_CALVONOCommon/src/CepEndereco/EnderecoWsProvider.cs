@@ -1,5 +1,7 @@
 using System;
 using System.Configuration;
+using System.Net;
+using System.Text;
 
 namespace CALVONO.Common.CepEndereco
 {
@@ -22,6 +24,14 @@ namespace CALVONO.Common.CepEndereco
             if (String.IsNullOrEmpty(host))
                 return urlWs;
             return host.TrimEnd('/') + new Uri(urlWs).PathAndQuery;
+        }
+
+        internal static string Baixar(string urlWs)
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            {
+                return client.DownloadString(Url(urlWs));
+            }
         }
     }
 }

@@ -1,8 +1,6 @@
 using Consumer.CommonObjects.Responses;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Net;
-using System.Text;
 
 namespace CALVONO.Common.CepEndereco
 {
@@ -15,14 +13,8 @@ namespace CALVONO.Common.CepEndereco
             try
             {
                 string numeros = Helper.RetornaNumerosApenas(cep);
-                string json;
-                using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                {
-                    json = client.DownloadString(CepEnderecoHost.Url(UrlWs + numeros));
-                }
-
                 // resultado: 1 = cep completo, 2 = cep único da cidade, 0 = não encontrado.
-                JObject retorno = JObject.Parse(json);
+                JObject retorno = JObject.Parse(CepEnderecoHost.Baixar(UrlWs + numeros));
                 if ((string)retorno["resultado"] != "1" && (string)retorno["resultado"] != "2")
                     return new SingleResponse<EnderecoWsModel>(false, "CEP não encontrado.");
 

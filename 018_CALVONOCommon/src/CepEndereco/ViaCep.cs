@@ -1,8 +1,6 @@
 using Consumer.CommonObjects.Responses;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Net;
-using System.Text;
 
 namespace CALVONO.Common.CepEndereco
 {
@@ -14,14 +12,8 @@ namespace CALVONO.Common.CepEndereco
         {
             try
             {
-                string json;
-                using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                {
-                    json = client.DownloadString(CepEnderecoHost.Url(String.Format(UrlWs, Helper.RetornaNumerosApenas(cep))));
-                }
-
                 // CEP inexistente volta como {"erro": true}.
-                JObject retorno = JObject.Parse(json);
+                JObject retorno = JObject.Parse(CepEnderecoHost.Baixar(String.Format(UrlWs, Helper.RetornaNumerosApenas(cep))));
                 if (retorno["erro"] != null)
                     return new SingleResponse<EnderecoWsModel>(false, "CEP não encontrado.");
 
