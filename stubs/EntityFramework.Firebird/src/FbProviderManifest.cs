@@ -39,9 +39,9 @@ namespace EntityFramework.Firebird
       <MaxLength DefaultValue='2147483647' Constant='true' />
       <Unicode DefaultValue='true' Constant='true' />
       <FixedLength DefaultValue='false' Constant='true' /></FacetDescriptions></Type>
-    <Type Name='timestamp' PrimitiveTypeKind='DateTime' />
-    <Type Name='date' PrimitiveTypeKind='DateTime' />
-    <Type Name='time' PrimitiveTypeKind='Time' />
+    <Type Name='timestamp' PrimitiveTypeKind='DateTime'><FacetDescriptions><Precision DefaultValue='4' Constant='true' /></FacetDescriptions></Type>
+    <Type Name='date' PrimitiveTypeKind='DateTime'><FacetDescriptions><Precision DefaultValue='4' Constant='true' /></FacetDescriptions></Type>
+    <Type Name='time' PrimitiveTypeKind='Time'><FacetDescriptions><Precision DefaultValue='4' Constant='true' /></FacetDescriptions></Type>
     <Type Name='blob' PrimitiveTypeKind='Binary'><FacetDescriptions>
       <MaxLength DefaultValue='2147483647' Constant='true' />
       <FixedLength DefaultValue='false' Constant='true' /></FacetDescriptions></Type>

@@ -15,11 +15,12 @@ namespace EntityFramework.Firebird
 
         public static readonly FbProviderServices Instance = new FbProviderServices();
 
-        static readonly FbProviderManifest Manifest = new FbProviderManifest();
+        // Built on first use: the manifest reads EF's configuration, which is not ready while a DbConfiguration is being built.
+        static FbProviderManifest manifest;
 
         protected override string GetDbProviderManifestToken(DbConnection connection) => "3";
 
-        protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => Manifest;
+        protected override DbProviderManifest GetDbProviderManifest(string manifestToken) => manifest ?? (manifest = new FbProviderManifest());
 
         protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
         {

@@ -464,7 +464,10 @@ namespace EntityFramework.Firebird
                 case PrimitiveTypeKind.Single: return "FLOAT";
                 case PrimitiveTypeKind.Double: return "DOUBLE PRECISION";
                 case PrimitiveTypeKind.Decimal:
-                    return "DECIMAL(" + (FbProviderManifest.Facet(t, "Precision") ?? (byte)18) + ", " + (FbProviderManifest.Facet(t, "Scale") ?? (byte)4) + ")";
+                    {
+                        var precision = Math.Min((byte)(FbProviderManifest.Facet(t, "Precision") ?? (byte)18), (byte)18);
+                        return "DECIMAL(" + precision + ", " + Math.Min((byte)(FbProviderManifest.Facet(t, "Scale") ?? (byte)4), precision) + ")";
+                    }
                 case PrimitiveTypeKind.DateTime: return t.EdmType.Name == "date" ? "DATE" : "TIMESTAMP";
                 case PrimitiveTypeKind.Time: return "TIME";
                 case PrimitiveTypeKind.Guid: return "CHAR(16) CHARACTER SET OCTETS";
