@@ -65,7 +65,14 @@ namespace EntityFramework.Firebird
                             var key = Quote(((DbScanExpression)u.Target.Expression).Target.ElementType.KeyMembers[0].Name);
                             sets.Add(key + " = " + key);
                         }
-                        return "UPDATE " + Table(u.Target) + " SET " + string.Join(", ", sets) + " WHERE " + E(u.Predicate) + Returning(u.Returning);
+                        var update = "UPDATE " + Table(u.Target) + " SET " + string.Join(", ", sets) + " WHERE " + E(u.Predicate);
+                        if (u.Returning == null) return update;
+                        // UPDATE .. RETURNING answers a row of NULLs when no row matched; the block answers no row, as EF expects.
+                        var outputs = ((DbNewInstanceExpression)u.Returning).Arguments.Cast<DbPropertyExpression>().ToList();
+                        return "EXECUTE BLOCK (" + string.Join(", ", Parameters.Select(p => p.Item1 + " " + StoreType(p.Item2) + " = @" + p.Item1))
+                            + ") RETURNS (" + string.Join(", ", outputs.Select(o => Quote(o.Property.Name) + " " + StoreType(o.Property.TypeUsage)))
+                            + ") AS BEGIN " + update.Replace("@p", ":p") + " RETURNING " + string.Join(", ", outputs.Select(o => Quote(o.Property.Name)))
+                            + " INTO " + string.Join(", ", outputs.Select(o => ":" + Quote(o.Property.Name))) + "; IF (ROW_COUNT > 0) THEN SUSPEND; END";
                     }
                 case DbDeleteCommandTree d:
                     dml = true;
@@ -383,7 +390,7 @@ namespace EntityFramework.Firebird
                         return name;
                     }
                     return Literal(c.Value, c.ResultType);
-                case DbNullExpression n: return dml ? "NULL" : "CAST(NULL AS " + StoreType(n.ResultType) + ")";
+                case DbNullExpression _: return "NULL"; // untyped: Firebird takes the type from the context (a typed DATE/TIMESTAMP null breaks UNION ALL)
                 case DbParameterReferenceExpression p: return "CAST(@" + p.ParameterName + " AS " + StoreType(p.ResultType) + ")";
                 case DbPropertyExpression _:
                 case DbVariableReferenceExpression _:
