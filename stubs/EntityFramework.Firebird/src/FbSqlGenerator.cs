@@ -391,7 +391,10 @@ namespace EntityFramework.Firebird
                     }
                     return Literal(c.Value, c.ResultType);
                 case DbNullExpression _: return "NULL"; // untyped: Firebird takes the type from the context (a typed DATE/TIMESTAMP null breaks UNION ALL)
-                case DbParameterReferenceExpression p: return "CAST(@" + p.ParameterName + " AS " + StoreType(p.ResultType) + ")";
+                case DbParameterReferenceExpression p:
+                    // Typed: Firebird cannot infer "? IS NULL"; a decimal with no facets keeps 6 places.
+                    var type = Kind(p.ResultType) == PrimitiveTypeKind.Decimal && FbProviderManifest.Facet(p.ResultType, "Scale") == null ? "DECIMAL(18, 6)" : StoreType(p.ResultType);
+                    return "CAST(@" + p.ParameterName + " AS " + type + ")";
                 case DbPropertyExpression _:
                 case DbVariableReferenceExpression _:
                     {
