@@ -1,9 +1,9 @@
+using System.Collections.Generic;
 using System;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// One row per machine, keyed by MAQUINAID, holding that machine's delivery online state.

@@ -1,9 +1,9 @@
-using Consumer.CommonObjects.Entities;
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Numerics;
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 
 [Table("Firebird.BALANCACONFIG")]
 public class BALANCACONFIG

@@ -1,9 +1,9 @@
+using System.Collections.Generic;
 using System;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 
 [Table("Firebird.CAIXAOPERACAO")]
 public class CAIXAOPERACAO

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 
 [Table("Firebird.CAMPANHA")]
 public class CAMPANHA

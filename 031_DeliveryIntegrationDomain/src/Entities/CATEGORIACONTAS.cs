@@ -1,9 +1,9 @@
+using System;
 using System.Collections.Generic;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 
 [Table("Firebird.CATEGORIACONTAS")]
 public class CATEGORIACONTAS
@@ -50,4 +50,6 @@ public class CATEGORIACONTAS
     public virtual ICollection<PAGAMENTOS> PAGAMENTOS { get; set; }
 
     public virtual GRUPODRE GRUPODRE { get; set; }
+
+    public DateTime? EXCLUIDAEM { get; set; }
 }

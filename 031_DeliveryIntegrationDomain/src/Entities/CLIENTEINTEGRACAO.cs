@@ -1,9 +1,9 @@
+using System.Collections.Generic;
 using System;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 
 /// <summary>
 /// Mapped without the Firebird. prefix used by most other tables here.
@@ -34,4 +34,7 @@ public class CLIENTEINTEGRACAO
     public DateTime? DATAUPDATE { get; set; }
 
     public DateTime? DATADELETE { get; set; }
+
+    [ForeignKey("CODIGOCONTATO")]
+    public virtual CONTATOS CONTATOS { get; set; }
 }

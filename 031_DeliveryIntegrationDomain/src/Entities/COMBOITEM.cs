@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 /// <summary>
 /// Table name carries no Firebird. prefix, unlike most tables in this model.
 /// </summary>

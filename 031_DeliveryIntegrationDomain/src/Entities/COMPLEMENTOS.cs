@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using Consumer.CommonObjects.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities;
+namespace CALVONO.Consumer.Data.Entities;
 
 [Table("Firebird.COMPLEMENTOS")]
 public class COMPLEMENTOS

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     [Table("Firebird.CONFIG")]
     public partial class CONFIG
@@ -230,5 +231,11 @@ namespace DeliveryIntegration.Domain.Entities
 
         [StringLength(14)]
         public string INSCRIMUNICIPAL { get; set; }
+
+        [StringLength(1)]
+        public string ATRIBUIRUSUNOVOPEDENTREGADOR { get; set; }
+
+        [StringLength(1)]
+        public string IMPORTARPRODUTO { get; set; }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     [Table("Firebird.CONFIGICMS")]
     public partial class CONFIGICMS
@@ -98,5 +98,9 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual PRODUTOS PRODUTO { get; set; }
 
         public virtual ICollection<PRODUTOS> PRODUTOS { get; set; }
+
+        public short? ICMSDESONDIMINUIVALORNF { get; set; }
+
+        public decimal? PERCICMSDESON { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     [Table("Firebird.CONFIGNFCE")]
     public partial class CONFIGNFCE
@@ -80,5 +81,22 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual REGIMETRIBUTARIO REGIMETRIBUTARIO1 { get; set; }
 
         public virtual VERSAOSAT VERSAOSAT1 { get; set; }
+
+        public string CSCID { get; set; }
+
+        public string CSCTOKEN { get; set; }
+
+        [StringLength(1)]
+        public string EMITENFAUTOMATICO { get; set; }
+
+        [StringLength(1)]
+        public string EMITENFVIACOMPONENTE { get; set; }
+
+        public short? FORMACALCICMSDESON { get; set; }
+
+        [StringLength(1)]
+        public string GRAVACPFCNPJPEDIDO { get; set; }
+
+        public string INFORMACAOCOMPLEMENTARNF { get; set; }
     }
 }

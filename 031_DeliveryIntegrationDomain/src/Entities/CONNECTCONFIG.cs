@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     [Table("Firebird.CONNECTCONFIG")]
     public partial class CONNECTCONFIG
@@ -15,5 +16,11 @@ namespace DeliveryIntegration.Domain.Entities
         public DateTime? DATABASECREATION { get; set; }
 
         public DateTime? ULTIMASINCRONIZACAOCOMPLETA { get; set; }
+
+        public DateTime? SINCRONIZACAOINICIADAEM { get; set; }
+
+        public DateTime? SOLICITACAOEXCLUSAOEM { get; set; }
+
+        public string VERSAOBASE { get; set; }
     }
 }

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using Consumer.CommonObjects;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Entity Framework maps this class to the CONTATOS table. Unlike most entities here, no schema
@@ -127,5 +128,17 @@ namespace DeliveryIntegration.Domain.Entities
         /// Nullable link to another contact code. Null means this contact has no principal contact.
         /// </summary>
         public int? CODIGOCONTATOPRINCIPAL { get; set; }
+
+        public int? CODIGOMUNICIPIO { get; set; }
+
+        public virtual ICollection<CONTATOFUNCAO> CONTATOFUNCAO { get; set; }
+
+        public virtual ICollection<CONTATOTAG> CONTATOTAG { get; set; }
+
+        public virtual ICollection<ENDERECO> ENDERECOS { get; set; }
+
+        public virtual ENTREGADOR ENTREGADOR { get; set; }
+
+        public virtual ICollection<USUARIOS> USUARIOS { get; set; }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
 
     /// <summary>
@@ -49,5 +49,7 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual ICollection<CONFIGNFCE> CONFIGNFCE { get; set; }
 
         public virtual ICollection<POS> POS { get; set; }
+
+        public string SISTEMA { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
 
     /// <summary>
@@ -81,5 +81,9 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual ICollection<CUPOMAGENDA> CUPOMAGENDA { get; set; }
 
         public virtual ICollection<PEDIDOS> PEDIDOS { get; set; }
+
+        public short? APLICACAOTIPO { get; set; }
+
+        public string CODIGOCUPOM { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Delivery data for an order. Customer and address fields are copied here, so later edits to
@@ -110,5 +111,14 @@ namespace DeliveryIntegration.Domain.Entities
         /// Non-nullable, so an unset value saves as false.
         /// </summary>
         public bool AGENDADO { get; set; }
+
+        [ForeignKey("CODIGOCONTATO")]
+        public virtual CONTATOS CONTATOS { get; set; }
+
+        [ForeignKey("CODIGOENDERECO")]
+        public virtual ENDERECO ENDERECODB { get; set; }
+
+        [ForeignKey("CODIGOPEDIDO")]
+        public virtual PEDIDOS PEDIDOS { get; set; }
     }
 }

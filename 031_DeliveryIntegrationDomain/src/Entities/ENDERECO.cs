@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// One of possibly several addresses for a contact.
@@ -68,5 +69,12 @@ namespace DeliveryIntegration.Domain.Entities
         /// Nullable. Null means no delivery fee code is linked to this address.
         /// </summary>
         public int? CODIGOTAXAENTREGA { get; set; }
+
+        public int? CODIGOMUNICIPIO { get; set; }
+
+        public int? CODIGOPAIS { get; set; }
+
+        [ForeignKey("CODIGOCONTATO")]
+        public virtual CONTATOS CONTATOS { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
 
     /// <summary>
@@ -60,5 +61,7 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual PRODUTODETALHE PRODUTODETALHE { get; set; }
 
         public virtual USUARIOS USUARIOS { get; set; }
+
+        public int? CODIGOMOVIMENTACAOESTORNO { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// One queued message.
@@ -42,6 +43,6 @@ namespace DeliveryIntegration.Domain.Entities
         /// </summary>
         public DateTime? EXPIRAEM { get; set; }
 
-
+        public string OBSERVACAO { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Maps to the unqualified table FORMASPAGAMENTO, unlike most entities here, which name the
@@ -37,5 +38,9 @@ namespace DeliveryIntegration.Domain.Entities
         public short? VERSAOSINC { get; set; }
 
         public short? SISTEMA { get; set; }
+
+        public int? CODIGOCREDENCIADORACARTAO { get; set; }
+
+        public virtual ICollection<FORMAPAGAMENTOPRAZO> FORMAPAGAMENTOPRAZO { get; set; }
     }
 }

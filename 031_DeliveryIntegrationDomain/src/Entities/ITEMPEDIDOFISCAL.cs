@@ -1,7 +1,8 @@
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Holds per-item tax data; the three situation codes are required and sized 3, 2 and 2
@@ -143,5 +144,11 @@ namespace DeliveryIntegration.Domain.Entities
         public ITEMPEDIDOFISCAL()
         {
         }
+
+        public decimal? ICMSDESONVALDESCNF { get; set; }
+
+        public decimal? IVAPERCENCUAL { get; set; }
+
+        public decimal? IVAVALOR { get; set; }
     }
 }

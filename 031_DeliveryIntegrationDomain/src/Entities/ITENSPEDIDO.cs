@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Maps to the unqualified table name.
@@ -111,5 +112,39 @@ namespace DeliveryIntegration.Domain.Entities
         public int CODIGOPEDIDOORIGEM { get; set; }
 
         public virtual PEDIDOORIGEM PEDIDOORIGEM { get; set; }
+
+        public int? CODIGOPROMOCAO { get; set; }
+
+        public virtual ICollection<CAMPANHAEXTRATO> CAMPANHAEXTRATO { get; set; }
+
+        [ForeignKey("CODIGOCOLABORADOR")]
+        public virtual CONTATOS CONTATOS { get; set; }
+
+        public virtual ICollection<ESTOQUEMOVIMENTACAO> ESTOQUEMOVIMENTACAO { get; set; }
+
+        public virtual ICollection<ITEMPEDIDOFICHA> ITEMPEDIDOFICHA { get; set; }
+
+        public virtual ITEMPEDIDOFISCAL ITEMPEDIDOFISCAL { get; set; }
+
+        [ForeignKey("CODIGOPAI")]
+        public virtual ITENSPEDIDO ITEMPEDIDOPAI { get; set; }
+
+        public virtual ICollection<ITENSPEDIDO> ITENSPEDIDOFILHOS { get; set; }
+
+        public virtual ICollection<ITEMPEDIDOTRANSF> ITEMPEDIDOTRANSF { get; set; }
+
+        public virtual ICollection<ITEMPEDIDOWIZARDOPCAO> ITEMPEDIDOWIZARDOPCAO { get; set; }
+
+        [ForeignKey("CODIGOPEDIDO")]
+        public virtual PEDIDOS PEDIDOS { get; set; }
+
+        [ForeignKey("CODIGOPRODUTODETALHE")]
+        public virtual PRODUTODETALHE PRODUTODETALHE { get; set; }
+
+        [ForeignKey("CODIGOPRODUTO")]
+        public virtual PRODUTOS PRODUTOS { get; set; }
+
+        [ForeignKey("CODIGOPROMOCAO")]
+        public virtual PROMOCAO PROMOCAO { get; set; }
     }
 }

@@ -1,4 +1,5 @@
-namespace DeliveryIntegration.Domain.Entities
+using System.Collections.Generic;
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.ComponentModel.DataAnnotations;
@@ -28,5 +29,8 @@ namespace DeliveryIntegration.Domain.Entities
         public Nullable<int> CODIGOUSUARIOLOGIN { get; set; }
         [StringLength(300)]
         public string DESCRICAO { get; set; }
+
+        [ForeignKey("CODIGOUSUARIOLOGIN")]
+        public virtual USUARIOS USUARIOS { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel.DataAnnotations.Schema;

@@ -1,4 +1,7 @@
-namespace DeliveryIntegration.Domain.Entities
+using System.ComponentModel.DataAnnotations.Schema;
+using System.ComponentModel.DataAnnotations;
+using System.Collections.Generic;
+namespace CALVONO.Consumer.Data.Entities
 {
     #region PEDIDOCARDAPIO
 
@@ -200,6 +203,45 @@ namespace DeliveryIntegration.Domain.Entities
         public decimal? VALORTOTAL { get; set; }
 
         public virtual PEDIDOORIGEM PEDIDOORIGEM { get; set; }
+
+        public short? ICMSDESONDIMINUIVALORNF { get; set; }
+
+        public decimal? TOTALDESCONTOICMSDESON { get; set; }
+
+        public decimal? VALORIVA { get; set; }
+
+        public virtual ICollection<CAMPANHAEXTRATO> CAMPANHAEXTRATO { get; set; }
+
+        public virtual ICollection<CONTACORRENTE> CONTACORRENTE { get; set; }
+
+        [ForeignKey("CODIGOCONTATOCLIENTE")]
+        public virtual CONTATOS CONTATOS { get; set; }
+
+        [ForeignKey("CODIGOCOLABORADOR")]
+        public virtual CONTATOS CONTATOSCOLABORADOR { get; set; }
+
+        [ForeignKey("CODIGOCONTATOFIADO")]
+        public virtual CONTATOS CONTATOSFIADO { get; set; }
+
+        public virtual DELIVERY DELIVERY { get; set; }
+
+        public virtual ICollection<ITENSPEDIDO> ITENSPEDIDO { get; set; }
+
+        public virtual ICollection<NFCE> NFCE { get; set; }
+
+        public virtual ICollection<PAGAMENTOS> PAGAMENTOS { get; set; }
+
+        public virtual ICollection<PEDIDOCARDAPIO> PEDIDOCARDAPIO { get; set; }
+
+        public virtual ICollection<PEDIDOGRUPOENTREGA> PEDIDOGRUPOENTREGA { get; set; }
+
+        public virtual ICollection<PEDIDOMESAS> PEDIDOMESAS { get; set; }
+
+        [ForeignKey("TIPODOCUMENTODESTINATARIO")]
+        public virtual TIPODOCUMENTODESTINATARIO TIPODOCUMENTODESTINATARIO1 { get; set; }
+
+        [ForeignKey("CODIGOUSUARIOCRIADOR")]
+        public virtual USUARIOS USUARIOCRIADOR { get; set; }
     }
 
     #endregion
@@ -279,6 +321,9 @@ namespace DeliveryIntegration.Domain.Entities
 
         public virtual CREDENCIADORACARTAO CREDENCIADORACARTAO { get; set; }
         public virtual System.Collections.Generic.ICollection<SOLICPAGAMENTOFISCAL> SOLICPAGAMENTOFISCAL { get; set; }
+
+        [StringLength(1)]
+        public string CIENTEVINCULADOCNPJ { get; set; }
     }
 
     #endregion
@@ -376,6 +421,17 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual System.Collections.Generic.ICollection<COMBOITEMOPCAO> COMBOITEMOPCAO { get; set; }
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public virtual System.Collections.Generic.ICollection<WIZARD> WIZARD { get; set; }
+
+        [StringLength(1)]
+        public string TOTEM { get; set; }
+
+        public virtual ICollection<PRODUTOFICHA> ITENSDAFICHA { get; set; }
+
+        public virtual PRODUTODETALHEWIZARD PRODUTODETALHEWIZARD { get; set; }
+
+        public virtual ICollection<PRODUTODETALHECOMPLEMENTO> PRODUTODETALHECOMPLEMENTOS_ProdVinculados { get; set; }
+
+        public virtual ICollection<PRODUTODETALHECOMPLEMENTO> PRODUTODETALHECOMPLEMENTOS_ComplVinculados { get; set; }
     }
 
     #endregion
@@ -628,6 +684,19 @@ namespace DeliveryIntegration.Domain.Entities
 
         public virtual ETIQUETAS ETIQUETAS { get; set; }
         public virtual System.Collections.Generic.ICollection<PRODUTODETALHE> PRODUTODETALHE { get; set; }
+
+        public string CODBENEFISCAL { get; set; }
+
+        public string EXTIPI { get; set; }
+
+        [ForeignKey("CONFIGICMS")]
+        public virtual CONFIGICMS CONFIGICMS1 { get; set; }
+
+        [ForeignKey("CODIGOPRODUTOTIPO")]
+        public virtual PRODUTOTIPO PRODUTOTIPO { get; set; }
+
+        [ForeignKey("CODIGOUNIDADECOMERCIAL")]
+        public virtual UNIDADECOMERCIALIZACAO UNIDADECOMERCIALIZACAO1 { get; set; }
     }
 
     #endregion

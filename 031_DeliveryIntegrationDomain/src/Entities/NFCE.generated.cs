@@ -1,4 +1,4 @@
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.Collections.Generic;
@@ -54,5 +54,14 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual SITUACAONFCE SITUACAONFCE1 { get; set; }
         public virtual ICollection<EVENTONFCE> EVENTONFCE { get; set; }
         public virtual ICollection<SOLICEMICUPOMFISCAL> SOLICEMICUPOMFISCAL { get; set; }
+
+        [StringLength(1)]
+        public string ARQUIVOCOPIADO { get; set; }
+
+        public short? CODIGOESTACAO { get; set; }
+
+        public int? CODNFINFO { get; set; }
+
+        public string NUMEROPROTOCOLO { get; set; }
     }
 }

@@ -1,4 +1,5 @@
-namespace DeliveryIntegration.Domain.Entities
+using System.Collections.Generic;
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,4 @@
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.Collections.Generic;
@@ -55,5 +55,17 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual SITUACAONFCE SITUACAONFCE { get; set; }
         public virtual TIPODOCUMENTODESTINATARIO TIPODOCUMENTODESTINATARIO { get; set; }
         public virtual ICollection<NFESOLICITACAO> NFESOLICITACAO { get; set; }
+
+        [StringLength(1)]
+        public string ARQUIVOCOPIADO { get; set; }
+
+        public short? CODIGOESTACAO { get; set; }
+
+        public int? CODNFINFO { get; set; }
+
+        public string NUMEROPROTOCOLO { get; set; }
+
+        [ForeignKey("CODNFINFO")]
+        public virtual NFINFO NFINFO { get; set; }
     }
 }

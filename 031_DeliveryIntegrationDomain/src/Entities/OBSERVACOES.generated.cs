@@ -1,4 +1,4 @@
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,4 @@
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.Collections.Generic;

@@ -1,4 +1,5 @@
-namespace DeliveryIntegration.Domain.Entities
+using System.Collections.Generic;
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.ComponentModel.DataAnnotations;
@@ -58,5 +59,37 @@ namespace DeliveryIntegration.Domain.Entities
         /// Change given back on this payment, when any.
         /// </summary>
         public Nullable<decimal> VALORTROCO { get; set; }
+
+        public int? CODIGOCREDENCIADORACARTAO { get; set; }
+
+        public short? CODIGOESTACAO { get; set; }
+
+        public int? CODIGOPOS { get; set; }
+
+        public int? CODSOLICPAGAMENTO { get; set; }
+
+        [StringLength(1)]
+        public string INTEGRADOAUTOMACAO { get; set; }
+
+        [StringLength(1)]
+        public string PREPAGO { get; set; }
+
+        [ForeignKey("CODIGOCAIXA")]
+        public virtual CAIXA CAIXA { get; set; }
+
+        [ForeignKey("CODIGOCONTACORRENTE")]
+        public virtual CONTACORRENTE CONTACORRENTE1 { get; set; }
+
+        [ForeignKey("CODIGOFORMAPAGAMENTO")]
+        public virtual FORMASPAGAMENTO FORMASPAGAMENTO { get; set; }
+
+        [ForeignKey("OPERADORACARTAO")]
+        public virtual OPERADORACARTAO OPERADORACARTAO1 { get; set; }
+
+        [ForeignKey("CODIGOPEDIDO")]
+        public virtual PEDIDOS PEDIDOS { get; set; }
+
+        [ForeignKey("CODIGOPOS")]
+        public virtual POS POS { get; set; }
     }
 }

@@ -1,4 +1,5 @@
-namespace DeliveryIntegration.Domain.Entities
+using System.Collections.Generic;
+namespace CALVONO.Consumer.Data.Entities
 {
     using System;
     using System.ComponentModel.DataAnnotations;
@@ -42,5 +43,14 @@ namespace DeliveryIntegration.Domain.Entities
         /// Named with a 1 because OPERADORACARTAO is already the name of the code property.
         /// </summary>
         public virtual OPERADORACARTAO OPERADORACARTAO1 { get; set; }
+
+        public int? CODIGOCREDENCIADORACARTAO { get; set; }
+
+        public int? CODIGOUSUARIOCADASTRO { get; set; }
+
+        public string NUMEROAUTORIZACAOCARTAO { get; set; }
+
+        [StringLength(1)]
+        public string PREPAGO { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Mapped to the Firebird.PROMOCAO table; schedules, product prices and order items refer back
@@ -41,5 +41,17 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual ICollection<PROMOCAOAGENDA> PROMOCAOAGENDA { get; set; }
         public virtual ICollection<PROMOCAOPRODUTODETALHE> PROMOCAOPRODUTODETALHE { get; set; }
         public virtual ICollection<ITENSPEDIDO> ITENSPEDIDO { get; set; }
+
+        [StringLength(1)]
+        public string CARDAPIODIGITAL { get; set; }
+
+        [StringLength(1)]
+        public string COMANDAMOBILE { get; set; }
+
+        [StringLength(1)]
+        public string DESKTOP { get; set; }
+
+        [StringLength(1)]
+        public string MELDANIA { get; set; }
     }
 }

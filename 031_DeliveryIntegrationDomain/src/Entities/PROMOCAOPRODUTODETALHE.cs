@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Links one promotion to one product detail, with the promotional value for that pair.
@@ -26,5 +26,7 @@ namespace DeliveryIntegration.Domain.Entities
     
         public virtual PRODUTODETALHE PRODUTODETALHE { get; set; }
         public virtual PROMOCAO PROMOCAO { get; set; }
+
+        public string TIPO { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Delivery fee, matched to an address either by CEP ranges or by a map polygon.
@@ -50,5 +50,9 @@ namespace DeliveryIntegration.Domain.Entities
         public virtual ICollection<DELIVERY> DELIVERY { get; set; }
         public virtual ICollection<TAXAENTREGAPOLIGONO> TAXAENTREGAPOLIGONO { get; set; }
         public virtual ICollection<TAXAENTREGACEP> TAXAENTREGACEP { get; set; }
+
+        public DateTime? PAUSATEMPORARIAINICIO { get; set; }
+
+        public DateTime? PAUSATEMPORARIAFIM { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Card acquirer entry identified by its short name.
@@ -21,5 +22,9 @@ namespace DeliveryIntegration.Domain.Entities
         public DateTime DATAINSERT { get; set; }
         public DateTime? DATAUPDATE { get; set; }
         public DateTime? DATADELETE { get; set; }
+
+        public string CNPJ { get; set; }
+
+        public int? CODCREDENCIADORACARTAO { get; set; }
     }
 }

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// One PayGo card transaction record, from request through confirmation or reversal.
@@ -79,5 +80,9 @@ namespace DeliveryIntegration.Domain.Entities
         /// Long key of the reversing transaction, null when there has been no reversal.
         /// </summary>
         public long? CODIGOESTORNO { get; set; }
+
+        public int? CODIGOADQUIRENTE { get; set; }
+
+        public string CODIGOPARCEIRO { get; set; }
     }
 }

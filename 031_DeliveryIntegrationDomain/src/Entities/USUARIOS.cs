@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Mapped to USUARIOS without the Firebird prefix that the other tables here use.
@@ -41,5 +42,11 @@ namespace DeliveryIntegration.Domain.Entities
         public string ATIVO { get; set; }
         public Nullable<short> VERSAOREG { get; set; }
         public Nullable<short> VERSAOSINC { get; set; }
+
+        [StringLength(1)]
+        public string MEMORIZARSENHA { get; set; }
+
+        [ForeignKey("CODIGOCONTATO")]
+        public virtual CONTATOS CONTATOS { get; set; }
     }
 }

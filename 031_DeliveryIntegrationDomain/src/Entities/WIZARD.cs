@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
     /// Links a product detail to one wizard question; ORDEM sets the question's position among the
@@ -33,5 +34,8 @@ namespace DeliveryIntegration.Domain.Entities
         /// </summary>
         [NotMapped]
         public virtual PRODUTODETALHE? PRODUTODETALHE { get; set; }
+
+        [ForeignKey("CODIGOPRODUTODETALHE")]
+        public virtual PRODUTODETALHEWIZARD PRODUTODETALHEWIZARD { get; set; }
     }
 }

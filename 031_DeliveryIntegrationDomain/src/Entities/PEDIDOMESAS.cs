@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace CALVONO.Consumer.Data.Entities;
+
+[Table("Firebird.PEDIDOMESAS")]
+public class PEDIDOMESAS
+{
+    [Key]
+    public int CODIGO { get; set; }
+
+    public int CODIGOPEDIDO { get; set; }
+
+    public int? NUMEROMESA { get; set; }
+
+    [ForeignKey("CODIGOPEDIDO")]
+    public virtual PEDIDOS PEDIDOS { get; set; }
+}
