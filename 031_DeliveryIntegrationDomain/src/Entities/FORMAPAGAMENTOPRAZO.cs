@@ -17,6 +17,7 @@ namespace CALVONO.Consumer.Data.Entities
         /// CODIGOFORMAPAGAMENTO alone is the key, so each payment method has at most one terms row.
         /// </summary>
         [Key]
+        [Column(Order = 0)]
         [Required]
         [ForeignKey("FORMASPAGAMENTO")]
         public int CODIGOFORMAPAGAMENTO { get; set; }
@@ -27,6 +28,8 @@ namespace CALVONO.Consumer.Data.Entities
         /// </summary>
         public FORMASPAGAMENTO FORMASPAGAMENTO { get; set; }
 
+        [Key]
+        [Column(Order = 1)]
         [Required]
         [ForeignKey("OPERADORACARTAO")]
         public short CODIGOOPERADORACARTAO { get; set; }

@@ -231,9 +231,9 @@ namespace CALVONO.Consumer.Data.Entities
 
         public virtual ICollection<PAGAMENTOS> PAGAMENTOS { get; set; }
 
-        public virtual ICollection<PEDIDOCARDAPIO> PEDIDOCARDAPIO { get; set; }
+        public virtual PEDIDOCARDAPIO PEDIDOCARDAPIO { get; set; }
 
-        public virtual ICollection<PEDIDOGRUPOENTREGA> PEDIDOGRUPOENTREGA { get; set; }
+        public virtual PEDIDOGRUPOENTREGA PEDIDOGRUPOENTREGA { get; set; }
 
         public virtual ICollection<PEDIDOMESAS> PEDIDOMESAS { get; set; }
 

@@ -1,5 +1,6 @@
 using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
 using CALVONO.Consumer.Data.Entities;
 using FirebirdSql.Data.FirebirdClient;
@@ -37,6 +38,122 @@ namespace CALVONO.Consumer.Data.Context
             var conexao = DbProviderFactories.GetFactory(providerName).CreateConnection();
             conexao.ConnectionString = connectionString;
             return conexao;
+        }
+
+        protected override void OnModelCreating(DbModelBuilder modelBuilder)
+        {
+            ConfigurarModelo(modelBuilder);
+        }
+
+        /// <summary>
+        /// Relacionamentos que as anotações das entidades não definem sozinhas.
+        /// </summary>
+        internal static void ConfigurarModelo(DbModelBuilder modelBuilder)
+        {
+            modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
+            // PRODUTODETALHESCOMPLEMENTO é a mesma tabela que PRODUTODETALHECOMPLEMENTO.
+            modelBuilder.Ignore<PRODUTODETALHESCOMPLEMENTO>();
+
+            modelBuilder.Entity<ENTREGADOR>().HasRequired(e => e.CONTATOS).WithOptional(c => c.ENTREGADOR);
+            modelBuilder.Entity<DELIVERY>().HasRequired(e => e.PEDIDOS).WithOptional(p => p.DELIVERY);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.ITENSPEDIDO).WithOptional(i => i.ITEMPEDIDOFISCAL);
+            modelBuilder.Entity<NFINFODEST>().HasRequired(e => e.NFINFO).WithOptional(n => n.NFINFODEST);
+            modelBuilder.Entity<NFINFOINTERMED>().HasRequired(e => e.NFINFO).WithOptional(n => n.NFINFOINTERMED);
+            modelBuilder.Entity<NFITEMICMS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMICMS);
+            modelBuilder.Entity<NFITEMPIS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMPIS);
+            modelBuilder.Entity<NFITEMCOFINS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMCOFINS);
+            modelBuilder.Entity<PRODUTODETALHE>().HasOptional(e => e.PRODUTODETALHEWIZARD).WithRequired();
+            modelBuilder.Entity<ACESSO>().HasRequired(e => e.PERMISSAO1).WithMany(e => e.ACESSO).HasForeignKey(e => e.PERMISSAO);
+            modelBuilder.Entity<ACESSO>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.USUARIO);
+            modelBuilder.Entity<CAIXA>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<CAIXAOPERACAO>().HasRequired(e => e.CAIXA).WithMany(e => e.CAIXAOPERACAO).HasForeignKey(e => e.CODIGOCAIXA);
+            modelBuilder.Entity<CAIXAOPERACAO>().HasOptional(e => e.CONTASPAGAR).WithMany(e => e.CAIXAOPERACAO).HasForeignKey(e => e.CODIGOCONTASPAGAR);
+            modelBuilder.Entity<CAMPANHACONTATO>().HasRequired(e => e.CAMPANHA).WithMany(e => e.CAMPANHACONTATO).HasForeignKey(e => e.CODIGOCAMPANHA);
+            modelBuilder.Entity<CAMPANHACONTATO>().HasRequired(e => e.CONTATOS).WithMany().HasForeignKey(e => e.CODIGOCONTATO);
+            modelBuilder.Entity<CAMPANHAEXTRATO>().HasRequired(e => e.CAMPANHACONTATO).WithMany(e => e.CAMPANHAEXTRATO).HasForeignKey(e => e.CODIGOCAMPANHACONTATO);
+            modelBuilder.Entity<CAMPANHAEXTRATO>().HasOptional(e => e.ITENSPEDIDO).WithMany(e => e.CAMPANHAEXTRATO).HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<CAMPANHAEXTRATO>().HasOptional(e => e.PEDIDO).WithMany(e => e.CAMPANHAEXTRATO).HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<CATEGORIACONTAS>().HasOptional(e => e.GRUPODRE).WithMany(e => e.CATEGORIACONTAS).HasForeignKey(e => e.CODIGOGRUPODRE);
+            modelBuilder.Entity<CONFIGICMS>().HasRequired(e => e.CFOP1).WithMany(e => e.CONFIGICMS).HasForeignKey(e => e.CFOP);
+            modelBuilder.Entity<CONFIGICMS>().HasRequired(e => e.ORIGEMMERCADORIA1).WithMany(e => e.CONFIGICMS).HasForeignKey(e => e.ORIGEMMERCADORIA);
+            modelBuilder.Entity<CONFIGICMS>().HasOptional(e => e.PRODUTO).WithMany().HasForeignKey(e => e.CODIGOPRODUTO);
+            modelBuilder.Entity<CONFIGLOCAL>().HasOptional(e => e.COZINHAS).WithMany(e => e.CONFIGLOCAL).HasForeignKey(e => e.CODIGOCOZINHA);
+            modelBuilder.Entity<CONFIGNFCE>().HasOptional(e => e.CREDENCIADORACARTAO1).WithMany(e => e.CONFIGNFCE).HasForeignKey(e => e.CREDENCIADORACARTAO);
+            modelBuilder.Entity<CONFIGNFCE>().HasRequired(e => e.REGIMETRIBUTARIO1).WithMany(e => e.CONFIGNFCE).HasForeignKey(e => e.REGIMETRIBUTARIO);
+            modelBuilder.Entity<CONFIGNFCE>().HasOptional(e => e.VERSAOSAT1).WithMany(e => e.CONFIGNFCE).HasForeignKey(e => e.VERSAOSAT);
+            modelBuilder.Entity<CONNECTLOG>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<CONTACORRENTE>().HasOptional(e => e.PAGAMENTOS).WithMany().HasForeignKey(e => e.CODIGOPAGAMENTO);
+            modelBuilder.Entity<CONTACORRENTE>().HasOptional(e => e.PEDIDOS).WithMany(e => e.CONTACORRENTE).HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<CONTACORRENTE>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<CONTASPAGAR>().HasRequired(e => e.CATEGORIACONTAS).WithMany(e => e.CONTASPAGAR).HasForeignKey(e => e.CODIGOCATEGORIACONTAS);
+            modelBuilder.Entity<CONTASPAGAR>().HasOptional(e => e.FORNECEDORES).WithMany(e => e.CONTASPAGAR).HasForeignKey(e => e.CODIGOFORNECEDOR);
+            modelBuilder.Entity<CONTATOFUNCAO>().HasRequired(e => e.CONTATO).WithMany(e => e.CONTATOFUNCAO).HasForeignKey(e => e.CODIGOCONTATO);
+            modelBuilder.Entity<CONTATOFUNCAO>().HasRequired(e => e.FUNCAO).WithMany(e => e.CONTATOFUNCAO).HasForeignKey(e => e.CODIGOFUNCAO);
+            modelBuilder.Entity<CONTATOTAG>().HasRequired(e => e.CONTATO).WithMany(e => e.CONTATOTAG).HasForeignKey(e => e.CODIGOCONTATO);
+            modelBuilder.Entity<CONTATOTAG>().HasRequired(e => e.TAG).WithMany(e => e.CONTATOTAG).HasForeignKey(e => e.CODIGOTAG);
+            modelBuilder.Entity<CUPOMAGENDA>().HasRequired(e => e.CUPOM).WithMany(e => e.CUPOMAGENDA).HasForeignKey(e => e.CODIGOCUPOM);
+            modelBuilder.Entity<CUPOMPRODUTODETALHE>().HasRequired(e => e.PRODUTODETALHE).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<CUPOMPRODUTODETALHE>().HasRequired(e => e.CUPOM).WithMany(e => e.CUPOMPRODUTODETALHE).HasForeignKey(e => e.CODIGOCUPOM);
+            modelBuilder.Entity<ESTOQUE>().HasRequired(e => e.PRODUTOS).WithMany().HasForeignKey(e => e.CODIGOPRODUTO);
+            modelBuilder.Entity<ESTOQUE>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<ESTOQUEMOVIMENTACAO>().HasOptional(e => e.ITENSPEDIDO).WithMany(e => e.ESTOQUEMOVIMENTACAO).HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<ESTOQUEMOVIMENTACAO>().HasRequired(e => e.PRODUTODETALHE).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<ESTOQUEMOVIMENTACAO>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<EVENTONFCE>().HasRequired(e => e.NFCE1).WithMany(e => e.EVENTONFCE).HasForeignKey(e => e.NFCE);
+            modelBuilder.Entity<GRUPOENTREGA>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<HISTORICOCHAMADAS>().HasOptional(e => e.CONTATOS).WithMany().HasForeignKey(e => e.CODIGOCONTATO);
+            modelBuilder.Entity<HISTORICOCHAMADAS>().HasOptional(e => e.CONTATOS1).WithMany().HasForeignKey(e => e.CODIGOCONTATO);
+            modelBuilder.Entity<IFOODPEDIDOITENS>().HasOptional(e => e.ITENSPEDIDO).WithMany().HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<ITEMPEDIDOFICHA>().HasRequired(e => e.ITENSPEDIDO).WithMany(e => e.ITEMPEDIDOFICHA).HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<ITEMPEDIDOFICHA>().HasRequired(e => e.PRODUTODETALHE).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<ITEMPEDIDOFICHA>().HasRequired(e => e.COLABORADOR).WithMany().HasForeignKey(e => e.CODIGOCOLABORADOR);
+            modelBuilder.Entity<ITENSPEDIDO>().HasRequired(e => e.PEDIDOORIGEM).WithMany(e => e.ITENSPEDIDO).HasForeignKey(e => e.CODIGOPEDIDOORIGEM);
+            modelBuilder.Entity<LOG>().HasOptional(e => e.ITENSPEDIDO).WithMany().HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<LOG>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<LOGALTERACAO>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<NFCE>().HasRequired(e => e.PEDIDOS).WithMany(e => e.NFCE).HasForeignKey(e => e.PEDIDO);
+            modelBuilder.Entity<NFCE>().HasOptional(e => e.SITUACAONFCE1).WithMany(e => e.NFCE).HasForeignKey(e => e.SITUACAONFCE);
+            modelBuilder.Entity<NFE>().HasRequired(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<NFESOLICITACAO>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<NFESOLICITACAO>().HasOptional(e => e.NFE).WithMany(e => e.NFESOLICITACAO).HasForeignKey(e => e.CODIGONFE);
+            modelBuilder.Entity<PAGAMENTOPARCIAL>().HasRequired(e => e.ITENSPEDIDO).WithMany().HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<PAGAMENTOPARCIAL>().HasOptional(e => e.PAGAMENTOS).WithMany().HasForeignKey(e => e.CODIGOPAGAMENTO);
+            modelBuilder.Entity<PAGAMENTOSPREVISTOS>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<PAGAMENTOSPREVISTOS>().HasOptional(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
+            modelBuilder.Entity<PAGAMENTOSPREVISTOS>().HasOptional(e => e.OPERADORACARTAO1).WithMany().HasForeignKey(e => e.OPERADORACARTAO);
+            modelBuilder.Entity<PEDIDOCARDAPIO>().HasRequired(e => e.PEDIDOS).WithOptional(e => e.PEDIDOCARDAPIO);
+            modelBuilder.Entity<PEDIDOGRUPOENTREGA>().HasRequired(e => e.PEDIDOS).WithOptional(e => e.PEDIDOGRUPOENTREGA);
+            modelBuilder.Entity<PEDIDOGRUPOENTREGA>().HasRequired(e => e.GRUPOENTREGA).WithMany(e => e.PEDIDOGRUPOENTREGA).HasForeignKey(e => e.CODIGOGRUPOENTREGA);
+            modelBuilder.Entity<PEDIDOS>().HasRequired(e => e.PEDIDOORIGEM).WithMany(e => e.PEDIDOS).HasForeignKey(e => e.CODIGOPEDIDOORIGEM);
+            modelBuilder.Entity<POS>().HasRequired(e => e.CREDENCIADORACARTAO).WithMany(e => e.POS).HasForeignKey(e => e.CODCREDENCIADORACARTAO);
+            modelBuilder.Entity<PRODUTOCOMPLEMENTOETIQUETA>().HasRequired(e => e.ETIQUETAS).WithMany(e => e.PRODUTOCOMPLEMENTOETIQUETA).HasForeignKey(e => e.CODIGOETIQUETA);
+            modelBuilder.Entity<PRODUTOCOMPLEMENTOETIQUETA>().HasRequired(e => e.PRODUTOS).WithMany().HasForeignKey(e => e.CODIGOPRODUTO);
+            modelBuilder.Entity<PRODUTOFICHA>().HasRequired(e => e.PRODUTODETALHE).WithMany(e => e.ITENSDAFICHA).HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<PRODUTOFICHA>().HasRequired(e => e.PRODUTODETALHEITEM).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHEITEM);
+            modelBuilder.Entity<PRODUTOSPRECOS>().HasRequired(e => e.PRODUTOS).WithOptional();
+            modelBuilder.Entity<PROMOCAOAGENDA>().HasRequired(e => e.PROMOCAO).WithMany(e => e.PROMOCAOAGENDA).HasForeignKey(e => e.CODIGOPROMOCAO);
+            modelBuilder.Entity<PROMOCAOPRODUTODETALHE>().HasRequired(e => e.PRODUTODETALHE).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<PROMOCAOPRODUTODETALHE>().HasRequired(e => e.PROMOCAO).WithMany(e => e.PROMOCAOPRODUTODETALHE).HasForeignKey(e => e.CODIGOPROMOCAO);
+            modelBuilder.Entity<SOLICEMICUPOMFISCAL>().HasRequired(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDO);
+            modelBuilder.Entity<SOLICEMICUPOMFISCAL>().HasOptional(e => e.NFCE).WithMany(e => e.SOLICEMICUPOMFISCAL).HasForeignKey(e => e.CODIGONFCE);
+            modelBuilder.Entity<SOLICPAGAMENTOFISCAL>().HasRequired(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODPEDIDO);
+            modelBuilder.Entity<SOLICPAGAMENTOFISCAL>().HasRequired(e => e.POS).WithMany(e => e.SOLICPAGAMENTOFISCAL).HasForeignKey(e => e.CODPOS);
+            modelBuilder.Entity<TAXAENTREGACEP>().HasRequired(e => e.TAXAENTREGA).WithMany(e => e.TAXAENTREGACEP).HasForeignKey(e => e.CODIGOTAXAENTREGA);
+            modelBuilder.Entity<TAXAENTREGAPOLIGONO>().HasRequired(e => e.TAXAENTREGA).WithMany(e => e.TAXAENTREGAPOLIGONO).HasForeignKey(e => e.CODIGOTAXAENTREGA);
+            modelBuilder.Entity<CATEGORIACONTAS>().HasMany(e => e.PAGAMENTOS).WithRequired().HasForeignKey(e => e.CODIGOCATEGORIACONTAS);
+            modelBuilder.Entity<CLIENTEORIGEM>().HasMany(e => e.CONTATOS).WithOptional().HasForeignKey(e => e.CODIGOCLIENTEORIGEM);
+            modelBuilder.Entity<COZINHAS>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(e => e.CODIGOCOZINHA);
+            modelBuilder.Entity<CUPOM>().HasMany(e => e.PEDIDOS).WithOptional().HasForeignKey(e => e.CODIGOCUPOM);
+            modelBuilder.Entity<ITEMPEDIDOTIPO>().HasMany(e => e.ITENSPEDIDO).WithOptional().HasForeignKey(e => e.CODIGOITEMPEDIDOTIPO);
+            modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.ITEMPEDIDOTRANSF).WithRequired().HasForeignKey(e => e.CODITEMPEDIDO);
+            modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.ITEMPEDIDOWIZARDOPCAO).WithRequired().HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<NFINFO>().HasMany(e => e.NFCE).WithOptional().HasForeignKey(e => e.CODNFINFO);
+            modelBuilder.Entity<PRODUTODETALHE>().HasMany(e => e.PRODUTODETALHECOMPLEMENTOS_ProdVinculados).WithRequired().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<PRODUTODETALHE>().HasMany(e => e.PRODUTODETALHECOMPLEMENTOS_ComplVinculados).WithRequired().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
+            modelBuilder.Entity<SOLICPAGAMENTOFISCAL>().HasMany(e => e.PAGAMENTOS).WithOptional().HasForeignKey(e => e.CODSOLICPAGAMENTOFISCAL);
+            modelBuilder.Entity<TAXAENTREGA>().HasMany(e => e.CONTATOS).WithOptional().HasForeignKey(e => e.CODIGOTAXAENTREGA);
+            modelBuilder.Entity<TAXAENTREGA>().HasMany(e => e.DELIVERY).WithOptional().HasForeignKey(e => e.CODIGOTAXAENTREGA);
+            modelBuilder.Entity<TIPOENTREGA>().HasMany(e => e.DELIVERY).WithOptional().HasForeignKey(e => e.CODIGOTIPOENTREGA);
         }
 
         /// <summary>
@@ -204,7 +321,6 @@ namespace CALVONO.Consumer.Data.Context
         public virtual DbSet<PRODUTOCOMPLEMENTOETIQUETA> PRODUTOCOMPLEMENTOETIQUETA { get; set; }
         public virtual DbSet<PRODUTODETALHE> PRODUTODETALHE { get; set; }
         public virtual DbSet<PRODUTODETALHECOMPLEMENTO> PRODUTODETALHECOMPLEMENTO { get; set; }
-        public virtual DbSet<PRODUTODETALHESCOMPLEMENTO> PRODUTODETALHESCOMPLEMENTO { get; set; }
         public virtual DbSet<PRODUTODETALHEWIZARD> PRODUTODETALHEWIZARD { get; set; }
         public virtual DbSet<PRODUTOFICHA> PRODUTOFICHA { get; set; }
         public virtual DbSet<PRODUTONFRECLAS> PRODUTONFRECLAS { get; set; }
