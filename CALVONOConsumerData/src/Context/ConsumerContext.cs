@@ -11,13 +11,9 @@ namespace CALVONO.Consumer.Data.Context
     /// Contexto do banco Firebird do Consumer (CONSUMER.FDB). Recebe a string de conexão do
     /// FirebirdClient; sem ela usa a do <see cref="ContextHelper"/>.
     /// </summary>
+    [DbConfigurationType(typeof(ConsumerDbConfiguration))]
     public partial class ConsumerContext : DbContext
     {
-        static ConsumerContext()
-        {
-            Database.SetInitializer<ConsumerContext>(null);
-        }
-
         public ConsumerContext()
             : this(ContextHelper.GetConnString())
         {
