@@ -4,7 +4,6 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Core.Json;
 using Consumer.Manager.Provider;
 using Consumer.Manager.Provider.Models;
-using Consumer.Manager.Provider.Models.Profiling;
 using Consumer.Manager.Provider.Models.TecnoSpeedManager;
 using Consumer.Providers.Application.Models;
 using Consumer.Utils.Extensions.Logging;

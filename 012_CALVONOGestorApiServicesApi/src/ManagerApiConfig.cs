@@ -44,8 +44,11 @@ namespace CALVONO.Gestor.ApiServices.Api
             else
             {
                 // The beta and localhost sets are never chosen here; a caller has to ask for them
-                // directly.
-                return GetApiSettingsProduction();
+                // directly. MANAGER_API_ADDRESS, when set, points the manager service at another
+                // host (a local stand-in).
+                var settings = GetApiSettingsProduction();
+                settings.ManagerApiAddress = Environment.GetEnvironmentVariable("MANAGER_API_ADDRESS") ?? settings.ManagerApiAddress;
+                return settings;
             }
         }
 

@@ -24,7 +24,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static ICollection<SegmentoDto> SegmentsToSegmentoDto(IEnumerable<Segment> segments)
+        public static ICollection<SegmentoDto> SegmentsToSegmentoDto(this IEnumerable<Segment> segments)
         {
             if (segments is null)
                 return null;
@@ -44,7 +44,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             return retorno;
         }
 
-        public static LicencaDto SubscriptionToLicencaDto(SubscriptionResponse? subscription)
+        public static LicencaDto SubscriptionToLicencaDto(this SubscriptionResponse? subscription)
         {
             if (subscription is null)
                 return null;
@@ -67,7 +67,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static ICollection<LicencaDto> SubscriptionsToLicencaDto(IEnumerable<SubscriptionResponse> subscriptions)
+        public static ICollection<LicencaDto> SubscriptionsToLicencaDto(this IEnumerable<SubscriptionResponse> subscriptions)
         {
             if (subscriptions is null)
                 return null;
@@ -85,7 +85,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             return retorno;
         }
 
-        public static SPackage SubscriptionEncryptedToSPackage(SubscriptionEncryptedResponse subscriptionEncrypted)
+        public static SPackage SubscriptionEncryptedToSPackage(this SubscriptionEncryptedResponse subscriptionEncrypted)
         {
             if (subscriptionEncrypted is null)
                 return null;
@@ -102,7 +102,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static ClienteDto CustomerToClienteDto(Customer? customerResponse)
+        public static ClienteDto CustomerToClienteDto(this Customer? customerResponse)
         {
             if (customerResponse is null)
                 return null;
@@ -157,7 +157,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static ProdutoFiscallDto GetFiscalCustomerResponseToProdutoFiscallDto(GetFiscalCustomerResponse response)
+        public static ProdutoFiscallDto GetFiscalCustomerResponseToProdutoFiscallDto(this GetFiscalCustomerResponse response)
         {
             if (response is null)
                 return null;
@@ -175,7 +175,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             return retorno;
         }
 
-        public static ClienteInfoServerDto CustomerInfoServerResponseToClienteInfoServerDto(CustomerInfoServerResponse response)
+        public static ClienteInfoServerDto CustomerInfoServerResponseToClienteInfoServerDto(this CustomerInfoServerResponse response)
         {
             if (response is null)
                 return null;
@@ -195,7 +195,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static ComputerDto SaveComputerResponseToComputerDto(SaveComputerResponse saveComputerResponse)
+        public static ComputerDto SaveComputerResponseToComputerDto(this SaveComputerResponse saveComputerResponse)
         {
             if (saveComputerResponse is null)
                 return null;
@@ -230,7 +230,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static List<SaaSUfDto> StatesTecnoSpeedToSaaSUfDto(List<StateTecnoSpeed> states)
+        public static List<SaaSUfDto> StatesTecnoSpeedToSaaSUfDto(this List<StateTecnoSpeed> states)
         {
             if (states is null)
                 return null;
@@ -262,7 +262,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static List<SaaSCidadeDto> CitiesTecnoSpeedToSaaSCidadeDto(List<CityTecnoSpeed> cities)
+        public static List<SaaSCidadeDto> CitiesTecnoSpeedToSaaSCidadeDto(this List<CityTecnoSpeed> cities)
         {
             if (cities is null)
                 return null;
@@ -280,7 +280,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             return ret;
         }
 
-        public static SaaSResultDto TecnoSpeedResponseToSaaSResultDto(TecnoSpeedResponse response)
+        public static SaaSResultDto TecnoSpeedResponseToSaaSResultDto(this TecnoSpeedResponse response)
         {
             if (response is null)
                 return null;
@@ -332,7 +332,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             return retorno;
         }
 
-        public static UpSellOfferDto GetUpSellOfferDto(GetUpSellOfferResponse response)
+        public static UpSellOfferDto GetUpSellOfferDto(this GetUpSellOfferResponse response)
         {
             if (response is null)
                 return null;
@@ -350,7 +350,7 @@ namespace CALVONO.Gestor.ApiServices.Api
         /// Copies only part of the customer: the documents, the parent code and the second and
         /// third phones are not sent on registration.
         /// </summary>
-        public static RegisterCustomerRequest ClienteDtoToCustomerRequest(ClienteDto customer)
+        public static RegisterCustomerRequest ClienteDtoToCustomerRequest(this ClienteDto customer)
         {
             if(customer is null)
                 return null;
@@ -383,7 +383,7 @@ namespace CALVONO.Gestor.ApiServices.Api
         /// Arguments are passed by position, so their order must match the request constructor's
         /// parameter order exactly.
         /// </summary>
-        public static GenerateFreeFullSubscriptionRequest ComputerDtoToGenerateFreeFullSubscriptionRequest(ComputerDto computer, string accessToken)
+        public static GenerateFreeFullSubscriptionRequest ComputerDtoToGenerateFreeFullSubscriptionRequest(this ComputerDto computer, string accessToken)
         {
             if (computer is null)
                 return null;
@@ -401,7 +401,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             return request;
         }
 
-        public static ValidateSubscriptionRequest AssinaturaCompletaDtoToValidateSubscriptionRequest(AssinaturaCompletaDto subscription, string accessToken)
+        public static ValidateSubscriptionRequest AssinaturaCompletaDtoToValidateSubscriptionRequest(this AssinaturaCompletaDto subscription, string accessToken)
         {
             if (subscription is null)
                 return null;
@@ -414,7 +414,7 @@ namespace CALVONO.Gestor.ApiServices.Api
         /// <summary>
         /// The offline-activation flag and the customer are not carried into the save request.
         /// </summary>
-        public static SaveComputerRequest ComputerDtoToSaveComputerRequest(ComputerDto computer)
+        public static SaveComputerRequest ComputerDtoToSaveComputerRequest(this ComputerDto computer)
         {
             if(computer is null) 
                 return null;
@@ -469,7 +469,7 @@ namespace CALVONO.Gestor.ApiServices.Api
         /// EmpresaSituacao is passed through as stored, so it keeps the numeric-text form written
         /// by the group mapper above.
         /// </summary>
-        public static SaaSCompany SaaSGrupoEmpresaDtoToSaaSCompany(SaaSGrupoEmpresaDto empresa)
+        public static SaaSCompany SaaSGrupoEmpresaDtoToSaaSCompany(this SaaSGrupoEmpresaDto empresa)
         {
             if(empresa is null)
                 return null;
@@ -497,7 +497,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             };
         }
 
-        public static SaveFiscalCustomerRequest ProdutoFiscallDtoToSaveFiscalCustomerRequest(ProdutoFiscallDto fiscal, string accessToken)
+        public static SaveFiscalCustomerRequest ProdutoFiscallDtoToSaveFiscalCustomerRequest(this ProdutoFiscallDto fiscal, string accessToken)
         {
             if(fiscal is null)
                 return null;

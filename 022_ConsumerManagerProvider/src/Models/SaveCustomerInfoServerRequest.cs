@@ -6,7 +6,7 @@ namespace Consumer.Manager.Provider.Models
     /// Sends server host and network details for an activation as an authenticated JSON POST.
     /// </summary>
     public class SaveCustomerInfoServerRequest 
-        : Application.Models.Request
+        : Request
     {
         public string ActivationId { get; set; }
         public string Hostname { get; set; }

@@ -7,7 +7,7 @@ namespace Consumer.Manager.Provider.Models
     /// tokens in plain properties, so they end up in the serialized body.
     /// </summary>
     public class SaveFiscalCustomerRequest 
-        : Application.Models.Request
+        : Request
     { 
         public string TecnoSpeedGroup { get; set; }
         public string TecnoSpeedUser { get; set; }

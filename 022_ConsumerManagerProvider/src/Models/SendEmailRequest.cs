@@ -6,7 +6,7 @@ namespace Consumer.Manager.Provider.Models
     /// E-mail send request. The three constructors chain so that every instance is a JSON POST.
     /// </summary>
     public class SendEmailRequest 
-        : Application.Models.Request
+        : Request
     {
         public string To { get; set; }
         public string Subject { get; set; }

@@ -6,7 +6,7 @@ namespace Consumer.Manager.Provider.Models
     /// Updates the customer's coordinates with an authenticated JSON PUT.
     /// </summary>
     public class UpdateCustomerLatLonRequest 
-        : Application.Models.Request
+        : Request
     { 
         /// <summary>
         /// Decimal keeps the coordinates exact when serialized, where a double could round them.

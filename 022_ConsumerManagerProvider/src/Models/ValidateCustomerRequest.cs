@@ -6,7 +6,7 @@ namespace Consumer.Manager.Provider.Models
     /// Authenticated GET with no body fields; the bearer token alone identifies the customer.
     /// </summary>
     public class ValidateCustomerRequest 
-        : Application.Models.Request
+        : Request
     {
         public ValidateCustomerRequest(string accessToken)
         {

@@ -6,7 +6,7 @@ namespace Consumer.Manager.Provider.Models
     /// Authenticated GET that checks a new customer's e-mail and main document.
     /// </summary>
     public class ValidateNewCustomerKeyDataRequest 
-        : Application.Models.Request
+        : Request
     {
         public string Email { get; set; }
         public string MainDocument { get; set; }

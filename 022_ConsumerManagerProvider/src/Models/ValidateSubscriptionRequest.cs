@@ -7,7 +7,7 @@ namespace Consumer.Manager.Provider.Models
     /// data.
     /// </summary>
     public class ValidateSubscriptionRequest 
-        : Application.Models.Request
+        : Request
     {
         public int Id { get; set; }
         public int OrderId { get; set; }

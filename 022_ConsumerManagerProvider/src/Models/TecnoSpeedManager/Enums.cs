@@ -3,7 +3,8 @@ namespace Consumer.Manager.Provider.Models.TecnoSpeedManager
     public enum CompanyTecnoSpeedStatus
     {
         Active,
-        Inactive
+        Inactive,
+        Ativa = Active
     }
 
     public enum FiscalModuleTecnoSpeedStatus
