@@ -9,6 +9,12 @@ namespace MeldaNia.Provider.Models.Benefits
 
         Value,
 
-        FreeItem
+        FreeItem,
+
+        Percentage = Discount,
+
+        FinalValue = Value,
+
+        FreeProduct = FreeItem
     }
 }

@@ -1,4 +1,5 @@
 using Consumer.Providers.Application.Models;
+using MeldaNia.Provider.Models.Merchants;
 using System;
 using System.Collections.Generic;
 

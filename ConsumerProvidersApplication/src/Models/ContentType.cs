@@ -9,6 +9,7 @@ namespace Consumer.Providers.Application.Models
         Json,
         JSON = Json,
         JsonUTF,
+        JsonUTF8 = JsonUTF,
         Form,
         FormUrlEncoded,
         URL_ENCODED_FORM = FormUrlEncoded,

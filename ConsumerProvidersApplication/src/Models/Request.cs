@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text.Json.Serialization;
 
 namespace Consumer.Providers.Application.Models
@@ -9,6 +10,7 @@ namespace Consumer.Providers.Application.Models
     public abstract class Request
     {
         private string _accessToken;
+        private readonly Dictionary<string, string> _headers = new Dictionary<string, string>();
 
         [JsonIgnore]
         public string ResourceUrl { get; set; }
@@ -20,6 +22,13 @@ namespace Consumer.Providers.Application.Models
         public ContentType ContentType { get; set; }
 
         internal string AccessToken => _accessToken;
+
+        internal IDictionary<string, string> Headers => _headers;
+
+        public void AddHeader(string name, string value)
+        {
+            _headers[name] = value;
+        }
 
         public void AddBearerAuthentication(string accessToken)
         {

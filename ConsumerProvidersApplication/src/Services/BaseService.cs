@@ -59,6 +59,9 @@ namespace Consumer.Providers.Application.Services
                     message.Content = new FormUrlEncodedContent(ListarPares(campos));
                 }
 
+                foreach (var header in request.Headers)
+                    message.Headers.TryAddWithoutValidation(header.Key, header.Value);
+
                 if (request.HasAuthentication())
                     message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", request.AccessToken);
 

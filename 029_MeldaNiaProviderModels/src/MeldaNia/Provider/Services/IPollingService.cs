@@ -1,4 +1,5 @@
 using MeldaNia.Provider.Models.Polling;
+using MeldaNia.Provider.Models.Sales;
 using System.Threading;
 using System.Threading.Tasks;
 

@@ -1,5 +1,6 @@
 using Consumer.Providers.Application.Services;
 using MeldaNia.Provider.Models.Polling;
+using MeldaNia.Provider.Models.Sales;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Net.Http;
