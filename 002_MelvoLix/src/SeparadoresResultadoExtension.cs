@@ -29,7 +29,7 @@ namespace MelvoLix
         /// <summary>
         /// Same list with the chosen separator moved to the front and the rest kept in their order.
         /// </summary>
-        public static string[] ListarSeparadores(SeparadoresResultado iniciarPor)
+        public static string[] ListarSeparadores(this SeparadoresResultado iniciarPor)
         {
             string cabeca = EnumHelper.GetDescription(iniciarPor);
 

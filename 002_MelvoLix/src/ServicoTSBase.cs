@@ -19,7 +19,7 @@ namespace MelvoLix
         /// Logs one request line by line; the token is shown only as *** when present, while the
         /// payload is logged in full.
         /// </summary>
-        protected void RegistrarSolicitacao(String origem, String autorizacao, String url, String dados)
+        protected void RegistrarSolicitacao(String origem, String autorizacao, String url, String dados = "N/I")
         {
             ConteudoSolicicaoEventArgs args = new ConteudoSolicicaoEventArgs()
             {

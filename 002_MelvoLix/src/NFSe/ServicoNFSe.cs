@@ -1,7 +1,6 @@
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using CALVONO.Common.Helpers;
 using CALVONO.Common.Extensions;
 using System;
 using Consumer.CommonObjects.Logging;

@@ -223,7 +223,7 @@ ambiente.Autorizacao = ObterAutorizacao(tipoAmbiente);
 var dados = new DadosEnvioNFe();
 dados.Grupo = "edoc";
 dados.Cnpj = "08187168000160";
-dados.ConteudoTx2 = geradorTx2.ConverterParaTx2();
+dados.ConteudoTx2 = geradorTx2.ConverterParaTx2(false);
 
 var servico = new ServicoTSNFe(null);
 

@@ -39,7 +39,14 @@ namespace CALVONO.Common.Fiscal
         Nenhum = 0,
         Cpf = 1,
         Cnpj = 2,
-        IdentificacaoEstrangeira = 3
+        IdentificacaoEstrangeira = 3,
+        cpf = Cpf,
+        CPF = Cpf,
+        cnpj = Cnpj,
+        CNPJ = Cnpj,
+        Estrangeiro = IdentificacaoEstrangeira,
+        NaoInformado = Nenhum,
+        Nenhum_2 = Nenhum
     }
 
     public enum RegimesTributarios : short
@@ -47,7 +54,12 @@ namespace CALVONO.Common.Fiscal
         SimplesNacional = 1,
         SimplesNacionalExcessoSublimiteReceitaBruta = 2,
         RegimeNormal = 3,
-        Mei = 4
+        Mei = 4,
+        simplesnacional = SimplesNacional,
+        simplesnacional_excessodesublimite = SimplesNacionalExcessoSublimiteReceitaBruta,
+        SimplesNacionalEExcessoDeSublimite = SimplesNacionalExcessoSublimiteReceitaBruta,
+        normal = RegimeNormal,
+        MEI = Mei
     }
 
     /// <summary>
@@ -65,7 +77,15 @@ namespace CALVONO.Common.Fiscal
         CFeSAT = 2,
 
         [Description("MF-e S@T")]
-        MFeSAT = 3
+        MFeSAT = 3,
+
+        [Description("CF-e")]
+        CFe = 4,
+
+        [Description("CFC-e")]
+        CFCe = 5,
+
+        CFeSat = CFeSAT
     }
 
     /// <summary>
@@ -80,7 +100,13 @@ namespace CALVONO.Common.Fiscal
         Producao = 1,
 
         [Description("Homologação")]
-        Homologacao = 2
+        Homologacao = 2,
+
+        [Description("Produção restrita")]
+        ProducaoRestrita = 3,
+
+        [Description("Produção (treinamento)")]
+        ProducaoTreinamento = 4
     }
 
     /// <summary>

@@ -12,6 +12,9 @@ namespace CALVONO.Common.Fiscal
         Denegada = 3,
         ContingenciaOffline = 999,
         EventoRegistrado = 1000,
-        Indefinida = 8888
+        Indefinida = 8888,
+        Transmitida = EventoRegistrado,
+        Contingencia = ContingenciaOffline,
+        NaoEnviada = Rejeitada
     }
 }
