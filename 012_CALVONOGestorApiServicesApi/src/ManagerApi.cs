@@ -67,14 +67,14 @@ namespace CALVONO.Gestor.ApiServices.Api
                 var cancellationToken = new CancellationTokenSource();
                 var request = new GetLoggedCustomerRequest(token);
 
-                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Request", string.Empty);
+                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Request", string.Empty, null, null);
 
                 var response = await _managerClient.Manager.GetLoggedCustomerAsync(request, cancellationToken.Token);
 
                 // The full serialized response is logged, including customer data, so the log
                 // level and sink should be chosen with that in mind.
                 var jsonResponse = Consumer.Core.Json.JsonExtensions.ToJson(response);
-                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Response", jsonResponse);
+                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Response", jsonResponse, null, null);
 
                 if (!response.HasError())
                 {
@@ -87,7 +87,7 @@ namespace CALVONO.Gestor.ApiServices.Api
                 }
                 else
                 {
-                    logger?.WriteLog(EntryStatus.Error, $"GetLoggedCustomerAsync:StatusCodeError", $"Http status code: {response.StatusCode}; Message: {response.Message}");
+                    logger?.WriteLog(EntryStatus.Error, $"GetLoggedCustomerAsync:StatusCodeError", $"Http status code: {response.StatusCode}; Message: {response.Message}", null, null);
                     return new ApiResponseResult<ClienteDto>((int)response.StatusCode)
                     {
                         Success = false,

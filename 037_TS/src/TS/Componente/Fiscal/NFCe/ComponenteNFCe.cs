@@ -13,7 +13,6 @@ using NFCeDataSetX;
 
 using Consumer.CommonObjects.Responses;
 using Consumer.CommonObjects.Logging;
-using Consumer.CommonObjects.Common;
 using Consumer.CommonObjects.Resultados;
 using Consumer.Common;
 using Consumer.Utils.Extensions.Logging;
@@ -469,7 +468,7 @@ namespace TS.Componente.Fiscal.NFCe
                             if (string.IsNullOrEmpty(arquivoEnvio) || string.IsNullOrEmpty(arquivoConsult))
                                 break;
 
-                            string respXmlDestinatario = GerarXMLEnvioDestinatario(chaveNF, arquivoEnvio, arquivoConsult);
+                            var respXmlDestinatario = GerarXMLEnvioDestinatario(chaveNF, arquivoEnvio, arquivoConsult);
 
                             break;
                         }
@@ -650,7 +649,7 @@ namespace TS.Componente.Fiscal.NFCe
                         // counts as authorized either way.
                         if (!string.IsNullOrEmpty(arquivoEnvio) && !string.IsNullOrEmpty(arquivoConsult))
                         {
-                            string respXmlDestinatario = GerarXMLEnvioDestinatario(chaveNFCe, arquivoEnvio, arquivoConsult);
+                            var respXmlDestinatario = GerarXMLEnvioDestinatario(chaveNFCe, arquivoEnvio, arquivoConsult);
                         }
 
                         autorizado = true;
