@@ -3,7 +3,6 @@ using System.Net.NetworkInformation;
 using CALVONO.Gestor.Dto;
 using CALVONO.Gestor.Services;
 using CALVONO.Common;
-using CALVONO.Gestor.Interfaces;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Responses;
