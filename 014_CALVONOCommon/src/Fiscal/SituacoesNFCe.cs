@@ -13,8 +13,8 @@ namespace CALVONO.Common.Fiscal
         ContingenciaOffline = 999,
         EventoRegistrado = 1000,
         Indefinida = 8888,
-        Transmitida = EventoRegistrado,
-        Contingencia = ContingenciaOffline,
-        NaoEnviada = Rejeitada
+        Transmitida = 4,
+        NaoEnviada = 5,
+        Contingencia = ContingenciaOffline
     }
 }
