@@ -3,12 +3,11 @@ using Consumer.Manager.Provider.Services;
 namespace Consumer.Manager.Provider
 {
     /// <summary>
-    /// Client that exposes the delivery gateway; note its IfoodGateway property is typed
-    /// ITecnoSpeedManagerService.
+    /// Client that exposes the delivery gateway.
     /// </summary>
     public interface IIfoodGatewayClient
     {
         ManagerSettings Settings { get; }
-        ITecnoSpeedManagerService IfoodGateway { get; }
+        IIfoodGatewayService IfoodGateway { get; }
     }
 }

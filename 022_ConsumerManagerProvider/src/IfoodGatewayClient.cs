@@ -13,7 +13,7 @@ namespace Consumer.Manager.Provider
     {
         public ManagerSettings Settings { get; private set; }
 
-        public ITecnoSpeedManagerService IfoodGateway { get; private set; }
+        public IIfoodGatewayService IfoodGateway { get; private set; }
 
         /// <summary>
         /// The settings instance is passed to the service as it is, so later edits to its addresses
@@ -23,7 +23,7 @@ namespace Consumer.Manager.Provider
         {
             Settings = settings;
 
-            IfoodGateway = new TecnoSpeedManagerService(settings, clientFactory, logger);
+            IfoodGateway = new IfoodGatewayService(settings, clientFactory, logger);
         }
 
         /// <summary>
