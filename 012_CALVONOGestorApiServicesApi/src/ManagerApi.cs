@@ -907,7 +907,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             // Query values are concatenated without URL encoding, so cnpj, grupo and the tokens
             // must already be URL-safe. The host is fixed to the production address whatever value
             // producao holds.
-            HttpResponseMessage response = await httpClient.GetAsync("https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/nfce/modo?&cnpj=" + cnpj + "&grupo=" + grupo + "&Ambiente=" + producao + CSC + utilizaPluginA3);
+            HttpResponseMessage response = await httpClient.GetAsync((Environment.GetEnvironmentVariable("MANAGERSAAS_ADDRESS") ?? "https://managersaas.tecnospeed.com.br:8081") + "/ManagerAPIWeb/nfce/modo?&cnpj=" + cnpj + "&grupo=" + grupo + "&Ambiente=" + producao + CSC + utilizaPluginA3);
             // Only the HTTP status is checked. On failure the message is the reason phrase, and
             // the body is not read.
             if (response.IsSuccessStatusCode)
@@ -937,11 +937,11 @@ namespace CALVONO.Gestor.ApiServices.Api
 
             if (producao)
             {
-                baseAdress = "https://managersaas.tecnospeed.com.br:8081";
+                baseAdress = Environment.GetEnvironmentVariable("MANAGERSAAS_ADDRESS") ?? "https://managersaas.tecnospeed.com.br:8081";
             }
             else
             {
-                baseAdress = "https://managersaashom.tecnospeed.com.br:7071";
+                baseAdress = Environment.GetEnvironmentVariable("MANAGERSAAS_ADDRESS") ?? "https://managersaashom.tecnospeed.com.br:7071";
             }
 
             httpClient.BaseAddress = new Uri(baseAdress);

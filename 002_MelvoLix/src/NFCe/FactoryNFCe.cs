@@ -25,13 +25,13 @@ namespace MelvoLix.NFCe
             switch (tipoAmbiente)
             {
                 case TiposAmbiente.Homologacao:
-                    url.Append("https://managersaashom.tecnospeed.com.br:7071/ManagerAPIWeb/");
+                    url.Append(EnderecoManagerSaaS.Ajustar("https://managersaashom.tecnospeed.com.br:7071/ManagerAPIWeb/"));
                     break;
 
                 case TiposAmbiente.Producao:
                 // Both production modes share the same host.
                 case TiposAmbiente.ProducaoRestrita:
-                    url.Append("https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/");
+                    url.Append(EnderecoManagerSaaS.Ajustar("https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/"));
                     break;
             }
 

@@ -18,11 +18,11 @@ namespace MelvoLix.NFSe
             switch (tipoAmbiente)
             {
                 case TiposAmbiente.Producao:
-                    uri = "https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/nfse/";
+                    uri = EnderecoManagerSaaS.Ajustar("https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/nfse/");
                     break;
 
                 case TiposAmbiente.Homologacao:
-                    uri = "https://managersaashom.tecnospeed.com.br:7071/ManagerAPIWeb/nfse/";
+                    uri = EnderecoManagerSaaS.Ajustar("https://managersaashom.tecnospeed.com.br:7071/ManagerAPIWeb/nfse/");
                     break;
             }
 

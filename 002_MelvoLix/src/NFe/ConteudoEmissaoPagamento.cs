@@ -59,12 +59,12 @@ namespace MelvoLix.NFe
             switch (tipoAmbiente)
             {
                 case CALVONO.Common.Fiscal.TiposAmbiente.Homologacao:
-                    urlFixa = "https://managersaashom.tecnospeed.com.br:7071/ManagerAPIWeb/nfe/";
+                    urlFixa = EnderecoManagerSaaS.Ajustar("https://managersaashom.tecnospeed.com.br:7071/ManagerAPIWeb/nfe/");
                     break;
                 case CALVONO.Common.Fiscal.TiposAmbiente.Producao:
                 // Training production shares the production host.
                 case CALVONO.Common.Fiscal.TiposAmbiente.ProducaoTreinamento:
-                    urlFixa = "https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/nfe/";
+                    urlFixa = EnderecoManagerSaaS.Ajustar("https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/nfe/");
                     break;
                 default:
                     break;
