@@ -4,6 +4,7 @@ using DeliveryIntegration.Domain.Ifood.Interfaces;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Service.Ifood.Models.Response;
+using DeliveryIntegration.Service.Ifood.Models.Catalog;
 using System;
 using System.Net;
 using System.Net.Http;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Consumer.CommonObjects.Logging;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
-using DeliveryIntegration.Service.Consumer.Helper;
 using DeliveryIntegration.Service.Ifood.Interfaces;
 using DeliveryIntegration.Service.Ifood.Models.Handshake;
 
@@ -35,7 +34,7 @@ namespace DeliveryIntegration.Service.Ifood
             {
                 // The reject payload is sent as indented JSON, even though the variable is named
                 // formContent.
-                var formContent = handshakePlatformRejectRequest.SerializeToString(formatted: true);
+                var formContent = handshakePlatformRejectRequest.SerializeToString(withDefaultOptions: true);
                 request.Headers.Add("Authorization", $"Bearer {token}");
                 request.Content = new StringContent(formContent,Encoding.UTF8, "application/json");
 
@@ -47,7 +46,7 @@ namespace DeliveryIntegration.Service.Ifood
         {
             using (var request = new HttpRequestMessage(HttpMethod.Post, $"order/v1.0/disputes/{disputeId}/alternatives/{alternativeId}"))
             {
-                var formContent = handshakePlatformAlternativeRequest.SerializeToString(formatted: true);
+                var formContent = handshakePlatformAlternativeRequest.SerializeToString(withDefaultOptions: true);
                 request.Headers.Add("Authorization", $"Bearer {token}");
                 request.Content = new StringContent(formContent,Encoding.UTF8,"application/json");
 

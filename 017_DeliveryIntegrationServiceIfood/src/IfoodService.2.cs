@@ -1,15 +1,15 @@
-using DeliveryIntegration.Domain.AppsException;
-using DeliveryIntegration.Domain.Configuration;
 using DeliveryIntegration.Domain.Enumerators;
+using OrderIntegrationOrigem = DeliveryIntegration.Domain.Enumerators.OrderOriginProvider;
+using DeliveryIntegration.Domain.Entities;
+using DeliveryIntegration.Domain.Models.Handshake;
+using DeliveryIntegration.Service.Ifood.Mappers;
+using DeliveryIntegration.Service.Ifood.Models.Handshake;
 using DeliveryIntegration.Domain.Models;
-using DeliveryIntegration.Domain.Models.AppData;
-using DeliveryIntegration.Domain.Models.Request;
 using DeliveryIntegration.Domain.Models.Responses;
 using DeliveryIntegration.Infra.CrossCutting;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
 using DeliveryIntegration.Service.Consumer.Interfaces;
-using DeliveryIntegration.Service.Ifood.DTO.Requests;
 using DeliveryIntegration.Service.Ifood.Interfaces;
 using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions.Logging;
@@ -74,7 +74,7 @@ namespace DeliveryIntegration.Service.Ifood
                                 // carries the id of an order that was actually created.
                                 var id = await CriarNovoPedidoInternalAsync(evento);
 
-                                eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Criado, id);
+                                eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Placed, id);
                                 eventosProcessados.Add(eventoProcessado);
                             }
 
@@ -102,7 +102,7 @@ namespace DeliveryIntegration.Service.Ifood
                             // Any other failure while creating the order is added to the results
                             // with its exception and written to the log. The event is not
                             // acknowledged.
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Criado, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Placed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             _logger?.WriteException(ex);
                             break;
@@ -123,14 +123,14 @@ namespace DeliveryIntegration.Service.Ifood
                             // for an order that cannot be stored ends up in the exception branch.
                             var id = _orderDataService.CriarEventoConfirmacao(evento.orderId, evento.id);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Confirmado, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Confirmed, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Confirmado, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Confirmed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -185,14 +185,14 @@ namespace DeliveryIntegration.Service.Ifood
                             // CriarEventoGeral or CriarEventoTracking.
                             var id = _orderDataService.CriarEventoConclusao(evento.orderId, evento.id);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Concluido, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Concluded, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Concluido, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Concluded, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -207,7 +207,7 @@ namespace DeliveryIntegration.Service.Ifood
                             // not acknowledged.
                             var id = _orderDataService.CriarEventoCancelado(evento.orderId, evento.id);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Cancelado, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Cancelled, id);
                             eventosProcessados.Add(eventoProcessado);
 
                             //Cancelamento sob demanda
@@ -230,7 +230,7 @@ namespace DeliveryIntegration.Service.Ifood
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Cancelado, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Cancelled, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -245,14 +245,14 @@ namespace DeliveryIntegration.Service.Ifood
                             // returned results cannot tell them apart by status.
                             var id = _orderDataService.CriarEventoSolicitacaoCancelamento(evento.orderId, evento.id);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.SolicitacaoCancelamento, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.CancellationRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.SolicitacaoCancelamento, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.CancellationRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -267,16 +267,16 @@ namespace DeliveryIntegration.Service.Ifood
                             // events, false for the cancellation outcome and assign-driver events,
                             // and left out for the rest. Keep each case's value as it is when
                             // copying a case.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_CancellationFail, false);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.CancellationRequestFailed, false);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_CancellationFail, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.CancellationRequestFailed, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_CancellationFail, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.CancellationRequestFailed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -289,14 +289,14 @@ namespace DeliveryIntegration.Service.Ifood
                             // marketplace event code differs.
                             var id = _orderDataService.CriarEventoSolicitacaoCancelamento(evento.orderId, evento.id);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.SolicitacaoCancelamento, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.CancellationRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.SolicitacaoCancelamento, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.CancellationRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -309,16 +309,16 @@ namespace DeliveryIntegration.Service.Ifood
                             // Consumer cancellation outcomes, accepted or denied, are stored as
                             // tracking events with the flag false. They do not go through the
                             // cancellation call used by CANCELLED.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_CancellationAccepted, false);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ConsumerCancellationAccepted, false);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_CancellationAccepted, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ConsumerCancellationAccepted, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_CancellationAccepted, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ConsumerCancellationAccepted, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -328,16 +328,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_CancellationDenied, false);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ConsumerCancellationDenied, false);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_CancellationDenied, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ConsumerCancellationDenied, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_CancellationDenied, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ConsumerCancellationDenied, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -349,16 +349,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // The three REQUEST_DRIVER* success-path events pass true.
                             // REQUEST_DRIVER_FAILED further down leaves the argument out.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_RequestDriverAvailability, true);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.RequestDriverAvailability, true);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriverAvailability, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriverAvailability, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriverAvailability, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriverAvailability, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -368,16 +368,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_RequestDriver, true);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.RequestDriver, true);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriver, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriver, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriver, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriver, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -387,16 +387,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_RequestDriverSuccess, true);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.RequestDriverSuccess, true);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriverSuccess, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriverSuccess, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriverSuccess, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriverSuccess, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -408,16 +408,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // The third argument is left out here, so the method's default
                             // applies.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_GoingToOrigin);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.GoingToOrigin);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_GoingToOrigin, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.GoingToOrigin, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_GoingToOrigin, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.GoingToOrigin, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -429,16 +429,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // Assign-driver passes false explicitly, unlike the other arrival and
                             // route events next to it.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_AssignDriver, false);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.AssignDriver, false);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_AssignDriver, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.AssignDriver, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_AssignDriver, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.AssignDriver, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -448,16 +448,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_ArrivedAtOrigin);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ArrivedAtOrigin);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ArrivedAtOrigin, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ArrivedAtOrigin, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ArrivedAtOrigin, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ArrivedAtOrigin, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -469,16 +469,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // Collection passes true, while the arrival events before and after it
                             // leave the argument out.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_Collected, true);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.Collected, true);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_Collected, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Collected, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_Collected, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.Collected, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -488,16 +488,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_ArrivedAtDestination);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ArrivedAtDestination);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ArrivedAtDestination, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ArrivedAtDestination, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ArrivedAtDestination, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ArrivedAtDestination, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -507,16 +507,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryReturningToOrigin);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryReturningToOrigin);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryReturningToOrigin, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryReturningToOrigin, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryReturningToOrigin, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryReturningToOrigin, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -526,16 +526,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryReturnCodeRequested);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryReturnCodeRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryReturnCodeRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryReturnCodeRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryReturnCodeRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryReturnCodeRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -545,16 +545,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryReturnedToOrigin);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryReturnedToOrigin);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryReturnedToOrigin, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryReturnedToOrigin, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryReturnedToOrigin, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryReturnedToOrigin, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -567,16 +567,16 @@ namespace DeliveryIntegration.Service.Ifood
                             // The handshake events use their own asynchronous helper instead of
                             // CriarEventoTracking. It is awaited inside the try, so a failure
                             // there is recorded and the event is left unacknowledged.
-                            var id = await CriarEventosHandShake(evento, StatusOrderIntegration.OrderTracking_HandShakeDispute);
+                            var id = await CriarEventosHandShake(evento, StatusOrderIntegration.HandshakeRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_HandShakeDispute, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.HandshakeRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_HandShakeDispute, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.HandshakeRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -587,16 +587,16 @@ namespace DeliveryIntegration.Service.Ifood
                         try
                         {
                             // Same helper as HANDSHAKE_DISPUTE, called with the settlement status.
-                            var id = await CriarEventosHandShake(evento, StatusOrderIntegration.OrderTracking_HandShakeSettlement);
+                            var id = await CriarEventosHandShake(evento, StatusOrderIntegration.HandshakeResponse);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_HandShakeSettlement, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.HandshakeResponse, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_HandShakeSettlement, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.HandshakeResponse, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -609,16 +609,16 @@ namespace DeliveryIntegration.Service.Ifood
                             // CriarEventoAlteracaoEndereco and differ only in the status passed.
                             // The status passed in and the status on the result must stay the
                             // same.
-                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeRequested);
+                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.DeliveryAddressChangeRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -628,16 +628,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeConfirmed);
+                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.DeliveryAddressChangeUserConfirmed);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeConfirmed, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeUserConfirmed, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeConfirmed, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeUserConfirmed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -647,16 +647,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeAccepted);
+                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.DeliveryAddressChangeAccepted);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeAccepted, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeAccepted, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeAccepted, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeAccepted, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -666,16 +666,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeDenied);
+                            var id = _orderDataService.CriarEventoAlteracaoEndereco(evento, StatusOrderIntegration.DeliveryAddressChangeDenied);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeDenied, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeDenied, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryAddressChangeDenied, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryAddressChangeDenied, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -689,14 +689,14 @@ namespace DeliveryIntegration.Service.Ifood
                             // of the event object.
                             var id = _orderDataService.CriarEventoPreparoPedidoIniciado(evento.orderId, evento.id);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PreparacaoPedidoIniciado, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PreparationStarted, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PreparacaoPedidoIniciado, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PreparationStarted, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -709,15 +709,15 @@ namespace DeliveryIntegration.Service.Ifood
                             // From here on, every remaining case is a tracking event with the
                             // third argument left out. Each one differs only in the status it
                             // passes.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryGroupAssigned);
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryGroupAssigned, id);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryGroupAssigned);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryGroupAssigned, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryGroupAssigned, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryGroupAssigned, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -727,15 +727,15 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryGroupDismissed);
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryGroupDismissed, id);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryGroupDismissed);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryGroupDismissed, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryGroupDismissed, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryGroupDismissed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -747,16 +747,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // Recommended preparation start is stored like any other tracking
                             // event. Nothing else is triggered here.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_RecommendedPreparationStart);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.RecommendedPreparationStart);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RecommendedPreparationStart, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RecommendedPreparationStart, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RecommendedPreparationStart, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RecommendedPreparationStart, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -766,16 +766,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_ConsumerPreparationTimeRequested);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ConsumerPreparationTimeRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ConsumerPreparationTimeRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ConsumerPreparationTimeRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ConsumerPreparationTimeRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ConsumerPreparationTimeRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -786,16 +786,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_ChangePreparationTime);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ChangePreparationTime);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ChangePreparationTime, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ChangePreparationTime, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ChangePreparationTime, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ChangePreparationTime, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -807,16 +807,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // Driver not found. Unlike the other REQUEST_DRIVER* events, this call
                             // leaves the third argument out.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_RequestDriverFailed);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.RequestDriverFailed);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriverFailed, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriverFailed, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_RequestDriverFailed, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.RequestDriverFailed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -829,16 +829,16 @@ namespace DeliveryIntegration.Service.Ifood
                             // The three delivery cancellation events are tracking entries only.
                             // They do not call the cancellation method used by CANCELLED and do
                             // not write the on-demand log.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequested);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryCancellationRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryCancellationRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryCancellationRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -848,16 +848,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequestAccepted);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryCancellationRequestAccepted);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequestAccepted, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryCancellationRequestAccepted, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequestAccepted, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryCancellationRequestAccepted, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -867,16 +867,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequestRejected);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryCancellationRequestRejected);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequestRejected, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryCancellationRequestRejected, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryCancellationRequestRejected, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryCancellationRequestRejected, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -886,16 +886,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryDropCodeRequested);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryDropCodeRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryDropCodeRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryDropCodeRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryDropCodeRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryDropCodeRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -905,15 +905,15 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_ReturnToStore);
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ReturnToStore, id);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.ReturnToStore);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ReturnToStore, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_ReturnToStore, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.ReturnToStore, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -923,16 +923,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryDropCodeValidationSuccess);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryDropCodeValidationSuccess);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryDropCodeValidationSuccess, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryDropCodeValidationSuccess, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryDropCodeValidationSuccess, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryDropCodeValidationSuccess, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -942,16 +942,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryPickupCodeRequested);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryPickupCodeRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryPickupCodeRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryPickupCodeRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryPickupCodeRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryPickupCodeRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -961,16 +961,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_DeliveryPickupCodeValidationSuccess);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.DeliveryPickupCodeValidationSuccess);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryPickupCodeValidationSuccess, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryPickupCodeValidationSuccess, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_DeliveryPickupCodeValidationSuccess, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.DeliveryPickupCodeValidationSuccess, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -982,16 +982,16 @@ namespace DeliveryIntegration.Service.Ifood
                         {
                             // The order patch events only record tracking entries. The stored
                             // order contents are not changed in this method.
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_OrderPatched);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderPatched);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_OrderPatched, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderPatched, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_OrderPatched, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderPatched, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -1001,16 +1001,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_PatchRequested);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.PatchRequested);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchRequested, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchRequested, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchRequested, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchRequested, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -1020,16 +1020,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_PatchRequestCancelled);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.PatchRequestCancelled);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchRequestCancelled, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchRequestCancelled, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchRequestCancelled, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchRequestCancelled, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -1039,16 +1039,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_PatchCommitted);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.PatchCommitted);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchCommitted, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchCommitted, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchCommitted, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchCommitted, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -1058,16 +1058,16 @@ namespace DeliveryIntegration.Service.Ifood
 
                         try
                         {
-                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.OrderTracking_PatchCommittedFailed);
+                            var id = _orderDataService.CriarEventoTracking(evento, StatusOrderIntegration.PatchCommittedFailed);
 
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchCommittedFailed, id);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchCommittedFailed, id);
                             eventosProcessados.Add(eventoProcessado);
                             notificarAck = true;
                             break;
                         }
                         catch (Exception ex)
                         {
-                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.OrderTracking_PatchCommittedFailed, ex);
+                            eventoProcessado = evento.Criar((short)OrderIntegrationOrigem.Ifood, StatusOrderIntegration.PatchCommittedFailed, ex);
                             eventosProcessados.Add(eventoProcessado);
                             break;
                         }
@@ -1109,6 +1109,64 @@ namespace DeliveryIntegration.Service.Ifood
             // The list contains both successes and failures. Callers must check each entry rather
             // than the count to know what was stored.
             return eventosProcessados;
+        }
+            /// <summary>
+        /// Grava o evento de negociação no pedido e acrescenta a disputa (ou o acordo) ao
+        /// detalhamento em ORDERINTEGRATIONCANCELLATION.DETAILS.
+        /// </summary>
+        private Task<int> CriarEventosHandShake(NewEventsResponse evento, StatusOrderIntegration status)
+        {
+            var id = _orderDataService.CriarEventoTracking(evento, status, status == StatusOrderIntegration.HandshakeRequested);
+
+            var orderIntegration = _orderIntegrationRepositorio.SelectFirstOrDeFault(x => x.ORIGINALID == evento.orderId);
+            if (orderIntegration == null)
+                return Task.FromResult(id);
+
+            var metadata = evento.metadata?.SerializeToString();
+            var cancelamento = _orderIntegrationCancellationRepositorio.SelectFirstOrDeFault(x => x.ORDERINTEGRATIONID == orderIntegration.ID);
+            var eventos = (string.IsNullOrEmpty(cancelamento?.DETAILS) ? null : cancelamento.DETAILS.DeserializeToObject<List<HandshakeEventModel>>()) ?? new List<HandshakeEventModel>();
+
+            if (status == StatusOrderIntegration.HandshakeRequested)
+            {
+                eventos.Add(new HandshakeEventModel
+                {
+                    OrderId = evento.orderId,
+                    HandshakeDisputeModel = metadata?.DeserializeToObject<HandshakeDispute>(true)?.ToModel(),
+                    HandshakeDisputeModelOriginalJson = metadata
+                });
+            }
+            else
+            {
+                var settlement = metadata?.DeserializeToObject<HandshakeSettlement>(true)?.ToModel();
+                var disputa = eventos.LastOrDefault(e => e.HandshakeDisputeModel?.DisputeId == settlement?.DisputeId) ?? eventos.LastOrDefault();
+                if (disputa == null)
+                {
+                    disputa = new HandshakeEventModel { OrderId = evento.orderId };
+                    eventos.Add(disputa);
+                }
+                disputa.HandshakeSettlementModel.Add(settlement);
+            }
+
+            if (cancelamento == null)
+            {
+                _orderIntegrationCancellationRepositorio.Insert(new OrderIntegrationCancellation
+                {
+                    ORDERINTEGRATIONID = orderIntegration.ID,
+                    REQUESTEDBY = OrderIntegrationActors.Customer,
+                    LASTSTATUS = CancellationOrderIntegrationStatus.HandshakeRequested,
+                    DETAILS = eventos.SerializeToString(),
+                    INSERTEDAT = DateTime.Now
+                });
+            }
+            else
+            {
+                cancelamento.LASTSTATUS = status == StatusOrderIntegration.HandshakeRequested ? CancellationOrderIntegrationStatus.HandshakeRequested : CancellationOrderIntegrationStatus.CancellationAlternativeReplied;
+                cancelamento.DETAILS = eventos.SerializeToString();
+                cancelamento.UPDATEDAT = DateTime.Now;
+                _orderIntegrationCancellationRepositorio.Update(cancelamento);
+            }
+
+            return Task.FromResult(id);
         }
     }
 }

@@ -1,12 +1,9 @@
 using DeliveryIntegration.Domain.Enumerators;
-using DeliveryIntegration.Domain.Extensions;
 using DeliveryIntegration.Domain.Interfaces.Repositories;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Responses;
-using DeliveryIntegration.Service.Consumer.BaseService;
 using DeliveryIntegration.Service.Ifood.Interfaces;
-using DeliveryIntegration.Service.Interfaces;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using System;
@@ -14,7 +11,6 @@ using System.Collections.Generic;
 using System.Data.Entity.Migrations;
 using System.Linq;
 using System.Threading.Tasks;
-using Consumer.CommonObjects.Extensions;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using NewEnums = DeliveryIntegration.Domain.Enumerators;
@@ -71,7 +67,7 @@ namespace DeliveryIntegration.Service.Ifood
                 // The local record is updated before the confirmation is sent, so if the API call
                 // fails or returns false, the entity has already been changed to confirmed.
                 orderIntegration.ISINTEGRATED = true;
-                orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.Confirmado;
+                orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.Confirmed;
                 _orderIntegrationRepositorio.Update(orderIntegration);
 
                 // With no local order id, the order is still marked integrated and confirmed, but
@@ -107,13 +103,13 @@ namespace DeliveryIntegration.Service.Ifood
                 SendResult resposta = null;
                 switch (status)
                 {
-                    case OrderStatus.PRONTO_PARA_RETIRADA:
+                    case OrderStatus.ReadyToPickup:
                         resposta = await _orderIfoodService.ReadyToPickup(await TokenIfood(), orderIntegration.ORIGINALID);
-                        orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.Pronto;
+                        orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.ReadyToPickup;
                         break;
-                    case OrderStatus.SAIU_PARA_ENTREGA:
+                    case OrderStatus.Dispatched:
                         resposta = await _orderIfoodService.DispatchAnOrder(await TokenIfood(), orderIntegration.ORIGINALID);
-                        orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.SaiuParaEntrega;
+                        orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.Dispatched;
                         break;
                 }
                 // A null response means the status was neither ready-for-pickup nor dispatch. In
@@ -155,7 +151,7 @@ namespace DeliveryIntegration.Service.Ifood
                         IntegrationApiException.EhPermanente(resposta.StatusCode),
                         "Ifood", false);
                 }
-                orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.SolicitadoCancelamento;
+                orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.CancellationRequested;
                 orderIntegration.UPDATEDAT = DateTime.Now;
                 _orderIntegrationRepositorio.Update(orderIntegration);
                 return true;
@@ -218,7 +214,7 @@ namespace DeliveryIntegration.Service.Ifood
                 // in the empty-list error below.
                 var cancellationReasons = string.IsNullOrWhiteSpace(result.Content)
                     ? null
-                    : result.ContentToObject<List<CancellationReason>>(destringfy: false);
+                    : result.ContentToObject<List<CancellationReason>>(withDefaultOptions: false);
 
                 if (cancellationReasons != null)
                 {
@@ -282,7 +278,7 @@ namespace DeliveryIntegration.Service.Ifood
         // Se o registro já traz um token válido e diferente do que estava em uso, retoma com o token novo.
         private string LerTokenRenovadoPorOutroFluxo(IfoodConfig lido)
         {
-            var atual = _appSettingsService.Ler(Provedor.Ifood).IfoodConfig;
+            var atual = _appSettingsService.Ler((short)OrderOriginProvider.Ifood).IfoodConfig;
             // The stored token counts as renewed only if it is non-empty, differs from the one
             // that was read, and has an expiry still in the future; a token with no expiry is
             // never reused.
@@ -303,7 +299,7 @@ namespace DeliveryIntegration.Service.Ifood
         // O padrão é o primeiro id.
         public string MerchantId(bool listarTodos = false)
         {
-            var ifoodConfig = _appSettingsService.Ler(NewEnums.Provedor.Ifood).IfoodConfig;
+            var ifoodConfig = _appSettingsService.Ler((short)NewEnums.OrderOriginProvider.Ifood).IfoodConfig;
 
             var merchantIds = ifoodConfig?.MerchantsIds;
 
@@ -325,15 +321,15 @@ namespace DeliveryIntegration.Service.Ifood
                 if (string.IsNullOrEmpty(result?.Content))
                     throw new Exception("Não foi possível acessar os detalhes do pedido.");
 
-                var pedido = result.ContentToObject<OrderDetailsResponse>(destringfy: false);
+                var pedido = result.ContentToObject<OrderDetailsResponse>(withDefaultOptions: false);
                 var modelo = ConverterPedidoIfoodEmPedidoConsumer(evento, pedido);
 
                 var orderIntegration = new OrderIntEntity
                 {
                     ORIGINALID = pedido.id,
-                    PROVIDERORIGIN = NewEnums.Provedor.Ifood,
+                    PROVIDERORIGIN = (short)NewEnums.OrderOriginProvider.Ifood,
                     INTEGRATIONEVENTID = evento.id,
-                    STATUSORDER = NewEnums.StatusOrderIntegration.Novo,
+                    STATUSORDER = NewEnums.StatusOrderIntegration.Placed,
                     ISINTEGRATED = false,
                     ISIMPORTED = pedido.salesChannel == "POS",
                     INSERTEDAT = DateTime.Now,
@@ -393,13 +389,13 @@ namespace DeliveryIntegration.Service.Ifood
 
                 // Items are pending exactly when at least one fault row was added above; with zero
                 // fault rows the order is marked as having all items matched.
-                orderIntegration.STATUSITEMS = orderIntegration.FAULTITEMS.Count > 0 ? NewEnums.StatusItemsOrderIntegration.ItensPendentes : NewEnums.StatusItemsOrderIntegration.ItensOk;
+                orderIntegration.STATUSITEMS = orderIntegration.FAULTITEMS.Count > 0 ? NewEnums.StatusItemsOrderIntegration.PendingReview : NewEnums.StatusItemsOrderIntegration.AllIntegrated;
 
                 orderIntegration.EVENTS.Add(new OrderIntEventsEntity
                 {
                     ORDERINTEGRATIONID = orderIntegration.ID,
                     ORDEREVENTID = evento.id,
-                    STATUSORDER = NewEnums.StatusOrderIntegration.Novo,
+                    STATUSORDER = NewEnums.StatusOrderIntegration.Placed,
                     DETAILS = "",
                     INSERTEDAT = DateTime.Now
                 });
@@ -407,8 +403,8 @@ namespace DeliveryIntegration.Service.Ifood
                 orderIntegration.JSON = new OrderIntJsonEntity
                 {
                     ORDERINTEGRATIONID = orderIntegration.ID,
-                    ORIGINALJSON = pedido.SerializeToString(destringfy: false),
-                    PROCESSEDJSON = modelo.SerializeToString(destringfy: false),
+                    ORIGINALJSON = pedido.SerializeToString(withDefaultOptions: false),
+                    PROCESSEDJSON = modelo.SerializeToString(withDefaultOptions: false),
                     INSERTEDAT = DateTime.Now
                 };
 

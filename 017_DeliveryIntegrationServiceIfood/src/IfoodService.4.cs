@@ -4,11 +4,13 @@ using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Catalogo;
+using DeliveryIntegration.Domain.Models.Financial;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
 using DeliveryIntegration.Service.Ifood.Interfaces;
 using DeliveryIntegration.Service.Ifood.Mappers;
 using DeliveryIntegration.Service.Ifood.Models.Catalog;
+using DeliveryIntegration.Service.Ifood.Models.Financial;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -196,7 +198,7 @@ namespace DeliveryIntegration.Service.Ifood
 
                     // The local payment method is resolved from the method name, the brand or
                     // wallet, and whether the type is exactly "ONLINE".
-                    paymentMethod.LocalId = _consumerDataService.PesquisaMetodoPagamento(method.method, methodWallet, method.type == "ONLINE", OrderOriginProvider.ifood);
+                    paymentMethod.LocalId = _consumerDataService.PesquisaMetodoPagamento(method.method, methodWallet, method.type == "ONLINE", OrderOriginProvider.Ifood);
 
                     pedidoModel.Payments.Methods.Add(paymentMethod);
                 }
@@ -520,6 +522,68 @@ namespace DeliveryIntegration.Service.Ifood
             token = await TokenIfood();
             var result = await _catalogIfoodService.CheckVersion(token, merchantId);
             return result.Content;
+        }
+            public async Task<BatchFollowUpModel> ListBatchOperationResults(string merchantId, string batchId)
+        {
+            token = await TokenIfood();
+            var result = await _catalogIfoodService.ListBatchOperationResults(token, merchantId, batchId);
+            return result.ContentToObject<BatchFollowUpDto>()?.ToModel();
+        }
+
+        public async Task<BatchFollowUpModel> UpgradeCatalogVersionToV2(string merchantId)
+        {
+            token = await TokenIfood();
+            var result = await _catalogIfoodService.UpgradeCatalogVersionToV2(token, merchantId);
+            return result.ContentToObject<BatchFollowUpDto>()?.ToModel();
+        }
+
+        public async Task<BatchFollowUpModel> DowngradeCatalogVersionToV1(string merchantId)
+        {
+            token = await TokenIfood();
+            var result = await _catalogIfoodService.DowngradeCatalogVersionToV1(token, merchantId);
+            return result.ContentToObject<BatchFollowUpDto>()?.ToModel();
+        }
+
+        public async Task<string> EditTheTheExternalCodeOfItemAndItsExtensions(string merchantId, string itemId, PatchItemExternalCodeModel item)
+        {
+            token = await TokenIfood();
+            var result = await _catalogIfoodService.EditTheTheExternalCodeOfItemAndItsExtensions(token, merchantId, itemId, item.ToDto());
+            return result.Content;
+        }
+
+        public async Task<string> UpdateOptionExternalCode(string merchantId, PatchOptionExternalCodeModel option)
+        {
+            token = await TokenIfood();
+            var result = await _catalogIfoodService.UpdateOptionExternalCode(token, merchantId, option.ToDto());
+            return result.Content;
+        }
+
+        public async Task<IList<ExternalConciliationSaleModel>> GetSalesByMerchant(string merchantId, string periodId, string beginLastProcessingDate, string endLastProcessingDate, string beginOrderDate, string endOrderDate)
+        {
+            token = await TokenIfood();
+            var result = await _financialIfoodService.GetSalesByMerchant(token, merchantId, periodId, beginLastProcessingDate, endLastProcessingDate, beginOrderDate, endOrderDate);
+            return result.ContentToObject<List<ExternalConciliationSaleResponse>>()?.Select(s => s.ToModel()).ToList();
+        }
+
+        public async Task<ListTransferModel> GetSettlementsByMerchant(string merchantId, string beginPaymentDate, string endPaymentDate, string beginCalculationDate, string endCalculationDate)
+        {
+            token = await TokenIfood();
+            var result = await _financialIfoodService.GetSettlementsByMerchant(token, merchantId, beginPaymentDate, endPaymentDate, beginCalculationDate, endCalculationDate);
+            return result.ContentToObject<ListTransferResponse>()?.ToModel();
+        }
+            /// <summary>
+        /// Grava o conteúdo em "nome.json" na pasta do programa, para conferência; uma falha ao gravar só é registrada.
+        /// </summary>
+        private void SalvarJsonEmArquivo(string conteudo, string nome)
+        {
+            try
+            {
+                System.IO.File.WriteAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, nome + ".json"), conteudo ?? string.Empty);
+            }
+            catch (Exception ex)
+            {
+                _logger?.WriteException(ex);
+            }
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Consumer.Utils.Extensions.SendResult;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Handshake;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
@@ -19,9 +18,7 @@ using DeliveryIntegration.Domain.Interfaces.Repositories;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Interfaces.Services.Auxiliar;
 using DeliveryIntegration.Infra.CrossCutting.Utils;
-using DeliveryIntegration.Service.Ifood.Interfaces.Consumers;
 using DeliveryIntegration.Service.Ifood.Mappers;
-using DeliveryIntegration.Service.Ifood.Models.Types;
 
 namespace DeliveryIntegration.Service.Ifood
 {
@@ -31,7 +28,7 @@ namespace DeliveryIntegration.Service.Ifood
 
         /// <summary>
         /// Sends the merchant's rejection of a dispute with the given reason. The response is read
-        /// with validateResonseAsError, so an error reply is handled as an error and is not mapped
+        /// with ContentToObject, which throws on an error reply, so it is handled as an error and is not mapped
         /// as a created result.
         /// </summary>
         public async Task<HandshakePlatformCreatedModel> RejeitarDisputa(IntegrationServiceParametersHandshake integrationServiceParameters, 
@@ -47,7 +44,18 @@ namespace DeliveryIntegration.Service.Ifood
             var rejectResult = await _handshakeIfoodService.RejectaHandshakeDispute(token, integrationServiceParameters.DisputeId,
                 handshakePlatformRejectRequest);
 
-            var handshakePlatformCreated = rejectResult.ContentToObject<HandshakePlatformCreated>(validateResonseAsError: true);
+            var handshakePlatformCreated = rejectResult.ContentToObject<HandshakePlatformCreated>(withDefaultOptions: true);
+
+            return handshakePlatformCreated.ToModel();
+        }
+
+        public async Task<HandshakePlatformCreatedModel> AceitarDisputa(IntegrationServiceParametersHandshake integrationServiceParameters)
+        {
+            token = await TokenIfood();
+
+            var acceptResult = await _handshakeIfoodService.RequestToAacceptaDispute(token, integrationServiceParameters.DisputeId);
+
+            var handshakePlatformCreated = acceptResult.ContentToObject<HandshakePlatformCreated>(withDefaultOptions: true);
 
             return handshakePlatformCreated.ToModel();
         }
@@ -92,7 +100,7 @@ namespace DeliveryIntegration.Service.Ifood
             var requestToSendResult = await _handshakeIfoodService.RequestToSendaProposal(token, integrationServiceParameters.DisputeId,
                 integrationServiceParameters.AlternativeId, handshakePlatformRejectRequest);
 
-            var handshakePlatformCreated = requestToSendResult.ContentToObject<HandshakePlatformCreated>(validateResonseAsError: true);
+            var handshakePlatformCreated = requestToSendResult.ContentToObject<HandshakePlatformCreated>(withDefaultOptions: true);
 
             return handshakePlatformCreated.ToModel();
         }
@@ -178,6 +186,7 @@ namespace DeliveryIntegration.Service.Ifood
         #region Repositories
         public IOrderIntegrationCancellationRepositorio GetOrderIntegrationCancellationRepositorio => _orderIntegrationCancellationRepositorio;
         public IOrderIntegrationRepositorio GetOrderIntegrationRepositorio => _orderIntegrationRepositorio;
+        public IDeliveryHubConfigRepositorio GetDeliveryHubConfigRepositorio => _deliveryHubConfigRepositorio;
 
         #endregion
 
@@ -196,7 +205,7 @@ namespace DeliveryIntegration.Service.Ifood
             var token = await TokenIfood();
             var merchantsResult = await _merchantIfoodService.ListMerchants(token);
 
-            var lojasResponse = merchantsResult.ContentToObject<List<MerchantResponse>>();
+            var lojasResponse = merchantsResult.ContentToObject<List<MerchantsResponse>>();
 
             // When the response cannot be read as a merchant list, this returns null rather than
             // an empty list, so callers must check for null.
@@ -223,7 +232,7 @@ namespace DeliveryIntegration.Service.Ifood
             var service = _merchantIfoodService;
             var responseLoja = await service.GetMerchant(token, merchantId);
 
-            var lojaResponse = responseLoja.ContentToObject<MerchantResponse>();
+            var lojaResponse = responseLoja.ContentToObject<MerchantsResponse>();
 
             if (lojaResponse == null)
                 return null;
@@ -290,13 +299,13 @@ namespace DeliveryIntegration.Service.Ifood
                 foreach (var merchantStatusResponse in nServiceStatus)
                 {
                     // Marketplace states are mapped to local ones. Any state other than OK,
-                    // WARNING or CLOSED, including null, becomes Indefinido.
+                    // WARNING or CLOSED, including null, becomes Erro.
                     var status = merchantStatusResponse.state switch
                     {
-                        "OK" => MerchantStatus.Sucesso,
-                        "WARNING" => MerchantStatus.Alerta,
-                        "CLOSED" => MerchantStatus.Interrompida,
-                        _ => MerchantStatus.Indefinido,
+                        "OK" => MerchantStatus.Ok,
+                        "WARNING" => MerchantStatus.Aviso,
+                        "CLOSED" => MerchantStatus.Fechado,
+                        _ => MerchantStatus.Erro,
                     };
 
                    
@@ -377,9 +386,9 @@ namespace DeliveryIntegration.Service.Ifood
 
             var createInterrupttionResult = await _merchantIfoodService.CreateAnInterruption(token, merchantId, description, start, end);
 
-            // validateResonseAsError makes an error reply surface as an error instead of being
+            // ContentToObject makes an error reply surface as an error instead of being
             // mapped into an interruption.
-            var createInterruptionResult = createInterrupttionResult.ContentToObject<MerchantInterruptionResponse>(validateResonseAsError: true);
+            var createInterruptionResult = createInterrupttionResult.ContentToObject<MerchantInterruptionResponse>(withDefaultOptions: true);
 
             return createInterruptionResult.ToModel();
         }
@@ -539,7 +548,7 @@ namespace DeliveryIntegration.Service.Ifood
 
                 // The answer response is validated as an error, so a rejected answer throws before
                 // mapping.
-                var sumary = answerResponseResult.ContentToObject<DeliveryIntegration.Service.Ifood.Models.Reviews.AnswerResponse>(validateResonseAsError: true);
+                var sumary = answerResponseResult.ContentToObject<DeliveryIntegration.Service.Ifood.Models.Reviews.AnswerResponse>(withDefaultOptions: true);
 
                 return sumary.ToModel();
             }

@@ -1,12 +1,12 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions.Logging;
+using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Responses;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Service.Consumer;
 using DeliveryIntegration.Service.Consumer.Models;
-using DeliveryIntegration.Service.Consumer.Models.Request;
 using DeliveryIntegration.Service.Consumer.Models.Response;
 using DeliveryIntegration.Service.Ifood.Interfaces;
 using DeliveryIntegration.Service.Ifood.Models.Request;
@@ -24,11 +24,11 @@ namespace DeliveryIntegration.Service.Ifood
         /// forcarRefresh is true. Renewal needs a Consumer gateway token from the configured
         /// callback. The new token pair is persisted before the method returns.
         /// </summary>
-        public async Task<string> GetAccessToken(bool forcarRefresh = false)
+        public async Task<string> TokenIfood(bool forcarRefresh = false)
         {
             try
             {
-                AppSettingsModel appSettings = _appSettingsService.Ler((short)GatewayShortEnum.Ifood);
+                AppSettingsModel appSettings = _appSettingsService.Ler((short)OrderOriginProvider.Ifood);
                 var ifoodConfig = appSettings.IfoodConfig;
                 string token;
 
@@ -76,9 +76,8 @@ namespace DeliveryIntegration.Service.Ifood
                         _logger?.WriteError(newMessage, null, "TokenIfood");
                         _logger?.WriteException(ex, null, "TokenIfood");
 
-                        // log is false because the error and the exception were already written
-                        // just above.
-                        throw new IntegrationApiException(statusCode: null, request: null, message: ex.Message, apiError: true, source: "Consumer", log: false);
+                        // The error and the exception were already written just above.
+                        throw new IntegrationApiException(statusCode: null, errorCode: null, message: ex.Message, erroPermanente: true, origem: "Consumer", aceitaIntegracao: false);
                     }
                     catch (Exception exGetToken)
                     {
@@ -129,7 +128,7 @@ namespace DeliveryIntegration.Service.Ifood
                     appSettingsNew.IfoodConfig.RefreshTokenExpiresIn = DateTime.Now.AddHours(168);
                     // The new pair is saved before success is registered, so a failed save leaves
                     // the renewal unrecorded.
-                    _appSettingsService.SalvarConfig((short)GatewayShortEnum.Ifood, appSettingsNew);
+                    _appSettingsService.SalvarConfig((short)OrderOriginProvider.Ifood, appSettingsNew);
                     // The returned token is read from the updated config, so the caller gets the
                     // new access token.
                     ifoodConfig = appSettingsNew.IfoodConfig;

@@ -1,19 +1,16 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
-using DeliveryIntegration.Domain.Enums;
+using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Interfaces;
 using DeliveryIntegration.Domain.Interfaces.Repositories;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
-using DeliveryIntegration.Domain.Models.Entities;
 using DeliveryIntegration.Domain.Models.Responses;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
 using DeliveryIntegration.Infra.CrossCutting.Utils;
 using DeliveryIntegration.Service.Consumer;
 using DeliveryIntegration.Service.Consumer.Interfaces;
-using DeliveryIntegration.Service.Consumer.Models.Request;
-using DeliveryIntegration.Service.Ifood.Extensions;
 using DeliveryIntegration.Service.Ifood.Interfaces;
 using DeliveryIntegration.Service.Ifood.Models.Request;
 using DeliveryIntegration.Service.Ifood.Models.Response;
@@ -108,7 +105,7 @@ namespace DeliveryIntegration.Service.Ifood
             // The renewal controller is scoped to the iFood hub id and provider name. It tracks
             // refresh outcomes across calls.
             this._controleRenovacao = new ControleRenovacaoToken(
-                (short)EasyDeliveryHub.HUBIFOOD,
+                (short)OrderOriginProvider.Ifood,
                 NomeProvider,
                 appSettingsService,
                 logger);
@@ -148,14 +145,14 @@ namespace DeliveryIntegration.Service.Ifood
                 // Settings are read fresh and saved back whole. The user code and the verifier
                 // must be stored because AutorizarTokenAcesso later needs the verifier to exchange
                 // the authorization code.
-                var appSettings = this._appSettingsService.Ler((short)EasyDeliveryHub.HUBIFOOD);
+                var appSettings = this._appSettingsService.Ler((short)OrderOriginProvider.Ifood);
 
                 appSettings.IfoodConfig.UserCode = token.userCode;
                 // This overwrites any earlier verifier. An authorization code obtained from a
                 // previous linking URL will no longer match once this is saved.
                 appSettings.IfoodConfig.AuthorizationCodeVerifier = token.authorizationCodeVerifier;
 
-                this._appSettingsService.SalvarConfig((short)EasyDeliveryHub.HUBIFOOD, appSettings);
+                this._appSettingsService.SalvarConfig((short)OrderOriginProvider.Ifood, appSettings);
 
                 this._logger?.WriteInfo($"Código de vínculo '{token.userCode}' no Ifood criado com sucesso.");
 
@@ -182,7 +179,7 @@ namespace DeliveryIntegration.Service.Ifood
                     throw new Exception("AuthorizationCode inválido.");
                 }
 
-                var settings = this._appSettingsService.Ler((short)EasyDeliveryHub.HUBIFOOD);
+                var settings = this._appSettingsService.Ler((short)OrderOriginProvider.Ifood);
                 var ifoodConfig = settings.IfoodConfig;
 
                 // The verifier saved by SolicitarUrlCodigoVinculo must already exist. Without it
@@ -249,9 +246,9 @@ namespace DeliveryIntegration.Service.Ifood
 
                 // The new tokens are persisted before the disconnection flag is cleared and the
                 // success is recorded. If saving throws, the hub stays marked as disconnected.
-                this._appSettingsService.SalvarConfig((short)EasyDeliveryHub.HUBIFOOD, settings);
+                this._appSettingsService.SalvarConfig((short)OrderOriginProvider.Ifood, settings);
 
-                this._appSettingsService.LimparDesconexao((short)EasyDeliveryHub.HUBIFOOD, "nova autorização do iFood");
+                this._appSettingsService.LimparDesconexao((short)OrderOriginProvider.Ifood, "nova autorização do iFood");
 
                 // A successful authorization resets the shared renewal-failure tracking for this
                 // provider.
@@ -276,7 +273,7 @@ namespace DeliveryIntegration.Service.Ifood
         /// </summary>
         private async Task<ListResponse<NewEventsResponse>> ObterEventosInternalAsync()
         {
-            var settings = this._appSettingsService.Ler((short)EasyDeliveryHub.HUBIFOOD);
+            var settings = this._appSettingsService.Ler((short)OrderOriginProvider.Ifood);
 
             ListResponse<NewEventsResponse> events;
             try

@@ -1,12 +1,21 @@
 using Consumer.Utils.Extensions.Logging;
+using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
 using DeliveryIntegration.Service.Ifood.Mappers;
-using DeliveryIntegration.Service.Ifood.Models.Enum;
 using DeliveryIntegration.Service.Ifood.Models.Request;
 using DeliveryIntegration.Service.Ifood.Models.Response;
+using Customer = DeliveryIntegration.Service.Ifood.Models.Request.Customer;
+using Delivery = DeliveryIntegration.Service.Ifood.Models.Request.Delivery;
+using DeliveryAddress = DeliveryIntegration.Service.Ifood.Models.Request.DeliveryAddress;
+using Coordinates = DeliveryIntegration.Service.Ifood.Models.Request.Coordinates;
+using Item = DeliveryIntegration.Service.Ifood.Models.Request.Item;
+using Payments = DeliveryIntegration.Service.Ifood.Models.Request.Payments;
+using Method = DeliveryIntegration.Service.Ifood.Models.Request.Method;
+using Cash = DeliveryIntegration.Service.Ifood.Models.Request.Cash;
+using Card = DeliveryIntegration.Service.Ifood.Models.Request.Card;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -136,7 +145,7 @@ namespace DeliveryIntegration.Service.Ifood
                     EXTERNALID = response.id,
                     LOCALORDERID = order.codigoPedido,
                     ORDERINTEGRATIONID = null,
-                    PROVIDERORIGIN = (short)ProviderOrigin.Ifood,
+                    PROVIDERORIGIN = (short)OrderOriginProvider.Ifood,
                     TRACKINGURL = response.trackingUrl,
                     VALUE = orderIfood.delivery?.merchantFee,
                     METHOD = orderIfood.payments?.methods?[0].method,
@@ -207,7 +216,7 @@ namespace DeliveryIntegration.Service.Ifood
                     EXTERNALID = orderIntegration.ORIGINALID,
                     LOCALORDERID = localOrderId,
                     ORDERINTEGRATIONID = orderIntegration.ID,
-                    PROVIDERORIGIN = (short)ProviderOrigin.Ifood,
+                    PROVIDERORIGIN = (short)OrderOriginProvider.Ifood,
                     TRACKINGURL = null,
                     VALUE = formaPagamento?.valor,
                     METHOD = formaPagamento?.metodo,
@@ -247,7 +256,7 @@ namespace DeliveryIntegration.Service.Ifood
             try
             {
                 // appSettings is read but not used further in this method.
-                var appSettings = _appSettingsService.Ler((short)ProviderOrigin.Ifood);
+                var appSettings = _appSettingsService.Ler((short)OrderOriginProvider.Ifood);
 
                 // Unlike SolicitarEntregador, this looks the integration up by its own id, not by
                 // local order.
@@ -460,7 +469,7 @@ namespace DeliveryIntegration.Service.Ifood
                             // address changes for one order it is not guaranteed to be the latest.
                             var orderIntegrationEvent = _orderIntegrationEventsRepositorio
                                                             .SelectFirstOrDeFault(x => x.ORDERINTEGRATIONID.Equals(orderIntegration.ID) &&
-                                                                                      x.STATUSORDER == (short)ShippingStatus.ENDERECO_ALTERADO);
+                                                                                      x.STATUSORDER == StatusOrderIntegration.DeliveryAddressChangeRequested);
 
                             if (orderIntegrationEvent == null)
                                 throw new Exception("orderIntegrationEvent não encontrado");

@@ -1,6 +1,7 @@
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Service.Ifood.Models.Request;
+using DeliveryAddress = DeliveryIntegration.Service.Ifood.Models.Request.DeliveryAddress;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;

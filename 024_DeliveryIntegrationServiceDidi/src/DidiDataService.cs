@@ -581,7 +581,7 @@ namespace DeliveryIntegration.Service.Didi
                     ORIGINALID = pedidoDidi.OrderId.ToString(),
                     PROVIDERORIGIN = param.ProviderID,
                     INTEGRATIONEVENTID = param.EventID,
-                    STATUSORDER = StatusOrderIntegration.Recebido,
+                    STATUSORDER = StatusOrderIntegration.Placed,
                     ISINTEGRATED = false,
                     ISIMPORTED = false,
                     INSERTEDAT = DateTime.Now,
@@ -644,7 +644,7 @@ namespace DeliveryIntegration.Service.Didi
                 {
                     ORDERINTEGRATIONID = newOrder.ID,
                     ORDEREVENTID = param.EventID,
-                    STATUSORDER = StatusOrderIntegration.Recebido,
+                    STATUSORDER = StatusOrderIntegration.Placed,
                     DETAILS = "",
                     INSERTEDAT = DateTime.Now
                 });

@@ -76,9 +76,9 @@ namespace DeliveryIntegration.Service
 
 			// This runs before the read, so every key has a row after the first read. Later saves
 			// then go through Update instead of Insert.
-			CriarParametrosConfig((short)OrderOriginProvider.IFood, keys);
+			CriarParametrosConfig((short)OrderOriginProvider.Ifood, keys);
 
-			var parametros = SelecionarParametrosAtivosInternal((short)OrderOriginProvider.IFood);
+			var parametros = SelecionarParametrosAtivosInternal((short)OrderOriginProvider.Ifood);
 
 			desconexao = LerDesconexaoInternal(parametros);
 
@@ -326,7 +326,7 @@ namespace DeliveryIntegration.Service
             {
                 var model = new AppSettingsModel();
 
-                if (providerId == (short)OrderOriginProvider.IFood)
+                if (providerId == (short)OrderOriginProvider.Ifood)
                 {
                     model.IfoodConfig = LerIFoodInternal(out var desconexaoIFood);
                     model.Desconexao = desconexaoIFood;
@@ -417,7 +417,7 @@ namespace DeliveryIntegration.Service
                 return false;
             }
 
-            var provider = OrderOriginProvider.IFood;
+            var provider = OrderOriginProvider.Ifood;
 
             SalvarConfigInternal((short)provider, "UserCode", config.UserCode, null);
             SalvarConfigInternal((short)provider, "MerchantsIds", config.MerchantsIds, null);
@@ -657,7 +657,7 @@ namespace DeliveryIntegration.Service
         {
             try
             {
-                if (providerId == (short)OrderOriginProvider.IFood)
+                if (providerId == (short)OrderOriginProvider.Ifood)
                 {
                     // A null iFood config is a no-op and still returns success. The other
                     // providers dereference the config and their failure is caught below.

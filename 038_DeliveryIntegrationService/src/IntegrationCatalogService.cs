@@ -54,7 +54,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         // The result of this call is discarded. It still costs one remote request
                         // per call, and any exception it raises aborts the whole listing.
                         await _ifoodService.ListCatalogs(integrationServiceParameters.MerchantId);
@@ -79,7 +79,7 @@ namespace DeliveryIntegration.Service
                 // The store lookup is always made for IFOOD, whatever OriginProvider the caller
                 // passed. ThrowWhenFalse stops the method before any catalogs are listed if the
                 // lookup failed.
-                var pesquisaLojas = await _integrationMerchantService.ObterLojas(Domain.Enumerators.OrderOriginProvider.IFOOD);
+                var pesquisaLojas = await _integrationMerchantService.ObterLojas(Domain.Enumerators.OrderOriginProvider.Ifood);
                 pesquisaLojas.ThrowWhenFalse();
 
                 var lojas = pesquisaLojas.Model;
@@ -136,7 +136,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         catalogs = await _ifoodService.ListCatalogs(integrationServiceParameters.MerchantId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -172,7 +172,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         items = await _ifoodService.ListItensByCategories(integrationServiceParameters.MerchantId, categoryId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -208,7 +208,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         categories = await _ifoodService.ListCategories(integrationServiceParameters.MerchantId, catalogId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -240,7 +240,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         category = await _ifoodService.GetCategory(integrationServiceParameters.MerchantId, catalogId, categoryId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -275,7 +275,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         products = await _ifoodService.ListProducts(integrationServiceParameters.MerchantId, limit, page);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -311,7 +311,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         product = await _ifoodService.GetProductById(integrationServiceParameters.MerchantId, productId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -343,7 +343,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         optionsGroups = await _ifoodService.ListOptionGroups(integrationServiceParameters.MerchantId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -375,7 +375,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         createdCategory = await _ifoodService.CreateCategory(integrationServiceParameters.MerchantId, catalogId, category);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -411,7 +411,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         createdCategory = await _ifoodService.EditCategory(integrationServiceParameters.MerchantId, catalogId, categoryId, category);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -443,7 +443,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         createdProduct = await _ifoodService.CreateProduct(integrationServiceParameters.MerchantId, product);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -479,7 +479,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         createdProduct = await _ifoodService.EditProduct(integrationServiceParameters.MerchantId, productId, product);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -515,7 +515,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         retorno = await _ifoodService.DeleteCategory(integrationServiceParameters.MerchantId, categoryId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -550,7 +550,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         retorno = await _ifoodService.DeleteItem(integrationServiceParameters.MerchantId, categoryId, productId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -586,7 +586,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         retorno = await _ifoodService.DeleteProduct(integrationServiceParameters.MerchantId, productId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -618,7 +618,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         retorno = await _ifoodService.DeleteOptionGroup(integrationServiceParameters.MerchantId, optionGroupId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -653,7 +653,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         retorno = await _ifoodService.DeleteOption(integrationServiceParameters.MerchantId, optionGroupId, productId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -685,7 +685,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         item = await _ifoodService.GetItemFlat(integrationServiceParameters.MerchantId, itemId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -721,7 +721,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         item = await _ifoodService.CreateOrUpdateAnItem(integrationServiceParameters.MerchantId, fullItem);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -757,7 +757,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         str = await _ifoodService.GetTheStockOfProductForGivenOwnerId(integrationServiceParameters.MerchantId, productId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -792,7 +792,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         str = await _ifoodService.CheckVersion(integrationServiceParameters.MerchantId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -828,7 +828,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         batchFollowUp = await _ifoodService.ListBatchOperationResults(integrationServiceParameters.MerchantId, batchId);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -864,7 +864,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         if (upgradeVersao)
                         {
                             batchFollowUp = await _ifoodService.UpgradeCatalogVersionToV2(integrationServiceParameters.MerchantId);
@@ -907,7 +907,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         str = await _ifoodService.EditTheTheExternalCodeOfItemAndItsExtensions(integrationServiceParameters.MerchantId, itemId, item);
                         break;
                     case OrderOriginProvider.AiQFome:
@@ -943,7 +943,7 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.IFOOD:
+                    case OrderOriginProvider.Ifood:
                         str = await _ifoodService.UpdateOptionExternalCode(integrationServiceParameters.MerchantId, option);
                         break;
                     case OrderOriginProvider.AiQFome:

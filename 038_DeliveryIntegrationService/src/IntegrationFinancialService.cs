@@ -41,12 +41,12 @@ namespace DeliveryIntegration.Service
                 // handle a null list.
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.iFood:
+                    case OrderOriginProvider.Ifood:
                         sales = await _ifoodService.GetSalesByMerchant(integrationServiceParameters.MerchantId, periodId, beginLastProcessingDate, endLastProcessingDate, beginOrderDate, endOrderDate);
                         break;
-                    case OrderOriginProvider.OD:
+                    case OrderOriginProvider.OpenDelivery:
                         break;
-                    case OrderOriginProvider.CostumApi:
+                    case OrderOriginProvider.CustomApi:
                         break;
                     case OrderOriginProvider.Didi:
                         break;
@@ -82,12 +82,12 @@ namespace DeliveryIntegration.Service
 
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.iFood:
+                    case OrderOriginProvider.Ifood:
                         var existsFile = File.Exists(filePath);
                         break;
-                    case OrderOriginProvider.OD:
+                    case OrderOriginProvider.OpenDelivery:
                         break;
-                    case OrderOriginProvider.CostumApi:
+                    case OrderOriginProvider.CustomApi:
                         break;
                     case OrderOriginProvider.Didi:
                         break;
@@ -134,12 +134,12 @@ namespace DeliveryIntegration.Service
                 // As with sales, providers other than iFood return null settlements.
                 switch (integrationServiceParameters.OriginProvider)
                 {
-                    case OrderOriginProvider.iFood:
+                    case OrderOriginProvider.Ifood:
                         settlements = await _ifoodService.GetSettlementsByMerchant(integrationServiceParameters.MerchantId, beginPaymentDate, endPaymentDate, beginCalculationDate, endCalculationDate);
                         break;
-                    case OrderOriginProvider.OD:
+                    case OrderOriginProvider.OpenDelivery:
                         break;
-                    case OrderOriginProvider.CostumApi:
+                    case OrderOriginProvider.CustomApi:
                         break;
                     case OrderOriginProvider.Didi:
                         break;

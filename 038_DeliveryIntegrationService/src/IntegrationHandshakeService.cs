@@ -210,7 +210,7 @@ namespace DeliveryIntegration.Service
                 // By default lists only cancellation rows whose LASTSTATUS is HandshakeRequested,
                 // read without tracking; ListAll returns every row.
                 if (!ListAll)
-                    orderIntegrations = _orderIntegrationCancellationRepositorio.SearchAll(x => x.LASTSTATUS == StatusOrderIntegrationCancellation.HandshakeRequested)
+                    orderIntegrations = _orderIntegrationCancellationRepositorio.SearchAll(x => x.LASTSTATUS == CancellationOrderIntegrationStatus.HandshakeRequested)
                                                                                 .AsNoTracking()
                                                                                 .ToList();
                 else
@@ -259,7 +259,7 @@ namespace DeliveryIntegration.Service
                 // The status becomes HandshakeConcluded for every provider, including those whose
                 // case does nothing and return a null result. A provider call that throws skips
                 // this line, so the status is left unchanged.
-                UpdateOrderIntegrationStatus(orderIntegrationId, StatusOrderIntegration.HandshakeConcluded);
+                UpdateOrderIntegrationStatus(orderIntegrationId, StatusOrderIntegration.HandshakeResponse);
 
                 return handshakePlatformCreatedModel;
             }
@@ -299,7 +299,7 @@ namespace DeliveryIntegration.Service
                         break;
                 }
 
-                UpdateOrderIntegrationStatus(orderIntegrationId, StatusOrderIntegration.HandshakeConcluded);
+                UpdateOrderIntegrationStatus(orderIntegrationId, StatusOrderIntegration.HandshakeResponse);
 
                 return handshakePlatformCreatedModel;
             }
@@ -338,7 +338,7 @@ namespace DeliveryIntegration.Service
                         break;
                 }
 
-                UpdateOrderIntegrationStatus(orderIntegrationId, StatusOrderIntegration.HandshakeConcluded);
+                UpdateOrderIntegrationStatus(orderIntegrationId, StatusOrderIntegration.HandshakeResponse);
 
                 return handshakePlatformCreatedModel;
             }

@@ -59,7 +59,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
 
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     stores = await _ifoodService.ObterLojas();
                     break;
                 case OrderOriginProvider.Keeta:
@@ -90,7 +90,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
         {
             LojaModel loja = null;
 
-            if (app is OrderOriginProvider.IFood)
+            if (app is OrderOriginProvider.Ifood)
             {
                 loja = await _ifoodService.ObterLoja(merchantId);
             }
@@ -220,7 +220,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
             ListResponse<LojaStatusModel> response = null;
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     response = await _ifoodService.ObterStatusLojaAsync();
                     break;
                 case OrderOriginProvider.Didi:
@@ -273,7 +273,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
             IList<MerchantInterruptionModel> response = null;
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     response = await _ifoodService.ListarInterrupcoes(merchantId);
                     break;
             }
@@ -297,7 +297,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
             MerchantInterruptionModel response = null;
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     response = await _ifoodService.CriarInterrupcao(merchantId, description, start, end);
                     break;
             }
@@ -322,7 +322,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
             var response = false;
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     response = await _ifoodService.ExcluirInterrupcao(merchantId, interruptionId);
                     break;
             }
@@ -346,7 +346,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
             GetOpeningHoursModel response = null;
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     response = await _ifoodService.ListarHorariosDeAbertura(merchantId);
                     break;
             }
@@ -370,7 +370,7 @@ public class IntegrationMerchantService : IIntegrationMerchantService
             PutOpeningHoursModel response = null;
             switch (app)
             {
-                case OrderOriginProvider.IFood:
+                case OrderOriginProvider.Ifood:
                     response = await _ifoodService.CriarHorariosDeAbertura(merchantId, putOpeningHours);
                     break;
             }

@@ -54,7 +54,7 @@ namespace DeliveryIntegration.Service
         {
             try
             {
-                var pendentes = ListaOrderIntegration(providerId, StatusOrderIntegration.PENDING);
+                var pendentes = ListaOrderIntegration(providerId, StatusOrderIntegration.Pending);
 
                 if (pendentes == null || pendentes.Count == 0)
                 {
@@ -255,7 +255,7 @@ namespace DeliveryIntegration.Service
                 }
 
                 pedido.ISINTEGRATED = true;
-                pedido.STATUSORDER = StatusOrderIntegration.VerifyOne;
+                pedido.STATUSORDER = StatusOrderIntegration.Confirmed;
                 pedido.UPDATEDAT = DateTime.Now;
 
                 _orderIntegrationRepositorio.Update(pedido);
@@ -317,7 +317,7 @@ namespace DeliveryIntegration.Service
                     if(pedido.LOCALLINK == null || pedido.LOCALLINK?.LOCALORDERID == localOrderId)
                     {
                         pedido.UPDATEDAT = DateTime.Now;
-                        pedido.STATUSORDER = StatusOrderIntegration.PENDING;
+                        pedido.STATUSORDER = StatusOrderIntegration.Pending;
                         pedido.ISINTEGRATED = false;
                         _orderIntegrationRepositorio.Update(pedido);
                         if (pedido.LOCALLINK != null)

@@ -59,7 +59,7 @@ namespace DeliveryIntegration.Service
             {
                 List<EventoModel> eventosRetorno = null;
 
-                if (providerId == (int)OrderOriginProvider.IFood)
+                if (providerId == (int)OrderOriginProvider.Ifood)
                 {
                     var retorno = await _ifoodService.ReceberEventosAsync();
                     retorno.ThrowWhenFalse();
@@ -132,7 +132,7 @@ namespace DeliveryIntegration.Service
                     return StatusChangeResult.Falha(null, null, $"Pedido integrado não localizado: {orderIntegrationId}.", true, false);
                 }
 
-                if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                 {
                     var sucesso = await _ifoodService.ConfirmarPedido(orderIntegration, orderLocalId, localUserId, machine);
 
@@ -152,7 +152,7 @@ namespace DeliveryIntegration.Service
 
                 // For providers other than iFood, confirming is a status change to Integrated that
                 // carries the local order, user and machine.
-                var parametroConfirmacao = new OrderStatusChangeParam(StatusOrderIntegration.Integrated)
+                var parametroConfirmacao = new OrderStatusChangeParam(StatusOrderIntegration.Confirmed)
                 {
                     LocalOrderId = orderLocalId,
                     LocalUserId = localUserId,
@@ -200,7 +200,7 @@ namespace DeliveryIntegration.Service
 
                 if (orderIntegration != null)
                 {
-                    if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                    if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                     {
                         sucesso = await _ifoodService.AlterarStatusPedido(status, orderIntegration);
                     }
@@ -217,10 +217,10 @@ namespace DeliveryIntegration.Service
                                 parametroAlteracao.Status = StatusOrderIntegration.Confirmed;
                                 break;
                             case OrderStatus.ReadyForPickup:
-                                parametroAlteracao.Status = StatusOrderIntegration.ReadyOrder;
+                                parametroAlteracao.Status = StatusOrderIntegration.ReadyToPickup;
                                 break;
                             case OrderStatus.DispatchedForDelivery:
-                                parametroAlteracao.Status = StatusOrderIntegration.DispatchOrder;
+                                parametroAlteracao.Status = StatusOrderIntegration.Dispatched;
                                 break;
                         }
 
@@ -276,7 +276,7 @@ namespace DeliveryIntegration.Service
                     return StatusChangeResult.Ok();
                 }
 
-                if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                 {
                     var sucesso = await _ifoodService.AlterarStatusPedido(status, orderIntegration);
 
@@ -296,10 +296,10 @@ namespace DeliveryIntegration.Service
                             parametroAlteracao.Status = StatusOrderIntegration.Confirmed;
                             break;
                         case OrderStatus.ReadyForPickup:
-                            parametroAlteracao.Status = StatusOrderIntegration.ReadyOrder;
+                            parametroAlteracao.Status = StatusOrderIntegration.ReadyToPickup;
                             break;
                         case OrderStatus.DispatchedForDelivery:
-                            parametroAlteracao.Status = StatusOrderIntegration.DispatchOrder;
+                            parametroAlteracao.Status = StatusOrderIntegration.Dispatched;
                             break;
                     }
 
@@ -391,7 +391,7 @@ namespace DeliveryIntegration.Service
                 // iFood, Didi and Keeta each need a structured reason code, so a missing Tipo is
                 // rejected here. This check comes before any provider call, so the
                 // param.Tipo.Codigo reads below never see a null Tipo for those providers.
-                if ((orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood ||
+                if ((orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood ||
                      orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Didi ||
                      orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Keeta) &&
                     param.Tipo == null)
@@ -402,7 +402,7 @@ namespace DeliveryIntegration.Service
 
                 IExecutionResponse resp = null;
 
-                if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                 {
                     var sucessoIfood = await _ifoodService.SolicitarCancelamentoPedido(orderIntegration, param.Tipo.Codigo, param.Motivo);
 
@@ -467,7 +467,7 @@ namespace DeliveryIntegration.Service
 
                 var sucesso = false;
 
-                if (orderIntegration != null && orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                if (orderIntegration != null && orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                 {
                     sucesso = await _ifoodService.AceitarCancelamentoPedido(orderIntegration);
                 }
@@ -493,7 +493,7 @@ namespace DeliveryIntegration.Service
 
                 var sucesso = false;
 
-                if (orderIntegration != null && orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                if (orderIntegration != null && orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                 {
                     sucesso = await _ifoodService.NegarCancelamentoPedido(orderIntegration);
                 }
@@ -520,7 +520,7 @@ namespace DeliveryIntegration.Service
 
                 if (orderIntegration != null)
                 {
-                    if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                    if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                     {
                         codigos = await _ifoodService.ListaCodigosCancelamentos(orderIntegration);
                     }
@@ -557,7 +557,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         resposta = await _ifoodService.ObterLiberacaoDelivery(latitude, longitude);
                         break;
                     case OrderOriginProvider.UberEats:
@@ -584,7 +584,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         resposta = await _ifoodService.ObterLiberacaoDelivery(localOrderId);
                         break;
 
@@ -616,7 +616,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         resposta = await _ifoodService.EnviarPedidoDelivery(order, log);
                         break;
                     case OrderOriginProvider.UberEats:
@@ -644,7 +644,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         resposta = await _ifoodService.SolicitarEntregador(localOrderId, localUserId, formaPagamento, log);
                         break;
 
@@ -675,7 +675,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         sucesso = await _ifoodService.CancelarEntregador(localOrderId);
                         break;
 
@@ -706,7 +706,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.RastrearPedido(localOrderId);
                         break;
 
@@ -731,7 +731,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.AceitarAlteracaoEnderecoEntrega(localOrderId);
                         break;
 
@@ -742,7 +742,7 @@ namespace DeliveryIntegration.Service
                 // The stored status is set to Delivered after the provider call whatever its
                 // result, and also for providers that made no call. The update is skipped only
                 // when an exception is thrown first.
-                UpdateOrderIntegrationStatus(localOrderId, StatusOrderIntegration.Delivered);
+                UpdateOrderIntegrationStatus(localOrderId, StatusOrderIntegration.Concluded);
 
                 return data;
             }
@@ -765,7 +765,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.SolicitarAlteracaoEnderecoEntrega(localOrderId, enderecoEntrega);
                         break;
 
@@ -790,7 +790,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.RejeitarAlteracaoEnderecoEntrega(localOrderId);
                         break;
 
@@ -800,7 +800,7 @@ namespace DeliveryIntegration.Service
 
                 // As with accepting, the stored status becomes Delivered even when the rejection
                 // returned false.
-                UpdateOrderIntegrationStatus(localOrderId, StatusOrderIntegration.Delivered);
+                UpdateOrderIntegrationStatus(localOrderId, StatusOrderIntegration.Concluded);
 
                 return data;
             }
@@ -819,7 +819,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.ConfirmarEnderecoUsuario(localOrderId);
                         break;
 
@@ -829,7 +829,7 @@ namespace DeliveryIntegration.Service
 
                 // The stored status is set to Delivered regardless of the confirmation result or
                 // the provider.
-                UpdateOrderIntegrationStatus(localOrderId, StatusOrderIntegration.Delivered);
+                UpdateOrderIntegrationStatus(localOrderId, StatusOrderIntegration.Concluded);
 
                 return data;
             }
@@ -851,7 +851,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.ObterEntregaSegura(localOrderId);
                         break;
 
@@ -880,7 +880,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         data = await _ifoodService.ObterDadosEnderecoEntrega(localOrderId, isEnderecoAnterior);
                         break;
 
@@ -984,7 +984,7 @@ namespace DeliveryIntegration.Service
             {
                 switch (provider)
                 {
-                    case OrderOriginProvider.IFood:
+                    case OrderOriginProvider.Ifood:
                         // The local order id is used as the ORDERINTEGRATION key here. An order
                         // that cannot be found leaves the result false without calling iFood.
                         var order = _orderIntegrationRepositorio.Select(localOrderId);
@@ -1022,7 +1022,7 @@ namespace DeliveryIntegration.Service
 
                 if (orderIntegration != null)
                 {
-                    if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.IFood)
+                    if (orderIntegration.PROVIDERORIGIN == (int)OrderOriginProvider.Ifood)
                     {
                         sucesso = await _ifoodService.AlterarStatusPedido(status, orderIntegration);
                     }
@@ -1037,11 +1037,11 @@ namespace DeliveryIntegration.Service
                                 break;
 
                             case OrderStatus.ReadyForPickup:
-                                parametroAlteracao.Status = StatusOrderIntegration.ReadyOrder;
+                                parametroAlteracao.Status = StatusOrderIntegration.ReadyToPickup;
                                 break;
 
                             case OrderStatus.DispatchedForDelivery:
-                                parametroAlteracao.Status = StatusOrderIntegration.DispatchOrder;
+                                parametroAlteracao.Status = StatusOrderIntegration.Dispatched;
                                 break;
                         }
 

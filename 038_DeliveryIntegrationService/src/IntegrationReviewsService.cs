@@ -46,7 +46,7 @@ namespace DeliveryIntegration.Service
                     // callers receive the empty default.
                     case OrderOriginProvider.Rappi:
                         break;
-                    case OrderOriginProvider.Uber:
+                    case OrderOriginProvider.UberEats:
                         break;
                     case OrderOriginProvider.Saipos:
                         break;
@@ -81,7 +81,7 @@ namespace DeliveryIntegration.Service
                         break;
                     case OrderOriginProvider.Rappi:
                         break;
-                    case OrderOriginProvider.Uber:
+                    case OrderOriginProvider.UberEats:
                         break;
                     case OrderOriginProvider.Saipos:
                         break;
@@ -113,7 +113,7 @@ namespace DeliveryIntegration.Service
                         break;
                     case OrderOriginProvider.Rappi:
                         break;
-                    case OrderOriginProvider.Uber:
+                    case OrderOriginProvider.UberEats:
                         break;
                     case OrderOriginProvider.Saipos:
                         break;
@@ -148,7 +148,7 @@ namespace DeliveryIntegration.Service
                         break;
                     case OrderOriginProvider.Rappi:
                         break;
-                    case OrderOriginProvider.Uber:
+                    case OrderOriginProvider.UberEats:
                         break;
                     case OrderOriginProvider.Saipos:
                         break;

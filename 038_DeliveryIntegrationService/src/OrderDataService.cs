@@ -201,7 +201,7 @@ namespace DeliveryIntegration.Service
                         payment.method,
                         bandeira,
                         payment.type == "ONLINE",
-                        OrderOriginProvider.iFood);
+                        OrderOriginProvider.Ifood);
 
                     pedido.Payments.Methods.Add(method);
                 }
@@ -294,7 +294,7 @@ namespace DeliveryIntegration.Service
                     ORIGINALID = pedidoIfood.id,
                     PROVIDERORIGIN = param.ProviderID,
                     INTEGRATIONEVENTID = param.EventID,
-                    STATUSORDER = StatusOrderIntegration.PENDING,
+                    STATUSORDER = StatusOrderIntegration.Pending,
                     ISINTEGRATED = false,
                     ISIMPORTED = pedidoIfood.salesChannel == "POS" ? true : false, //Quando circuito porta o POS local
                     INSERTEDAT = DateTime.Now,
@@ -354,7 +354,7 @@ namespace DeliveryIntegration.Service
                 {
                     ORDERINTEGRATIONID = orderIntegration.ID,
                     ORDEREVENTID = param.EventID,
-                    STATUSORDER = StatusOrderIntegration.PENDING,
+                    STATUSORDER = StatusOrderIntegration.Pending,
                     DETAILS = "", //ainda não existe aqui
                     INSERTEDAT = DateTime.Now
                 });
@@ -396,10 +396,10 @@ namespace DeliveryIntegration.Service
                 }
 
                 //Se concluiu importação, libera para receber comando de status
-                if (param.Status == StatusOrderIntegration.IMPORTED)
+                if (param.Status == StatusOrderIntegration.Confirmed)
                 {
                     order.ISINTEGRATED = true;
-                    order.STATUSORDER = StatusOrderIntegration.IMPORTED;
+                    order.STATUSORDER = StatusOrderIntegration.Confirmed;
                     _orderIntegrationRepositorio.Update(order);
 
                     if (param.LocalOrderId is { })
@@ -430,10 +430,10 @@ namespace DeliveryIntegration.Service
                     // UPDATEDAT is still refreshed and saved.
                     switch (param.Status)
                     {
-                        case StatusOrderIntegration.DISPATCHED: order.STATUSORDER = StatusOrderIntegration.DISPATCHED; break;
-                        case StatusOrderIntegration.FINISHED: order.STATUSORDER = StatusOrderIntegration.FINISHED; break;
-                        case StatusOrderIntegration.CANCELLED: order.STATUSORDER = StatusOrderIntegration.CANCELLED; break;
-                        case StatusOrderIntegration.CANCELLATIONREQUESTED: order.STATUSORDER = StatusOrderIntegration.CANCELLATIONREQUESTED; break;
+                        case StatusOrderIntegration.Dispatched: order.STATUSORDER = StatusOrderIntegration.Dispatched; break;
+                        case StatusOrderIntegration.Concluded: order.STATUSORDER = StatusOrderIntegration.Concluded; break;
+                        case StatusOrderIntegration.Cancelled: order.STATUSORDER = StatusOrderIntegration.Cancelled; break;
+                        case StatusOrderIntegration.CancellationRequested: order.STATUSORDER = StatusOrderIntegration.CancellationRequested; break;
                     }
 
                     order.UPDATEDAT = DateTime.Now;
@@ -481,7 +481,7 @@ namespace DeliveryIntegration.Service
                     return result;
                 }
 
-                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.IMPORTED);
+                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.Confirmed);
                 this._orderIntegrationEventsRepositorio.Insert(eventInsert);
 
                 // For POS orders the logic is reversed: the shipping record is linked to the
@@ -498,10 +498,10 @@ namespace DeliveryIntegration.Service
                         // The confirmation can arrive before the local import has updated the
                         // order. Only a PENDING order is moved to IMPORTED here, so a later status
                         // already reached is never rolled back.
-                        if (order.STATUSORDER == StatusOrderIntegration.PENDING) //pode chegar antes o evento de confirmação.
+                        if (order.STATUSORDER == StatusOrderIntegration.Pending) //pode chegar antes o evento de confirmação.
                         {
                             order.ISINTEGRATED = true;
-                            order.STATUSORDER = StatusOrderIntegration.IMPORTED;
+                            order.STATUSORDER = StatusOrderIntegration.Confirmed;
                             order.UPDATEDAT = DateTime.Now;
                             this._orderIntegrationRepositorio.Update(order);
                         }
@@ -560,11 +560,11 @@ namespace DeliveryIntegration.Service
                     return result;
                 }
 
-                order.STATUSORDER = StatusOrderIntegration.SUCCESSFULLYCOMPLETED;
+                order.STATUSORDER = StatusOrderIntegration.Concluded;
                 order.UPDATEDAT = DateTime.Now;
                 this._orderIntegrationRepositorio.Update(order);
 
-                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.SUCCESSFULLYCOMPLETED);
+                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.Concluded);
                 this._orderIntegrationEventsRepositorio.Insert(eventInsert);
 
                 result = order.ID;
@@ -591,16 +591,16 @@ namespace DeliveryIntegration.Service
                 // A cancellation already requested by the consumer, or already asked, keeps its
                 // more specific status. Only other statuses become CANCELLATIONREQUESTED, but the
                 // event below is always recorded as CANCELLATIONREQUESTED.
-                if (order.STATUSORDER != StatusOrderIntegration.CONSUMERCANCELLATIONREQUESTED &&
-                    order.STATUSORDER != StatusOrderIntegration.CANCELLATIONASKED)
+                if (order.STATUSORDER != StatusOrderIntegration.ConsumerCancellationRequested &&
+                    order.STATUSORDER != StatusOrderIntegration.CancellationRequested)
                 {
-                    order.STATUSORDER = StatusOrderIntegration.CANCELLATIONREQUESTED;
+                    order.STATUSORDER = StatusOrderIntegration.CancellationRequested;
                 }
                 
                 order.UPDATEDAT = DateTime.Now;
                 this._orderIntegrationRepositorio.Update(order);
 
-                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.CANCELLATIONREQUESTED);
+                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.CancellationRequested);
                 this._orderIntegrationEventsRepositorio.Insert(eventInsert);
 
                 result = order.ID;
@@ -627,12 +627,12 @@ namespace DeliveryIntegration.Service
 
                 // Cancellation overrides any current status. ISCANCELED is set alongside
                 // STATUSORDER so the flag survives later status changes.
-                order.STATUSORDER = StatusOrderIntegration.CANCELLED;
+                order.STATUSORDER = StatusOrderIntegration.Cancelled;
                 order.UPDATEDAT = DateTime.Now;
                 order.ISCANCELED = true;
                 this._orderIntegrationRepositorio.Update(order);
 
-                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.CANCELLED);
+                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.Cancelled);
                 // A null details keeps the empty string set by CriarEventoInternal, so the column
                 // never receives null from here.
                 eventInsert.DETAILS = details ?? eventInsert.DETAILS;
@@ -692,12 +692,12 @@ namespace DeliveryIntegration.Service
                     orderIntegration.UPDATEDAT = DateTime.Now;
                     // The CANCELLED and READYTOPICKUP side flags are only ever set to true here,
                     // never cleared.
-                    if (status == StatusOrderIntegration.CANCELLED)
+                    if (status == StatusOrderIntegration.Cancelled)
                     {
                         orderIntegration.ISCANCELED = true;
                     }
 
-                    if (status == StatusOrderIntegration.READYTOPICKUP)
+                    if (status == StatusOrderIntegration.ReadyToPickup)
                     {
                         orderIntegration.ISSHIPPABLE = true;
                     }
@@ -776,11 +776,11 @@ namespace DeliveryIntegration.Service
                     return result;
                 }
 
-                order.STATUSORDER = StatusOrderIntegration.PREPARATIONSTARTED;
+                order.STATUSORDER = StatusOrderIntegration.PreparationStarted;
                 order.UPDATEDAT = DateTime.Now;
                 this._orderIntegrationRepositorio.Update(order);
 
-                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.PREPARATIONSTARTED);
+                var eventInsert = CriarEventoInternal(order.ID, eventID, StatusOrderIntegration.PreparationStarted);
                 this._orderIntegrationEventsRepositorio.Insert(eventInsert);
 
                 result = order.ID;

@@ -1,3 +1,4 @@
+using CALVONO.Common.Extensions;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,8 @@
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Service.Ifood.Models.Request;
 using DeliveryIntegration.Service.Ifood.Models.Response;
+using Coordinates = DeliveryIntegration.Service.Ifood.Models.Request.Coordinates;
+using DeliveryAddress = DeliveryIntegration.Service.Ifood.Models.Request.DeliveryAddress;
 
 namespace DeliveryIntegration.Service.Ifood.Mappers
 {

@@ -93,7 +93,7 @@ namespace DeliveryIntegration.Service.Didi.Services
 
             // Only a cancel carries reason_id and reason. Every other status sends just the token
             // and the order id.
-            if (param.Status == Domain.Enumerators.StatusOrderIntegration.Status_Cancel)
+            if (param.Status == Domain.Enumerators.StatusOrderIntegration.Cancelled)
             {
                 reason.Append($"&reason_id={param.ReasonId}&reason={param.Reason}");
             }

@@ -43,7 +43,7 @@ namespace DeliveryIntegration.Service.Didi.Services
 
                 var newopcoes = new CriarPedidoParam
                 {
-                    ProviderID = (short)Provedor.Didi,
+                    ProviderID = (short)OrderOriginProvider.Didi,
                     EventID = null
                 };
                 return _didiDataService.CriarPedido(orderInfo, pedidoConsumer, newopcoes);
@@ -65,7 +65,7 @@ namespace DeliveryIntegration.Service.Didi.Services
             try
             {
                 var orderIntegracao = _orderIntegrationRepositorio.SelectPorOriginalId(
-                    (short)Provedor.Didi,
+                    (short)OrderOriginProvider.Didi,
                     evento.orderId);
 
                 // An existing order is skipped, and the model stays null, so a Placed event
@@ -73,7 +73,7 @@ namespace DeliveryIntegration.Service.Didi.Services
                 if (orderIntegracao == null)
                 {
                     int? orderIntegrationId = await CriarNovoPedidoInternalAsync(evento.orderId);
-                    eventoProcessado = evento.Criar((short)Provedor.Didi, StatusOrderIntegration.Placed, orderIntegrationId);
+                    eventoProcessado = evento.Criar((short)OrderOriginProvider.Didi, StatusOrderIntegration.Placed, orderIntegrationId);
                 }
 
                 resp = new SingleResponse<EventoModel>(eventoProcessado);
@@ -83,7 +83,7 @@ namespace DeliveryIntegration.Service.Didi.Services
                 _logger?.WriteException(ex);
                 // Marketplace errors become an event model carrying the exception, so the caller
                 // still acknowledges the event instead of retrying it.
-                eventoProcessado = evento.Criar((short)Provedor.Didi, StatusOrderIntegration.Placed, ex);
+                eventoProcessado = evento.Criar((short)OrderOriginProvider.Didi, StatusOrderIntegration.Placed, ex);
                 resp = new SingleResponse<EventoModel>(eventoProcessado);
             }
             catch (UnauthorizedAccessException uaacEx)
@@ -118,7 +118,7 @@ namespace DeliveryIntegration.Service.Didi.Services
             try
             {
                 var order = _orderIntegrationRepositorio.SelectPorOriginalId(
-                    (short)Provedor.Didi,
+                    (short)OrderOriginProvider.Didi,
                     evento.orderId);
 
                 // Events for orders that are not known locally give a null model, yet they are
@@ -131,7 +131,7 @@ namespace DeliveryIntegration.Service.Didi.Services
                     // that gets acknowledged.
                     await AlterarStatusPedidoAsync(order.ID, orderStatusParam);
 
-                    eventoProcessado = evento.Criar((short)Provedor.Didi, status, order.ID);
+                    eventoProcessado = evento.Criar((short)OrderOriginProvider.Didi, status, order.ID);
                 }
 
                 respAlteraStatus = new SingleResponse<EventoModel>(eventoProcessado);
@@ -139,7 +139,7 @@ namespace DeliveryIntegration.Service.Didi.Services
             catch (DidiException ex)
             {
                 _logger?.WriteException(ex);
-                eventoProcessado = evento.Criar((short)Provedor.Didi, StatusOrderIntegration.Placed, ex);
+                eventoProcessado = evento.Criar((short)OrderOriginProvider.Didi, StatusOrderIntegration.Placed, ex);
                 respAlteraStatus = new SingleResponse<EventoModel>(eventoProcessado);
             }
             catch (UnauthorizedAccessException uaacEx)
@@ -186,7 +186,7 @@ namespace DeliveryIntegration.Service.Didi.Services
                 StatusOrderIntegration status = StatusConverter.ConverterStatus(evento.fullCode);
                 // Events without a usable order id or with an unmapped status are acknowledged
                 // without processing, so they are not returned in later fetches.
-                if (string.IsNullOrEmpty(evento.orderId) || evento.orderId == "0" || status == StatusOrderIntegration.Nenhum)
+                if (string.IsNullOrEmpty(evento.orderId) || evento.orderId == "0" || status == StatusOrderIntegration.Other)
                 {
                     _logger?.WriteAlert($"Evento ignorado: {evento.id} - {evento.fullCode} ({evento.code})");
                     TratarEnvioConfirmacao(await _apiOrderDidiService.AcknowledgeEvent(evento));

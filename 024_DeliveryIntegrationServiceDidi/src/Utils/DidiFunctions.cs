@@ -213,15 +213,15 @@ namespace DeliveryIntegration.Service.Didi.Utils
         {
             switch (status)
             {
-                case StatusOrderIntegration.Status_Confirm:
+                case StatusOrderIntegration.Confirmed:
                     return $"confirm";
-                case StatusOrderIntegration.Status_Ready:
+                case StatusOrderIntegration.ReadyToPickup:
                     return $"ready";
-                case StatusOrderIntegration.Status_Delivery:
+                case StatusOrderIntegration.Concluded:
                     return $"delivered";
-                case StatusOrderIntegration.Status_Cancel:
+                case StatusOrderIntegration.Cancelled:
                     return $"cancel";
-                case StatusOrderIntegration.Status_ConfirmPayment:
+                case StatusOrderIntegration.ConfirmCashCollection:
                     return $"payConfirm";
                 default:
                     return "";

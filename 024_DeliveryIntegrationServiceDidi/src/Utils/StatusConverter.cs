@@ -8,9 +8,9 @@ namespace DeliveryIntegration.Service.Didi.Utils
         // Didi to iFood status mapping
         private static readonly Dictionary<string, StatusOrderIntegration> DidiToIfoodStatusMap = new Dictionary<string, StatusOrderIntegration>
     {
-        { "orderNew", StatusOrderIntegration.Status_Placed },
-        { "orderFinish", StatusOrderIntegration.Status_Delivery },
-        { "orderCancel", StatusOrderIntegration.Status_Cancelled }
+        { "orderNew", StatusOrderIntegration.Placed },
+        { "orderFinish", StatusOrderIntegration.Concluded },
+        { "orderCancel", StatusOrderIntegration.Cancelled }
     };
 
         /// <summary>
@@ -19,7 +19,7 @@ namespace DeliveryIntegration.Service.Didi.Utils
         /// </summary>
         public static StatusOrderIntegration ConverterStatus(string didiStatus)
         {
-            return DidiToIfoodStatusMap.TryGetValue(didiStatus, out var iFoodStatus) ? iFoodStatus : StatusOrderIntegration.Status_Unknown;
+            return DidiToIfoodStatusMap.TryGetValue(didiStatus, out var iFoodStatus) ? iFoodStatus : StatusOrderIntegration.Other;
         }
     }
 }

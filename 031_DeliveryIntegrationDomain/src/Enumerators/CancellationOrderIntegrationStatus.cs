@@ -24,5 +24,7 @@ namespace DeliveryIntegration.Domain.Enumerators
         CancellationFailed = 6,
         [Description("Cancelamento efetuado")]
         Cancelled = 7,
+        [Description("Negociação solicitada")]
+        HandshakeRequested = 8,
     }
 }

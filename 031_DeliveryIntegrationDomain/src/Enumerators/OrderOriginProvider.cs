@@ -13,6 +13,12 @@ namespace DeliveryIntegration.Domain.Enumerators
         Rappi = 8,
         Didi = 9,
         OpenDelivery = 10,
-        Keeta = 11
+        Keeta = 11,
+        AiQFome = 12,
+        Anota = 13,
+        Deliver = 14,
+        Saipos = 15,
+        OpenDeliveryLogistics = OpenDelivery,
+        CustomApi = 1000
     }
 }

@@ -206,6 +206,9 @@ namespace DeliveryIntegration.Domain.Enumerators
         /// Catch-all for events with no mapping of their own.
         /// </summary>
         [Description("Outros (Não mapeados ainda 99 Food)")]
-        Other = 53
+        Other = 53,
+
+        [Description("Pedido na área de retirada")]
+        PickUpAreaPlaced = 54
     }
 }

@@ -8,8 +8,6 @@ using DeliveryIntegration.Domain.Models.Responses;
 using System.Text.Json;
 using DeliveryIntegration.Domain.Models.Catalogo.Item;
 using Consumer.Utils.Extensions;
-using DeliveryIntegration.Infra.CrossCutting.Log;
-using DeliveryIntegration.Infra.CrossCutting.SDK;
 using DeliveryIntegration.Service.Ifood.Models;
 
 namespace DeliveryIntegration.Service.Ifood.Models.Mappings

@@ -28,5 +28,6 @@ namespace DeliveryIntegration.Service.Ifood.Models.Response
         public string id { get; set; }
         public string name { get; set; }
         public string corporateName { get; set; }
+        public string type { get; set; }
     }
 }

@@ -1,5 +1,3 @@
-using DeliveryIntegration.Domain.Models.Extensions;
-using DeliveryIntegration.Domain.Models.Integration;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

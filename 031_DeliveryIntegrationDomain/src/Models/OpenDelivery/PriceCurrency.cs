@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Consumer.CommonObjects.Configuration;
 
 namespace DeliveryIntegration.Domain.Models.OpenDelivery
 {

@@ -71,7 +71,7 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         if (entity == null)
         {
           var newOrderId = await CriarNovoPedidoInternalAsync(evento.orderId);
-          resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Aberto, newOrderId);
+          resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Placed, newOrderId);
         }
       }
       catch(DbUpdateException)
@@ -82,7 +82,7 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         _logger?.WriteException(ex);
         // Other failures still yield a result carrying the exception, so the caller can record the
         // failed event.
-        resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Aberto, ex);
+        resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Placed, ex);
       }
 
       return resultado;
@@ -119,12 +119,12 @@ namespace DeliveryIntegration.Service.CustomApi.Services
           throw new RuleValidationException($"Não foi possível enviar os detalhes do pedido integrado: {orderAux.ID}.");
         }
 
-        resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Entregue, orderAux.ID);
+        resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Concluded, orderAux.ID);
       }
       catch (Exception ex)
       {
         _logger?.WriteException(ex);
-        resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Entregue, ex);
+        resultado = evento.Criar(_provider.Id, DeliveryIntegration.Domain.Enumerators.StatusOrderIntegration.Concluded, ex);
       }
 
       return resultado;

@@ -271,7 +271,7 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         //Enviando para o provedor
         var paramCustomApi = new DeliveryIntegration.Service.CustomApi.Models.ChangeStatusParam()
         {
-          Status = StatusOrderIntegration.Cancelado,
+          Status = StatusOrderIntegration.Cancelled,
           Justification = motivo
         };
 

@@ -1,0 +1,8 @@
+using DeliveryIntegration.Domain.Entities;
+
+namespace DeliveryIntegration.Domain.Interfaces.Repositories
+{
+    public interface IUnidadeComercializacaoRepositorio : IBaseRepositorio<UNIDADECOMERCIALIZACAO>
+    {
+    }
+}

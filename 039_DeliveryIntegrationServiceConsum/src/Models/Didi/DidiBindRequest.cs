@@ -1,0 +1,8 @@
+namespace DeliveryIntegration.Service.Consumer.Models.Didi
+{
+    public class DidiBindRequest
+    {
+        public long ShopID { get; set; }
+        public string AppShopID { get; set; }
+    }
+}
