@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace DeliveryIntegration.Domain.Entities
+namespace CALVONO.Consumer.Data.Entities
 {
 
     /// <summary>
@@ -16,6 +17,7 @@ namespace DeliveryIntegration.Domain.Entities
         /// CODIGOFORMAPAGAMENTO alone is the key, so each payment method has at most one terms row.
         /// </summary>
         [Key]
+        [Column(Order = 0)]
         [Required]
         [ForeignKey("FORMASPAGAMENTO")]
         public int CODIGOFORMAPAGAMENTO { get; set; }
@@ -26,6 +28,8 @@ namespace DeliveryIntegration.Domain.Entities
         /// </summary>
         public FORMASPAGAMENTO FORMASPAGAMENTO { get; set; }
 
+        [Key]
+        [Column(Order = 1)]
         [Required]
         [ForeignKey("OPERADORACARTAO")]
         public short CODIGOOPERADORACARTAO { get; set; }
