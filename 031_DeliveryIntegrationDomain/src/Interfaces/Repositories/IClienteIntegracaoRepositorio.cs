@@ -2,11 +2,11 @@ using DeliveryIntegration.Domain.Entities;
 
 namespace DeliveryIntegration.Domain.Interfaces.Repositories
 {
-    public interface IClienteIntegracaoRepositorio : IBaseRepositorio<DeliveryIntegration.Domain.Entities.CLIENTEINTEGRACAO>
+    public interface IClienteIntegracaoRepositorio : IBaseRepositorio<CLIENTEINTEGRACAO>
     {
         /// <summary>
         /// Looks up the integration client by contact code.
         /// </summary>
-        DeliveryIntegration.Domain.Entities.CLIENTEINTEGRACAO SearchByCodigoContato(int codContato);
+        CLIENTEINTEGRACAO SearchByCodigoContato(int codContato);
     }
 }

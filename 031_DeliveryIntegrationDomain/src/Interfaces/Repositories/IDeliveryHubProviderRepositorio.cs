@@ -2,7 +2,7 @@ using DeliveryIntegration.Domain.Entities;
 
 namespace DeliveryIntegration.Domain.Interfaces.Repositories
 {
-    public interface IDeliveryHubProviderRepositorio : IBaseRepositorio<DELIVERYHUBPROVIDER>
+    public interface IDeliveryHubProviderRepositorio : IBaseRepositorio<DeliveryHubProvider>
     {
     }
 }

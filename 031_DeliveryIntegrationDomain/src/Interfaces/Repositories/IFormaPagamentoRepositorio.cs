@@ -2,7 +2,7 @@ using DeliveryIntegration.Domain.Entities;
 
 namespace DeliveryIntegration.Domain.Interfaces.Repositories
 {
-    public interface IFormaPagamentoRepositorio : IBaseRepositorio<FORMAPAGAMENTO>
+    public interface IFormaPagamentoRepositorio : IBaseRepositorio<FORMASPAGAMENTO>
     {
     }
 }
