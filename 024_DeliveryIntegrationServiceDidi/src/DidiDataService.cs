@@ -2,13 +2,23 @@ using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions.Logging;
 using DeliveryIntegration.Domain;
 using DeliveryIntegration.Domain.Entities;
-using DeliveryIntegration.Domain.Entities.Extensions;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Interfaces;
 using DeliveryIntegration.Domain.Interfaces.Repositories;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Responses;
+using SponsorshipValue = DeliveryIntegration.Domain.Models.SponsorshipValue;
+using Method = DeliveryIntegration.Domain.Models.Method;
+using Benefit = DeliveryIntegration.Domain.Models.Benefit;
+using Total = DeliveryIntegration.Domain.Models.Total;
+using Payments = DeliveryIntegration.Domain.Models.Payments;
+using Merchant = DeliveryIntegration.Domain.Models.Merchant;
+using DeliveryAddress = DeliveryIntegration.Domain.Models.DeliveryAddress;
+using Customer = DeliveryIntegration.Domain.Models.Customer;
+using Coordinates = DeliveryIntegration.Domain.Models.Coordinates;
+using Cash = DeliveryIntegration.Domain.Models.Cash;
+using Card = DeliveryIntegration.Domain.Models.Card;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Infra.CrossCutting.Extensions;
 using DeliveryIntegration.Service.Didi.Services;
@@ -637,7 +647,7 @@ namespace DeliveryIntegration.Service.Didi
                     }
                 }
                 // Any fault marks the order as pending item creation.
-                newOrder.STATUSITEMS = newOrder.FAULTITEMS.Count > 0 ? StatusItemsOrderIntegration.PendentesCriacao : StatusItemsOrderIntegration.Todos;
+                newOrder.STATUSITEMS = newOrder.FAULTITEMS.Count > 0 ? StatusItemsOrderIntegration.PendingReview : StatusItemsOrderIntegration.AllIntegrated;
 
 
                 newOrder.EVENTS.Add(new OrderIntegrationEvents()

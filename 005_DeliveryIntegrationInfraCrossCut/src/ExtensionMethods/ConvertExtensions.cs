@@ -59,7 +59,18 @@ namespace DeliveryIntegration.Infra.CrossCutting.ExtensionMethods
             return value.ToInt32() != 0;
         }
 
-        public static decimal? ToDecimalRound(this decimal value, int casas) => Math.Round(value, casas);
+        public static decimal? ToDecimalRound(this object value, int casas)
+        {
+            if (value.IsNull()) return null;
+            try
+            {
+                return Math.Round(Convert.ToDecimal(value), casas);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
 
         /// <summary>
         /// Segundos desde 1970-01-01 UTC, em hora local.

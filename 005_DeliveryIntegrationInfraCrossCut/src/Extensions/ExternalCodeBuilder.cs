@@ -9,7 +9,7 @@ namespace DeliveryIntegration.Infra.CrossCutting.Extensions
     /// </summary>
     public static class ExternalCodeBuilder
     {
-        public static ExternalCode Create(string externalCode)
+        public static ExternalCode Create(this string externalCode)
         {
 
             var result = new ExternalCode();

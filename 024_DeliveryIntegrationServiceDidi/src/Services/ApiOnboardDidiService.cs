@@ -1,10 +1,7 @@
-using Consumer.CommonObjects.ExtensionMethods;
 using Consumer.CommonObjects.Logging;
 using DeliveryIntegration.Domain.Enumerators;
-using DeliveryIntegration.Domain.Intefaces.Services;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
-using DeliveryIntegration.Infra.CrossCutting.Communication.Rest.RequestModels;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Infra.CrossCutting.Utils;
 using DeliveryIntegration.Service.Didi.Models.Onboard;

@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.ExtensionMethods;
 using Consumer.CommonObjects.Logging;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;

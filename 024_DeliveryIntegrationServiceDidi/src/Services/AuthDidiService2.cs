@@ -1,6 +1,5 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
-using DeliveryIntegration.Domain.Interfaces.Repositories.Operations;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Didi;

@@ -177,11 +177,11 @@ namespace DeliveryIntegration.Service.Didi.Services
                 if (orderAux == null)
                     throw new IntegrationApiException(
                         statusCode: null,
-                        errorNumber: null,
+                        errorCode: null,
                         message: $"Pedido integrado não localizado: {orderIntegrationID}.",
-                        permanentError: true,
-                        responseBody: null,
-                        isManual: false
+                        erroPermanente: true,
+                        origem: null,
+                        aceitaIntegracao: false
                     );
 
                 if (!_orderDataService.AtualizarStatus(orderAux.ID, param))
@@ -203,11 +203,11 @@ namespace DeliveryIntegration.Service.Didi.Services
                     if (resposta == null || string.IsNullOrEmpty(resposta.Content))
                         throw new IntegrationApiException(
                             statusCode: resposta?.StatusCode,
-                            errorNumber: null,
+                            errorCode: null,
                             message: $"Não foi possível enviar a atualização do status do pedido integrado: {orderAux.ID}.",
-                            permanentError: IntegrationApiException.EhPermanente(resposta?.StatusCode),
-                            responseBody: null,
-                            isManual: false
+                            erroPermanente: IntegrationApiException.EhPermanente(resposta?.StatusCode),
+                            origem: null,
+                            aceitaIntegracao: false
                         );
 
                     var response = ApiResponseHelper.Deserialize<object>(resposta.Content);
@@ -221,11 +221,11 @@ namespace DeliveryIntegration.Service.Didi.Services
                             || IntegrationApiException.EhPermanente(resposta.StatusCode);
                         throw new IntegrationApiException(
                             statusCode: resposta.StatusCode,
-                            errorNumber: errorNum,
+                            errorCode: errorNum,
                             message: $"Error {response.ErrorNumber}: {response.ErrorMessage}",
-                            permanentError: permanente,
-                            responseBody: null,
-                            isManual: false
+                            erroPermanente: permanente,
+                            origem: null,
+                            aceitaIntegracao: false
                         );
                     }
                 }

@@ -9,7 +9,6 @@ using DeliveryIntegration.Service.Didi.Models;
 using DeliveryIntegration.Service.Didi.Models.Stores;
 using DeliveryIntegration.Service.Didi.Models.Stores.Requests;
 using DeliveryIntegration.Service.Didi.Models.Stores.Responses;
-using DeliveryIntegration.Service.Didi.Services.Interfaces;
 using DeliveryIntegration.Service.Didi.Utils;
 using System;
 using System.Collections.Generic;
@@ -173,8 +172,8 @@ namespace DeliveryIntegration.Service.Didi.Services
 
                 var result = new List<LojaStatusModel>();
                 var storeStatus = didiConfig.StoreOpened == true
-                                                ? MerchantStatus.Normal
-                                                : MerchantStatus.Closed;
+                                                ? MerchantStatus.Ok
+                                                : MerchantStatus.Fechado;
 
                 // Always empty here; the status list carries no validation entries.
                 var validations = new List<LojaStatusModel.Validacao>();
@@ -245,7 +244,7 @@ namespace DeliveryIntegration.Service.Didi.Services
             }
             catch (DidiException ex)
             {
-                if (ex.ErrorNumber == DidiErrors.AuthTokenIncorrect)
+                if (ex.ErrorNumber == DidiErrorCodes.AuthTokenFailed)
                     _authDidiService.LimparAutenticacao();
 
                 return new ExecutionResponse(ex);

@@ -1,7 +1,6 @@
 using Consumer.Utils.Extensions.Logging;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.EnumsConsumer;
-using DeliveryIntegration.Domain.Intefaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Responses;
 using DeliveryIntegration.Domain.Utils;

@@ -1,11 +1,8 @@
-using Consumer.CommonObjects.ExtensionMethods;
 using DeliveryIntegration.Domain.Models;
-using DeliveryIntegration.Domain.Services;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using DeliveryIntegration.Service.Didi.Models;
 using DeliveryIntegration.Service.Didi.Utils;
 using DeliveryIntegration.Service.OrderIntegrationHub;
-using DeliveryIntegration.Service.OrderIntegrationHub.Models.DadosCadastro;
 using DeliveryIntegration.Service.OrderIntegrationHub.Models.Events;
 using DeliveryIntegration.Service.OrderIntegrationHub.Models.Shared;
 using System;

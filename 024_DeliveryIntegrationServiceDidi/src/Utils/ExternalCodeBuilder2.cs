@@ -1,8 +1,6 @@
 using DeliveryIntegration.Domain.Models.Responses;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
-using DeliveryIntegration.Domain.Models.DadosCadastro;
-using DeliveryIntegration.Domain.Models.Responses.Catalog.Base;
 
 namespace DeliveryIntegration.Service.Didi.Utils
 {

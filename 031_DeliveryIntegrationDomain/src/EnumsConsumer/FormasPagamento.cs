@@ -26,6 +26,12 @@ namespace DeliveryIntegration.Domain.EnumsConsumer
         /// <summary>
         /// Catch-all for payment forms with no code of their own.
         /// </summary>
-        Outros = 99
+        Outros = 99,
+        Credito = CartaoCredito,
+        Debito = CartaoDebito,
+        VoucherRefeicao = ValeRefeicao,
+        Voucher = ValePresente,
+        Carteira = Outros,
+        PagamentoOnline = DidiFoodOnline
     }
 }
