@@ -210,7 +210,7 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         var orderAux = _orderIntegrationRepositorio.Select(orderIntegrationID);
         if (orderAux == null)
         {
-          throw new IntegrationApiException(message: $"Pedido integrado não localizado: {orderIntegrationID}.");
+          throw new IntegrationApiException(statusCode: null, errorCode: null, message: $"Pedido integrado não localizado: {orderIntegrationID}.", erroPermanente: true);
         }
 
         //Atualizando pedido integrado
@@ -232,9 +232,9 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         {
           // With a null result the status code is null; EhPermanente decides from it whether
           // retrying is worthwhile.
-          throw new IntegrationApiException(statusCode: sendResult?.StatusCode,
+          throw new IntegrationApiException(statusCode: sendResult?.StatusCode, errorCode: null,
             message: $"Não foi possível enviar a atualização do status do pedido integrado: {orderAux.ID}.",
-            isPermanent: IntegrationApiException.EhPermanente(sendResult?.StatusCode));
+            erroPermanente: IntegrationApiException.EhPermanente(sendResult?.StatusCode));
         }
 
         // The body is parsed as a request result, so an HTTP success whose payload reports failure
@@ -242,9 +242,9 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         var inner = sendResult.Content.DeserializeToObject<Consumer.CommonObjects.RequestResults.RequestResult>();
         if (!inner.IsSuccess())
         {
-          throw new IntegrationApiException(statusCode: sendResult.StatusCode,
+          throw new IntegrationApiException(statusCode: sendResult.StatusCode, errorCode: null,
             message: inner.ReasonPhrase,
-            isPermanent: IntegrationApiException.EhPermanente(sendResult.StatusCode));
+            erroPermanente: IntegrationApiException.EhPermanente(sendResult.StatusCode));
         }
 
         return new ExecutionResponse();
