@@ -1,6 +1,5 @@
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Geral.AppModels;
-using Consumer.ServiceAbstractions.Services.Geral.ConfiguracaoModels;
 
 namespace Consumer.ServiceAbstractions.Services.Geral
 {

@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Services.Geral.ConfiguracaoModels;
 using Consumer.ServiceAbstractions.Services.Geral.CozinhaModels;
 
 namespace Consumer.ServiceAbstractions.Services.Geral

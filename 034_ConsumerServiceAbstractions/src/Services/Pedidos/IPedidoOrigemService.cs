@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Models;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoOrigemModels;
 using System.Collections.Generic;

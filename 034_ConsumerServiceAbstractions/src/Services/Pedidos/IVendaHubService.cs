@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Consumer.CommonObjects.Exceptions;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.RepositoriesCmd.PedidoItem;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using Wms.BusinessRules.Corporativo.Identidade;
 
 namespace Consumer.ServiceAbstractions.Services.Crm.Campanhas;
 

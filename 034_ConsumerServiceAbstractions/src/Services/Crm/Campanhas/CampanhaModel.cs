@@ -1,5 +1,4 @@
 using System;
-using Wms.BusinessRules.Corporativo.Identidade;
 
 namespace Consumer.ServiceAbstractions.Services.Crm.Campanhas;
 

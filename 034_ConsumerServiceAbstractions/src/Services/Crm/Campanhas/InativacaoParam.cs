@@ -1,4 +1,3 @@
-using Wms.BusinessRules.Corporativo.Identidade;
 
 namespace Consumer.ServiceAbstractions.Services.Crm.Campanhas;
 

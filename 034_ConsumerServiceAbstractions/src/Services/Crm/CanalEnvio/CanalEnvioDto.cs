@@ -1,6 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Wms.BusinessRules.Corporativo.Configuracao;
-using Wms.BusinessRules.Corporativo.Identidade;
 
 namespace Consumer.ServiceAbstractions.Services.Crm.CanalEnvio;
 

@@ -1,6 +1,5 @@
 using Consumer.Abstractions.Data.Filters;
 using System.ComponentModel.DataAnnotations;
-using Wms.BusinessRules.Corporativo.Identidade;
 
 namespace Consumer.ServiceAbstractions.Services.Crm.Segmentos;
 

@@ -1,4 +1,3 @@
-using Consumer.ServiceAbstractions.Services.Financas.PedidoModels;
 using System;
 using CALVONO.Common;
 

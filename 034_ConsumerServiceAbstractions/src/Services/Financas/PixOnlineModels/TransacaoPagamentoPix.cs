@@ -1,4 +1,3 @@
-using Consumer.ServiceAbstractions.Services.Operadoras.Pix.Models;
 
 namespace Consumer.ServiceAbstractions.Services.Financas.PixOnlineModels
 {

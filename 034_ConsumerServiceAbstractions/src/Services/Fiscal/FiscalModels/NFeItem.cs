@@ -1,5 +1,4 @@
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.NFCe.TipoAttributes;
 using System.ComponentModel.DataAnnotations;
 
 namespace Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;

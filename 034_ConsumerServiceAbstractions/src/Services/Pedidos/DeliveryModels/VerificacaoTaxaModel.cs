@@ -1,8 +1,3 @@
-using Consumer.ServiceAbstractions.EventModels;
-using R.Common;
-using R.Consumer.Data.DAO.Guias;
-using R.Consumer.Data.DAO.Pedidos;
-using R.Consumer.Framework;
 using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.ServiceAbstractions.Services.Pedidos.DeliveryModels

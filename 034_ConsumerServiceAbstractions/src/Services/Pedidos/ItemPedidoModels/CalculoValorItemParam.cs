@@ -1,5 +1,3 @@
-using R;
-using R.Dados.Estruturas;
 using CALVONO.Common;
 
 namespace Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels

@@ -1,5 +1,4 @@
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoInfoModels;
-using R;
 using CALVONO.Common;
 using System.Collections.Generic;
 

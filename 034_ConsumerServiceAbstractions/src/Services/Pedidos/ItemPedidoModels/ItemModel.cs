@@ -1,7 +1,3 @@
-using Consumer.ServiceAbstractions.Aplication.ConsumirArea.Models.Itens;
-using R;
-using R.Dados.Estruturas;
-using R.Repositorios;
 using CALVONO.Common;
 using System;
 using System.Collections.Generic;

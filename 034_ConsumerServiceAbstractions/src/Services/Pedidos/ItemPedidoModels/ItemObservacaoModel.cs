@@ -1,5 +1,4 @@
 using Consumer.Common.Misc;
-using R;
 using CALVONO.Common;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using Consumer.Common.Misc.Sequences;
-using R.Dados.Estruturas;
-using R.Repositorios;
 using CALVONO.Common;
 using System;
 

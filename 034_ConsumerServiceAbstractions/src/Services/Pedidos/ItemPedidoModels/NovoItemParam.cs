@@ -1,10 +1,6 @@
 using Consumer.Common;
 using Consumer.ServiceAbstractions.Services.All;
-using R;
-using R.Dados.Estruturas.Cardapios;
-using R.Repositorios;
 using CALVONO.Common;
-using CALVONO.Consumer.Data.DTOs;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.ComponentModel.DataAnnotations;

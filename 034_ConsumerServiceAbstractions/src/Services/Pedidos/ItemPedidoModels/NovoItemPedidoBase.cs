@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using R;
 using CALVONO.Common;
 
 namespace Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels

@@ -1,4 +1,3 @@
-using Consumer.ServiceAbstractions.Aplication.ConsumirArea.Models.Itens;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -1,7 +1,5 @@
 using Consumer.Common.Misc.Sequences;
 using Consumer.ServiceAbstractions.Services.All;
-using R.Dados.Estruturas;
-using R.Repositorios;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Entities;
 using System;

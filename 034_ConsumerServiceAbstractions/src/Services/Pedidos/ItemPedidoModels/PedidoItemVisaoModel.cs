@@ -1,5 +1,3 @@
-using R.Dados.Estruturas;
-using R.Repositorios;
 using CALVONO.Common;
 using System;
 using System.ComponentModel.DataAnnotations;

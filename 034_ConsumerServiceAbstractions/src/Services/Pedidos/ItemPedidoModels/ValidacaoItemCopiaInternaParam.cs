@@ -1,4 +1,3 @@
-using R;
 using System;
 
 namespace Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels

@@ -1,4 +1,3 @@
-using R.Common.Misc;
 using CALVONO.Common;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using R;
 using CALVONO.Common;
 using System;
 using System.ComponentModel.DataAnnotations;

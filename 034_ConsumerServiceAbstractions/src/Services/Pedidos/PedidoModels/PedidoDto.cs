@@ -1,6 +1,5 @@
 using Consumer.Common;
 using Consumer.ServiceAbstractions.Services.Pedidos.DeliveryModels;
-using R;
 using CALVONO.Common;
 using System;
 using System.ComponentModel.DataAnnotations;

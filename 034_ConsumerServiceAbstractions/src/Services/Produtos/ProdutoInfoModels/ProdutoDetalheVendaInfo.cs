@@ -1,4 +1,3 @@
-using Consumer.ServiceAbstractions.Services.Pedidos.RegraEstruturaHubModels;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Entities;
 using System;

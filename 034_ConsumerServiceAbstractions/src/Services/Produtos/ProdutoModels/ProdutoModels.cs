@@ -1,4 +1,3 @@
-using CALVONO.Consumer.BusinessLogic.Interfaces.Cupons;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -6,7 +5,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.ServiceAbstractions.Services.All;
-using Consumer.CommonObjects.V1.Extensions;
 using Consumer.ServiceAbstractions.Services.Fiscal.ConfigIcmsModels;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoHubModels;
 

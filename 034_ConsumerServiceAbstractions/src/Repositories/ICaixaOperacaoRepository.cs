@@ -1,0 +1,9 @@
+using Consumer.Abstractions.Data.V2.Repositories.Crud;
+using CALVONO.Consumer.Data.Entities;
+
+namespace Consumer.ServiceAbstractions.Repositories
+{
+    public interface ICaixaOperacaoRepository : ICrudRepository<CAIXAOPERACAO, int>
+    {
+    }
+}
