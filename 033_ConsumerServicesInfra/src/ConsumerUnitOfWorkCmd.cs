@@ -25,6 +25,7 @@ namespace Consumer.Services.Infra
         private IConnectCmdRepository repConnectConfig;
         private IConsolidadoCmdRepository repConsolidado;
         private IContatoCmdRepository repContato;
+        private ICrmCampanhaClienteCmdRepository repCrmCampanhaClienteCmd;
         private ICrmCmdRepository repCrmCmd;
         private IDbCmdRepository repDbCmd;
         private IDHCmdRepository redDH;
@@ -102,6 +103,18 @@ namespace Consumer.Services.Infra
                     repContato = new ContatoCmdRepository(Connection);
                 }
                 return repContato;
+            }
+        }
+
+        public ICrmCampanhaClienteCmdRepository CrmCampanhaClienteCmd
+        {
+            get
+            {
+                if (repCrmCampanhaClienteCmd == null)
+                {
+                    repCrmCampanhaClienteCmd = new CrmCampanhaClienteCmdRepository(Connection);
+                }
+                return repCrmCampanhaClienteCmd;
             }
         }
 

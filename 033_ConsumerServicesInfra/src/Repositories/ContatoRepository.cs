@@ -1,6 +1,7 @@
 using Consumer.Abstractions.Data.Enumerators.Paging;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Repositories;
+using Consumer.ServiceAbstractions.Services.Pedidos.ClienteModels;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories.Crud;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
@@ -85,6 +86,43 @@ namespace Consumer.Services.Infra.Repositories
             var query = dbSet.AsNoTracking().Where(sc);
 
             return query.ToList();
+        }
+
+        public IEnumerable<ClienteSearchView> ListarClientesDelivery(DateTime? dataRef)
+        {
+            // One row per customer and address, with a null address for a customer that has none.
+            // Without dataRef only live customers and addresses; with it, every row inserted,
+            // changed or deleted since then, deleted ones included so a cached list can drop them.
+            var query = from c in dbSet.AsNoTracking()
+                        from e in c.ENDERECOS.DefaultIfEmpty()
+                        where c.TIPO == TiposContatos.ClienteFornecedor
+                        select new { c, e };
+
+            if (dataRef.HasValue)
+                query = query.Where(r => r.c.DATAINSERT >= dataRef || r.c.DATADELETE >= dataRef
+                    || r.e.DATAINSERT >= dataRef || r.e.DATAUPDATE >= dataRef || r.e.DATADELETE >= dataRef);
+            else
+                query = query.Where(r => r.c.DATADELETE == null && r.e.DATADELETE == null);
+
+            return query.OrderBy(r => r.c.NOME)
+                        .Select(r => new ClienteSearchView()
+                        {
+                            Codigo = r.c.CODIGO,
+                            CodigoEndereco = (int?)r.e.CODIGO,
+                            Nome = r.c.NOME,
+                            FonePrincipal = r.c.FONEPRINCIPAL ?? "",
+                            FoneRecados = r.c.FONERECADOS ?? "",
+                            FoneCelular = r.c.FONECELULAR ?? "",
+                            CPFouCNPJ = r.c.CNPJOUCPF,
+                            Email = r.c.EMAIL ?? "",
+                            DescricaoEndereco = r.e.DESCRICAO,
+                            Endereco = r.e.LOGRADOURO ?? "",
+                            Numero = r.e.NUMERO,
+                            EnderecoPrincipal = (bool?)r.e.PRINCIPAL ?? false,
+                            DataDeleteEndereco = r.e.DATADELETE,
+                            DataDeleteContato = r.c.DATADELETE
+                        })
+                        .ToList();
         }
 
     }

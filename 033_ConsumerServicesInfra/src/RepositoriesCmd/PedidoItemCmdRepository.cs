@@ -40,5 +40,16 @@ namespace Consumer.Services.Infra.RepositoriesCmd
 
             return result.FirstOrDefault();
         }
+
+        /// <summary>
+        /// Soma o valor total dos itens principais de um pedido.
+        /// </summary>
+        /// <param name="codPedido">Código do pedido.</param>
+        /// <returns>A soma, ou null quando o pedido não tem itens principais.</returns>
+        public decimal? SomarItensPrincipais(int codPedido)
+        {
+            var cmd = PedidoItemQuery.CreateSomaItensPrincipais(codPedido);
+            return ExecutarSelectInterno(cmd, PedidoItemMap.MapToSomaTotal).FirstOrDefault();
+        }
     }
 }

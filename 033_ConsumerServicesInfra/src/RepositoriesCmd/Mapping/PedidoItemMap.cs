@@ -20,5 +20,13 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 
             return info;
         }
+
+        /// <summary>
+        /// Null when SOMATOTAL is DBNull, as the sum over no rows yields.
+        /// </summary>
+        public static decimal? MapToSomaTotal(IDataReader reader)
+        {
+            return ToDecimalOrNull(reader["SOMATOTAL"]);
+        }
     }
 }

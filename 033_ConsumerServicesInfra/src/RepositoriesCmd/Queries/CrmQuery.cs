@@ -198,5 +198,30 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Queries
             return cmd;
         }
 
+
+        /// <summary>
+        /// Inserts the campaign and customer link only when no live link between them exists, so
+        /// the affected count is 1 for a new link and 0 otherwise.
+        /// </summary>
+        public static ISqlCmd CreateInsercaoCampanhaCliente(int codCampanha, int codCliente)
+        {
+            var bSql = new StringBuilder();
+
+            bSql.AppendLine("insert into CRMCAMPANHACLIENTE (CODIGOCRMCAMPANHA, CODIGOCLIENTE) ");
+            bSql.AppendLine("select cast(@CodigoCampanha as integer), cast(@CodigoCliente as integer) ");
+            bSql.AppendLine("from RDB$DATABASE ");
+            bSql.AppendLine("where not exists ( ");
+            bSql.AppendLine("  select 1 from CRMCAMPANHACLIENTE cli ");
+            bSql.AppendLine("  where ");
+            bSql.AppendLine("    cli.CODIGOCRMCAMPANHA = @CodigoCampanha and ");
+            bSql.AppendLine("    cli.CODIGOCLIENTE = @CodigoCliente and ");
+            bSql.AppendLine("    cli.EXCLUIDOEM is null) ");
+
+            ISqlCmd cmd = new SqlCmd(bSql.ToString());
+            cmd.Parameters.Add(new SqlCmdParam("@CodigoCampanha", codCampanha));
+            cmd.Parameters.Add(new SqlCmdParam("@CodigoCliente", codCliente));
+
+            return cmd;
+        }
     }
 }

@@ -37,5 +37,31 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Queries
         }
 
         #endregion
+
+        #region Soma Itens Principais
+
+        /// <summary>
+        /// Sums VALORTOTAL of the order's items that have no parent and are not deleted; SOMATOTAL
+        /// is null when there is no such item.
+        /// </summary>
+        public static ISqlCmd CreateSomaItensPrincipais(int codPedido)
+        {
+            StringBuilder bSQL = new StringBuilder();
+
+            bSQL.Append("select ");
+            bSQL.Append("  sum(VALORTOTAL) as SOMATOTAL ");
+            bSQL.Append("from ITENSPEDIDO ");
+            bSQL.Append("where ");
+            bSQL.Append("  CODIGOPEDIDO = @CodigoPedido and ");
+            bSQL.Append("  CODIGOPAI is null and ");
+            bSQL.Append("  DATADELETE is null ");
+
+            ISqlCmd cmd = new SqlCmd(bSQL.ToString());
+            cmd.Parameters.Add(new SqlCmdParam("@CodigoPedido", codPedido));
+
+            return cmd;
+        }
+
+        #endregion
     }
 }
