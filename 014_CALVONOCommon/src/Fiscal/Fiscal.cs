@@ -39,7 +39,8 @@ namespace CALVONO.Common.Fiscal
         Nenhum = 0,
         Cpf = 1,
         Cnpj = 2,
-        IdentificacaoEstrangeira = 3
+        IdentificacaoEstrangeira = 3,
+        CPF = Cpf
     }
 
     public enum RegimesTributarios : short
