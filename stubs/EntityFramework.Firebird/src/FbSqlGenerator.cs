@@ -58,7 +58,7 @@ namespace EntityFramework.Firebird
                 case DbUpdateCommandTree u:
                     {
                         dml = true;
-                        Push(u.Target.VariableName, ColumnsOf(u.Target, null));
+                        Push(u.Target.VariableName, ColumnsOf(u.Target));
                         var sets = u.SetClauses.Cast<DbSetClause>().Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name) + " = " + E(c.Value)).ToList();
                         if (sets.Count == 0)
                         {
@@ -69,14 +69,14 @@ namespace EntityFramework.Firebird
                         if (u.Returning == null) return update;
                         // UPDATE .. RETURNING answers a row of NULLs when no row matched; the block answers no row, as EF expects.
                         var outputs = ((DbNewInstanceExpression)u.Returning).Arguments.Cast<DbPropertyExpression>().ToList();
-                        return "EXECUTE BLOCK (" + string.Join(", ", Parameters.Select(p => p.Item1 + " " + StoreType(p.Item2) + " = @" + p.Item1))
-                            + ") RETURNS (" + string.Join(", ", outputs.Select(o => Quote(o.Property.Name) + " " + StoreType(o.Property.TypeUsage)))
-                            + ") AS BEGIN " + update.Replace("@p", ":p") + " RETURNING " + string.Join(", ", outputs.Select(o => Quote(o.Property.Name)))
+                        var inputs = string.Join(", ", Parameters.Select(p => p.Item1 + " " + StoreType(p.Item2) + " = @" + p.Item1));
+                        return "EXECUTE BLOCK " + (inputs.Length == 0 ? "" : "(" + inputs + ") ") + "RETURNS ("
+                            + string.Join(", ", outputs.Select(o => Quote(o.Property.Name) + " " + StoreType(o.Property.TypeUsage))) + ") AS BEGIN " + update.Replace("@p", ":p") + " RETURNING " + string.Join(", ", outputs.Select(o => Quote(o.Property.Name)))
                             + " INTO " + string.Join(", ", outputs.Select(o => ":" + Quote(o.Property.Name))) + "; IF (ROW_COUNT > 0) THEN SUSPEND; END";
                     }
                 case DbDeleteCommandTree d:
                     dml = true;
-                    Push(d.Target.VariableName, ColumnsOf(d.Target, null));
+                    Push(d.Target.VariableName, ColumnsOf(d.Target));
                     return "DELETE FROM " + Table(d.Target) + " WHERE " + E(d.Predicate);
                 default: throw new NotSupportedException("Firebird stand-in provider: " + tree.GetType().Name);
             }
@@ -96,9 +96,9 @@ namespace EntityFramework.Firebird
             return Quote(table);
         }
 
-        Node ColumnsOf(DbExpressionBinding target, string alias) =>
+        static Node ColumnsOf(DbExpressionBinding target) =>
             new Node(((DbScanExpression)target.Expression).Target.ElementType.Members.OfType<EdmProperty>()
-                .Select(p => new KeyValuePair<string, Node>(p.Name, new Node((alias == null ? "" : alias + ".") + Quote(p.Name)))).ToList());
+                .Select(p => new KeyValuePair<string, Node>(p.Name, new Node(Quote(p.Name)))).ToList());
 
         string NewAlias() => "\"T" + (++aliasCount) + "\"";
 
