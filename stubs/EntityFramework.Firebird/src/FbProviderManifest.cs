@@ -103,6 +103,8 @@ namespace EntityFramework.Firebird
         internal static object Facet(TypeUsage type, string name) =>
             type.Facets.TryGetValue(name, false, out var f) && f.Value != null && !f.IsUnbounded ? f.Value : null;
 
+        public override bool SupportsInExpression() => true;
+
         public override bool SupportsEscapingLikeArgument(out char escapeCharacter)
         {
             escapeCharacter = '~';

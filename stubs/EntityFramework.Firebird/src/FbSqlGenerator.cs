@@ -442,7 +442,14 @@ namespace EntityFramework.Firebird
                 case DbFunctionExpression f: return Function(f);
                 case DbIsEmptyExpression i: return "(NOT EXISTS (" + Sql(R(i.Argument)) + "))";
                 case DbElementExpression el: return "(" + Sql(R(el.Argument)) + ")";
-                case DbInExpression i: return "(" + E(i.Item) + " IN (" + string.Join(", ", i.List.Select(E)) + "))";
+                case DbInExpression i:
+                    {
+                        // Firebird takes at most 1500 values in one IN list.
+                        var item = E(i.Item);
+                        var values = i.List.Select(E).ToList();
+                        var lists = Enumerable.Range(0, (values.Count + 1499) / 1500).Select(n => item + " IN (" + string.Join(", ", values.Skip(n * 1500).Take(1500)) + ")");
+                        return "(" + string.Join(" OR ", lists) + ")";
+                    }
                 default: throw new NotSupportedException("Firebird stand-in provider: expression " + e.ExpressionKind);
             }
         }
