@@ -38,21 +38,21 @@ namespace Consumer.Providers.Application.Services
         {
             var client = _clientFactory.CreateClient(GetType().Name);
             var campos = JsonSerializer.SerializeToElement(request, request.GetType(), JsonOptions);
-            var semCorpo = request.Method == RequestMethod.Get || request.Method == RequestMethod.Delete;
+            var json = request.ContentType == ContentType.Json || request.ContentType == ContentType.JsonUTF;
             var url = request.ResourceUrl;
 
             using (var message = new HttpRequestMessage(ObterMetodo(request.Method), url))
             {
-                if (request.ContentType == ContentType.Json || request.ContentType == ContentType.JsonUTF)
-                {
-                    if (request.Method != RequestMethod.Get)
-                        message.Content = new StringContent(campos.GetRawText(), Encoding.UTF8, "application/json");
-                }
-                else if (semCorpo)
+                // GET has no body: its fields go in the query string, as do a DELETE's sent as a form.
+                if (request.Method == RequestMethod.Get || (request.Method == RequestMethod.Delete && !json))
                 {
                     var query = string.Join("&", ListarPares(campos).Select(p => $"{Uri.EscapeDataString(p.Key)}={Uri.EscapeDataString(p.Value)}"));
                     if (query.Length > 0)
                         message.RequestUri = new Uri(url + (url.Contains("?") ? "&" : "?") + query);
+                }
+                else if (json)
+                {
+                    message.Content = new StringContent(campos.GetRawText(), Encoding.UTF8, "application/json");
                 }
                 else
                 {
