@@ -64,29 +64,30 @@ namespace Consumer.Abstractions.Data.Filters
         IsNotNull,
 
         /// <summary>
-        /// Outros nomes dos mesmos operadores, usados pelos chamadores
+        /// Outros nomes dos mesmos operadores, usados pelos chamadores; repetem a descrição, pois
+        /// ToString pode devolver qualquer um dos nomes de um mesmo valor
         /// </summary>
-        EqualsValue = Equals,
-        EqualsTo = Equals,
-        EqualTo = Equals,
-        Equal = Equals,
-        EqualAutoExpress = Equals,
-        Distinct = NotEqualTo,
-        Different = NotEqualTo,
-        NotEqual = NotEqualTo,
-        DoesNotEqualTo = NotEqualTo,
-        LesserThan = LessThan,
-        IsLessThan = LessThan,
-        LesserThanEqualsTo = LessThanOrEqualTo,
-        LessThanOrEquals = LessThanOrEqualTo,
-        LessThanOrEqual = LessThanOrEqualTo,
-        IsLessThanOrEqualTo = LessThanOrEqualTo,
-        MoreThan = GreaterThan,
-        IsGreaterThan = GreaterThan,
-        GreaterThanEqualsTo = GreaterThanOrEqualTo,
-        GreaterThanOrEqual = GreaterThanOrEqualTo,
-        MoreThanOrEqual = GreaterThanOrEqualTo,
-        IsGreaterThanOrEqualTo = GreaterThanOrEqualTo,
-        BelongsTo = In
+        [System.ComponentModel.Description("=")] EqualsValue = Equals,
+        [System.ComponentModel.Description("=")] EqualsTo = Equals,
+        [System.ComponentModel.Description("=")] EqualTo = Equals,
+        [System.ComponentModel.Description("=")] Equal = Equals,
+        [System.ComponentModel.Description("=")] EqualAutoExpress = Equals,
+        [System.ComponentModel.Description("<>")] Distinct = NotEqualTo,
+        [System.ComponentModel.Description("<>")] Different = NotEqualTo,
+        [System.ComponentModel.Description("<>")] NotEqual = NotEqualTo,
+        [System.ComponentModel.Description("<>")] DoesNotEqualTo = NotEqualTo,
+        [System.ComponentModel.Description("<")] LesserThan = LessThan,
+        [System.ComponentModel.Description("<")] IsLessThan = LessThan,
+        [System.ComponentModel.Description("<=")] LesserThanEqualsTo = LessThanOrEqualTo,
+        [System.ComponentModel.Description("<=")] LessThanOrEquals = LessThanOrEqualTo,
+        [System.ComponentModel.Description("<=")] LessThanOrEqual = LessThanOrEqualTo,
+        [System.ComponentModel.Description("<=")] IsLessThanOrEqualTo = LessThanOrEqualTo,
+        [System.ComponentModel.Description(">")] MoreThan = GreaterThan,
+        [System.ComponentModel.Description(">")] IsGreaterThan = GreaterThan,
+        [System.ComponentModel.Description(">=")] GreaterThanEqualsTo = GreaterThanOrEqualTo,
+        [System.ComponentModel.Description(">=")] GreaterThanOrEqual = GreaterThanOrEqualTo,
+        [System.ComponentModel.Description(">=")] MoreThanOrEqual = GreaterThanOrEqualTo,
+        [System.ComponentModel.Description(">=")] IsGreaterThanOrEqualTo = GreaterThanOrEqualTo,
+        [System.ComponentModel.Description("In")] BelongsTo = In
     }
 }

@@ -1,7 +1,10 @@
+using Consumer.Abstractions.Data;
+using Consumer.Common.Filters.Lists;
 using Consumer.Common.Formatting;
 using Consumer.Common.Misc.Sequences;
 using Consumer.Common.TextFiles;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Consumer.Tests.ConsumerCommon
@@ -37,6 +40,15 @@ namespace Consumer.Tests.ConsumerCommon
             Assert.StartsWith("O tamanho atual da linha (4) não corresponde com o esperado (2)", errado.ErrorMessage);
             Assert.Equal(new[] { "A1", "C3" }, File.ReadAllLines(caminho));
             File.Delete(caminho);
+        }
+
+        [Fact]
+        public void FilterOperatorsOfferedByColumnTypeShowTheirSymbols()
+        {
+            var lista = new DisplayFilterOperatorList();
+
+            Assert.Equal(new[] { "=", "<>", "..." }, lista.List(ColumnDataTypes.Text).Select(o => o.Text).ToArray());
+            Assert.Equal(new[] { "=", "<>", "<", "<=", ">", ">=" }, lista.List(ColumnDataTypes.Int32).Select(o => o.Text).ToArray());
         }
 
         [Fact]
