@@ -46,7 +46,7 @@ namespace MelvoLix
             }
             catch (Exception ex)
             {
-                logger?.WriteError(ex);
+                logger?.WriteException(ex);
                 retorno = new SingleResponse<string>(false
                     , "Ocorreu um erro ao tentar descobrir o separador: " + ex.GetInnerMostExceptionMessage());
             }
@@ -96,7 +96,7 @@ namespace MelvoLix
             }
             catch (Exception ex)
             {
-                logger?.WriteError(ex);
+                logger?.WriteException(ex);
                 resposta = new SingleResponse<string[]>(false
                     , "Erro no tratamento do retorno: " + ex.GetInnerMostExceptionMessage());
             }
@@ -171,7 +171,7 @@ namespace MelvoLix
             }
             catch (Exception ex)
             {
-                logger?.WriteError(ex);
+                logger?.WriteException(ex);
                 resposta = new SingleResponse<string[]>(false
                     , "Erro no tratamento do retorno do componente TS: " + ex.GetInnerMostExceptionMessage());
             }

@@ -155,7 +155,7 @@ namespace MelvoLix.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex);
+                Logger?.WriteException(ex);
 
                 resposta = new SingleResponse<string>(false, ("Ocorreu um erro ao realizar a consulta: " + ex.GetInnerMostExceptionMessage()));
             }
@@ -188,7 +188,7 @@ namespace MelvoLix.NFCe
             catch (Exception ex)
             {
                 resposta = new SingleResponse<string>(false, ("Ocorreu um problema durante a consulta: " + ex.GetInnerMostExceptionMessage()));
-                Logger?.WriteError(ex);
+                Logger?.WriteException(ex);
             }
 
             return resposta;

@@ -57,7 +57,7 @@ namespace MelvoLix.NFCe
             }
             catch (Exception ex)
             {
-                logger?.WriteError(ex);
+                logger?.WriteException(ex);
                 resposta = new ExecutionResponse(false, "Erro no tratamento da importação: " + ex.GetInnerMostExceptionMessage());
             }
 

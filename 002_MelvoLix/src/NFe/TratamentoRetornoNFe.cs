@@ -56,7 +56,7 @@ namespace MelvoLix.NFe
             }
             catch (Exception ex)
             {
-                logger?.WriteError(ex);
+                logger?.WriteException(ex);
                 response = new SingleResponse<RetornoEnvioNFe>(false, "Erro no tratamento do envio: " + ex.GetInnerMostExceptionMessage());
             }
 
@@ -105,7 +105,7 @@ namespace MelvoLix.NFe
             }
             catch (Exception ex)
             {
-                logger?.WriteError(ex);
+                logger?.WriteException(ex);
                 response = new SingleResponse<RetornoEnvioNFe>(false, "Erro no tratamento do envio: " + ex.GetInnerMostExceptionMessage());
             }
 
