@@ -11,7 +11,7 @@ public class PEDIDOSENHA
     [Key]
     public int CODIGO { get; set; }
 
-    public int? NUMEROINICIAL { get; set; }
+    public int NUMEROINICIAL { get; set; }
 
     public int? NUMEROATUAL { get; set; }
 
