@@ -48,5 +48,25 @@ namespace CALVONO.Consumer.Data.Entities
         public virtual ICollection<CONFIGLOCAL> CONFIGLOCAL { get; set; }
 
         public virtual ICollection<PRODUTOS> PRODUTOS { get; set; }
+
+        public int? COLUNASIMPRESSAO { get; set; }
+
+        [StringLength(10)]
+        public string TAMANHOFONTE { get; set; }
+
+        [StringLength(1)]
+        public string FECHARAOIMPRIMIR { get; set; }
+
+        [StringLength(1)]
+        public string AUTOIMPRIMIRCOZINHA { get; set; }
+
+        [StringLength(1)]
+        public string QUEBRALINHAFINAL { get; set; }
+
+        [StringLength(50)]
+        public string FONTE { get; set; }
+
+        [StringLength(1)]
+        public string SOMENTETEXTO { get; set; }
     }
 }

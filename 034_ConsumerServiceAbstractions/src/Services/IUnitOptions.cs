@@ -1,4 +1,3 @@
-using CALVONO.Consumer.Data.Entity;
 
 namespace Consumer.ServiceAbstractions.Services;
 

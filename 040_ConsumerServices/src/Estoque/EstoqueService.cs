@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity;
-using CALVONO.Consumer.Data.Enums;
 using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions.Logging;
 

@@ -6,18 +6,14 @@ using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Common;
-using Consumer.Data.Context;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Services;
 using Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
 using System.Data.Entity;
 using Consumer.Services.Financeiro;
-using CALVONO.Consumer.Data.Entities.Localidades;
 using System.Data.Entity.Infrastructure;
-using Consumer.Data.Filters;
 using System.Transactions;
-using Consumer.Data.Entities;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.CommonObjects.Log;
 using Consumer.Services.Financas.PayGo;
@@ -36,7 +32,6 @@ using Consumer.Services.Financas.PrivateLabel;
 using Consumer.Services.ExportadorNotas;
 using Consumer.CommonObjects.Extensions;
 
-using CALVONO.Consumer.Data.Entities.Inventario;
 
 namespace Consumer.Services.Financeiro
 {

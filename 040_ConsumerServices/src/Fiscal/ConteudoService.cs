@@ -15,7 +15,6 @@ using CALVONO.Common;
 using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Consumer.Data.Context;
-using CALVONO.Consumer.Data.Repositories;
 
 using MelvoLix.NFe;
 using MelvoLix.Commom;

@@ -20,7 +20,6 @@ using Consumer.Services.Pedido;
 using Consumer.Common.FiscalObjects.CFOP;
 using Consumer.Services.Config;
 using TSF.Generics;
-using static CALVONO.Consumer.Data.Entities.CERTIFICADOS;
 using static CALVONO.Common.ParametrosEnum;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels.CTE;

@@ -24,7 +24,6 @@ using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Modelo;
 using MeldaNia.Application.Model.Response;
 
 namespace Consumer.Services.Pedido

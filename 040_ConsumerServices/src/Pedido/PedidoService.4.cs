@@ -1,5 +1,4 @@
 using CALVONO.Common;
-using CALVONO.Consumer.Data.Contracts;
 using CALVONO.Localization.Resources;
 using System;
 using System.Collections.Generic;

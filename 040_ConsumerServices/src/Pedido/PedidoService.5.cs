@@ -32,10 +32,8 @@ using NFe.Objetos;
 using Consumer.Services.Config;
 using Consumer.Services.AbstractionsMaps;
 using Consumer.Services.PaymentHub;
-using CALVONO.Consumer.Data.Entities.CommonEntities;
 using Consumer.Services.OrderImport;
 using FirebirdSql.Data.FirebirdClient;
-using CALVONO.Consumer.Data.Entities.CommonEntities.ToGo;
 using Consumer.Services.Tef;
 using Consumer.Services.Tef.Entities;
 using TS.Componente.Fiscal;
@@ -61,10 +59,8 @@ using Consumer.Services.CampanhaDescontoTipo.Entities;
 using DeliveryIntegration.Service;
 using Consumer.Services.TaxaGarcom;
 using Consumer.Services.CupomDescontoAvulso;
-using CALVONO.Consumer.Data.Entities.CommonEntities.PaymentHub;
 using Consumer.Resources;
 using Consumer.Services.Estoque.Exceptions;
-using CALVONO.Consumer.Data.Misc;
 using Consumer.Core.Services.Exceptions;
 
 namespace Consumer.Services.Pedido

@@ -25,7 +25,6 @@ using CALVONO.Common.Time;
 using CALVONO.Common.UtilsFactories;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Interfaces;
 using CALVONO.Prototyping.Abstractions;
 using CALVONO.Prototyping.SRVC;
 using System;

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Consumer.Resources.Services;
 using Consumer.Utils.Extensions.Logging;
-using CALVONO.Consumer.Data.Collections;
 
 namespace Consumer.Services.Pedido
 {

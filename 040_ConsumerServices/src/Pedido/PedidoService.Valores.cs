@@ -13,7 +13,6 @@ using CALVONO.Consumer.Data.Context;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Services.Config;
 using Consumer.Services.Experimental;
-using CALVONO.Consumer.Data.HubClient;
 using Consumer.Services.AppComanda;
 using Consumer.CommonObjects.Logging;
 using Consumer.Services.PersonalCenter;

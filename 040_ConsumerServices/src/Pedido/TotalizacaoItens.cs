@@ -12,9 +12,7 @@ using CALVONO.Common.Fiscal;
 using CALVONO.Common.Pdv;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.DbClient;
-using CALVONO.Consumer.Data.DbContext;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Interfaces;
 using System.Data.Entity;
 
 namespace Consumer.Services.Pedido

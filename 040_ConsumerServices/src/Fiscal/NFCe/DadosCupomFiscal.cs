@@ -4,8 +4,6 @@ using CALVONO.Common.Abstract;
 using CALVONO.Common.Fiscal;
 using CALVONO.Common.Fiscal.CupomFiscal;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.Enum;
-using CALVONO.Consumer.Data.Entities.Extensions;
 using CALVONO.Manager.Fiscal.Integration.Venda.ViewModel;
 using CALVONO.Manager.Shared.Configuration;
 using CALVONO.Services.PetroEfsy.Dto;

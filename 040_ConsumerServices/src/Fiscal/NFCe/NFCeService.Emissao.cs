@@ -18,7 +18,6 @@ using Consumer.ServiceAbstractions.Services.Fiscal;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.StoredProcReturn;
 using CALVONO.Common;
 using CALVONO.Common.Fiscal;
 using CALVONO.Common.Extensions;
@@ -29,7 +28,6 @@ using MelvoLix.NFe;
 using Consumer.Services.Fiscal.NFCe;
 using CoreTX;
 using NFCeTx2;
-using CALVONO.Consumer.Data.Entities.StoredProcReturn.Geral;
 using Newtonsoft.Json;
 
 namespace Consumer.Services.Fiscal.NFCe

@@ -12,8 +12,6 @@ using CALVONO.Common.Fiscal;
 using CALVONO.Common.Fiscal.CupomFiscal;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.Enum;
-using CALVONO.Consumer.Data.Entities.Extensions;
 using CALVONO.Ecommerce.Data.Context;
 using CALVONO.Ecommerce.Data.Entities;
 using CALVONO.Extensions.Methods;

@@ -1,5 +1,4 @@
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -16,7 +16,6 @@ using Consumer.Utils.Extensions.Responses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CALVONO.Consumer.Data.Repository;
 
 namespace Consumer.Services.V20.Financas
 {

@@ -20,7 +20,6 @@ using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
 
-using CALVONO.Consumer.Data.Abstractions.Repositories.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.V20.Fiscal

@@ -27,7 +27,6 @@ using Consumer.CommonObjects.Exceptions.RequestExceptions;
 using Consumer.Common.Utils;
 using CALVONO.Consumer.Contracts.Data;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Helpers;
 using CALVONO.Common.Interfaces;
 using CALVONO.Common.Extensions.String;
 using CALVONO.Common.General;

@@ -19,7 +19,6 @@ using CALVONO.Common;
 using CALVONO.Common.Extensions.ConcatenacaoExtensions;
 using CALVONO.Common.Extensions.GeneralExtensions;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Repositories.Sql;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,7 +10,6 @@ using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Exceptions;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Settings;
-using CALVONO.Consumer.Data.EF.Options;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;

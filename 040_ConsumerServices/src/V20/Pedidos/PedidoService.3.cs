@@ -32,7 +32,6 @@ using Consumer.Common.PedidoGrupoEntrega.GerenciadorPedidoGrupoEntrega;
 using MeldaNia.Provider;
 using MeldaNia.Provider.Octadesk;
 using Consumer.ServiceAbstractions.Services.Auth;
-using CALVONO.Consumer.Data.Attributes.NHibernate;
 using Consumer.ServiceAbstractions.Services.TefService;
 using Consumer.ServiceAbstractions.Services.Pessoa;
 using Consumer.Common.Extensions.Responses.WBC.Result;

@@ -8,7 +8,6 @@ using Consumer.Common.Filters.Extensions;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using Consumer.Core.Csa.Dbos.Entities;
-using Consumer.Data.CommandModels.Venda.Clause.Filters;
 using Consumer.Db.Firebird;
 using Consumer.Models.Configuracao.ConfigSys;
 using Consumer.Resources.Services;

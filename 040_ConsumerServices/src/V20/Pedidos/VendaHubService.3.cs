@@ -43,7 +43,6 @@ using Consumer.Abstractions.Data.Analytics;
 using CALVONO.Common;
 using CALVONO.Common.DataType;
 using CALVONO.Common.Data.EF.Extensions;
-using s = CALVONO.Consumer.Data.Criteria;
 using Consumer.CommonObjects.Headers;
 using Consumer.Utils.Extensions.Http;
 using Consumer.Converters.Json;

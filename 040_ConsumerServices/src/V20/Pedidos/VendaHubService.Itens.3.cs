@@ -14,7 +14,6 @@ using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Plugins.Choperias.Models;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.Base;
 using CALVONO.Consumer.Domain.Entities.GestaoOperacao.Enums;
 using CALVONO.Consumer.NegocioDAO;
 using CALVONO.Consumer.Server.Services.Pedidos.Domains;

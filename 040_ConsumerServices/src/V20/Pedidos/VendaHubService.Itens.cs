@@ -15,7 +15,6 @@ using Consumer.CommonObjects.Headers;
 using Consumer.CommonObjects.Headers.Documents;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using s = CALVONO.Consumer.Data.Criteria;
 using Consumer.Common.Misc.Sequences;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;

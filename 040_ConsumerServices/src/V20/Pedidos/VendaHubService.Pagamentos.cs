@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.Common.Db;
-using CALVONO.Consumer.Data.Entities.Auxs;
 using Consumer.Logic.Rules;
 using System.Linq.Expressions;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;

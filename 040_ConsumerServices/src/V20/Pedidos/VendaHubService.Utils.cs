@@ -30,7 +30,6 @@ using CALVONO.Common.Ps;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Collections.Generic;
-using D = Consumer.Data.Entities;
 using CALVONO.Consumer.Data.Enumeradores;
 using Consumer.Resources.App.Forms;
 using Consumer.Resources.Services;

@@ -18,7 +18,6 @@ using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common;
 using System.Globalization;
 using Consumer.Services;
-using CALVONO.Consumer.Data.Entities.Base;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using System.Diagnostics.Contracts;

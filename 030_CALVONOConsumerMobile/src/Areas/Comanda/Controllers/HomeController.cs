@@ -9,7 +9,6 @@ using CALVONO.Common.EmissaoFiscal.Models;
 using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Consumer.Data.Enumeradores;
-using CALVONO.Consumer.Data.ViewModels;
 using CALVONO.Consumer.Mobile.Areas.Comanda.Models;
 using CALVONO.Consumer.Mobile.Controllers;
 using CALVONO.Consumer.Services;

@@ -1,6 +1,5 @@
 using Consumer.CommonObjects.Extensions;
 using Consumer.CommonObjects.Request;
-using Consumer.Data.Interfaces;
 using Consumer.Impressao.ExecucaoContainers;
 using Consumer.Impressao.Interfaces;
 using Consumer.Models.Resources.Comanda.Views.CaixaAnotacao;

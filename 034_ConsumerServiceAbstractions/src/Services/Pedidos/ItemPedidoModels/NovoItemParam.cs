@@ -4,7 +4,6 @@ using R;
 using R.Dados.Estruturas.Cardapios;
 using R.Repositorios;
 using CALVONO.Common;
-using CALVONO.Consumer.Data.DTOs;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.ComponentModel.DataAnnotations;

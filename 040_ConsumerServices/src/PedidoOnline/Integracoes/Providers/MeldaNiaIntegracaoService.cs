@@ -1,6 +1,5 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Data.Entities;
 using Consumer.Providers.Application.Models;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
