@@ -49,6 +49,16 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
             // PRODUTODETALHESCOMPLEMENTO é a mesma tabela que PRODUTODETALHECOMPLEMENTO.
             modelBuilder.Ignore<PRODUTODETALHESCOMPLEMENTO>();
+            // ETIQUETASCOMPLEMENTOS e ETIQUETASOBSERVACOES são as tabelas de ligação das categorias.
+            modelBuilder.Ignore<ETIQUETASCOMPLEMENTOS>();
+            modelBuilder.Ignore<ETIQUETASOBSERVACOES>();
+            modelBuilder.Entity<ETIQUETAS>().HasMany(e => e.COMPLEMENTOS).WithMany(c => c.ETIQUETAS)
+                .Map(m => m.ToTable("ETIQUETASCOMPLEMENTOS").MapLeftKey("CODIGOETIQUETA").MapRightKey("CODIGOCOMPLEMENTO"));
+            modelBuilder.Entity<ETIQUETAS>().HasMany(e => e.OBSERVACOES).WithMany(o => o.ETIQUETAS)
+                .Map(m => m.ToTable("ETIQUETASOBSERVACOES").MapLeftKey("CODIGOETIQUETA").MapRightKey("CODIGOOBSERVACAO"));
+            modelBuilder.Entity<CFOP>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(p => p.CFOP);
+            modelBuilder.Entity<SITUACAOTRIBUTARIAPIS>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(p => p.SITUACAOTRIBUTARIAPIS);
+            modelBuilder.Entity<SITUACAOTRIBUTARIACOFINS>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(p => p.SITUACAOTRIBUTARIACOFINS);
 
             modelBuilder.Entity<ENTREGADOR>().HasRequired(e => e.CONTATOS).WithOptional(c => c.ENTREGADOR);
             modelBuilder.Entity<DELIVERY>().HasRequired(e => e.PEDIDOS).WithOptional(p => p.DELIVERY);
@@ -267,8 +277,6 @@ namespace CALVONO.Consumer.Data.Context
         public virtual DbSet<ESTOQUE> ESTOQUE { get; set; }
         public virtual DbSet<ESTOQUEMOVIMENTACAO> ESTOQUEMOVIMENTACAO { get; set; }
         public virtual DbSet<ETIQUETAS> ETIQUETAS { get; set; }
-        public virtual DbSet<ETIQUETASCOMPLEMENTOS> ETIQUETASCOMPLEMENTOS { get; set; }
-        public virtual DbSet<ETIQUETASOBSERVACOES> ETIQUETASOBSERVACOES { get; set; }
         public virtual DbSet<EVENTONFCE> EVENTONFCE { get; set; }
         public virtual DbSet<FDBSERVICE> FDBSERVICE { get; set; }
         public virtual DbSet<FILAMENSAGEM> FILAMENSAGEM { get; set; }
