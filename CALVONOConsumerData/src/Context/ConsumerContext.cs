@@ -49,6 +49,16 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
             // PRODUTODETALHESCOMPLEMENTO é a mesma tabela que PRODUTODETALHECOMPLEMENTO.
             modelBuilder.Ignore<PRODUTODETALHESCOMPLEMENTO>();
+            // ETIQUETASCOMPLEMENTOS e ETIQUETASOBSERVACOES são as tabelas de ligação das categorias.
+            modelBuilder.Ignore<ETIQUETASCOMPLEMENTOS>();
+            modelBuilder.Ignore<ETIQUETASOBSERVACOES>();
+            modelBuilder.Entity<ETIQUETAS>().HasMany(e => e.COMPLEMENTOS).WithMany(c => c.ETIQUETAS)
+                .Map(m => m.ToTable("ETIQUETASCOMPLEMENTOS").MapLeftKey("CODIGOETIQUETA").MapRightKey("CODIGOCOMPLEMENTO"));
+            modelBuilder.Entity<ETIQUETAS>().HasMany(e => e.OBSERVACOES).WithMany(o => o.ETIQUETAS)
+                .Map(m => m.ToTable("ETIQUETASOBSERVACOES").MapLeftKey("CODIGOETIQUETA").MapRightKey("CODIGOOBSERVACAO"));
+            modelBuilder.Entity<CFOP>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(p => p.CFOP);
+            modelBuilder.Entity<SITUACAOTRIBUTARIAPIS>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(p => p.SITUACAOTRIBUTARIAPIS);
+            modelBuilder.Entity<SITUACAOTRIBUTARIACOFINS>().HasMany(e => e.PRODUTOS).WithOptional().HasForeignKey(p => p.SITUACAOTRIBUTARIACOFINS);
 
             modelBuilder.Entity<ENTREGADOR>().HasRequired(e => e.CONTATOS).WithOptional(c => c.ENTREGADOR);
             modelBuilder.Entity<DELIVERY>().HasRequired(e => e.PEDIDOS).WithOptional(p => p.DELIVERY);
@@ -59,6 +69,28 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Entity<NFITEMPIS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMPIS);
             modelBuilder.Entity<NFITEMCOFINS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMCOFINS);
             modelBuilder.Entity<PRODUTODETALHE>().HasOptional(e => e.PRODUTODETALHEWIZARD).WithRequired();
+            modelBuilder.Entity<NFE>().HasRequired(e => e.SITUACAONFCE).WithMany(e => e.NFE).HasForeignKey(e => e.CODIGOSITUACAO);
+            modelBuilder.Entity<NFE>().HasRequired(e => e.TIPODOCUMENTODESTINATARIO).WithMany(e => e.NFE).HasForeignKey(e => e.CODIGOTIPODOCUMENTO);
+            modelBuilder.Entity<MELDANIAPEDIDO>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDOCONSUMER);
+            modelBuilder.Entity<IFOODPEDIDO>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDOCONSUMER);
+            modelBuilder.Entity<IFOODPEDIDOEVENTO>().HasRequired(e => e.IFOODPEDIDO).WithMany(e => e.IFOODPEDIDOEVENTO).HasForeignKey(e => e.CODIGOPEDIDOIFOOD);
+            modelBuilder.Entity<IFOODPEDIDOEVENTO>().HasOptional(e => e.CONTATOS).WithMany().HasForeignKey(e => e.CODIGOCONTATOCOLABORADOR);
+            modelBuilder.Entity<IFOODPEDIDOITENS>().HasRequired(e => e.IFOODPEDIDO).WithMany(e => e.IFOODPEDIDOITENS).HasForeignKey(e => e.CODIGOPEDIDOIFOOD);
+            modelBuilder.Entity<IFOODPEDIDOITENS>().HasOptional(e => e.IFOODPEDIDOITENS2).WithMany(e => e.IFOODPEDIDOITENS1).HasForeignKey(e => e.CODIGOPAI);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.SITUACAOTRIBUTARIA).WithMany(e => e.ITEMPEDIDOFISCAL).HasForeignKey(e => e.ICMSSITTRIBUTARIA);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.SITUACAOTRIBUTARIAPIS).WithMany(e => e.ITEMPEDIDOFISCAL).HasForeignKey(e => e.PISSITTRIBUTARIA);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.SITUACAOTRIBUTARIACOFINS).WithMany(e => e.ITEMPEDIDOFISCAL).HasForeignKey(e => e.COFINSSITTRIBUTARIA);
+            modelBuilder.Entity<CONFIGICMS>().HasRequired(e => e.SITUACAOTRIBUTARIA1).WithMany(e => e.CONFIGICMS).HasForeignKey(e => e.SITUACAOTRIBUTARIA);
+            modelBuilder.Entity<CAIXAOPERACAO>().HasRequired(e => e.FORMASPAGAMENTO).WithMany().HasForeignKey(e => e.CODIGOFORMAPAGAMENTO);
+            modelBuilder.Entity<LOG>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIOLOGIN);
+            modelBuilder.Entity<LOG>().HasRequired(e => e.USUARIOS1).WithMany().HasForeignKey(e => e.CODIGOUSUARIOADMIN);
+            modelBuilder.Entity<CONFIGNFCE>().HasOptional(e => e.PRODUTOS).WithMany().HasForeignKey(e => e.PRODUTOGORJETA);
+            modelBuilder.Entity<CONFIGNFCE>().HasOptional(e => e.PRODUTOS1).WithMany().HasForeignKey(e => e.PRODUTOGORJETAEXCEDENTE);
+            modelBuilder.Entity<CONTACORRENTE>().HasRequired(e => e.CONTATOS).WithMany().HasForeignKey(e => e.CODIGOCLIENTE);
+            modelBuilder.Entity<CONTACORRENTE>().HasOptional(e => e.CONTACORRENTE2).WithMany(e => e.CONTACORRENTE1).HasForeignKey(e => e.CODIGOCONTAESTORNADA);
+            modelBuilder.Entity<PAGAMENTOSPREVISTOS>().HasOptional(e => e.FORMASPAGAMENTO).WithMany().HasForeignKey(e => e.CODIGOFORMAPAGAMENTO);
+            modelBuilder.Entity<CONTASPAGAR>().HasOptional(e => e.CONTASBANCARIAS).WithMany(e => e.CONTASPAGAR).HasForeignKey(e => e.CODIGOCONTABANCARIA);
+            modelBuilder.Entity<CATEGORIACONTAS>().HasOptional(e => e.CATEGORIACONTAS2).WithMany(e => e.CATEGORIACONTAS1).HasForeignKey(e => e.CODIGOPAI);
             modelBuilder.Entity<ACESSO>().HasRequired(e => e.PERMISSAO1).WithMany(e => e.ACESSO).HasForeignKey(e => e.PERMISSAO);
             modelBuilder.Entity<ACESSO>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.USUARIO);
             modelBuilder.Entity<CAIXA>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
@@ -245,8 +277,6 @@ namespace CALVONO.Consumer.Data.Context
         public virtual DbSet<ESTOQUE> ESTOQUE { get; set; }
         public virtual DbSet<ESTOQUEMOVIMENTACAO> ESTOQUEMOVIMENTACAO { get; set; }
         public virtual DbSet<ETIQUETAS> ETIQUETAS { get; set; }
-        public virtual DbSet<ETIQUETASCOMPLEMENTOS> ETIQUETASCOMPLEMENTOS { get; set; }
-        public virtual DbSet<ETIQUETASOBSERVACOES> ETIQUETASOBSERVACOES { get; set; }
         public virtual DbSet<EVENTONFCE> EVENTONFCE { get; set; }
         public virtual DbSet<FDBSERVICE> FDBSERVICE { get; set; }
         public virtual DbSet<FILAMENSAGEM> FILAMENSAGEM { get; set; }
