@@ -7,9 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
-using static DeliveryIntegration.Domain.Entities.DashboardViewEntities;
-using static DeliveryIntegration.Domain.Entities.DIAssinaturaEntity;
-using static DeliveryIntegration.Domain.Entities.ProdutoDeliveryEntities;
 
 namespace DeliveryIntegration.Service
 {

@@ -15,6 +15,7 @@ using System.Linq;
 using Customization = DeliveryIntegration.Domain.Models.Responses.Customization;
 using Option = DeliveryIntegration.Domain.Models.Responses.Option;
 using Responses = DeliveryIntegration.Domain.Models.Responses;
+using ProdutoTipo = DeliveryIntegration.Domain.EnumsConsumer.ProdutoTipoConsumer;
 
 namespace DeliveryIntegration.Service
 {

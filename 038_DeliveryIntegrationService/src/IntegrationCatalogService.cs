@@ -3,7 +3,6 @@ using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Enumerators;
-using DeliveryIntegration.Domain.Interfaces.Integration;
 using DeliveryIntegration.Domain.Interfaces.Repositories;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Interfaces.Services.Auxiliar;

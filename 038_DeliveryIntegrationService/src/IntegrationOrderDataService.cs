@@ -84,7 +84,7 @@ namespace DeliveryIntegration.Service
                     {
                         _logger?.WriteError(
                             $"Pedido integrado {pedido.ID} (originalId {pedido.ORIGINALID}, provider {providerId}) está sem PROCESSEDJSON e não pode ser atendido. Marcando como UnableToGetEventResponse para remover da fila.",
-                            callerFunction: nameof(ListarPedidosPendentes));
+                            memberName: nameof(ListarPedidosPendentes));
 
                         // The row is fetched again by ID instead of updating the one from the
                         // listing, so the status change goes through this repository's own lookup.
@@ -103,7 +103,7 @@ namespace DeliveryIntegration.Service
                     }
                     catch(Exception ex)
                     {
-                        _logger?.WriteException(ex, callerFunction: nameof(ListarPedidosPendentes));
+                        _logger?.WriteException(ex, memberName: nameof(ListarPedidosPendentes));
                         // se o update falhar, mantemos o pedido na lista para nao perder visibilidade
                         pedidosAtendiveis.Add(pedido);
                     }
@@ -113,7 +113,7 @@ namespace DeliveryIntegration.Service
             }
             catch (Exception ex)
             {
-                _logger?.WriteException(ex, callerFunction: nameof(ListarPedidosPendentes));
+                _logger?.WriteException(ex, memberName: nameof(ListarPedidosPendentes));
                 throw;
             }
         }
@@ -165,7 +165,7 @@ namespace DeliveryIntegration.Service
             }
             catch (Exception ex)
             {
-                _logger?.WriteException(ex, callerFunction: nameof(ObterUltimoPedidoStatus));
+                _logger?.WriteException(ex, memberName: nameof(ObterUltimoPedidoStatus));
                 throw;
             }
         }
@@ -198,7 +198,7 @@ namespace DeliveryIntegration.Service
             }
             catch (Exception ex)
             {
-                _logger?.WriteException(ex, callerFunction: nameof(ResolverPedido));
+                _logger?.WriteException(ex, memberName: nameof(ResolverPedido));
                 throw;
             }
         }
@@ -225,7 +225,7 @@ namespace DeliveryIntegration.Service
                 // become Solved. An order with no fault items also becomes Solved here.
                 if (pedido.FAULTITEMS.Where(x => !x.REVIEWED).Count() == 0)
                 {
-                    pedido.STATUSITEMS = StatusItemsOrderIntegration.Solved;
+                    pedido.STATUSITEMS = StatusItemsOrderIntegration.CompletedByUser;
                     _orderIntegrationRepositorio.Update(pedido);
                 }
 
@@ -233,7 +233,7 @@ namespace DeliveryIntegration.Service
             }
             catch (Exception ex)
             {
-                _logger?.WriteException(ex, callerFunction: nameof(RevisarFaultItem));
+                _logger?.WriteException(ex, memberName: nameof(RevisarFaultItem));
                 throw;
             }
         }
@@ -250,7 +250,7 @@ namespace DeliveryIntegration.Service
 
                 if (pedido == null)
                 {
-                    _logger?.WriteError($"ConfirmarPedidoSemNotificarProvider: pedido integrado {orderIntegrationId} não localizado.", callerFunction: nameof(ConfirmarPedidoSemNotificarProvider));
+                    _logger?.WriteError($"ConfirmarPedidoSemNotificarProvider: pedido integrado {orderIntegrationId} não localizado.", memberName: nameof(ConfirmarPedidoSemNotificarProvider));
                     return false;
                 }
 
@@ -288,12 +288,12 @@ namespace DeliveryIntegration.Service
                     _orderIntegrationLocalLinkRepositorio.Update(link);
                 }
 
-                _logger?.WriteInfo($"Pedido integrado {orderIntegrationId} concluído no Consumer sem notificar o provider. Pedido local {localOrderId}.", callerFunction: nameof(ConfirmarPedidoSemNotificarProvider));
+                _logger?.WriteInfo($"Pedido integrado {orderIntegrationId} concluído no Consumer sem notificar o provider. Pedido local {localOrderId}.", memberName: nameof(ConfirmarPedidoSemNotificarProvider));
                 return true;
             }
             catch (Exception ex)
             {
-                _logger?.WriteException(ex, callerFunction: nameof(ConfirmarPedidoSemNotificarProvider));
+                _logger?.WriteException(ex, memberName: nameof(ConfirmarPedidoSemNotificarProvider));
                 throw;
             }
         }
@@ -333,7 +333,7 @@ namespace DeliveryIntegration.Service
             }
             catch (Exception ex)
             {
-                _logger?.WriteException(ex, callerFunction: nameof(DesfazerAtendimentoPedido));
+                _logger?.WriteException(ex, memberName: nameof(DesfazerAtendimentoPedido));
                 throw;
             }
         }

@@ -208,7 +208,7 @@ namespace DeliveryIntegration.Service
                     {
                         var parametroAlteracao = new OrderStatusChangeParam();
 
-                        // Only Accepted, ReadyForPickup and DispatchedForDelivery set a status.
+                        // Only Accepted, ReadyToPickup and Dispatched set a status.
                         // Any other value is sent with the default Status of a new
                         // OrderStatusChangeParam.
                         switch (status)
@@ -216,10 +216,10 @@ namespace DeliveryIntegration.Service
                             case OrderStatus.Accepted:
                                 parametroAlteracao.Status = StatusOrderIntegration.Confirmed;
                                 break;
-                            case OrderStatus.ReadyForPickup:
+                            case OrderStatus.ReadyToPickup:
                                 parametroAlteracao.Status = StatusOrderIntegration.ReadyToPickup;
                                 break;
-                            case OrderStatus.DispatchedForDelivery:
+                            case OrderStatus.Dispatched:
                                 parametroAlteracao.Status = StatusOrderIntegration.Dispatched;
                                 break;
                         }
@@ -282,7 +282,7 @@ namespace DeliveryIntegration.Service
 
                     return sucesso
                         ? StatusChangeResult.Ok()
-                        : StatusChangeResult.Falha(mensagem: "Não foi possível efetuar a mudança de status.");
+                        : StatusChangeResult.Falha(statusCode: null, errorCode: null, erroPermanente: false, message: "Não foi possível efetuar a mudança de status.");
                 }
                 else
                 {
@@ -295,10 +295,10 @@ namespace DeliveryIntegration.Service
                         case OrderStatus.Accepted:
                             parametroAlteracao.Status = StatusOrderIntegration.Confirmed;
                             break;
-                        case OrderStatus.ReadyForPickup:
+                        case OrderStatus.ReadyToPickup:
                             parametroAlteracao.Status = StatusOrderIntegration.ReadyToPickup;
                             break;
-                        case OrderStatus.DispatchedForDelivery:
+                        case OrderStatus.Dispatched:
                             parametroAlteracao.Status = StatusOrderIntegration.Dispatched;
                             break;
                     }
@@ -339,7 +339,7 @@ namespace DeliveryIntegration.Service
         {
             if (resp == null)
             {
-                return StatusChangeResult.Falha(mensagem: "Não foi possível efetuar a mudança de status.");
+                return StatusChangeResult.Falha(statusCode: null, errorCode: null, erroPermanente: false, message: "Não foi possível efetuar a mudança de status.");
             }
 
             if (resp.Success)
@@ -369,7 +369,7 @@ namespace DeliveryIntegration.Service
 
             var mensagem = string.IsNullOrEmpty(mensagemPadrao) ? (ex?.Message ?? "Não foi possível efetuar a mudança de status.") : mensagemPadrao;
 
-            return StatusChangeResult.Falha(mensagem: mensagem);
+            return StatusChangeResult.Falha(statusCode: null, errorCode: null, erroPermanente: false, message: mensagem);
         }
 
         /// <summary>
@@ -1036,11 +1036,11 @@ namespace DeliveryIntegration.Service
                                 parametroAlteracao.Status = StatusOrderIntegration.Confirmed;
                                 break;
 
-                            case OrderStatus.ReadyForPickup:
+                            case OrderStatus.ReadyToPickup:
                                 parametroAlteracao.Status = StatusOrderIntegration.ReadyToPickup;
                                 break;
 
-                            case OrderStatus.DispatchedForDelivery:
+                            case OrderStatus.Dispatched:
                                 parametroAlteracao.Status = StatusOrderIntegration.Dispatched;
                                 break;
                         }

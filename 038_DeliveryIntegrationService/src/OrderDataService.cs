@@ -78,7 +78,7 @@ namespace DeliveryIntegration.Service
                         street = orderDetails.delivery.deliveryAddress.streetName;
                         streetNumber = orderDetails.delivery.deliveryAddress.streetNumber;
 
-                        pedido.OrderType = OrderType.DELIVERY;
+                        pedido.OrderType = OrderType.Delivery;
                         pedido.DeliveryDetails = new Delivery
                         {
                             Mode = orderDetails.delivery.mode,
@@ -110,7 +110,7 @@ namespace DeliveryIntegration.Service
                         break;
 
                     case "TAKEOUT":
-                        pedido.OrderType = OrderType.TAKEOUT;
+                        pedido.OrderType = OrderType.Takeout;
                         pedido.Takeout = new Takeout
                         {
                             Mode = orderDetails.takeout.mode,
@@ -120,7 +120,7 @@ namespace DeliveryIntegration.Service
                         break;
 
                     case "INDOOR":
-                        pedido.OrderType = OrderType.INDOOR;
+                        pedido.OrderType = OrderType.Indoor;
                         pedido.Indoor = new Indoor
                         {
                             Mode = orderDetails.indoor.mode,
@@ -348,8 +348,8 @@ namespace DeliveryIntegration.Service
                     }
                 }
 
-                // A single unmatched item or sub-item marks the whole order NOTFOUND.
-                orderIntegration.STATUSITEMS = orderIntegration.FAULTITEMS.Count > 0 ? StatusItemsOrderIntegration.NOTFOUND : StatusItemsOrderIntegration.OK;
+                // A single unmatched item or sub-item marks the whole order PendingReview.
+                orderIntegration.STATUSITEMS = orderIntegration.FAULTITEMS.Count > 0 ? StatusItemsOrderIntegration.PendingReview : StatusItemsOrderIntegration.AllIntegrated;
                 orderIntegration.EVENTS.Add(new OrderIntegrationEvents
                 {
                     ORDERINTEGRATIONID = orderIntegration.ID,

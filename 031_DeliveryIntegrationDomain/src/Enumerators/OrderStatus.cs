@@ -10,5 +10,7 @@ namespace DeliveryIntegration.Domain.Enumerators
         Dispatched = 1,
         
         Concluded = 2,
+
+        Accepted = 3,
     }
 }

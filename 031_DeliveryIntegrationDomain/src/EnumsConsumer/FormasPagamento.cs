@@ -32,6 +32,19 @@ namespace DeliveryIntegration.Domain.EnumsConsumer
         VoucherRefeicao = ValeRefeicao,
         Voucher = ValePresente,
         Carteira = Outros,
-        PagamentoOnline = DidiFoodOnline
+        PagamentoOnline = DidiFoodOnline,
+        Deposito = DepositoBancario,
+        ChequeOnLine = Cheque,
+        ValeAbastecimento = ValeCombustivel,
+        PIX_QRCODE = PixPagtoInstantaneo,
+        CartaoFidelidade = ProgramaFidelidade,
+        OutrasFormasPag = Outros,
+        FPCartaoCredito = 23,
+        FPCartaoDebito = 24,
+        ChequeOffline = 25,
+        Boleto = 26,
+        ValorOnlinePayment = 27,
+        GoodCardPaySC = 28,
+        CashDisplacement = 29
     }
 }

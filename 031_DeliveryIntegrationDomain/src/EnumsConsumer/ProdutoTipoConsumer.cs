@@ -11,5 +11,7 @@ namespace DeliveryIntegration.Domain.EnumsConsumer
         Combo = 4,
         ProdutoPorTamanho = 5,
         Servico = 6,
+        Adicional = 7,
+        Principal = Produto,
     }
 }
