@@ -11,13 +11,9 @@ namespace CALVONO.Consumer.Data.Context
     /// Contexto do banco Firebird do Consumer (CONSUMER.FDB). Recebe a string de conexão do
     /// FirebirdClient; sem ela usa a do <see cref="ContextHelper"/>.
     /// </summary>
+    [DbConfigurationType(typeof(ConsumerDbConfiguration))]
     public partial class ConsumerContext : DbContext
     {
-        static ConsumerContext()
-        {
-            Database.SetInitializer<ConsumerContext>(null);
-        }
-
         public ConsumerContext()
             : this(ContextHelper.GetConnString())
         {
@@ -63,6 +59,28 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Entity<NFITEMPIS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMPIS);
             modelBuilder.Entity<NFITEMCOFINS>().HasRequired(e => e.NFITEM).WithOptional(n => n.NFITEMCOFINS);
             modelBuilder.Entity<PRODUTODETALHE>().HasOptional(e => e.PRODUTODETALHEWIZARD).WithRequired();
+            modelBuilder.Entity<NFE>().HasRequired(e => e.SITUACAONFCE).WithMany(e => e.NFE).HasForeignKey(e => e.CODIGOSITUACAO);
+            modelBuilder.Entity<NFE>().HasRequired(e => e.TIPODOCUMENTODESTINATARIO).WithMany(e => e.NFE).HasForeignKey(e => e.CODIGOTIPODOCUMENTO);
+            modelBuilder.Entity<MELDANIAPEDIDO>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDOCONSUMER);
+            modelBuilder.Entity<IFOODPEDIDO>().HasOptional(e => e.PEDIDOS).WithMany().HasForeignKey(e => e.CODIGOPEDIDOCONSUMER);
+            modelBuilder.Entity<IFOODPEDIDOEVENTO>().HasRequired(e => e.IFOODPEDIDO).WithMany(e => e.IFOODPEDIDOEVENTO).HasForeignKey(e => e.CODIGOPEDIDOIFOOD);
+            modelBuilder.Entity<IFOODPEDIDOEVENTO>().HasOptional(e => e.CONTATOS).WithMany().HasForeignKey(e => e.CODIGOCONTATOCOLABORADOR);
+            modelBuilder.Entity<IFOODPEDIDOITENS>().HasRequired(e => e.IFOODPEDIDO).WithMany(e => e.IFOODPEDIDOITENS).HasForeignKey(e => e.CODIGOPEDIDOIFOOD);
+            modelBuilder.Entity<IFOODPEDIDOITENS>().HasOptional(e => e.IFOODPEDIDOITENS2).WithMany(e => e.IFOODPEDIDOITENS1).HasForeignKey(e => e.CODIGOPAI);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.SITUACAOTRIBUTARIA).WithMany(e => e.ITEMPEDIDOFISCAL).HasForeignKey(e => e.ICMSSITTRIBUTARIA);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.SITUACAOTRIBUTARIAPIS).WithMany(e => e.ITEMPEDIDOFISCAL).HasForeignKey(e => e.PISSITTRIBUTARIA);
+            modelBuilder.Entity<ITEMPEDIDOFISCAL>().HasRequired(e => e.SITUACAOTRIBUTARIACOFINS).WithMany(e => e.ITEMPEDIDOFISCAL).HasForeignKey(e => e.COFINSSITTRIBUTARIA);
+            modelBuilder.Entity<CONFIGICMS>().HasRequired(e => e.SITUACAOTRIBUTARIA1).WithMany(e => e.CONFIGICMS).HasForeignKey(e => e.SITUACAOTRIBUTARIA);
+            modelBuilder.Entity<CAIXAOPERACAO>().HasRequired(e => e.FORMASPAGAMENTO).WithMany().HasForeignKey(e => e.CODIGOFORMAPAGAMENTO);
+            modelBuilder.Entity<LOG>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIOLOGIN);
+            modelBuilder.Entity<LOG>().HasRequired(e => e.USUARIOS1).WithMany().HasForeignKey(e => e.CODIGOUSUARIOADMIN);
+            modelBuilder.Entity<CONFIGNFCE>().HasOptional(e => e.PRODUTOS).WithMany().HasForeignKey(e => e.PRODUTOGORJETA);
+            modelBuilder.Entity<CONFIGNFCE>().HasOptional(e => e.PRODUTOS1).WithMany().HasForeignKey(e => e.PRODUTOGORJETAEXCEDENTE);
+            modelBuilder.Entity<CONTACORRENTE>().HasRequired(e => e.CONTATOS).WithMany().HasForeignKey(e => e.CODIGOCLIENTE);
+            modelBuilder.Entity<CONTACORRENTE>().HasOptional(e => e.CONTACORRENTE2).WithMany(e => e.CONTACORRENTE1).HasForeignKey(e => e.CODIGOCONTAESTORNADA);
+            modelBuilder.Entity<PAGAMENTOSPREVISTOS>().HasOptional(e => e.FORMASPAGAMENTO).WithMany().HasForeignKey(e => e.CODIGOFORMAPAGAMENTO);
+            modelBuilder.Entity<CONTASPAGAR>().HasOptional(e => e.CONTASBANCARIAS).WithMany(e => e.CONTASPAGAR).HasForeignKey(e => e.CODIGOCONTABANCARIA);
+            modelBuilder.Entity<CATEGORIACONTAS>().HasOptional(e => e.CATEGORIACONTAS2).WithMany(e => e.CATEGORIACONTAS1).HasForeignKey(e => e.CODIGOPAI);
             modelBuilder.Entity<ACESSO>().HasRequired(e => e.PERMISSAO1).WithMany(e => e.ACESSO).HasForeignKey(e => e.PERMISSAO);
             modelBuilder.Entity<ACESSO>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.USUARIO);
             modelBuilder.Entity<CAIXA>().HasRequired(e => e.USUARIOS).WithMany().HasForeignKey(e => e.CODIGOUSUARIO);
