@@ -26,6 +26,12 @@ namespace DeliveryIntegration.Service.Ifood
         public bool WriteLog { get; set; }
 
         private const string _baseUrl = "https://merchant-api.ifood.com.br/";
+
+        /// <summary>
+        /// Host of the merchant API when the settings name one (ConsumerSettingsModel.IfoodApiUrl);
+        /// read when the shared client is created.
+        /// </summary>
+        public static string ApiUrl { get; set; }
         private static HttpClient _httpClient;
 
         private ILogger Logger { get; set; }
@@ -50,7 +56,7 @@ namespace DeliveryIntegration.Service.Ifood
                 });
 
                 // Definine o endereço base do serviço
-                httpClient.BaseAddress = new Uri(_baseUrl);
+                httpClient.BaseAddress = new Uri(string.IsNullOrEmpty(ApiUrl) ? _baseUrl : ApiUrl);
 
                 _httpClient = httpClient;
             }

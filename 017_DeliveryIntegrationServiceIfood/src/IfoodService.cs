@@ -80,6 +80,7 @@ namespace DeliveryIntegration.Service.Ifood
             ) : base(logger)
         {
             this._consumerSettingsModel = consumerSettingsModel;
+            BaseIfoodService.ApiUrl = consumerSettingsModel?.IfoodApiUrl;
             this._appSettingsService = appSettingsService;
             this._merchantIfoodService = merchantIfoodService;
             this._authIfoodService = authIfoodService;

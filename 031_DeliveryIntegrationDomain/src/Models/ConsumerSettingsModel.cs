@@ -39,6 +39,10 @@ namespace DeliveryIntegration.Domain.Models
         /// </summary>
         public bool ProductionEnvironment { get; set; } = true;
         /// <summary>
+        /// Endereço da API de lojistas do iFood; vazio usa o endereço do iFood.
+        /// </summary>
+        public string IfoodApiUrl { get; set; }
+        /// <summary>
         /// Default product name, reported unless the host overrides it.
         /// </summary>
         public string ProductName { get; set; } = "DeliveryHub";
