@@ -6,7 +6,6 @@ using Consumer.ServiceAbstractions.Services;
 using CALVONO.Consumer.Data;
 using CALVONO.Common.Data.EF;
 using CALVONO.Common.Data.EF.Patterns.V2;
-using CALVONO.Common.Data.EF.Pagging;
 
 using CALVONO.Consumer.Data.Context;
 

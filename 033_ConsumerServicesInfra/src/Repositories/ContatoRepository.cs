@@ -1,4 +1,3 @@
-using Consumer.Abstractions.Data.Enumerators.Paging;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Repositories;
 using Consumer.ServiceAbstractions.Services.Pedidos.ClienteModels;

@@ -1,4 +1,3 @@
-using Consumer.Abstractions.Data.V2.Models;
 using Consumer.CommonObjects;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Repositories;

@@ -1,4 +1,5 @@
 using Consumer.ServiceAbstractions.RepositoriesCmd;
+using Consumer.Abstractions.Data.Sql;
 using Consumer.ServiceAbstractions.RepositoriesCmd.DbCmd;
 using Consumer.Services.Infra.RepositoriesCmd.Mapping;
 using Consumer.Services.Infra.RepositoriesCmd.Queries;

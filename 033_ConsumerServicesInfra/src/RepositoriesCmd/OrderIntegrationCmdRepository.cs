@@ -3,6 +3,7 @@ using System.Linq;
 using Consumer.ServiceAbstractions.RepositoriesCmd;
 using Consumer.Services.Infra.RepositoriesCmd.Mapping;
 using Consumer.Services.Infra.RepositoriesCmd.Queries;
+using OrderIntegrationCmd = Consumer.ServiceAbstractions.RepositoriesCmd.OrderIntegrationCmd;
 
 
 namespace Consumer.Services.Infra.RepositoriesCmd

@@ -1,8 +1,6 @@
 using Consumer.Abstractions.Data.Sql;
 using CALVONO.Common.Data.Command;
 using CALVONO.Common.Data.Command.Sql;
-using CALVONO.Common.Data.Tables.Sql;
-using CALVONO.Entities.Abastract.Database;
 using System.Linq;
 using System.Text;
 
