@@ -136,7 +136,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd
                 {
                     // Filters are resolved against the query's aliases so that predicate column
                     // names match the tables named in cmdQuery.
-                    var predicates = selectParam.Filters.CreatePredicates(cmdQuery.Aliases);
+                    var predicates = selectParam.Filters.CreatePredicates(cmdQuery.Aliases, null);
                     filtros = predicates.CreateFilterList();
                     // The filter text and its parameters come from the same predicate set, so
                     // their placeholders line up.

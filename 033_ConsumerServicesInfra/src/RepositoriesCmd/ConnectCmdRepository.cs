@@ -1,3 +1,4 @@
+using Consumer.Abstractions.Data.Sql;
 using Consumer.ServiceAbstractions.RepositoriesCmd;
 using Consumer.ServiceAbstractions.RepositoriesCmd.ConnectCmd;
 using Consumer.Services.Infra.RepositoriesCmd.Mapping;

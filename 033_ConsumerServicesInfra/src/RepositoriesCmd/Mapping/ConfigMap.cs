@@ -1,7 +1,7 @@
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using System.Data;
 
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -15,7 +15,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         {
             return new SistemaConfig
             {
-                CodigoClienteGestor = ToInt32OrNull(reader["CODIGOCLIENTEGESTOR"]),
+                CodigoClienteGestor = Helper.ToInt32OrNull(reader["CODIGOCLIENTEGESTOR"]),
                 VersaoBancoDados = System.Version.Parse(reader["VERSAO"].ToString())
             };
         }

@@ -1,6 +1,6 @@
 using Consumer.ServiceAbstractions.RepositoriesCmd.ConnectCmd;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -22,7 +22,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
             var info = new PendenciaSincronizacaoInfo
             {
                 Tabela = reader["Tabela"].ToString(),
-                QuantidadePendente = ToInt32(reader["QuantidadePendente"])
+                QuantidadePendente = Helper.ToInt32(reader["QuantidadePendente"])
             };
 
             return info;

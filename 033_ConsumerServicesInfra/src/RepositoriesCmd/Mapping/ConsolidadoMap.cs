@@ -2,7 +2,7 @@ using Consumer.ServiceAbstractions.RepositoriesCmd.ConsolidadoCmd;
 using CALVONO.Common.Extensions;
 using System;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -18,7 +18,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 
             if (reader["UltimoPedidoEm"] != System.DBNull.Value)
             {
-                data = ToDateTime(reader["UltimoPedidoEm"]);
+                data = Helper.ToDateTime(reader["UltimoPedidoEm"]);
             }
 
             return data;
@@ -33,13 +33,13 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
             var info = new InfoPedidoConsolidado();
 
             if (reader["QuantidadePedido"] != System.DBNull.Value)
-                info.QuantidadePedido = ToInt32(reader["QuantidadePedido"]);
+                info.QuantidadePedido = Helper.ToInt32(reader["QuantidadePedido"]);
 
             if (reader["ValorTicketMedio"] != System.DBNull.Value)
-                info.ValorTicketMedio = ToDecimal(reader["ValorTicketMedio"]).TruncarValor();
+                info.ValorTicketMedio = Helper.ToDecimal(reader["ValorTicketMedio"]).TruncarValor();
 
             if (reader["MediaDiasEntrePedido"] != System.DBNull.Value)
-                info.MediaDiasEntrePedido = ToInt32(reader["MediaDiasEntrePedido"]);
+                info.MediaDiasEntrePedido = Helper.ToInt32(reader["MediaDiasEntrePedido"]);
 
             return info;
         }

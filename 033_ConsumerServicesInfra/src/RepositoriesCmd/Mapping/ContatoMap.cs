@@ -1,5 +1,5 @@
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -14,7 +14,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 
             if (reader["CODIGO"] != System.DBNull.Value)
             {
-                codigo = ToInt32(reader["CODIGO"]);
+                codigo = Helper.ToInt32(reader["CODIGO"]);
             }
 
             return codigo;

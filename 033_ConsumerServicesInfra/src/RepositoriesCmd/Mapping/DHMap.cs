@@ -1,6 +1,6 @@
 using Consumer.ServiceAbstractions.RepositoriesCmd.DHCmd;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -13,7 +13,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         {
             return new ProviderIdInfo
             {
-                Id = ToInt16(reader["ID"]),
+                Id = Helper.ToInt16(reader["ID"]),
                 Name = reader["NAME"].ToString(),
             };
         }
@@ -23,7 +23,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         /// </summary>
         public static string MapToString(IDataReader reader)
         {
-            return ToStringOrNull(reader["VALOR"]);
+            return Helper.ToStringOrNull(reader["VALOR"]);
         }
     }
 }

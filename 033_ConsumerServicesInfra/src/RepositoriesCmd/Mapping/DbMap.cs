@@ -2,7 +2,7 @@ using Consumer.ServiceAbstractions.RepositoriesCmd.DbCmd;
 using Consumer.Utils.Extensions;
 using System;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -16,17 +16,17 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         {
             var statInfo = new SqlStatement
             {
-                ID = ToInt32(reader["MON$STATEMENT_ID"]),
-                ConnectionID = ToInt32(reader["MON$ATTACHMENT_ID"]),
-                TransactionID = ToInt32(reader["MON$TRANSACTION_ID"]),
-                State = ToInt16(reader["MON$STATE"]),
+                ID = Helper.ToInt32(reader["MON$STATEMENT_ID"]),
+                ConnectionID = Helper.ToInt32(reader["MON$ATTACHMENT_ID"]),
+                TransactionID = Helper.ToInt32(reader["MON$TRANSACTION_ID"]),
+                State = Helper.ToInt16(reader["MON$STATE"]),
                 SqlText = reader["MON$SQL_TEXT"].ToString(),
-                StatID = ToInt32(reader["MON$STAT_ID"])
+                StatID = Helper.ToInt32(reader["MON$STAT_ID"])
             };
 
             if (reader["MON$TIMESTAMP"] != System.DBNull.Value)
             {
-                statInfo.TimeStamp = ToDateTime(reader["MON$TIMESTAMP"]);
+                statInfo.TimeStamp = Helper.ToDateTime(reader["MON$TIMESTAMP"]);
             }
 
             return statInfo;
@@ -37,7 +37,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         /// </summary>
         public static DateTime MapToDataHora(IDataReader reader)
         {
-            return ToDateTime(reader["DataHora"]);
+            return Helper.ToDateTime(reader["DataHora"]);
         }
     }
 }

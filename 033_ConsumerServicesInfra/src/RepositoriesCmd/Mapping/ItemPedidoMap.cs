@@ -1,6 +1,6 @@
 using Consumer.ServiceAbstractions.RepositoriesCmd.VendaCmd;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -14,13 +14,13 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         {
             var info = new ItemPedidoValidacaoPromocao()
             {
-                Codigo = ToInt32(reader["CODIGO"]),
-                CodigoProdutoDetalhe = ToInt32(reader["CODIGOPRODUTODETALHE"]),
-                Quantidade = ToDecimal(reader["QUANTIDADE"]),
-                DataExclusao = ToDateTimeOrNull(reader["DATADELETE"]),
-                PorKilo = ToBooleanSN(reader["ITEMPORKG"]),
-                CodigoPromocao = ToInt32OrNull(reader["CODIGOPROMOCAO"]),
-                TipoPromocao = ToStringOrNull(reader["TIPO"])
+                Codigo = Helper.ToInt32(reader["CODIGO"]),
+                CodigoProdutoDetalhe = Helper.ToInt32(reader["CODIGOPRODUTODETALHE"]),
+                Quantidade = Helper.ToDecimal(reader["QUANTIDADE"]),
+                DataExclusao = Helper.ToDateTimeOrNull(reader["DATADELETE"]),
+                PorKilo = Helper.ToBooleanSN(reader["ITEMPORKG"]),
+                CodigoPromocao = Helper.ToInt32OrNull(reader["CODIGOPROMOCAO"]),
+                TipoPromocao = Helper.ToStringOrNull(reader["TIPO"])
             };
 
             return info;

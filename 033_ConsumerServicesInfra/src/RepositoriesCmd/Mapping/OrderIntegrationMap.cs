@@ -1,6 +1,6 @@
 using Consumer.ServiceAbstractions.RepositoriesCmd.OrderIntegrationCmd;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -13,7 +13,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         {
             return new ProviderInfo
             {
-                ProviderID = ToInt16(reader["PROVIDERID"]),
+                ProviderID = Helper.ToInt16(reader["PROVIDERID"]),
             };
         }
     }

@@ -1,6 +1,6 @@
 using Consumer.ServiceAbstractions.RepositoriesCmd.PedidoItem;
 using System.Data;
-using static CALVONO.Common.Helper;
+using CALVONO.Common;
 
 namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
 {
@@ -14,8 +14,8 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         {
             var info = new ResumoItens
             {
-                Quantidade = ToInt32(reader["QUANTIDADE"]),
-                SomaValorTotal = ToDecimal(reader["SOMATOTAL"])
+                Quantidade = Helper.ToInt32(reader["QUANTIDADE"]),
+                SomaValorTotal = Helper.ToDecimal(reader["SOMATOTAL"])
             };
 
             return info;
@@ -26,7 +26,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Mapping
         /// </summary>
         public static decimal? MapToSomaTotal(IDataReader reader)
         {
-            return ToDecimalOrNull(reader["SOMATOTAL"]);
+            return Helper.ToDecimalOrNull(reader["SOMATOTAL"]);
         }
     }
 }
