@@ -1,7 +1,6 @@
 using Consumer.Utils.Extensions.Logging;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.EnumsConsumer;
-using DeliveryIntegration.Domain.Intefaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Responses;
 using DeliveryIntegration.Domain.Utils;
@@ -213,15 +212,15 @@ namespace DeliveryIntegration.Service.Didi.Utils
         {
             switch (status)
             {
-                case StatusOrderIntegration.Status_Confirm:
+                case StatusOrderIntegration.Confirmed:
                     return $"confirm";
-                case StatusOrderIntegration.Status_Ready:
+                case StatusOrderIntegration.ReadyToPickup:
                     return $"ready";
-                case StatusOrderIntegration.Status_Delivery:
+                case StatusOrderIntegration.Concluded:
                     return $"delivered";
-                case StatusOrderIntegration.Status_Cancel:
+                case StatusOrderIntegration.Cancelled:
                     return $"cancel";
-                case StatusOrderIntegration.Status_ConfirmPayment:
+                case StatusOrderIntegration.ConfirmCashCollection:
                     return $"payConfirm";
                 default:
                     return "";
