@@ -133,7 +133,7 @@ namespace Consumer.Services
         /// Every Criar method from here on forwards its options to CriarUnitService, so null means
         /// the factory default options.
         /// </summary>
-        public IAcessoService CriarAcessoService(IUnitOptions options)
+        public IAcessoService CriarAcessoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<AcessoService>(options);
         }
@@ -148,7 +148,7 @@ namespace Consumer.Services
             return this.CriarUnitService<AgendaService>(options);
         }
 
-        public ICaixaService CriarCaixaService(IUnitOptions options)
+        public ICaixaService CriarCaixaService(IUnitOptions options = null)
         {
             return this.CriarUnitService<CaixaService>(options);
         }
@@ -158,7 +158,7 @@ namespace Consumer.Services
             return this.CriarUnitService<CalculoPrecoService>(options);
         }
 
-        public ICampanhaService CriarCampanhaService(IUnitOptions options)
+        public ICampanhaService CriarCampanhaService(IUnitOptions options = null)
         {
             return this.CriarUnitService<CampanhaService>(options);
         }
@@ -188,7 +188,7 @@ namespace Consumer.Services
             return this.CriarUnitService<ClearService>(options);
         }
 
-        public IClienteService CriarClienteService(IUnitOptions options)
+        public IClienteService CriarClienteService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ClienteService>(options);
         }
@@ -198,12 +198,12 @@ namespace Consumer.Services
             return this.CriarUnitService<ComumPedidoService>(options);
         }
 
-        public IConfigEstacaoService CriarConfigEstacaoService(IUnitOptions options)
+        public IConfigEstacaoService CriarConfigEstacaoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ConfigEstacaoService>(options);
         }
 
-        public IConfiguracaoTextoService CriarConfiguracaoTextoService(IUnitOptions options)
+        public IConfiguracaoTextoService CriarConfiguracaoTextoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ConfiguracaoTextoService>(options);
         }
@@ -234,12 +234,12 @@ namespace Consumer.Services
             return this.CriarUnitService<ConsolidadoService>(options);
         }
 
-        public IContaCorrenteService CriarContaCorrenteService(IUnitOptions options)
+        public IContaCorrenteService CriarContaCorrenteService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ContaCorrenteService>(options);
         }
 
-        public IContatoService CriarContatoService(IUnitOptions options)
+        public IContatoService CriarContatoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ContatoService>(options);
         }
@@ -303,17 +303,17 @@ namespace Consumer.Services
             return this.CriarUnitService<EstoqueService>(options);
         }
 
-        public IFormaPagamentoService CriarFormaPagamentoService(IUnitOptions options)
+        public IFormaPagamentoService CriarFormaPagamentoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<FormaPagamentoService>(options);
         }
 
-        public IFidelidadeService CriarFidelidadeService(IUnitOptions options)
+        public IFidelidadeService CriarFidelidadeService(IUnitOptions options = null)
         {
             return this.CriarUnitService<FidelidadeService>(options);
         }
 
-        public IFilaMensagemService CriarFilaMensagemService(IUnitOptions options)
+        public IFilaMensagemService CriarFilaMensagemService(IUnitOptions options = null)
         {
             return this.CriarUnitService<FilaMensagemService>(options);
         }
@@ -342,7 +342,7 @@ namespace Consumer.Services
             return this.CriarUnitService<IntegracaoPedidoService>(options);
         }
 
-        public IItemPedidoService CriarItemPedidoService(IUnitOptions options)
+        public IItemPedidoService CriarItemPedidoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ItemPedidoService>(options);
         }
@@ -357,7 +357,7 @@ namespace Consumer.Services
             return this.CriarUnitService<LogService>(options);
         }
 
-        public ILogGeralService CriarLogGeralService(IUnitOptions options)
+        public ILogGeralService CriarLogGeralService(IUnitOptions options = null)
         {
             return this.CriarUnitService<LogGeralService>(options);
         }
@@ -392,7 +392,7 @@ namespace Consumer.Services
             return this.CriarUnitService<NFComumService>(options);
         }
 
-        public INFConfigService CriarNFConfigService(IUnitOptions options)
+        public INFConfigService CriarNFConfigService(IUnitOptions options = null)
         {
             return this.CriarUnitService<NFConfigService>(options);
         }
@@ -412,12 +412,12 @@ namespace Consumer.Services
             return this.CriarUnitService<NotificacaoService>(options);
         }
 
-        public IOperadoraCartaoService CriarOperadoraCartaoService(IUnitOptions options)
+        public IOperadoraCartaoService CriarOperadoraCartaoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<OperadoraCartaoService>(options);
         }
 
-        public IPagamentoService CriarPagamentoService(IUnitOptions options)
+        public IPagamentoService CriarPagamentoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<PagamentoService>(options);
         }
@@ -441,37 +441,37 @@ namespace Consumer.Services
             return this.CriarUnitService<PedidoOrigemService>(options);
         }
 
-        public IPerguntaService CriarPerguntaService(IUnitOptions options)
+        public IPerguntaService CriarPerguntaService(IUnitOptions options = null)
         {
             return this.CriarUnitService<PerguntaService>(options);
         }
 
-        public IPixOnlineService CriarPixOnlineService(IUnitOptions options)
+        public IPixOnlineService CriarPixOnlineService(IUnitOptions options = null)
         {
             return this.CriarUnitService<PixOnlineService>(options);
         }
 
-        public IPosService CriarPosService(IUnitOptions options)
+        public IPosService CriarPosService(IUnitOptions options = null)
         {
             return this.CriarUnitService<PosService>(options);
         }
 
-        public IProdutoService CriarProdutoService(IUnitOptions options)
+        public IProdutoService CriarProdutoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ProdutoService>(options);
         }
 
-        public IProdutoHubService CriarProdutoHubService(IUnitOptions options)
+        public IProdutoHubService CriarProdutoHubService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ProdutoHubService>(options);
         }
 
-        public IProdutoInfoService CriarProdutoInfoService(IUnitOptions options)
+        public IProdutoInfoService CriarProdutoInfoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ProdutoInfoService>(options);
         }
 
-        public IProdutoPersonalizadoService CriarProdutoPersonalizadoService(IUnitOptions options)
+        public IProdutoPersonalizadoService CriarProdutoPersonalizadoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ProdutoPersonalizadoService>(options);
         }
@@ -481,12 +481,12 @@ namespace Consumer.Services
             return this.CriarUnitService<PromocaoService>(options);
         }
 
-        public IResumoCupomService CriarResumoCupomService(IUnitOptions options)
+        public IResumoCupomService CriarResumoCupomService(IUnitOptions options = null)
         {
             return this.CriarUnitService<ResumoCupomService>(options);
         }
 
-        public ISolicitacaoPagamentoService CriarSolicitacaoPagamentoService(IUnitOptions options)
+        public ISolicitacaoPagamentoService CriarSolicitacaoPagamentoService(IUnitOptions options = null)
         {
             return this.CriarUnitService<SolicitacaoPagamentoService>(options);
         }
@@ -515,7 +515,7 @@ namespace Consumer.Services
             return this.CriarUnitService<ValidacaoService>(options);
         }
 
-        public IWizardService CriarWizardService(IUnitOptions options)
+        public IWizardService CriarWizardService(IUnitOptions options = null)
         {
             return this.CriarUnitService<WizardService>(options);
         }

@@ -36,12 +36,12 @@ public interface IServiceFactory
     IFinanceiroHubService CriarFinanceiroHubService();
 
     IConfiguracaoService CriarConfiguracaoService();
-    IAcessoService CriarAcessoService(IUnitOptions options);
+    IAcessoService CriarAcessoService(IUnitOptions options = null);
     IAgendaService CriarAgendaService(IUnitOptions options);
     IAppService CriarAppService(IUnitOptions options);
     ICalculoPrecoService CriarCalculoPrecoService(IUnitOptions options);
-    ICaixaService CriarCaixaService(IUnitOptions options);
-    ICampanhaService CriarCampanhaService(IUnitOptions options);
+    ICaixaService CriarCaixaService(IUnitOptions options = null);
+    ICampanhaService CriarCampanhaService(IUnitOptions options = null);
     ICanalEnvioService CriarCanalEnvioService(IUnitOptions options);
     IChatBotMessageService CriarChatBotMessageService(IUnitOptions options);
     ICategoriaService CriarCategoriaService(IUnitOptions options);
@@ -51,17 +51,17 @@ public interface IServiceFactory
     /// </summary>
     ICategoriaContaService CriarCategoriaContaService(IUnitOptions settings);
     IClearService CriarClearService(IUnitOptions options);
-    IClienteService CriarClienteService(IUnitOptions options);
+    IClienteService CriarClienteService(IUnitOptions options = null);
     IComumPedidoService CriarComumPedidoService(IUnitOptions options);
     IConfigService CriarConfigService(IUnitOptions options);
-    IConfigEstacaoService CriarConfigEstacaoService(IUnitOptions options);
+    IConfigEstacaoService CriarConfigEstacaoService(IUnitOptions options = null);
     IConfigIcmsService CriarConfigIcmsService(IUnitOptions options);
     IConfigIntegracaoDeliveryacaoService CriarConfigIntegracaoDeliveryacaoService(IUnitOptions options);
-    IConfiguracaoTextoService CriarConfiguracaoTextoService(IUnitOptions options);
+    IConfiguracaoTextoService CriarConfiguracaoTextoService(IUnitOptions options = null);
     IConnectService CriarConnectService(IUnitOptions options);
     IConsolidadoService CriarConsolidadoService(IUnitOptions options);
-    IContaCorrenteService CriarContaCorrenteService(IUnitOptions options);
-    IContatoService CriarContatoService(IUnitOptions options);
+    IContaCorrenteService CriarContaCorrenteService(IUnitOptions options = null);
+    IContatoService CriarContatoService(IUnitOptions options = null);
     ICrmCampanhaService CriarCrmCampanhaService(IUnitOptions options);
     ICrmClienteService CriarCrmClienteService(IUnitOptions options);
     ICrmDashboardService CriarCrmDashboardService(IUnitOptions options);
@@ -73,45 +73,45 @@ public interface IServiceFactory
     IEnderecoService CriarEnderecoService(IUnitOptions options);
     IEstacaoService CriarEstacaoService(IUnitOptions options);
     IEstoqueService CriarEstoqueService(IUnitOptions options);
-    IFormaPagamentoService CriarFormaPagamentoService(IUnitOptions options);
-    IFidelidadeService CriarFidelidadeService(IUnitOptions options);
-    IFilaMensagemService CriarFilaMensagemService(IUnitOptions options);
+    IFormaPagamentoService CriarFormaPagamentoService(IUnitOptions options = null);
+    IFidelidadeService CriarFidelidadeService(IUnitOptions options = null);
+    IFilaMensagemService CriarFilaMensagemService(IUnitOptions options = null);
     IIFoodService CriarIFoodService(IUnitOptions options);
     IImpressaoService CriarImpressaoService(IUnitOptions settings);
     IIntegracaoConfigService CriarIntegracaoConfigService(IUnitOptions settings);
     IIntegracaoPedidoService CriarIntegracaoPedidoService(IUnitOptions options);
-    IItemPedidoService CriarItemPedidoService(IUnitOptions options);
+    IItemPedidoService CriarItemPedidoService(IUnitOptions options = null);
     ILicencaService CriarLicencaService(IUnitOptions options);
     ILogService CriarLogService(IUnitOptions options);
-    ILogGeralService CriarLogGeralService(IUnitOptions options);
+    ILogGeralService CriarLogGeralService(IUnitOptions options = null);
     IManutencaoBDService CriarManutencaoBDService(IUnitOptions options);
     IMensagemService CriarMensagemService(IUnitOptions options);
     IMeldaNiaService CriarMeldaNiaService(IUnitOptions options);
     IMeldaNiaGuidService CriarMeldaNiaGuidService(IUnitOptions options);
     INFComumService CriarNFComumService(IUnitOptions options);
-    INFConfigService CriarNFConfigService(IUnitOptions options);
+    INFConfigService CriarNFConfigService(IUnitOptions options = null);
     INFCeService CriarNFCeService(IUnitOptions options);
     INFeService CriarNFeService(IUnitOptions options);
     IMonitorPreparoService CriarMonitorPreparoService(IUnitOptions options);
     INotificacaoService CriarNotificacaoService(IUnitOptions options);
-    IOperadoraCartaoService CriarOperadoraCartaoService(IUnitOptions options);
-    IPagamentoService CriarPagamentoService(IUnitOptions options);
+    IOperadoraCartaoService CriarOperadoraCartaoService(IUnitOptions options = null);
+    IPagamentoService CriarPagamentoService(IUnitOptions options = null);
     IPedidoService CriarPedidoService(IUnitOptions options);
     IPedidoImpressaoService CriarPedidoImpressaoService(IUnitOptions options);
     /// <summary>
     /// The name lacks the Service suffix but still returns the order-origin service.
     /// </summary>
     IPedidoOrigemService CriarPedidoOrigem(IUnitOptions options);
-    IPerguntaService CriarPerguntaService(IUnitOptions options);
-    IPixOnlineService CriarPixOnlineService(IUnitOptions options);
-    IPosService CriarPosService(IUnitOptions options);
-    IProdutoService CriarProdutoService(IUnitOptions options);
-    IProdutoHubService CriarProdutoHubService(IUnitOptions options);
-    IProdutoInfoService CriarProdutoInfoService(IUnitOptions options);
-    IProdutoPersonalizadoService CriarProdutoPersonalizadoService(IUnitOptions options);
+    IPerguntaService CriarPerguntaService(IUnitOptions options = null);
+    IPixOnlineService CriarPixOnlineService(IUnitOptions options = null);
+    IPosService CriarPosService(IUnitOptions options = null);
+    IProdutoService CriarProdutoService(IUnitOptions options = null);
+    IProdutoHubService CriarProdutoHubService(IUnitOptions options = null);
+    IProdutoInfoService CriarProdutoInfoService(IUnitOptions options = null);
+    IProdutoPersonalizadoService CriarProdutoPersonalizadoService(IUnitOptions options = null);
     IPromocaoService CriarPromocaoService(IUnitOptions options);
-    IResumoCupomService CriarResumoCupomService(IUnitOptions options);
-    ISolicitacaoPagamentoService CriarSolicitacaoPagamentoService(IUnitOptions options);
+    IResumoCupomService CriarResumoCupomService(IUnitOptions options = null);
+    ISolicitacaoPagamentoService CriarSolicitacaoPagamentoService(IUnitOptions options = null);
     ITefAdquirenteService CriarTefAdquirenteService(IUnitOptions options);
     /// <summary>
     /// The name lacks the Service suffix but still returns the delivery-type service.
@@ -119,5 +119,5 @@ public interface IServiceFactory
     ITipoEntregaService CriarTipoEntrega(IUnitOptions options);
     IUnidadeComercializacaoService CriarUnidadeComercializacaoService(IUnitOptions options);
     IValidacaoService CriarValidacaoService(IUnitOptions options);
-    IWizardService CriarWizardService(IUnitOptions options);
+    IWizardService CriarWizardService(IUnitOptions options = null);
 }
