@@ -14,8 +14,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Consumer.Core;
-using Consumer.Models.Merchants;
-using Consumer.Services.PedidoOnline.ApiHelper;
 using MeldaNia.Dto;
 using Consumer.Services.PedidoOnline.Extensions;
 using Microsoft.VisualBasic;
@@ -25,6 +23,7 @@ using Consumer.ServiceAbstractions.Services.ChatBots;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoModels;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoPersonalizadoModels;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
+using ChatBotModels = Consumer.ServiceAbstractions.Services.ChatBots.ChatBotModels;
 
 namespace Consumer.Services.V20.ChatBots
 {

@@ -9,6 +9,7 @@ using Consumer.Utils.Extensions;
 using System.Collections.Generic;
 using CALVONO.Consumer.Data.Entities;
 using System.Data;
+using ConfiguracaoEstacaoModels = Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoEstacaoModels;
 
 namespace Consumer.Services.V20.Configuracoes
 {

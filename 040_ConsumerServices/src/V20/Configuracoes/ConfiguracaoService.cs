@@ -11,12 +11,9 @@ namespace Consumer.Services.V20.Configuracoes
 	using Consumer;
 	using Consumer.CommonObjects;
 	using Consumer.CommonObjects.Responses;
-	using Consumer.Common.Flags;
 	using Consumer.ServiceAbstractions.Services;
 	using Consumer.ServiceAbstractions.Services.Configuracoes;
 	using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
-	using Consumer.ServiceAbstractions.Services.Crm.CrmModels;
-	using Consumer.ServiceAbstractions.Hubs;
 	using Consumer.Common.Db;
 	using Consumer.Resources.Services;
 	using Consumer.Utils.Extensions.Responses;

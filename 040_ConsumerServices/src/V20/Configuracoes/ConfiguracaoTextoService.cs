@@ -6,6 +6,7 @@ using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions;
 using System.Data;
+using ConfiguracaoTextoModels = Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels;
 
 namespace Consumer.Services.V20.Configuracoes
 {

@@ -5,20 +5,19 @@ using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Common.Db;
-using Consumer.Abstractions.Filters;
 using Consumer.Services.V20.Crm.Mappers;
 using Consumer.ServiceAbstractions.Services.Crm;
 using Consumer.ServiceAbstractions.Services.Crm.Clientes;
 using Consumer.ServiceAbstractions.Services.Crm.Filas;
 using Consumer.ServiceAbstractions.Services.Crm.Segmentos;
-using Consumer.ServiceAbstractions.Wrappers;
 using Consumer.Utils.Extensions.Responses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.Resources.Services;
-using GeneralExtensions = Consumer.Utils.Extensions.GeneralExtensions;
+using GeneralExtensions = Consumer.Services.GeneralExtensions;
 using System.Linq.Expressions;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Crm
 {

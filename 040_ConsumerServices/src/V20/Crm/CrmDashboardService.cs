@@ -1,7 +1,6 @@
 using System;
 using Consumer.CommonObjects.Responses;
 using Consumer.Core;
-using Consumer.CrossCutting;
 using Consumer.ServiceAbstractions.RepositoriesCmd.CrmCmd;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Crm;

@@ -4,33 +4,18 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Data.Entity;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.v2;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
-using Consumer.CommonObjects.Requests;
 using Consumer.CommonObjects.Responses;
-using Consumer.Common.Extensions;
-using Consumer.Common.Cache;
-using Consumer.Utils.Extensions.Data;
-using Consumer.Utils.Extensions.Requests;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Common.Db;
-using Consumer.Common.Utils;
-using Consumer.Common.Extensions.Collections;
 using CALVONO.Common.Extensions;
-using Consumer.Common.Exceptions;
 using Consumer.Abstractions.Data.V2.Repositories;
-using CALVONO.Consumer.Data.Entities.Data.Composers;
-using CALVONO.Consumer.Data.EntityFramework;
 using Consumer.CommonObjects;
 using Consumer.Core.Extensions.Caching;
 using Consumer.Services.Infra;
-using Consumer.ServiceAbstractions.Requests.ProdutoManutencao;
-using Consumer.Abstractions.Access.Uof;
-using Consumer.Abstractions.Data.IUofExtensions.V2;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Financas.CaixaModels;
-using Consumer.CommonObjects.Exceptions;
 
 namespace Consumer.Services.V20.Financas
 {

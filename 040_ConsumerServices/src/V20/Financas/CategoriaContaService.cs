@@ -12,7 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using static Consumer.ServiceAbstractions.Services.Financas.CategoriaContaModels;
+using Consumer.ServiceAbstractions.Services.Financas.CategoriaContaModels;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Geral;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;

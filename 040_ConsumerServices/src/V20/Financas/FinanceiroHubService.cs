@@ -1,4 +1,3 @@
-using Consumer.Abstractions.Db;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services;

@@ -1,6 +1,5 @@
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common;
-using CALVONO.Common.Helper;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Abstractions.Data.V2;
 using Consumer.Abstractions.Data.V2.Repositories;
@@ -10,13 +9,11 @@ using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Financas;
-using Consumer.Util;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CALVONO.Consumer.Data.Repository;
 
 namespace Consumer.Services.V20.Financas
 {

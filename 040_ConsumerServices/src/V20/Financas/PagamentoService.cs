@@ -1,8 +1,6 @@
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common;
-using CALVONO.Common.Helper;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Repository;
 using Consumer.Abstractions.Data.V2;
 using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.Abstractions.Data.V2.Repositories.Crud;

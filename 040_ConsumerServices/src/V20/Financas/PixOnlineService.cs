@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using Consumer.DomainModel.V20;
 using Consumer.PaymentHub.Provider;
 using Consumer.PaymentHub.Provider.Models.Requests;
 using Consumer.PaymentHub.Provider.Models.Responses;
@@ -10,15 +9,14 @@ using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Financas.PixOnlineModels;
 using CALVONO.Common;
 using Consumer.Core.Services;
-using static Consumer.DomainModel.V20.PedidoModels.MenuModels;
 using Consumer.Services.Pagamento;
 using Consumer.Services.PaymentHub;
-using static Consumer.Services.V20.MultiCaixaModos.MultiCaixaModosModels;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
+using PixOnlineModels = Consumer.ServiceAbstractions.Services.Financas.PixOnlineModels;
 
 namespace Consumer.Services.V20.Financas
 {

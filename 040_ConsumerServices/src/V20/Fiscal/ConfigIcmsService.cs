@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Consumer.CommonObjects.Responses.Extensions;
 using Consumer.CommonObjects.Responses;
 
 using Consumer.ServiceAbstractions.Services.Configuracoes;
@@ -15,12 +14,10 @@ using Consumer.Services.V20.Geral;
 
 using Consumer.Utils.Extensions.Responses;
 
-using CALVONO.Common.Data.Abstractions.V2.Repositories;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
 
-using CALVONO.Consumer.Data.Abstractions.Repositories.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.V20.Fiscal

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.RuleProcessing;
 using Consumer.ServiceAbstractions;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.AgendaModels;

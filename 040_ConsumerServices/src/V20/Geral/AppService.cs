@@ -1,14 +1,8 @@
-using Consumer.CommonObjects.Pedidos;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Usuarios;
-using Consumer.Services.BasicResources;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.Services.Geral;
-using Consumer.ServiceAbstractions.Services.PagamentosPedidos;
 using Consumer.ServiceAbstractions.Services;
-using Consumer.ServiceAbstractions.Services.DataGrids;
 using Consumer.ServiceAbstractions.Services.Produtos;
-using Consumer.ServiceAbstractions.Services.Usuarios;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
@@ -20,7 +14,6 @@ using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.CommonObjects.ExceptionHandling;
 using Consumer.ServiceAbstractions.Services.Geral.AppModels;
 
 namespace Consumer.Services.V20.Geral

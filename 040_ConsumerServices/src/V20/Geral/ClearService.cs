@@ -1,8 +1,6 @@
 using System;
-using Consumer.ServiceAbstractions.Services.Config;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Geral;
-using Consumer.Utils.Extensions.Paths;
 using System.Data.Common;
 using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions.Logging;

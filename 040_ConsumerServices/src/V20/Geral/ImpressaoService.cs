@@ -8,6 +8,7 @@ using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.CozinhaModels;
 using Consumer.ServiceAbstractions.Services.Configuracoes;
 using CALVONO.Common;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Geral
 {

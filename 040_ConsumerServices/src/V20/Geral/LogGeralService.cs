@@ -4,7 +4,6 @@ using System;
 using Consumer.Abstractions;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.Validating;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.LogGeralModels;
 using Consumer.Services.V20.Geral.Mappers;

@@ -8,6 +8,7 @@ using Consumer.Services.V20.Geral.Mappers;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Resources.Services;
 using CALVONO.Common.Extensions;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Geral
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using Consumer.Abstractions;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.Validating;
 using Consumer.Common.Db;
 using Consumer.Db;
 using Consumer.ServiceAbstractions;

@@ -1,27 +1,19 @@
 #pragma warning disable
 
-using Consumer.BL.Services;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using Consumer.Common.Db;
 using Consumer.ServiceAbstractions.Services;
-using Consumer.Services.Abstractions.V20;
 using Newtonsoft.Json;
-using CALVONO.Consumer.BL.Services;
-using CALVONO.Consumer.BL.Services.EAD;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Gestor.Dto;
 using System;
 using Consumer.ServiceAbstractions.Services.Licenca;
 using Consumer.ServiceAbstractions.Services.Licenca.LicencaModels;
 using CALVONO.Common;
-using Consumer.BL.RulesBase;
-using Consumer.ServiceAbstractions.RulesCmd.ProcessInitialSetup;
-using Consumer.ServiceAbstractions.RulesCmd.StartupRules;
 using CALVONO.Gestor.Services;
-using GhostB3.National.Model;
 using System.Collections.Generic;
-using GestorSeguranca;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Licenca
 {

@@ -4,19 +4,16 @@ using System.Linq;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common.Extensions;
-using Consumer.ServiceAbstractions.Abstractions;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ClienteModels;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.Utils.Log;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Services.V20.Pedidos.Mappers;
 using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Commom;
-using Consumer.Utils.Data;
 using Consumer.Common.Db;
 
 namespace Consumer.Services.V20.Pedidos

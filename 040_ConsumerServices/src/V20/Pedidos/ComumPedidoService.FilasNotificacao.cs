@@ -1,9 +1,7 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Estoque;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
-using Consumer.ServiceAbstractions.Services.Logs;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 using Consumer.Services.V20.Geral.Extensions;

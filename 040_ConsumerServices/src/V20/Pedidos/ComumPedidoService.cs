@@ -2,36 +2,20 @@ using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Core.Extensions;
 using Consumer.Core.Json;
-using Consumer.Db.Firebird.EfCore.Pedidos.Hint;
-using Consumer.ServiceAbstractions.ReposBase.Pedido.SqlQueries;
-using Consumer.ServiceAbstractions.ReposBase.Produto.SqlQueries;
-using Consumer.ServiceAbstractions.Services.Bigdata;
-using Consumer.ServiceAbstractions.Services.Colaboradores;
-using Consumer.ServiceAbstractions.Services.Colaboradores.ColaboradorEntregadorModels;
 using Consumer.ServiceAbstractions.Services.Configuracoes;
 using Consumer.ServiceAbstractions.Services.Credenciais;
 using Consumer.ServiceAbstractions.Services.Credenciais.ContatoModels;
-using Consumer.ServiceAbstractions.Services.Financeiro;
-using Consumer.ServiceAbstractions.Services.Filas;
-using Consumer.ServiceAbstractions.Services.Filas.Pedidos.Cupom;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
-using Consumer.ServiceAbstractions.Services.Logs;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.SalaoModels;
 using Consumer.ServiceAbstractions.Services.Regras;
-using Consumer.ServiceAbstractions.Services.Regras.ValidacaoModels;
-using Consumer.ServiceAbstractions.Util.TimeoutCodigoPedido;
-using Consumer.ServiceAbstractions.Validacao;
 using Consumer.Services.V20.Geral;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using Newtonsoft.Json;
 using System;
-using ServiceAbstractions = Consumer.ServiceAbstractions.ServiceAbstractions;
-using ValidacaoUtils = Consumer.ServiceAbstractions.Validacao.ValidacaoUtils;
 
 namespace Consumer.Services.V20.Pedidos
 {

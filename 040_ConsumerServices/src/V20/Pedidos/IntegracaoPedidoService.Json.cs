@@ -1,9 +1,7 @@
-using Consumer.Common.Interfaces;
 using Consumer.Resources.App.Forms;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.IntegracaoPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.PagamentoPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
@@ -15,7 +13,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CALVONO.Common;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
-using CALVONO.Common.Exceptions;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Collections.Generic;

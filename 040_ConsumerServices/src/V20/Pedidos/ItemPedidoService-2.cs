@@ -8,32 +8,16 @@ using CALVONO.Common;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
-using Consumer.ServiceAbstractions.DataModels.Pedidos;
 using Consumer.ServiceAbstractions.Services.Promocoes;
-using Consumer.CommonObjects.Pagination;
 using Consumer.Services.V20.Produtos;
 using Consumer.Services.V20.Promocoes;
-using Consumer.Services.Promocoes;
-using Consumer.Services.Promocoes.Parametros;
-using Consumer.ServiceAbstractions.DataModels.Caixas;
-using Consumer.ServiceAbstractions.DataModels.Promocoes;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.CommandModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using CALVONO.Common.Extensions;
 using Consumer.Common.Db;
-using Consumer.CommonObjects.Exceptions.RequestExceptions;
-using Consumer.Common.Utils;
-using CALVONO.Consumer.Contracts.Data;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Helpers;
-using CALVONO.Common.Interfaces;
-using CALVONO.Common.Extensions.String;
-using CALVONO.Common.General;
-using Consumer.Services.V20.PDV;
-using Consumer.Services.V20.Mesas;
-using Consumer.Services.V20.Estoque;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -3,6 +3,7 @@ using CALVONO.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ItemPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

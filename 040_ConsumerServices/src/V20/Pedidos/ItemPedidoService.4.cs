@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Consumer.App.Abstractions.Repositories.Pedidos;
-using Consumer.Common.Data.Entity.Querying;
-using Consumer.Common.Extensions;
 using Consumer.Common.Misc;
 using Consumer.CommonObjects;
 using Consumer.Services.Extensoes;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
-using Consumer.ServiceAbstractions.Repositories.Pedidos;
 using Consumer.Services.Infra;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Common;
@@ -18,6 +14,7 @@ using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Responses;
+using PedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

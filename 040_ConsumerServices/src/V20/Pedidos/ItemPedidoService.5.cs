@@ -5,17 +5,12 @@ using System.Linq.Expressions;
 using CALVONO.Common;
 using CALVONO.Common.Data;
 using CALVONO.Common.Data.EF;
-using CALVONO.Common.Data.EF.Repositories;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
-using CALVONO.Common.Exceptions;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Settings;
-using CALVONO.Consumer.Data.EF.Options;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Settings.AplicacaoComponente;
 using Consumer.Services.Infra.Filters.PedidoItens;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
@@ -32,7 +27,6 @@ using Consumer.Common.RetryPattern;
 using Consumer.Abstractions.RetryPattern;
 using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects.Logging;
-using Consumer.Abstractions.Data.InnerJoin;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -21,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVONO.Common.Extensions;
+using ItemPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -11,6 +11,7 @@ using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Data.Entity.Infrastructure;
 using System.Threading.Tasks;
+using ItemPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -14,7 +14,6 @@ using Consumer.ServiceAbstractions.RepositoriesCmd.VendaCmd;
 using CALVONO.Common.Data.Command.Patterns.V2.Repositories;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Abstractions.Data.Filters;
-using CALVONO.Common.Extensions.String;
 
 namespace Consumer.Services.V20.Pedidos
 {

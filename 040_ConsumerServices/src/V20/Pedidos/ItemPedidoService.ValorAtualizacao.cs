@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Logging;
-using Consumer.CommonObjects.Pedidos;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Services.Pedidos;
@@ -11,6 +10,7 @@ using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Data.Entity.Infrastructure;
 using System.Threading.Tasks;
+using ItemPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

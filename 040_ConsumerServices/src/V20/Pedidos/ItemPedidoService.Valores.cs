@@ -3,7 +3,6 @@ using Consumer.Services.All;
 using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.Util;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Responses;

@@ -5,13 +5,8 @@ using Consumer.CommonObjects.Responses;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Resources.Services;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.TefAbstractions.Services;
-using Consumer.Interface;
-using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels.Meldania;
-using DeliveryIntegration.Domain.Interfaces.Services.Meldania.Order;
-using DeliveryIntegration.Domain.ViewModels.Order;
-using MeldaNia.Provider.Models.Response;
 using Consumer.Utils.Extensions;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Pedidos;
 

@@ -1,13 +1,10 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
-using Consumer.CommonObjects.Patterns;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.Services.Infra.Resources.V20;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Utils.Extensions.Validation;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data;
@@ -17,7 +14,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using static Consumer.ServiceAbstractions.Services.Pedidos.PedidoImpressaoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoImpressaoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -1,18 +1,13 @@
-using Consumer.Abstractions.Data.V2.Filters;
-using Consumer.Base.Core.Services.ServiceUnits;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.Utils.Extensions;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Utils.Extensions.Strings;
 using System;
 using System.Collections.Generic;
-using Consumer.CommonObjects.Commons;
 using Consumer.CommonObjects.Logging;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoOrigemModels;
 using Consumer.Services.V20.Pedidos.Mappers;
-using Consumer.Utils.Extensions.Mappers;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Abstractions.Data.V2.Repositories;
 

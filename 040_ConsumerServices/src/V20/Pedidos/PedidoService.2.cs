@@ -10,13 +10,11 @@ using Consumer.Common.RetryPattern;
 using Consumer.Abstractions.RetryPattern;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.Tracking;
 using Consumer.ServiceAbstractions;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Services.All;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ClienteModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.HospedagemModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.Resources.App;
@@ -28,12 +26,8 @@ using Consumer.Db.Firebird;
 using System.Data.Entity.Core;
 using System.Data.SqlClient;
 using Consumer.Providers.Application;
-using Consumer.ServiceAbstractions.Services.Integracoes.ExclusaoPedido;
 using CALVONO.Common.Fiscal;
-using Consumer.ServiceAbstractions.Services.SegmentacaoVendas;
 using Consumer.CommonObjects.Logging;
-using Consumer.ServiceAbstractions.Services.Empresa;
-using EmpresaModels = Consumer.ServiceAbstractions.Services.Empresa.Models;
 
 namespace Consumer.Services.V20.Pedidos
 {

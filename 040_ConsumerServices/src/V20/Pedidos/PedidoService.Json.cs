@@ -2,8 +2,6 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Common.Db;
 using Consumer.Common.Filters.Extensions;
 using Consumer.CommonObjects.Logging;
-using Consumer.MeldaNia.Options;
-using Consumer.OrderIntegration.Options;
 using Consumer.ServiceAbstractions.RepositoriesCmd.VendaCmd;
 using Consumer.ServiceAbstractions.Services.All;
 using Consumer.ServiceAbstractions.Services.Geral;

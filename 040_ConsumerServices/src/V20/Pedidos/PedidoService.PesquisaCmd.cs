@@ -4,7 +4,6 @@ using Consumer.Common.Filters.Extensions;
 using Consumer.CommonObjects.Logging;
 using Consumer.ServiceAbstractions.RepositoriesCmd.VendaCmd;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.ServiceAbstractions.Services.Pedidos.AmbientesPedido;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.Services.Infra;
 using Consumer.Services.Infra.Commands;
@@ -12,7 +11,6 @@ using Consumer.Services.Infra.Filters;
 using Consumer.Services.Infra.Filters.Pedidos;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Utils.Extensions.Text;
 using CALVONO;
 using CALVONO.Common;
 using CALVONO.Common.Data.Command.Patterns.V2.Repositories;
@@ -20,10 +18,8 @@ using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Collections.Generic;
 using Consumer.Abstractions.Data.Filters;
-using Consumer.Remote.Options;
 using FirebirdSql.Data.FirebirdClient;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Security;
 
 namespace Consumer.Services.V20.Pedidos
 {

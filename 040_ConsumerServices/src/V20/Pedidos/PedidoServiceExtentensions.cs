@@ -1,5 +1,4 @@
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Infra;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -1,14 +1,8 @@
 using FirebirdSql.Data.FirebirdClient;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.Settings;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services;
-using Consumer.ServiceAbstractions.Services.PathConfiguracao.ModelsConfiguracao;
-using Consumer.Services.Mapeamento;
-using Consumer.Services.V20.Pedidos.Delivery.VerificarTaxa;
 using Consumer.Services.V20.Pedidos.Extensoes;
-using Consumer.Services.V20.Pedidos.Util;
-using Consumer.Utils.Extensions.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;

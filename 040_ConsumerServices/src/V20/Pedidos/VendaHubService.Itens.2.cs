@@ -1,10 +1,8 @@
 using Consumer.Common.Misc.Sequences;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.V20.Pedidos.Extensoes;
-using Consumer.Services.V20.Pedidos.Validacoes;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.ServiceAbstractions.Services.Pedidos.CancPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;

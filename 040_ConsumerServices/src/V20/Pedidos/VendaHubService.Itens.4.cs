@@ -6,7 +6,6 @@ using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels.Combos;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.WizardModels;
 using Consumer.ServiceAbstractions.Services.Produtos;

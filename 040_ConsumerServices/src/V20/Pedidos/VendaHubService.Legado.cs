@@ -3,11 +3,11 @@ using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.Services.V20.Pedidos.Extensoes;
-using Consumer.Utils.Extensions.Financeiro;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common.Extensions;
 using System;
+using IntegracaoPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.IntegracaoPedidoModels;
 
 
 namespace Consumer.Services.V20.Pedidos

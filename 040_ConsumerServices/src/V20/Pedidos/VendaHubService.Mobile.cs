@@ -8,6 +8,7 @@ using Consumer.Utils.Extensions.Responses;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using ComumPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

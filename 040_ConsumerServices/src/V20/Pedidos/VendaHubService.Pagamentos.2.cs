@@ -6,6 +6,8 @@ using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using System;
+using PedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using PagamentoModels = Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using Consumer.Db.CommonSettings;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Common.Data;
@@ -9,13 +8,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.Common.Db;
-using CALVONO.Consumer.Data.Entities.Auxs;
-using Consumer.Logic.Rules;
 using System.Linq.Expressions;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
-using Consumer.Logic.V20.Services.Fidelidade;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.ServiceAbstractions.Services.Pedidos.VendaHub.Parameters;
 using Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services;
@@ -23,7 +18,6 @@ using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Promocoes.FidelidadeModels;
 using Consumer.CommonObjects;
 using Consumer.ServiceAbstractions.Services.Promocoes;
-using Consumer.ServiceAbstractions.Data.CarnesProduzidas;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -6,17 +6,11 @@ using Consumer.ServiceAbstractions.RepositoriesCmd.VendaCmd;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.ItemModels;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Services.V20;
-using Consumer.ServiceAbstractions.Services.Vendas.VendaModels;
-using Consumer.ServiceAbstractions.Services.Clientes.ClientesModels;
-using Consumer.ServiceAbstractions.Services.Formas;
 using CALVONO.Common;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
-using Consumer.ServiceAbstractions.Services.Ifood.IfoodModels;
-using Consumer.ServiceAbstractions.Services.DeliveryIntegrationDataService.Models;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -10,6 +10,9 @@ using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
+using ItemPedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
+using PedidoModels = Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using VendaModels = Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 
 namespace Consumer.Services.V20.Pedidos
 {

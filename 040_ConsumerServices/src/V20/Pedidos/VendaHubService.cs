@@ -18,7 +18,6 @@ namespace Consumer.Services.V20.Pedidos
   using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
   using Consumer.ServiceAbstractions.Services.Promocoes;
   using Consumer.ServiceAbstractions.Services.Promocoes.FidelidadeModels;
-  using Consumer.ServiceAbstractions.Services.V2;
   using Consumer.Utils.Extensions.Logging;
   using Consumer.Utils.Extensions.Responses;
   using Newtonsoft.Json;

@@ -4,8 +4,6 @@ using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Produtos;
 using Consumer.ServiceAbstractions.Services.Produtos.CalculoPrecoModels;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoInfoModels;
-using Consumer.ServiceAbstractions.RepositoriesCmd.PromocaoCmd;
-using Consumer.ServiceAbstractions.Services.Promocoes.CupomPromoceionalModels;
 using Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels;
 using Consumer.Utils.Extensions;
 using Consumer.Utils.Extensions.Logging;
@@ -17,12 +15,8 @@ using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 using System.Linq.Expressions;
 using Consumer.Common.Db;
-using Consumer.CommonObjects.Exceptions;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Promocoes;
-using Consumer.ServiceAbstractions.RepositoriesCmd.CupomPromocionalCmd;
-using CALVONO.Consumer.Core;
-using CALVONO.Consumer.Core.CupomPreCadastrado;
 
 namespace Consumer.Services.V20.Produtos
 {

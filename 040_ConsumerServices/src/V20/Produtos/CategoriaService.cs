@@ -1,7 +1,6 @@
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
-using CALVONO.Consumer.Core.Constants;
 using Consumer.CommonObjects;
 using Consumer.Utils.Extensions;
 using Consumer.CommonObjects.Responses;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Consumer.Abstractions.Constants;
-using Consumer.CommonObjects.Message;
-using Consumer.CommonObjects.Requests;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
@@ -14,7 +11,6 @@ using Consumer.ServiceAbstractions.Services.Produtos;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoHubModels;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoModels;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.Abstractions.Data.Mapping.Options;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.ServiceAbstractions.Services.Fiscal;
 

@@ -1,6 +1,5 @@
 using System;
 using Consumer.CommonObjects.Responses;
-using Consumer.Providers.Application.Produtos;
 using Consumer.ServiceAbstractions.Services.Produtos;
 using Consumer.ServiceAbstractions.Services.Produtos.ProdutoInfoModels;
 using CALVONO.Common;

@@ -2,7 +2,6 @@ using System;
 
 using CALVONO.Consumer.Data.Entities;
 
-using CALVONO.Common.Data.Lists;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 
 using Consumer.CommonObjects;

@@ -1,20 +1,16 @@
 using System;
 using Consumer.Common.Db;
-using Consumer.Services.V20.Validators;
 using CALVONO.Consumer.Data.Business;
 using Consumer.Utils.Extensions;
 using Consumer.Core.Mediator.RequestModels;
-using Blz.RequestBus.Core.Mediator.ResponseModels;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Services.PedidoOnline;
-using Consumer.Common.ExceptionHelper.AppExceptions;
-using Consumer.Validation;
 using Consumer.Utils;
 using Consumer.Resources.Services;
-using CommonObjects.Consumer.Business;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Regras
 {

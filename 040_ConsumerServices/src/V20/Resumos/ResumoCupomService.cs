@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Consumer.Common.Idiomas.Extensions;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Extensoes;
@@ -13,6 +12,7 @@ using Consumer.ServiceAbstractions.Services.Resumos.CupomModels;
 using Consumer.ServiceAbstractions.Services.Resumos.CupomModels.Commom;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
+using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.V20.Resumos
 {

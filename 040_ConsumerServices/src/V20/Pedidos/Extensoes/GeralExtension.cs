@@ -1,12 +1,9 @@
 using Consumer.CommonObjects;
-using Consumer.ServiceAbstractions.LocalModels.PDV;
 using Consumer.ServiceAbstractions.RepositoriesCmd.PedidoItem;
 using Consumer.ServiceAbstractions.Services.All;
-using Consumer.ServiceAbstractions.Services.FormasPagamento.FormaPagamentoModel;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.PagamentoPedidoModels;
 using Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels;
 using System.Transactions;
 

@@ -5,7 +5,6 @@ using DeliveryIntegration.Service.Ifood;
 using DeliveryIntegration.Service.Ifood.Models;
 using Newtonsoft.Json;
 using CALVONO.Common;
-using CALVONO.Common.DependencyInjection;
 using CALVONO.Common.Ifood;
 using Consumer.ServiceAbstractions.Services.Pedidos.IntegracaoPedidoModels;
 using CALVONO.Common.Extensions;

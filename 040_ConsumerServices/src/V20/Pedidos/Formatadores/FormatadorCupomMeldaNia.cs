@@ -1,8 +1,5 @@
 using Consumer.Resources;
 using Consumer.Resources.App.Forms;
-using Consumer.Services.Abstractions.V20;
-using MeldaNia.BaseDeDados.Entities;
-using MeldaNia.BL.Services;
 using MeldaNia.Dto;
 using Newtonsoft.Json;
 using CALVONO.Common;
@@ -11,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using CALVONO.BaseDeDados.Entities;
 
 namespace Consumer.Services.V20.Pedidos.Formatadores
 {
