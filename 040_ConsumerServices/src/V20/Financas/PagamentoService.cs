@@ -1,6 +1,5 @@
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common;
-using CALVONO.Common.Helper;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Abstractions.Data.V2;
 using Consumer.Abstractions.Data.V2.Repositories;

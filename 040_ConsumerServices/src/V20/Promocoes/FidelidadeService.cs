@@ -1,14 +1,10 @@
-using CALVONO.Common.DataAnnotations;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Logging;
 using CALVONO.Consumer.Data;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.CommonObjects.Responses;
-using Consumer.Repositories.Rls.All.Extensions;
 using Consumer.ServiceAbstractions.Services.Promocoes;
 using Consumer.ServiceAbstractions.Services.Promocoes.FidelidadeModels;
 using Consumer.Services.Fidelidade;
