@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
-using Consumer.Services.Fiscal.Models;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Consumer.Data.Entities;
-using Consumer.CommonObjects.Facilities;
 using Consumer.Services.Config;
 
 namespace Consumer.Services.Fiscal

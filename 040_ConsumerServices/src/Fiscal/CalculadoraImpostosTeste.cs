@@ -1,5 +1,4 @@
 using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
-using DeliveryIntegration.Domain.Entities.Common;
 using CALVONO.Common.Fiscal;
 
 namespace Consumer.Services.Fiscal

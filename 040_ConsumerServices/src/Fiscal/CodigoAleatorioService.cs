@@ -1,6 +1,5 @@
 using Consumer.CommonObjects.Logging;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Helpers;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using System;

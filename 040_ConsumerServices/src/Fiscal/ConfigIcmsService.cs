@@ -1,7 +1,6 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Helpers;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using System;

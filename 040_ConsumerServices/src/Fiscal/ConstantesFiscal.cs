@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using Consumer.Resources.Services.PDV.Fiscal;
 using CALVONO.Common.EF.Patterns;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;

@@ -16,9 +16,7 @@ using Consumer.Utils.Extensions.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.CommonObjects;
 using System.Data.Entity;
-using CALVONO.Consumer.Data.Repositories;
 using Consumer.Utils.Extensions.Responses;
-using CALVONO.Consumer.Data.Repositories.Interfaces;
 
 
 namespace Consumer.Services.Fiscal

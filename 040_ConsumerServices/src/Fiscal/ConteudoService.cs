@@ -1,9 +1,7 @@
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Enums;
 using Consumer.CommonObjects.Logging;
-using Consumer.Services.Gestor;
 using Consumer.Utils.Extensions.Responses;
 
 using System;
@@ -15,7 +13,6 @@ using CALVONO.Common;
 using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Consumer.Data.Context;
-using CALVONO.Consumer.Data.Repositories;
 
 using MelvoLix.NFe;
 using MelvoLix.Commom;

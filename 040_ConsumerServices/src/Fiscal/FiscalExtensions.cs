@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using Consumer.Resources.Services.PDV.Fiscal;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
 using System;

@@ -1,4 +1,3 @@
-using CALVONO.Client.Data;
 
 namespace Consumer.Services.Fiscal
 {

@@ -13,19 +13,14 @@ using CALVONO.Common.Fiscal;
 using MelvoLix.Commom.NFeNFCe;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
-using MelvoLix.Commom.CTe;
 using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
 using Consumer.Services.Pedido;
 
-using Consumer.Common.FiscalObjects.CFOP;
 using Consumer.Services.Config;
-using TSF.Generics;
 using static CALVONO.Consumer.Data.Entities.CERTIFICADOS;
 using static CALVONO.Common.ParametrosEnum;
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels.CTE;
 using Consumer.Services.Fiscal.Info.Modelos;
-using CALVONO.Common.Fiscal.CTe;
 using CALVONO.Consumer.Data.Entities;
 using System.Windows;
 
@@ -33,9 +28,6 @@ using Consumer.Services.Cliente;
 using static CALVONO.Consumer.Data.Entities.CONFIG;
 using CALVONO.Consumer.Data.Context;
 using System.Data.Entity;
-using gbs.Class.Persistencia.Entidade;
-using Consumer.Services.Sessao;
-using Consumer.Services.Pedido.Models;
 using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.Fiscal

@@ -5,7 +5,6 @@ using Consumer.Services.Fiscal.Info;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
-using CALVONO.Common.EF.Extensions;
 using CALVONO.Common.EF.Patterns;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;

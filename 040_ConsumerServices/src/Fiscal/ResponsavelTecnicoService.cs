@@ -1,5 +1,4 @@
 using CALVONO.Common;
-using CALVONO.Common.Helpers;
 
 namespace Consumer.Services.Fiscal
 {

@@ -1,16 +1,11 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Data.Entities;
-using Consumer.Fiscais.NFCe.XML;
 using Consumer.Services.Infra;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Fiscal.SAT;
-using CALVONO.Common.Invoice;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Interfaces;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;

@@ -1,7 +1,6 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Data.Entities;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;

@@ -1,13 +1,9 @@
-using Consumer.CommonObjects.Command.Getter;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Config;
 using CALVONO.Common;
 using CALVONO.Common.Data;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Usuario;
-using CALVONO.Common.Utils;
-using CALVONO.Common.Utils.Printer;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using System;

@@ -1,7 +1,6 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
-using Consumer.Services.Fiscal.Estoque;
 using Consumer.Services.Fiscal.Info.Modelos;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;

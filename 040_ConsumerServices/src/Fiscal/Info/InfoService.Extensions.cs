@@ -1,4 +1,3 @@
-using Consumer.Services.DTOs.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.Fiscal.Info

@@ -3,11 +3,11 @@ using Consumer.Services.Fiscal.Info.Modelos;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common.Extensions;
 using System;
-using ServiceAbstractions = Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
 using CALVONO_CONSUMER_DATA = CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.Fiscal.Info
 {
+    using ServiceAbstractions = Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
     /// <summary>
     /// Extension methods that copy invoice data between the data-layer entities and the service
     /// models. No method here throws: any exception from the copy is caught and returned inside the

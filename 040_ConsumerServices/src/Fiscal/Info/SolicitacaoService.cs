@@ -1,6 +1,5 @@
 using System;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.IO;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Common;

@@ -1,14 +1,7 @@
 #region Usings
 
-using CALVONO.Common.Abstract;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Fiscal.CupomFiscal;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.Enum;
-using CALVONO.Consumer.Data.Entities.Extensions;
-using CALVONO.Manager.Fiscal.Integration.Venda.ViewModel;
-using CALVONO.Manager.Shared.Configuration;
-using CALVONO.Services.PetroEfsy.Dto;
 using System.ComponentModel.DataAnnotations;
 
 #endregion

@@ -1,7 +1,6 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.SysParam;
 using Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
 using Consumer.Services.Fiscal.NFCe.Geradores;
 using Consumer.Utils.Extensions.Logging;

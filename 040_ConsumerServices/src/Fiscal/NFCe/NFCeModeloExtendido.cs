@@ -1,8 +1,6 @@
 #region Usings
 
-using CALVONO.Common.Abstract;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Utils;
 using System;
 
 #endregion

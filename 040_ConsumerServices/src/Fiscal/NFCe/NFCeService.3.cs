@@ -3,18 +3,12 @@ using Consumer.CommonObjects.Progress;
 using Consumer.CommonObjects.Responses;
 using Consumer.Core.Json;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.Utils.Extensions.Utils;
 using Newtonsoft.Json;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Fiscal.NFCe;
-using CALVONO.Common.Resources;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Extensions;
-using CALVONO.Consumer.Data.ModelsEntities.Parametros;
-using CALVONO.Consumer.Data.ModelsEntities.Pedido;
 using Consumer.Services.Geral;
 using Consumer.Services.Pedido;
 using Consumer.Services.Fiscal.Info;
@@ -29,7 +23,6 @@ using System.Xml.Linq;
 using static Consumer.Services.Geral.DbService;
 using MelvoLix;
 using MelvoLix.NFCe;
-using MelvoLix.Xsds;
 
 namespace Consumer.Services.Fiscal.NFCe
 {

@@ -11,7 +11,6 @@ using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Enum;
 using System;
 using System.Data.Entity;
 using System.Linq;

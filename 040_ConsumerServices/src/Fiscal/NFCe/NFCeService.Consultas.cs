@@ -1,7 +1,5 @@
 using Consumer.Utils.Extensions.Logging;
-using Consumer.Utils.Extensions.PessoaEnd;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Repository.Db.SqlRepository.Parametro;
 using Consumer.Services.Geral;
 using Consumer.Services.TEF;
 using CALVONO.Common.Extensions;
@@ -16,10 +14,7 @@ using System.Threading.Tasks;
 using MelvoLix.NFCe;
 using MelvoLix.Commom;
 using Consumer.CommonObjects.Responses;
-using MelvoLix.Contingencia;
 using MelvoLix;
-using Consumer.Services.NFCe;
-using TefAbstractions.Response;
 
 namespace Consumer.Services.Fiscal.NFCe
 {

@@ -1,8 +1,5 @@
 using CALVONO.Common;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Helpers.DataModels.Request.Vendas;
-using CALVONO.Common.Helpers.DataModels.Response.Vendas;
-using CALVONO.Common.Helpers.Log;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Collections.Generic;
@@ -17,25 +14,15 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Common.Extensions;
-using Consumer.CommonObjects.ComunicacaoSitef;
 using Consumer.CommonObjects;
 using MelvoLix;
 using MelvoLix.NFCe;
-using CALVONO.HardwareIntegration.Sitef;
-using CALVONO.HardwareIntegration.Nota_Fiscal_Avulsa;
-using CALVONO.HardwareIntegration.Nota_Fiscal_Avulsa.Helpers;
 using System.Collections.Concurrent;
-using Consumer.CommonObjects.Exceptions;
 using System.Xml.Schema;
 using Consumer.CommonObjects.Logging;
 using TS.Componente.Fiscal;
-using Consumer.Services.Infra.Preferencias;
-using Consumer.Services.Infra.Identificadores;
-using Consumer.Common.Idiomas;
-using Consumer.Services.Fiscal.Interfaces;
 using TS.Componente.Fiscal.NFCe;
 using MelvoLix.Commom;
-using Consumer.Services.Fiscal.Implementation.ComponenteTS;
 
 namespace Consumer.Services.Fiscal.NFCe
 {

@@ -7,18 +7,12 @@ using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.CommonObjects.Resultados;
-using Consumer.Services.Caixa;
 using Consumer.Services.Fiscal.Info;
-using Consumer.Services.Financeiro.MOVDALTURNO;
 using Consumer.Services.Pedido;
-using Consumer.Services.Pedido.ExtensoesPedido;
-using Consumer.Services.SAT.SatCfe;
-using Consumer.Services.Split;
 using Consumer.ServiceAbstractions.Services.Fiscal;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Entities.StoredProcReturn;
 using CALVONO.Common;
 using CALVONO.Common.Fiscal;
 using CALVONO.Common.Extensions;
@@ -27,9 +21,6 @@ using MelvoLix;
 using MelvoLix.NFCe;
 using MelvoLix.NFe;
 using Consumer.Services.Fiscal.NFCe;
-using CoreTX;
-using NFCeTx2;
-using CALVONO.Consumer.Data.Entities.StoredProcReturn.Geral;
 using Newtonsoft.Json;
 
 namespace Consumer.Services.Fiscal.NFCe

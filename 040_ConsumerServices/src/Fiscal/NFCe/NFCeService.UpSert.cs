@@ -1,11 +1,8 @@
 using Consumer.Common;
-using Consumer.Common.Impressao;
 using Consumer.CommonObjects.Responses;
-using Consumer.Services.NFCe;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Spool;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Linq;

@@ -3,7 +3,7 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Services.Financeiro;
 using CALVONO.Common;
 using MelvoLix;
-using CommonEnvioParam = Consumer.Services.Fiscal.NFCe.EnvioParamBase;
+using CommonEnvioParam = Consumer.Services.Fiscal.EnvioParamBase;
 
 namespace Consumer.Services.Fiscal.NFCe
 {

@@ -12,7 +12,6 @@ using System.Xml.Linq;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Validation;
 using CALVONO.Consumer.Data.Entities;
 using TS.Componente.Fiscal;
 using TS.Componente.Fiscal.NFe;

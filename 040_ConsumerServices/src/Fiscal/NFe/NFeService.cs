@@ -12,8 +12,6 @@ using CALVONO;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Validation;
-using CALVONO.CupomFiscal;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using System;

@@ -1,5 +1,3 @@
-using Consumer.CommonObjects.CustomValidationAttributes;
-using Consumer.Utils.Extensions.SpecificationPattern;
 using CALVONO.Common.Extensions;
 using System.ComponentModel.DataAnnotations;
 

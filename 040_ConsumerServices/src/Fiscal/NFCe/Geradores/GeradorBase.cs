@@ -6,8 +6,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Services.Common;
-using Consumer.Services.CompartilharCupom;
 using Consumer.Services.Financeiro;
 using Consumer.Services.Produto;
 using Consumer.Utils.Extensions;
@@ -18,7 +16,6 @@ using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using MelvoLix.Commom;
-using MelvoLix.DFe.TEF;
 
 namespace Consumer.Services.Fiscal.NFCe.Geradores
 {

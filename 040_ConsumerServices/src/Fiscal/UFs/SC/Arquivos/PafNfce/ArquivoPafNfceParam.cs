@@ -1,7 +1,6 @@
 using Consumer.CommonObjects;
 using System;
 using System.Collections.Generic;
-using Consumer.CommonObjects.PesquisaAvancada;
 using Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce;
 using CALVONO.Common;
 

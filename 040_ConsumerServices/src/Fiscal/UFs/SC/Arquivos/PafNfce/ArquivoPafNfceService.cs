@@ -5,10 +5,7 @@ using System.Text;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Common.TextFiles;
-using Consumer.Services.Domain;
 using CALVONO.Common.Extensions;
-using Consumer.CommonObjects.Data.MySql;
-using Consumer.CommonObjects.NFCe;
 using CALVONO.Common;
 
 namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce

@@ -1,5 +1,4 @@
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.PesquisaAvancada;
 
 namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.RequisicoesExternas
 {

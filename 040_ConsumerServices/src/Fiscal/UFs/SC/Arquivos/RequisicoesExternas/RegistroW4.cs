@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.PesquisaAvancada;
 
 namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.RequisicoesExternas
 {
