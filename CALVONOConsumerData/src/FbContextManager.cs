@@ -6,13 +6,14 @@ using FirebirdSql.Data.FirebirdClient;
 namespace CALVONO.Consumer.Data
 {
     /// <summary>
-    /// Renova a conexão Firebird de um contexto: fecha, descarta o pool da conexão que falhou e reabre.
+    /// Reabre a conexão Firebird de um contexto: descarta a do pool e abre uma nova.
     /// </summary>
     public class FbContextManager : IContextManager
     {
         public bool RefreshConnection<T>(T context) where T : DbContext
         {
             var conexao = context.Database.Connection;
+
             if (conexao.State != ConnectionState.Closed)
                 conexao.Close();
 
