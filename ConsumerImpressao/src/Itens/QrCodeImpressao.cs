@@ -1,0 +1,7 @@
+namespace Consumer.Impressao.Itens
+{
+    public class QrCodeImpressao
+    {
+        public string Texto { get; set; }
+    }
+}
