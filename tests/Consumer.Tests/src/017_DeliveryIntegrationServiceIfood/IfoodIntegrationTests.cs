@@ -1,9 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using CALVONO.Consumer.Data.Context;
 using Consumer.Tests.Data;
 using DeliveryIntegration.Data.Repositories;
-using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Service;
@@ -32,9 +32,10 @@ namespace Consumer.Tests.DeliveryIntegration
         {
             api.Limpar();
             fabrica = new DHRepositoryFactory(fixture.ConnectionString);
-            var providers = fabrica.CreateDeliveryHubProviderRepositorio();
-            if (providers.Select((int)OrderOriginProvider.Ifood) == null)
-                providers.Insert(new DeliveryHubProvider { ID = (short)OrderOriginProvider.Ifood, NAME = "iFood", ENABLED = "S" });
+            // O cadastro do iFood (ID 4) vem pronto no banco do PDV; o EF geraria outro ID.
+            if (fabrica.CreateDeliveryHubProviderRepositorio().Select((int)OrderOriginProvider.Ifood) == null)
+                using (var db = new ConsumerContext(fixture.ConnectionString))
+                    db.Database.ExecuteSqlCommand("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (@p0, @p1, @p2)", (short)OrderOriginProvider.Ifood, "iFood", "S");
 
             var appSettings = new AppSettingsService(null, fabrica);
             var config = appSettings.Ler((short)OrderOriginProvider.Ifood);
