@@ -106,6 +106,23 @@ namespace Consumer.Tests.DeliveryIntegration
         }
 
         [Fact]
+        public async Task EventoCancelledMarcaOPedidoComoCancelado()
+        {
+            var orderId = NovoPedidoNoIfood();
+            await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
+            api.Responder("GET", "order/v1.0/events:polling", 200,
+                "[{\"id\":\"cx-" + orderId + "\",\"code\":\"CAN\",\"fullCode\":\"CANCELLED\",\"orderId\":\"" + orderId + "\",\"merchantId\":\"" + merchant + "\",\"createdAt\":\"2024-05-01T12:10:00\"}]");
+
+            var eventos = await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
+
+            Assert.Equal(StatusOrderIntegration.Cancelled, Assert.Single(eventos).Type);
+            var lido = new DHRepositoryFactory(fabrica.ConnectionString).CreateOrderIntegrationRepositorio().SelectWithIncludesPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
+            Assert.Equal(StatusOrderIntegration.Cancelled, lido.STATUSORDER);
+            Assert.True(lido.ISCANCELED);
+            Assert.Contains(lido.EVENTS, e => e.ORDEREVENTID == "cx-" + orderId && e.STATUSORDER == StatusOrderIntegration.Cancelled);
+        }
+
+        [Fact]
         public async Task PedidoConfirmadoVinculaOPedidoLocalEAvisaOIfood()
         {
             var orderId = NovoPedidoNoIfood();
@@ -113,11 +130,13 @@ namespace Consumer.Tests.DeliveryIntegration
             var staged = fabrica.CreateOrderIntegrationRepositorio().SelectPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
             api.Responder("POST", "order/v1.0/orders/" + orderId + "/confirm", 202);
 
-            var resultado = await pedidos.ConfirmarPedido(staged.ID, 777, 1, "PDV-1");
+            var pedidoLocal = new Random().Next(1000, int.MaxValue);
+
+            var resultado = await pedidos.ConfirmarPedido(staged.ID, pedidoLocal, 1, "PDV-1");
 
             Assert.True(resultado.Success);
             Assert.Contains(api.Recebidos, r => r.Metodo == "POST" && r.Caminho == "order/v1.0/orders/" + orderId + "/confirm");
-            var lido = new DHRepositoryFactory(fabrica.ConnectionString).CreateOrderIntegrationRepositorio().SelectPorPedido(777);
+            var lido = new DHRepositoryFactory(fabrica.ConnectionString).CreateOrderIntegrationRepositorio().SelectPorPedido(pedidoLocal);
             Assert.Equal(staged.ID, lido.ID);
             Assert.Equal(StatusOrderIntegration.Confirmed, lido.STATUSORDER);
             Assert.True(lido.ISINTEGRATED);
