@@ -11,7 +11,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// prefix is given, so the default schema applies.
     /// </summary>
     [Table("CONTATOS")]
-    public class CONTATOS
+    public partial class CONTATOS
     {
         public CONTATOS()
         {

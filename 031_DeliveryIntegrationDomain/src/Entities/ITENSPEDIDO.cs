@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// Maps to the unqualified table name.
     /// </summary>
     [Table("ITENSPEDIDO")]
-    public class ITENSPEDIDO
+    public partial class ITENSPEDIDO
     {
         public ITENSPEDIDO()
         {

@@ -124,7 +124,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// against the context's default schema.
     /// </summary>
     [System.ComponentModel.DataAnnotations.Schema.Table("PEDIDOS")]
-    public class PEDIDOS
+    public partial class PEDIDOS
     {
         public PEDIDOS()
         {
@@ -354,7 +354,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// well as on PRODUTOS.
     /// </summary>
     [System.ComponentModel.DataAnnotations.Schema.Table("PRODUTODETALHE")]
-    public class PRODUTODETALHE
+    public partial class PRODUTODETALHE
     {
         public PRODUTODETALHE()
         {
@@ -568,7 +568,7 @@ namespace CALVONO.Consumer.Data.Entities
     #region PRODUTOS
 
     [System.ComponentModel.DataAnnotations.Schema.Table("PRODUTOS")]
-    public class PRODUTOS
+    public partial class PRODUTOS
     {
         /// <summary>
         /// Channel flags default to "S" when the object is created, so new products are visible on
@@ -836,7 +836,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// Product type with a products collection; PRODUTOS declares no navigation back to it.
     /// </summary>
     [System.ComponentModel.DataAnnotations.Schema.Table("Firebird.PRODUTOTIPO")]
-    public class PRODUTOTIPO
+    public partial class PRODUTOTIPO
     {
         public PRODUTOTIPO()
         {

@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// Payment received for an order, with card and transaction details.
     /// </summary>
     [Table("Firebird.PAGAMENTOS")]
-    public class PAGAMENTOS
+    public partial class PAGAMENTOS
     {
         public PAGAMENTOS()
         {

@@ -20,7 +20,7 @@ namespace Consumer.Services.V20.Pedidos
         {
             var estruturaList = new List<TEstrutura>();
 
-            foreach (var itemprincipal in listaTodos.Where(r => r.CODIGOITEMPEDIDOTIPO == 1 && r.CODITEMPAI == null).ToList())
+            foreach (var itemprincipal in listaTodos.Where(r => r.CODIGOITEMPEDIDOTIPO == 1 && r.CODIGOPAI == null).ToList())
             {
                 var item = mapper.Invoke(itemprincipal);
 
@@ -37,7 +37,7 @@ namespace Consumer.Services.V20.Pedidos
 
                 // Scans the whole list once per root item, so the cost grows with the number of
                 // roots times the list size.
-                var filhos = listaTodos.Where(r => r.CODITEMPAI == itemprincipal.CODIGO).ToList();
+                var filhos = listaTodos.Where(r => r.CODIGOPAI == itemprincipal.CODIGO).ToList();
                 foreach (var filho in filhos)
                 {
                     item = mapper.Invoke(filho);
@@ -66,7 +66,7 @@ namespace Consumer.Services.V20.Pedidos
                 // are not type 2 are skipped.
                 foreach (var filhoEst in grupo.Filhos)
                 {
-                    foreach (var filho in listaTodos.Where(r => r.CODITEMPAI == filhoEst.Content.Item.Codigo).ToList())
+                    foreach (var filho in listaTodos.Where(r => r.CODIGOPAI == filhoEst.Content.Item.Codigo).ToList())
                     {
                         item = mapper.Invoke(filho);
 

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace CALVONO.Consumer.Data.Entities
+{
+    public partial class CONTATOS
+    {
+        [NotMapped]
+        public string NomeTelefone => string.IsNullOrEmpty(FONEPRINCIPAL) ? NOME : $"{NOME} - {FONEPRINCIPAL}";
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq;
+
+namespace CALVONO.Consumer.Data.Entities
+{
+    public partial class PEDIDOS
+    {
+        /// <summary>
+        /// Percentual da taxa de serviço da configuração, informado por quem usa o pedido.
+        /// </summary>
+        [NotMapped]
+        public int TaxaServico { get; set; }
+
+        [NotMapped]
+        public bool EstaAberto => DATAFECHAMENTO == null && DATADELETE == null;
+
+        /// <summary>
+        /// Itens mais serviço, entrega e acréscimo, menos o desconto.
+        /// </summary>
+        [NotMapped]
+        public decimal ValorFinal => VALORTOTALITENS.GetValueOrDefault() + TOTALSERVICO.GetValueOrDefault() + VALORENTREGA
+            + TOTALACRESCIMO.GetValueOrDefault() - TOTALDESCONTO.GetValueOrDefault();
+    }
+
+    public partial class PRODUTOS
+    {
+        [NotMapped]
+        public bool PorKgOuLt => ITEMPORKG == "S";
+
+        [NotMapped]
+        public bool EstoqueEhControlado => ESTOQUECONTROLADO == "S";
+
+        [NotMapped]
+        public decimal QtdEstoque => ESTOQUEATUAL;
+
+        /// <summary>
+        /// Sem detalhe à venda (todos excluídos ou pausados).
+        /// </summary>
+        [NotMapped]
+        public bool Indisponivel => !PRODUTODETALHE.Any(d => d.DATADELETE == null && d.DATAPAUSADO == null);
+
+        /// <summary>
+        /// Descrição do produto personalizado (pizza, açaí...) dos tamanhos do produto.
+        /// </summary>
+        [NotMapped]
+        public string TipoProdutoPersonalizado => PRODUTODETALHE.Select(d => d.TipoProdutoPersonalizado).FirstOrDefault(t => t != null);
+
+        [NotMapped]
+        public string NomeExtendido => TipoProdutoPersonalizado == null ? NOME : $"{TipoProdutoPersonalizado} {NOME}";
+    }
+
+    public partial class PRODUTODETALHE
+    {
+        [NotMapped]
+        public string TipoProdutoPersonalizado => PRODUTOTAMANHO?.PRODUTOPERSONALIZADO?.DESCRICAO;
+
+        /// <summary>
+        /// Nome do produto com o tamanho.
+        /// </summary>
+        [NotMapped]
+        public string NomeExtendidoTamanho => PRODUTOTAMANHO == null ? PRODUTOS.NOME : $"{PRODUTOS.NOME} {PRODUTOTAMANHO.DESCRICAO}";
+
+        /// <summary>
+        /// Nome do produto com o tipo personalizado e o tamanho.
+        /// </summary>
+        [NotMapped]
+        public string NomeExtendido => PRODUTOTAMANHO == null ? PRODUTOS.NomeExtendido : $"{PRODUTOS.NomeExtendido} {PRODUTOTAMANHO.DESCRICAO}";
+    }
+
+    public partial class PRODUTOTIPO
+    {
+        public const int ITEMNORMAL = 1;
+        public const int ITEMFRACIONADO = 2;
+        public const int SABOR = 3;
+        public const int ADICIONAL = 4;
+    }
+}
