@@ -2,6 +2,7 @@ using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.Services.V20;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
+using CALVONO.Consumer.Data.Business;
 using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.Extensoes
@@ -29,13 +30,7 @@ namespace Consumer.Services.Extensoes
         /// and every other value, including any other negative, falls to Normal.
         /// </summary>
         public static PedidosTipo RetornarTipo(this PEDIDOS self)
-            => self.NUMERO switch
-            {
-                -2 => PedidosTipo.Encomenda,
-                -1 => PedidosTipo.Multiplos,
-                0 => PedidosTipo.Balcao,
-                _ => PedidosTipo.Normal
-            };
+            => PedidoFuncoes.RetornarTipo(self.NUMERO);
 
         /// <summary>
         /// Returns true only when the global password setting is on and the flag mapped to this
