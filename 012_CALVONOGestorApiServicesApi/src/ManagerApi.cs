@@ -4,7 +4,6 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Core.Json;
 using Consumer.Manager.Provider;
 using Consumer.Manager.Provider.Models;
-using Consumer.Manager.Provider.Models.Profiling;
 using Consumer.Manager.Provider.Models.TecnoSpeedManager;
 using Consumer.Providers.Application.Models;
 using Consumer.Utils.Extensions.Logging;
@@ -68,14 +67,14 @@ namespace CALVONO.Gestor.ApiServices.Api
                 var cancellationToken = new CancellationTokenSource();
                 var request = new GetLoggedCustomerRequest(token);
 
-                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Request", string.Empty);
+                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Request", string.Empty, null, null);
 
                 var response = await _managerClient.Manager.GetLoggedCustomerAsync(request, cancellationToken.Token);
 
                 // The full serialized response is logged, including customer data, so the log
                 // level and sink should be chosen with that in mind.
                 var jsonResponse = Consumer.Core.Json.JsonExtensions.ToJson(response);
-                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Response", jsonResponse);
+                logger?.WriteLog(EntryStatus.OK, "GetLoggedCustomerAsync:Response", jsonResponse, null, null);
 
                 if (!response.HasError())
                 {
@@ -88,7 +87,7 @@ namespace CALVONO.Gestor.ApiServices.Api
                 }
                 else
                 {
-                    logger?.WriteLog(EntryStatus.Error, $"GetLoggedCustomerAsync:StatusCodeError", $"Http status code: {response.StatusCode}; Message: {response.Message}");
+                    logger?.WriteLog(EntryStatus.Error, $"GetLoggedCustomerAsync:StatusCodeError", $"Http status code: {response.StatusCode}; Message: {response.Message}", null, null);
                     return new ApiResponseResult<ClienteDto>((int)response.StatusCode)
                     {
                         Success = false,
@@ -908,7 +907,7 @@ namespace CALVONO.Gestor.ApiServices.Api
             // Query values are concatenated without URL encoding, so cnpj, grupo and the tokens
             // must already be URL-safe. The host is fixed to the production address whatever value
             // producao holds.
-            HttpResponseMessage response = await httpClient.GetAsync("https://managersaas.tecnospeed.com.br:8081/ManagerAPIWeb/nfce/modo?&cnpj=" + cnpj + "&grupo=" + grupo + "&Ambiente=" + producao + CSC + utilizaPluginA3);
+            HttpResponseMessage response = await httpClient.GetAsync((Environment.GetEnvironmentVariable("MANAGERSAAS_ADDRESS") ?? "https://managersaas.tecnospeed.com.br:8081") + "/ManagerAPIWeb/nfce/modo?&cnpj=" + cnpj + "&grupo=" + grupo + "&Ambiente=" + producao + CSC + utilizaPluginA3);
             // Only the HTTP status is checked. On failure the message is the reason phrase, and
             // the body is not read.
             if (response.IsSuccessStatusCode)
@@ -938,11 +937,11 @@ namespace CALVONO.Gestor.ApiServices.Api
 
             if (producao)
             {
-                baseAdress = "https://managersaas.tecnospeed.com.br:8081";
+                baseAdress = Environment.GetEnvironmentVariable("MANAGERSAAS_ADDRESS") ?? "https://managersaas.tecnospeed.com.br:8081";
             }
             else
             {
-                baseAdress = "https://managersaashom.tecnospeed.com.br:7071";
+                baseAdress = Environment.GetEnvironmentVariable("MANAGERSAAS_ADDRESS") ?? "https://managersaashom.tecnospeed.com.br:7071";
             }
 
             httpClient.BaseAddress = new Uri(baseAdress);
