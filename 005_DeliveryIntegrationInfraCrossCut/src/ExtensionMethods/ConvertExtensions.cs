@@ -75,11 +75,6 @@ namespace DeliveryIntegration.Infra.CrossCutting.ExtensionMethods
         public static decimal ToDecimal(this object value) => value.ToDecimalRound(28) ?? 0;
 
         /// <summary>
-        /// Data em UTC no formato ISO 8601, por exemplo "2018-06-01T15:35:10Z".
-        /// </summary>
-        public static string ToUniversalIso8601(this DateTime dateTime) => dateTime.ToUniversalTime().ToString("u").Replace(" ", "T");
-
-        /// <summary>
         /// Segundos desde 1970-01-01 UTC, em hora local.
         /// </summary>
         public static DateTime UnixTimeStampToDateTime(this long unixTimeStamp) => DateTimeOffset.FromUnixTimeSeconds(unixTimeStamp).LocalDateTime;

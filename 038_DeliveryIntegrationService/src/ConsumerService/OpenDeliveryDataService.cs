@@ -8,6 +8,7 @@ using DeliveryIntegration.Domain.Interfaces.Repositories;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models.OpenDelivery;
 using EnumsConsumer = DeliveryIntegration.Domain.EnumsConsumer;
+using CALVONO.Common.Extensions;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
 using System;
 using System.Collections.Generic;
