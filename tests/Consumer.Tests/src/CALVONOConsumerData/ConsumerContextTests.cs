@@ -5,6 +5,7 @@ using System.Linq;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.CustomQueries.Geral;
 using CALVONO.Consumer.Data.Entities;
+using CALVONO.Consumer.Data.Enumeradores;
 using Xunit;
 
 namespace Consumer.Tests.Data
@@ -99,6 +100,43 @@ namespace Consumer.Tests.Data
             {
                 Assert.Equal("Original", db.PEDIDOS.Single(p => p.CODIGO == pedido.CODIGO).NOME);
                 Assert.False(db.ITENSPEDIDO.Any(i => i.DETALHES == "Novo"));
+            }
+        }
+
+        [Fact]
+        public void GeraSenhaUnicaPulaSenhaDePedidoAberto()
+        {
+            using (var db = new ConsumerContext(conexao))
+            {
+                db.PEDIDOSENHA.RemoveRange(db.PEDIDOSENHA);
+                db.PEDIDOSENHA.Add(new PEDIDOSENHA { NUMEROINICIAL = 1, NUMEROATUAL = 41, UTILIZAR = "S", MODULOS = "M" });
+                var aberto = NovoPedido("Senha", 3);
+                aberto.SENHA = 42;
+                db.PEDIDOS.Add(aberto);
+                db.SaveChanges();
+
+                Assert.Equal(43, db.Database.SqlQuery<int>("SELECT NOVASENHA FROM GERASENHAUNICA").Single());
+                Assert.Equal(43, db.PEDIDOSENHA.AsNoTracking().Single().NUMEROATUAL);
+            }
+        }
+
+        [Fact]
+        public void VerificaPermissaoAdministradorAtivoOuAcessoDoUsuario()
+        {
+            using (var db = new ConsumerContext(conexao))
+            {
+                USUARIOS Usuario(string tipo, string ativo) => db.USUARIOS.Add(new USUARIOS { CODIGOCONTATO = 1, TIPO = tipo, LOGIN = tipo, SENHA = "x", ATIVO = ativo });
+                var admin = Usuario("Administrador", "S");
+                var inativo = Usuario("Administrador", "N");
+                var garcom = Usuario("Garcom", "S");
+                db.SaveChanges();
+                db.ACESSO.Add(new ACESSO { USUARIO = garcom.CODIGO, PERMISSAO = (int)Permissoes.FechamentoDePedido });
+                db.SaveChanges();
+
+                Assert.True(db.ACESSO.VerificaPermissao(admin.CODIGO, Permissoes.Cancelamento, db));
+                Assert.False(db.ACESSO.VerificaPermissao(inativo.CODIGO, Permissoes.Cancelamento, db));
+                Assert.True(db.ACESSO.VerificaPermissao(garcom.CODIGO, Permissoes.FechamentoDePedido, db));
+                Assert.False(db.ACESSO.VerificaPermissao(garcom.CODIGO, Permissoes.Cancelamento, db));
             }
         }
     }
