@@ -58,18 +58,25 @@ namespace EntityFramework.Firebird
                 case DbUpdateCommandTree u:
                     {
                         dml = true;
-                        Push(u.Target.VariableName, ColumnsOf(u.Target, null));
+                        Push(u.Target.VariableName, ColumnsOf(u.Target));
                         var sets = u.SetClauses.Cast<DbSetClause>().Select(c => Quote(((DbPropertyExpression)c.Property).Property.Name) + " = " + E(c.Value)).ToList();
                         if (sets.Count == 0)
                         {
                             var key = Quote(((DbScanExpression)u.Target.Expression).Target.ElementType.KeyMembers[0].Name);
                             sets.Add(key + " = " + key);
                         }
-                        return "UPDATE " + Table(u.Target) + " SET " + string.Join(", ", sets) + " WHERE " + E(u.Predicate) + Returning(u.Returning);
+                        var update = "UPDATE " + Table(u.Target) + " SET " + string.Join(", ", sets) + " WHERE " + E(u.Predicate);
+                        if (u.Returning == null) return update;
+                        // UPDATE .. RETURNING answers a row of NULLs when no row matched; the block answers no row, as EF expects.
+                        var outputs = ((DbNewInstanceExpression)u.Returning).Arguments.Cast<DbPropertyExpression>().ToList();
+                        var inputs = string.Join(", ", Parameters.Select(p => p.Item1 + " " + StoreType(p.Item2) + " = @" + p.Item1));
+                        return "EXECUTE BLOCK " + (inputs.Length == 0 ? "" : "(" + inputs + ") ") + "RETURNS ("
+                            + string.Join(", ", outputs.Select(o => Quote(o.Property.Name) + " " + StoreType(o.Property.TypeUsage))) + ") AS BEGIN " + update.Replace("@p", ":p") + " RETURNING " + string.Join(", ", outputs.Select(o => Quote(o.Property.Name)))
+                            + " INTO " + string.Join(", ", outputs.Select(o => ":" + Quote(o.Property.Name))) + "; IF (ROW_COUNT > 0) THEN SUSPEND; END";
                     }
                 case DbDeleteCommandTree d:
                     dml = true;
-                    Push(d.Target.VariableName, ColumnsOf(d.Target, null));
+                    Push(d.Target.VariableName, ColumnsOf(d.Target));
                     return "DELETE FROM " + Table(d.Target) + " WHERE " + E(d.Predicate);
                 default: throw new NotSupportedException("Firebird stand-in provider: " + tree.GetType().Name);
             }
@@ -89,9 +96,9 @@ namespace EntityFramework.Firebird
             return Quote(table);
         }
 
-        Node ColumnsOf(DbExpressionBinding target, string alias) =>
+        static Node ColumnsOf(DbExpressionBinding target) =>
             new Node(((DbScanExpression)target.Expression).Target.ElementType.Members.OfType<EdmProperty>()
-                .Select(p => new KeyValuePair<string, Node>(p.Name, new Node((alias == null ? "" : alias + ".") + Quote(p.Name)))).ToList());
+                .Select(p => new KeyValuePair<string, Node>(p.Name, new Node(Quote(p.Name)))).ToList());
 
         string NewAlias() => "\"T" + (++aliasCount) + "\"";
 
@@ -383,8 +390,11 @@ namespace EntityFramework.Firebird
                         return name;
                     }
                     return Literal(c.Value, c.ResultType);
-                case DbNullExpression n: return dml ? "NULL" : "CAST(NULL AS " + StoreType(n.ResultType) + ")";
-                case DbParameterReferenceExpression p: return "CAST(@" + p.ParameterName + " AS " + StoreType(p.ResultType) + ")";
+                case DbNullExpression _: return "NULL"; // untyped: Firebird takes the type from the context (a typed DATE/TIMESTAMP null breaks UNION ALL)
+                case DbParameterReferenceExpression p:
+                    // Typed: Firebird cannot infer "? IS NULL"; a decimal with no facets keeps 6 places.
+                    var type = Kind(p.ResultType) == PrimitiveTypeKind.Decimal && FbProviderManifest.Facet(p.ResultType, "Scale") == null ? "DECIMAL(18, 6)" : StoreType(p.ResultType);
+                    return "CAST(@" + p.ParameterName + " AS " + type + ")";
                 case DbPropertyExpression _:
                 case DbVariableReferenceExpression _:
                     {
@@ -432,7 +442,14 @@ namespace EntityFramework.Firebird
                 case DbFunctionExpression f: return Function(f);
                 case DbIsEmptyExpression i: return "(NOT EXISTS (" + Sql(R(i.Argument)) + "))";
                 case DbElementExpression el: return "(" + Sql(R(el.Argument)) + ")";
-                case DbInExpression i: return "(" + E(i.Item) + " IN (" + string.Join(", ", i.List.Select(E)) + "))";
+                case DbInExpression i:
+                    {
+                        // Firebird takes at most 1500 values in one IN list.
+                        var item = E(i.Item);
+                        var values = i.List.Select(E).ToList();
+                        var lists = Enumerable.Range(0, (values.Count + 1499) / 1500).Select(n => item + " IN (" + string.Join(", ", values.Skip(n * 1500).Take(1500)) + ")");
+                        return "(" + string.Join(" OR ", lists) + ")";
+                    }
                 default: throw new NotSupportedException("Firebird stand-in provider: expression " + e.ExpressionKind);
             }
         }
