@@ -1,8 +1,5 @@
 using Consumer.Common;
 using Consumer.ServiceAbstractions.Services.All;
-using R;
-using R.Dados.Estruturas.Cardapios;
-using R.Repositorios;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Entities;
 using System;
