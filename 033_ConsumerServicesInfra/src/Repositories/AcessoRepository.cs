@@ -6,7 +6,7 @@ using Consumer.ServiceAbstractions.Repositories.Acesso;
 
 using FirebirdSql.Data.FirebirdClient;
 
-using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
+using CALVONO.Common.Data.EF.Patterns.V2;
 using CALVONO.Consumer.Data.Context;
 
 namespace Consumer.Services.Infra.Repositories

@@ -1,4 +1,4 @@
-using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
+using CALVONO.Common.Data.EF.Patterns.V2;
 using System;
 using System.Data.Entity;
 using System.Linq;

@@ -2,7 +2,6 @@ using Consumer.CommonObjects;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Repositories;
 using Consumer.ServiceAbstractions.Repositories.Models;
-using CALVONO.Common.Data.EF.Patterns.V2.Factory.Results;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;

@@ -1,7 +1,7 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.ServiceAbstractions.Repositories;
 using Consumer.Utils.Extensions.Logging;
-using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
+using CALVONO.Common.Data.EF.Patterns.V2;
 using System;
 using System.Data.Entity;
 using System.Linq;
