@@ -322,8 +322,7 @@ namespace CALVONO.Consumer.Data.Entities
         public virtual CREDENCIADORACARTAO CREDENCIADORACARTAO { get; set; }
         public virtual System.Collections.Generic.ICollection<SOLICPAGAMENTOFISCAL> SOLICPAGAMENTOFISCAL { get; set; }
 
-        [StringLength(1)]
-        public string CIENTEVINCULADOCNPJ { get; set; }
+        public short? CIENTEVINCULADOCNPJ { get; set; }
     }
 
     #endregion

@@ -4,6 +4,9 @@ namespace Consumer.ServiceAbstractions.Commom
     {
         Todos,
         NaoComplemento,
-        Complemento
+        Complemento,
+        SomenteFilhosInterno = NaoComplemento,
+        SomenteFilhosExterno = Complemento,
+        Item = NaoComplemento
     }
 }
