@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CALVONO.Common.Mapas;
 using Consumer.Providers.Application.Models;
 
 namespace MeldaNia.Provider.Models.Logistics;
@@ -19,44 +20,4 @@ public class GetLatitudeLongitudeResponse : Response
     public bool partial_match { get; set; }
     public List<string> types { get; set; }
     public string place_id { get; set; }
-}
-
-public class AddressComponent
-{
-    public string long_name { get; set; }
-    public string short_name { get; set; }
-    public List<string> types { get; set; }
-}
-
-public class Bounds
-{
-    public Location northeast { get; set; }
-    public Location southwest { get; set; }
-}
-
-/// <summary>
-/// Its only constructor takes arguments, so a deserializer must bind lat and lng through those
-/// parameters.
-/// </summary>
-public class Location
-{
-    public Location(double lat, double lng)
-    {
-        this.lat = lat;
-        this.lng = lng;
-    }
-
-    public double lat { get; set; }
-    public double lng { get; set; }
-}
-
-/// <summary>
-/// Location is the geocoded point; bounds and viewport are boxes that may be null.
-/// </summary>
-public class Geometry
-{
-    public Bounds bounds { get; set; }
-    public Location location { get; set; }
-    public string location_type { get; set; }
-    public Bounds viewport { get; set; }
 }
