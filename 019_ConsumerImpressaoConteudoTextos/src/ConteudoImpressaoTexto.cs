@@ -48,7 +48,7 @@ namespace Consumer.ImpressaoConteudo.Textos
             }
 
             // Split pelas quebras originais do texto
-            var linhasOriginais = content.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            var linhasOriginais = content.Split(new[] { "\r\n", Environment.NewLine }, StringSplitOptions.None);
 
             foreach (var linha in linhasOriginais)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Consumer.Impressao.Services.CupomModels;
 using Consumer.Resources.App.Forms;
 using Consumer.Resources;
 using CALVONO.Common.Extensions;
