@@ -12,6 +12,7 @@ using Consumer.Impressao.Services;
 using Consumer.ImpressaoConteudo.Textos;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
+using Consumer.ServiceAbstractions.Services.Configuracoes;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.ServiceAbstractions.Services.Resumos.CupomModels;
 using Consumer.ServiceAbstractions.Services.Resumos.CupomModels.Commom;
@@ -108,6 +109,20 @@ namespace Consumer.Tests.ImpressaoServices
             var linhas = Renderizar(cupom).Select(l => l.TrimEnd()).ToArray();
 
             Assert.Equal(new[] { "", "1 Pizza;", "+ Borda catupiry;", "  1 Refrigerante;", "" }, linhas);
+        }
+
+        [Fact]
+        public void CriarCupomSettings_LarguraAbaixoDaMinimaSobeParaAMinima()
+        {
+            var local = new ImpressaoLocalConfig { MaquinaID = "M1", ColunasImpressao = 40 };
+            var factory = Fake.Criar<IServiceFactory>(_ => Fake.Criar<IConfiguracaoService>(m => m == "RetornarConfigImpressao"
+                ? new SingleResponse<ImpressaoConfig>(new ImpressaoConfig { ResumirTotalItens = true })
+                : (object)new SingleResponse<ImpressaoLocalConfig>(local)));
+
+            var settings = ImpressaoServiceFactory.CriarCupomSettings(factory, "M1");
+
+            Assert.Equal(CupomInfos.LarguraMinima, settings.Largura);
+            Assert.Equal(2, settings.MaxColunasTabela);
         }
     }
 }
