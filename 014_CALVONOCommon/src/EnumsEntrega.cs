@@ -66,11 +66,11 @@ namespace CALVONO.Common
         ConsumirNoLocal = 3,
 
         // Nomes que os callers usam.
-        Entrega = 4,
+        Entrega = DeliveryEntregarNoEndereco,
         Entregador = 5,
         Moto = 6,
         NaoDefinido = 0,
-        Retirar = 7
+        Retirar = RetirarNoLocal
     }
 
     /***********************
