@@ -17,7 +17,6 @@ using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
 using Consumer.Services.Pedido;
 
 using Consumer.Services.Config;
-using static CALVONO.Consumer.Data.Entities.CERTIFICADOS;
 using static CALVONO.Common.ParametrosEnum;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Fiscal.Info.Modelos;

@@ -3,6 +3,7 @@ using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
 using CALVONO.Consumer.Data.Entities;
+using EntityFramework.Firebird;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace CALVONO.Consumer.Data.Context
@@ -31,7 +32,10 @@ namespace CALVONO.Consumer.Data.Context
 
         private static DbConnection CriarConexao(string connectionString, string providerName)
         {
-            var conexao = DbProviderFactories.GetFactory(providerName).CreateConnection();
+            var fabrica = providerName == FbProviderServices.ProviderInvariantName
+                ? FirebirdClientFactory.Instance
+                : DbProviderFactories.GetFactory(providerName);
+            var conexao = fabrica.CreateConnection();
             conexao.ConnectionString = connectionString;
             return conexao;
         }

@@ -1,7 +1,6 @@
 using CALVONO.Consumer.Data.Entities;
 using TS.Componente.Fiscal;
 using TS.Componente.Fiscal.NFCe;
-using RecomposicaoEnviarNotaTS = CALVONO.Consumer.Data.Models.Responses.RecomposicaoEnviarNotaTS;
 using NFEng = MelvoLix.NFe;
 using NFCeEng = MelvoLix.NFCe;
 using Consumer.CommonObjects.Logging;
