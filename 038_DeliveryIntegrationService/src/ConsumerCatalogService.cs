@@ -275,7 +275,7 @@ namespace DeliveryIntegration.Service
 			return result.ToList();
 		}
 
-		public PRODUTODETALHESCOMPLEMENTO AdicionarProdutoDetalheComplemento(PRODUTODETALHESCOMPLEMENTO complemento)
+		public PRODUTODETALHECOMPLEMENTO AdicionarProdutoDetalheComplemento(PRODUTODETALHECOMPLEMENTO complemento)
 		{
 			// A complement is identified by the pair of product detail and complement detail.
 			// Adding the same pair again updates the existing row.
@@ -294,7 +294,7 @@ namespace DeliveryIntegration.Service
 				return EditarProdutoDetalheComplemento(complemento);
 			}
 		}
-		public PRODUTODETALHESCOMPLEMENTO EditarProdutoDetalheComplemento(PRODUTODETALHESCOMPLEMENTO complemento)
+		public PRODUTODETALHECOMPLEMENTO EditarProdutoDetalheComplemento(PRODUTODETALHECOMPLEMENTO complemento)
 		{
 			return _produtoDetalheComplementoRepositorio.AddOrUpdate(complemento);
 		}
@@ -304,12 +304,12 @@ namespace DeliveryIntegration.Service
 			var complemento = _produtoDetalheComplementoRepositorio.Delete(id);
 			return complemento.Result;
 		}
-		public IList<PRODUTODETALHESCOMPLEMENTO> ListarProdutoDetalheComplemento()
+		public IList<PRODUTODETALHECOMPLEMENTO> ListarProdutoDetalheComplemento()
 		{
 			var result = _produtoDetalheComplementoRepositorio.SelectAll();
 			return result.ToList();
 		}
-		public IList<PRODUTODETALHESCOMPLEMENTO> ListarProdutoDetalheComplementoPeloCodigoProdutoDetalhe(int codigoProdutoDetalhe)
+		public IList<PRODUTODETALHECOMPLEMENTO> ListarProdutoDetalheComplementoPeloCodigoProdutoDetalhe(int codigoProdutoDetalhe)
 		{
 			var result = _produtoDetalheComplementoRepositorio.SearchAll(pdc => pdc.CODIGOPRODUTODETALHE.Equals(codigoProdutoDetalhe));
 			return result.ToList();

@@ -15,7 +15,8 @@ public class COMBOITEMOPCAO
 
     public int CODIGOPRODUTODETALHE { get; set; }
 
-    public int? CODIGOGUID { get; set; }
+    [StringLength(36)]
+    public string CODIGOGUID { get; set; }
 
     public decimal? PRECONOCOMBO { get; set; }
 

@@ -359,13 +359,13 @@ namespace CALVONO.Consumer.Data.Entities
         {
             // Initialised because the collection is NotMapped: Entity Framework never fills it, so
             // it would otherwise stay null.
-            PRODUTODETALHECOMPLEMENTO = new System.Collections.Generic.List<PRODUTODETALHESCOMPLEMENTO>();
+            PRODUTODETALHECOMPLEMENTO = new System.Collections.Generic.List<PRODUTODETALHECOMPLEMENTO>();
         }
 
         [System.ComponentModel.DataAnnotations.Key]
         public int CODIGO { get; set; }
         /// <summary>
-        /// Plain string with no length limit here, while PRODUTODETALHESCOMPLEMENTO caps its GUID
+        /// Plain string with no length limit here, while PRODUTODETALHECOMPLEMENTO caps its GUID
         /// at 36 characters.
         /// </summary>
         public string CODIGOGUID { get; set; }
@@ -383,7 +383,7 @@ namespace CALVONO.Consumer.Data.Entities
         /// never persisted by Entity Framework.
         /// </summary>
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        public System.Collections.Generic.ICollection<PRODUTODETALHESCOMPLEMENTO> PRODUTODETALHECOMPLEMENTO { get; set; }
+        public System.Collections.Generic.ICollection<PRODUTODETALHECOMPLEMENTO> PRODUTODETALHECOMPLEMENTO { get; set; }
         public decimal? PRECOCUSTO { get; set; }
         public decimal PRECOVENDA { get; set; }
         public decimal? ESTOQUEATUAL { get; set; }
@@ -431,41 +431,6 @@ namespace CALVONO.Consumer.Data.Entities
         public virtual ICollection<PRODUTODETALHECOMPLEMENTO> PRODUTODETALHECOMPLEMENTOS_ProdVinculados { get; set; }
 
         public virtual ICollection<PRODUTODETALHECOMPLEMENTO> PRODUTODETALHECOMPLEMENTOS_ComplVinculados { get; set; }
-    }
-
-    #endregion
-
-    #region PRODUTODETALHECOMPLEMENTO
-
-    /// <summary>
-    /// Class name (with an S) differs from the table name; the Table attribute keeps the mapping on
-    /// the table.
-    /// </summary>
-    [System.ComponentModel.DataAnnotations.Schema.Table("PRODUTODETALHECOMPLEMENTO")]
-    public class PRODUTODETALHESCOMPLEMENTO
-    {
-        public PRODUTODETALHESCOMPLEMENTO()
-        {
-        }
-
-        [System.ComponentModel.DataAnnotations.Key]
-        public int CODIGO { get; set; }
-        public int CODIGOPRODUTODETALHE { get; set; }
-        /// <summary>
-        /// Code of the detail used as a complement to CODIGOPRODUTODETALHE.
-        /// </summary>
-        public int CODIGOPRODUTODETALHECOMPLEMENTO { get; set; }
-        [System.ComponentModel.DataAnnotations.StringLength(36)]
-        public string CODIGOGUID { get; set; }
-
-        /// <summary>
-        /// Both navigations are NotMapped, so only the two int codes are persisted and the objects
-        /// must be resolved manually.
-        /// </summary>
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        public virtual PRODUTODETALHE PRODUTODETALHE { get; set; }
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        public virtual PRODUTODETALHE PRODUTODETALHECOMPLEMENTO { get; set; }
     }
 
     #endregion

@@ -15,7 +15,8 @@ public class PRODUTODETALHECOMPLEMENTO
 
     public int CODIGOPRODUTODETALHECOMPLEMENTO { get; set; }
 
-    public int? CODIGOGUID { get; set; }
+    [StringLength(36)]
+    public string CODIGOGUID { get; set; }
 
     [ForeignKey("CODIGOPRODUTODETALHE")]
     public virtual PRODUTODETALHE PRODUTODETALHE { get; set; }

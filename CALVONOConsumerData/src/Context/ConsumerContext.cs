@@ -51,8 +51,6 @@ namespace CALVONO.Consumer.Data.Context
         internal static void ConfigurarModelo(DbModelBuilder modelBuilder)
         {
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
-            // PRODUTODETALHESCOMPLEMENTO é a mesma tabela que PRODUTODETALHECOMPLEMENTO.
-            modelBuilder.Ignore<PRODUTODETALHESCOMPLEMENTO>();
             // ETIQUETASCOMPLEMENTOS e ETIQUETASOBSERVACOES são as tabelas de ligação das categorias.
             modelBuilder.Ignore<ETIQUETASCOMPLEMENTOS>();
             modelBuilder.Ignore<ETIQUETASOBSERVACOES>();

@@ -66,7 +66,7 @@ namespace DeliveryIntegration.Data.Repositories
         public ProdutoTamanhoRepositorio(ConsumerContext context) : base(context) { }
     }
 
-    public class ProdutoDetalheComplementoRepositorio : BaseRepositorio<PRODUTODETALHESCOMPLEMENTO>, IProdutoDetalheComplementoRepositorio
+    public class ProdutoDetalheComplementoRepositorio : BaseRepositorio<PRODUTODETALHECOMPLEMENTO>, IProdutoDetalheComplementoRepositorio
     {
         public ProdutoDetalheComplementoRepositorio(ConsumerContext context) : base(context) { }
     }

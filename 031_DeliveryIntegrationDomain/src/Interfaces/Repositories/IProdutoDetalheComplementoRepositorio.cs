@@ -2,7 +2,7 @@ using DeliveryIntegration.Domain.Entities;
 
 namespace DeliveryIntegration.Domain.Interfaces.Repositories
 {
-    public interface IProdutoDetalheComplementoRepositorio : IBaseRepositorio<PRODUTODETALHESCOMPLEMENTO>
+    public interface IProdutoDetalheComplementoRepositorio : IBaseRepositorio<PRODUTODETALHECOMPLEMENTO>
     {
     }
 }

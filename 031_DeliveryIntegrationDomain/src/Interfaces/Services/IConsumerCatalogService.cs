@@ -49,14 +49,14 @@ namespace DeliveryIntegration.Domain.Interfaces.Services
         PRODUTOTAMANHO EditarProdutoTamanho(PRODUTOTAMANHO tamanhoTipo);
         bool ExcluirProdutoTamanho(int id);
 
-        IList<PRODUTODETALHESCOMPLEMENTO> ListarProdutoDetalheComplemento();
+        IList<PRODUTODETALHECOMPLEMENTO> ListarProdutoDetalheComplemento();
         /// <summary>
         /// Unlike the other by-key lookups this one returns a list, since one product detail can
         /// have many complements.
         /// </summary>
-        IList<PRODUTODETALHESCOMPLEMENTO> ListarProdutoDetalheComplementoPeloCodigoProdutoDetalhe(int id);
-        PRODUTODETALHESCOMPLEMENTO AdicionarProdutoDetalheComplemento(PRODUTODETALHESCOMPLEMENTO tamanhoTipo);
-        PRODUTODETALHESCOMPLEMENTO EditarProdutoDetalheComplemento(PRODUTODETALHESCOMPLEMENTO tamanhoTipo);
+        IList<PRODUTODETALHECOMPLEMENTO> ListarProdutoDetalheComplementoPeloCodigoProdutoDetalhe(int id);
+        PRODUTODETALHECOMPLEMENTO AdicionarProdutoDetalheComplemento(PRODUTODETALHECOMPLEMENTO tamanhoTipo);
+        PRODUTODETALHECOMPLEMENTO EditarProdutoDetalheComplemento(PRODUTODETALHECOMPLEMENTO tamanhoTipo);
         bool ExcluirProdutoDetalheComplemento(int id);
 
         IList<COMBOITEM> ListarComboItem();
