@@ -3,6 +3,7 @@ using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Linq;
 using CALVONO.Consumer.Data.Entities;
+using EntityFramework.Firebird;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace CALVONO.Consumer.Data.Context
@@ -31,7 +32,10 @@ namespace CALVONO.Consumer.Data.Context
 
         private static DbConnection CriarConexao(string connectionString, string providerName)
         {
-            var conexao = DbProviderFactories.GetFactory(providerName).CreateConnection();
+            var fabrica = providerName == FbProviderServices.ProviderInvariantName
+                ? FirebirdClientFactory.Instance
+                : DbProviderFactories.GetFactory(providerName);
+            var conexao = fabrica.CreateConnection();
             conexao.ConnectionString = connectionString;
             return conexao;
         }
@@ -47,8 +51,6 @@ namespace CALVONO.Consumer.Data.Context
         internal static void ConfigurarModelo(DbModelBuilder modelBuilder)
         {
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
-            // PRODUTODETALHESCOMPLEMENTO é a mesma tabela que PRODUTODETALHECOMPLEMENTO.
-            modelBuilder.Ignore<PRODUTODETALHESCOMPLEMENTO>();
             // ETIQUETASCOMPLEMENTOS e ETIQUETASOBSERVACOES são as tabelas de ligação das categorias.
             modelBuilder.Ignore<ETIQUETASCOMPLEMENTOS>();
             modelBuilder.Ignore<ETIQUETASOBSERVACOES>();
