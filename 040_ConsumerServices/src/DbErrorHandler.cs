@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Funcoes;
 using Consumer.Db.Firebird.Exceptions;
 using Consumer.Resources;
 using FirebirdSql.Data.FirebirdClient;

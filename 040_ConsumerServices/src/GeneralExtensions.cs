@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Responses;
-using CALVONO.Common.Extensions.ValidatorExtension;
 using CALVONO.Gestor.Dto;
 
 namespace Consumer.Services

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Consumer.ServiceAbstractions.Services.Assinatura.AssinaturaModels;
 using CALVONO.Common;
 
 namespace Consumer.Services.Assinatura

@@ -1,5 +1,4 @@
 using System;
-using Consumer.ServiceAbstractions.Services.Assinatura.AssinaturaModels;
 
 namespace Consumer.Services.Assinatura
 {

@@ -1,5 +1,4 @@
 using Consumer.CommonObjects.Logging;
-using Consumer.Providers.Application.Jwt;
 using Consumer.ServiceAbstractions.Services.Auth.AuthModels;
 using Consumer.Utils.Extensions.Logging;
 using Newtonsoft.Json;

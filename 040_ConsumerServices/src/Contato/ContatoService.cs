@@ -3,7 +3,6 @@ using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using Consumer.Services.TaxaEntrega.Models;
-using Consumer.Services.TaxaEntrega.Services;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Services.AreaEntrega;
 using CALVONO.Common.Services.Endereco;

@@ -1,5 +1,3 @@
-using Consumer.CommonObjects.Exceptions;
-using Consumer.CommonObjects.Extensions;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using CALVONO.Common.Extensions;
@@ -9,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using Consumer.CommonObjects.Constants;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Logging;
 

@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Helpers;
 using Consumer.ServiceAbstractions.Services.Promocoes.FidelidadeModels;
 
 namespace Consumer.Services.Fidelidade

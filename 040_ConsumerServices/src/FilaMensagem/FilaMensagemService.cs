@@ -13,8 +13,6 @@ using CALVONO.Consumer.Data.Entities;
 using CALVONO.Consumer.Data.Enum;
 using Consumer.Resources.Services;
 using System.Data.Entity;
-using Consumer.ServiceAbstractions.Httpp;
-using Consumer.Services.Geral.PapelSistemaBusiness;
 
 namespace Consumer.Services.FilaMensagem
 {

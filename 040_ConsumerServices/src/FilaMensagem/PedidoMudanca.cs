@@ -1,5 +1,4 @@
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.Services.Geral.PapelSistemaBusiness;
 using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.FilaMensagem

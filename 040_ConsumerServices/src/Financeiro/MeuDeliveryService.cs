@@ -5,10 +5,8 @@ using System.Linq;
 using System.Linq.Expressions;
 using Consumer.ServiceAbstractions.Services.Financas.MeuDelivery;
 using Consumer.ServiceAbstractions.Services.Financas;
-using Consumer.ServiceAbstractions.Context;
 using Consumer.ServiceAbstractions;
 using FirebirdSql.Data.FirebirdClient;
-using static CALVONO.Common.CommonHelper;
 using static CALVONO.Common.EnumHelper;
 using static CALVONO.Common.Helper;
 

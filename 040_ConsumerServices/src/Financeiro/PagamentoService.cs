@@ -15,22 +15,12 @@ using Consumer.Services.Financeiro;
 using System.Data.Entity.Infrastructure;
 using System.Transactions;
 using Consumer.ServiceAbstractions.Services.Financas;
-using Consumer.CommonObjects.Log;
-using Consumer.Services.Financas.PayGo;
-using Consumer.Services.Financeiro.Sat;
-using Consumer.ServiceAbstractions.Services.Financas.TerminalPOS;
 using TimeoutException = System.TimeoutException;
 using Consumer.Db.Firebird;
 using Consumer.Resources.Services;
 using CALVONO.Consumer.Data.Context;
 using System.Data.Common;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.ServiceAbstractions.Services.Financas.Caixas;
-using Consumer.Services.NFCe;
-using Consumer.ServiceAbstractions.Services.Financas.Fidelidade.Claimer;
-using Consumer.Services.Financas.PrivateLabel;
-using Consumer.Services.ExportadorNotas;
-using Consumer.CommonObjects.Extensions;
 
 
 namespace Consumer.Services.Financeiro

@@ -1,8 +1,6 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
-using Consumer.Services.Utils.Extensions;
-using Consumer.Utils.Extensions.Linq;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;

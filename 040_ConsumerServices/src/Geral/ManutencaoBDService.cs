@@ -1,26 +1,17 @@
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Cenarios;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Common.Backups;
-using Consumer.Db.Base;
-using Consumer.Services.Constants;
-using Consumer.Services.Exceptions;
-using Consumer.Services.Validate;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Validate.Geral;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Resources;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.IO;
-using ApiClient.Abstractions.CloudDrives;
-using Consumer.Services.Integracoes.GoogleDrive;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Geral.ManutencaoBDModels;
 

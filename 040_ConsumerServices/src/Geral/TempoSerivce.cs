@@ -1,6 +1,5 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Services.TerceirosOnline;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;

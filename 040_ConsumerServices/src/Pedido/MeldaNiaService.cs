@@ -4,10 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.CommonObjects.Applications;
 using System.Runtime.CompilerServices;
 using System.Data.Entity;
-using Consumer.CommonObjects.Services.DependencyInjection;
 
 namespace Consumer.Services.Pedido
 {

@@ -5,18 +5,11 @@ using System.Data.Entity;
 using System.Linq;
 using System.Net.Http;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Helpers;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.WhiteLabel;
 using Consumer.Resources.Services;
-using Consumer.Services.Configuracoes;
-using Consumer.Services.ImpressaoPedido.Acoes;
-using Consumer.Services.ImpressaoPedido.Model;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Utils.Whitelabel;
-using Consumer.Utils.Whitelabel.Para;
 using Newtonsoft.Json;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
@@ -24,7 +17,6 @@ using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using MeldaNia.Application.Model.Response;
 
 namespace Consumer.Services.Pedido
 {

@@ -2,7 +2,6 @@ using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using Consumer.CommonObjects.Enums;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels;

@@ -1,23 +1,16 @@
 using CALVONO.Common;
-using CALVONO.Localization.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVONO.Consumer.Data.Entities;
-using Consumer.Services.Base;
 using Consumer.Services.Estoque;
 using Consumer.CommonObjects.Responses;
 using System.Data.Entity;
-using CALVONO.Entitys;
-using Consumer.Server.Services.GlobalData;
 using System.Configuration;
-using Consumer.Services.Produtos;
-using Consumer.Services.Pedido.Json;
 using System.Data.Entity.Core.Objects;
 using System.Numerics;
 using Consumer.CommonObjects;
 using Consumer.Resources.Services;
-using Consumer.Services.Pedido.Comparers;
 
 namespace Consumer.Services.Pedido
 {

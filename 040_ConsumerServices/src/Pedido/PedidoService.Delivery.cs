@@ -1,6 +1,5 @@
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Services.Geral.PedidoModels;
 using Consumer.Services.Config;
 using Consumer.Services.FilaMensagem;
 using Consumer.Utils.Extensions.Logging;

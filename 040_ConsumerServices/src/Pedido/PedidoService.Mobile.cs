@@ -1,5 +1,4 @@
 using Consumer.Services.V20;
-using Consumer.Utils.Extensions.String;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common.Extensions;
 using System;

@@ -1,14 +1,12 @@
 using System;
 using System.Linq;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
-using Consumer.Utils.Extensions.String;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common.Extensions;
 using System.Collections.Generic;
 using System.Data.Entity;
 using Consumer.Services.FilaMensagem;
 using Consumer.Services.V20;
-using CALVONO.Common.Utils;
 using Consumer.CommonObjects.Responses;
 using Consumer.Core.Json;
 using Consumer.Utils.Extensions.Logging;

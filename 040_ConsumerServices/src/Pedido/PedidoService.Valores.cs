@@ -12,13 +12,7 @@ using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Services.Config;
-using Consumer.Services.Experimental;
-using Consumer.Services.AppComanda;
 using Consumer.CommonObjects.Logging;
-using Consumer.Services.PersonalCenter;
-using Consumer.Services.Pedido.CommonObjects.Settings;
-using Consumer.Services.PersonalCenter.Models;
-using Consumer.Services.Multipagamentos.CommonObject;
 using Consumer.Services.Fiscal;
 
 namespace Consumer.Services.Pedido

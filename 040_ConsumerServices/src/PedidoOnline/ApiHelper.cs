@@ -1,8 +1,5 @@
-using CALVONO.Base;
 using CALVONO.Gestor.ApiServices.Api;
-using CALVONO.Importadores.Base;
 using MeldaNia.ApiServices.Api;
-using Consumer.Common.Versoes;
 using MeldaNia.Provider;
 
 namespace Consumer.Services.PedidoOnline

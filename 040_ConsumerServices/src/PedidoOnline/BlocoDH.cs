@@ -1,14 +1,5 @@
 using Consumer.CommonObjects.Logging;
 using DeliveryIntegration.Service;
-using DeliveryIntegration.Service.Displays;
-using DeliveryIntegration.Service.Dispositivos;
-using DeliveryIntegration.Service.Escalas;
-using DeliveryIntegration.Service.Fidelidades;
-using DeliveryIntegration.Service.Impressoes;
-using DeliveryIntegration.Service.Itens;
-using DeliveryIntegration.Service.Maquinas;
-using DeliveryIntegration.Service.Merchants;
-using DeliveryIntegration.Service.Pedidos;
 
 namespace Consumer.Services.PedidoOnline
 {

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Consumer.CommonObjects.Exceptions;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using DeliveryIntegration.Domain;
 using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Enumerators;
-using DeliveryIntegration.Domain.Extensions;
 using DeliveryIntegration.Domain.Interfaces;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;

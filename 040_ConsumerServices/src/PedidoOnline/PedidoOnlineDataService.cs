@@ -13,7 +13,6 @@ using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;
 using PedidoModel = DeliveryIntegration.Domain.Models.PedidoModel;
 using MdPedidoDto = MeldaNia.Dto.MdPedidoDto;
-using ApicaCodigosRetorno = Consumer.CommonObjects.CodigosRetorno;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 

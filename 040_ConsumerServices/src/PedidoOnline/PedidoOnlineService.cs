@@ -1,4 +1,3 @@
-using Catalogs.CrossCutting.Service.Models.V3;
 using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
@@ -27,10 +26,8 @@ using Consumer.Services.PedidoOnline.Modelos;
 using Consumer.ServiceAbstractions.Services.Promocoes;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.ServiceAbstractions.Services.IfoodPedido.IfoodModels;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Services.PedidosOnline;
-using Consumer.ServiceAbstractions.Services.Pedido.PedidoModel;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.Resources.Services;
 using Consumer.Utils.Extensions.Logging;

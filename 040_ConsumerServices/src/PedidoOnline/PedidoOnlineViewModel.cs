@@ -3,7 +3,6 @@ using MeldaNia.Provider;
 using Newtonsoft.Json;
 using System;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
-using static DeliveryIntegration.Infra.CrossCutting.ExtensionMethods.DateTimeExtensions;
 using static DeliveryIntegration.Infra.CrossCutting.ExtensionMethods.ConvertExtensions;
 
 namespace Consumer.Services.PedidoOnline

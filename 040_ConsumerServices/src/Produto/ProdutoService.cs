@@ -1,14 +1,11 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
-using Consumer.Services.Validadores;
 using FirebirdSql.Data.FirebirdClient;
 using CALVONO.Common;
 using CALVONO.Common.Data;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Itens.Produto;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Utils;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using System;
@@ -17,8 +14,6 @@ using System.Data;
 using System.Data.Entity;
 using System.Linq;
 using System.Text;
-using dsu = CALVONO.Common.Utils.SinalUtils;
-using Consumer.Common.Locales;
 
 namespace Consumer.Services.Produto
 {

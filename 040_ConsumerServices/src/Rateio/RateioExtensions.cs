@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Cenarios;
 using System;
 
 namespace Consumer.Services.Rateio

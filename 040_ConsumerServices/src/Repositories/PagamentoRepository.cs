@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Constants;
 using CALVONO.Common.EF.Patterns;
 using CALVONO.Consumer.Data.Entities;
 using System.Collections.Generic;

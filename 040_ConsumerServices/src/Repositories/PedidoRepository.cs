@@ -1,5 +1,3 @@
-using Consumer.CommonObjects.Constants;
-using Consumer.CommonObjects.Extensions;
 using CALVONO.Common.EF.Patterns;
 using CALVONO.Consumer.Data.Entities;
 using System.Data.Entity;

@@ -1,4 +1,3 @@
-using Consumer.CommonObjects.Constants;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Pedido;

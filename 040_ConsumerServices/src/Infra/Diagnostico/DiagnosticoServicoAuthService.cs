@@ -1,8 +1,4 @@
-using Consumer.Auth.Provider;
-using Consumer.Auth.Provider.Models.Auth;
 using Consumer.Services.Auth;
-using CALVONO.Common.Extensions.ConcatenacaoExtensions;
-using CALVONO.Common.Extensions.ExceptionExtensions;
 using System;
 using System.Net;
 using System.Threading.Tasks;

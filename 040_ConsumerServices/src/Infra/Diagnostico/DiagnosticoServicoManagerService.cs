@@ -1,6 +1,3 @@
-using Consumer.Services.PedidoOnline.ApiHelper;
-using CALVONO.Common.Extensions.ConcatenacaoExtensions;
-using CALVONO.Common.Extensions.ExceptionExtensions;
 using System;
 using System.Net;
 using System.Threading.Tasks;

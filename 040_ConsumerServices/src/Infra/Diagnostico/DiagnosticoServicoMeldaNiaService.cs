@@ -1,8 +1,6 @@
 using Consumer.Services.PedidoOnline;
 using MeldaNia.Provider;
 using MeldaNia.Provider.Models.Polling;
-using CALVONO.Common.Extensions.ConcatenacaoExtensions;
-using CALVONO.Common.Extensions.ExceptionExtensions;
 using System;
 using System.Net;
 using System.Threading.Tasks;

@@ -1,9 +1,6 @@
 using System.IO;
 
 using Consumer.Common;
-using Consumer.Common.Files;
-using Consumer.Common.Files.Images;
-using Consumer.Services.PedidoOnline.Models;
 using Consumer.Utils.Extensions.Logging;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.CustomApi;

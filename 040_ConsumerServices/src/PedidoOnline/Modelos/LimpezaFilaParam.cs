@@ -1,5 +1,4 @@
 using Consumer.ServiceAbstractions.Services.All;
-using Consumer.ServiceAbstractions.Services.Components;
 using System.Collections.Generic;
 
 namespace Consumer.Services.PedidoOnline.Modelos

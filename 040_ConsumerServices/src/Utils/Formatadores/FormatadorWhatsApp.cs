@@ -1,10 +1,7 @@
 using System;
-using Consumer.Utils.Extensions.Guids;
 using System.Linq;
 using System.Text;
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Services.ServiceAbstractionsAll;
-using Consumer.Common.Idiomas.Extensions;
 using System.Collections.Generic;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;

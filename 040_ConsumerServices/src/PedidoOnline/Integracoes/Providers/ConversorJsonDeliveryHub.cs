@@ -1,7 +1,6 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.Resources.Services;
 using Consumer.Utils.Extensions.Logging;
-using DeliveryIntegration.Service.Ifood.Request;
 using Newtonsoft.Json;
 using System;
 using System.Data;

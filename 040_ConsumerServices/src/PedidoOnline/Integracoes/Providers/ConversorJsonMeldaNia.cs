@@ -2,7 +2,6 @@ using Consumer.CommonObjects.Logging;
 using Consumer.Resources.Services;
 using Consumer.Utils.Extensions.Logging;
 using MeldaNia.Dto;
-using MeldaNia.Provider.Enums;
 using Newtonsoft.Json;
 using CALVONO.Common.Extensions;
 using System;

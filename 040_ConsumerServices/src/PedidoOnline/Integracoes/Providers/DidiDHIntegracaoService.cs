@@ -3,23 +3,17 @@ using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Didi;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Common.Idiomas;
-using Consumer.Resources.Properties;
 using Consumer.ServiceAbstractions.Services.All;
-using Consumer.ServiceAbstractions.Services.Components;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using CALVONO.Common.Logging;
 using CALVONO.Common.Extensions;
 using Consumer.Resources.Services;
-using Consumer.Common.Versoes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using static DeliveryIntegration.Domain.Models.Didi.DidiConfig;
 using System.Security.Cryptography.X509Certificates;
-using DeliveryIntegration.Service.Ifood.Request;
 
 #pragma warning disable 612, 618
 namespace Consumer.Services.PedidoOnline.Integracoes.Providers

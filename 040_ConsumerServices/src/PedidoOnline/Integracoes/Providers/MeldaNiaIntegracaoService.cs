@@ -9,8 +9,6 @@ using Consumer.Services.Financeiro;
 using Consumer.Services.V20;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Utils.Json;
-using Consumer.V11.Data;
 using MeldaNia.Common;
 using MeldaNia.Dto;
 using MeldaNia.Provider;
