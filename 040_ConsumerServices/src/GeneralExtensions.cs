@@ -1,4 +1,5 @@
 using Consumer.CommonObjects.Responses;
+using static CALVONO.Common.Extensions.ValidatorExtension;
 using CALVONO.Gestor.Dto;
 
 namespace Consumer.Services

@@ -1,4 +1,5 @@
 using Consumer.CommonObjects.Logging;
+using Consumer.Providers.Application.Jwt;
 using Consumer.ServiceAbstractions.Services.Auth.AuthModels;
 using Consumer.Utils.Extensions.Logging;
 using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+using Consumer.Services.Infra.Diagnostico;
 using System.Threading.Tasks;
 
 namespace Consumer.Services.Config

@@ -18,6 +18,7 @@ using System.Data.Entity;
 using System.Collections.Generic;
 using System.Security.Policy;
 using TS.Componente.Fiscal;
+using static CALVONO.Common.Helper;
 using Consumer.Services.FilaMensagem;
 namespace Consumer.Services.Pedido
 {

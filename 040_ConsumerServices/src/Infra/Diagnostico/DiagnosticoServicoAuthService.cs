@@ -1,6 +1,11 @@
+using Consumer.Auth.Provider;
+using Consumer.Auth.Provider.Models.Auth;
+using Consumer.Services.Config;
 using Consumer.Services.Auth;
 using System;
 using System.Net;
+using static CALVONO.Common.Extensions.ConcatenacaoExtensions;
+using static CALVONO.Common.Extensions.ExceptionExtensions;
 using System.Threading.Tasks;
 
 namespace Consumer.Services.Infra.Diagnostico

@@ -1,3 +1,7 @@
+using Consumer.Services.Config;
+using static Consumer.Services.PedidoOnline.ApiHelper;
+using static CALVONO.Common.Extensions.ConcatenacaoExtensions;
+using static CALVONO.Common.Extensions.ExceptionExtensions;
 using System;
 using System.Net;
 using System.Threading.Tasks;

@@ -1,6 +1,9 @@
+using Consumer.Services.Config;
 using Consumer.Services.PedidoOnline;
 using MeldaNia.Provider;
 using MeldaNia.Provider.Models.Polling;
+using static CALVONO.Common.Extensions.ConcatenacaoExtensions;
+using static CALVONO.Common.Extensions.ExceptionExtensions;
 using System;
 using System.Net;
 using System.Threading.Tasks;

@@ -1,3 +1,4 @@
+using Consumer.Services.Config;
 using System;
 using System.Net;
 
