@@ -14,6 +14,11 @@ namespace MelvoLix
         PontoVirgula,
 
         [Description(",")]
-        Virgula
+        Virgula,
+        [Description("\t")]
+        TABULACAO,
+        [Description("\n")]
+        Linha
+
     }
 }

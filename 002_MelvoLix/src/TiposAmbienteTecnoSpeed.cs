@@ -13,6 +13,11 @@ namespace MelvoLix
 
         SatCFeControlID = 3,
 
-        SatMFeTanca = 4
+        SatMFeTanca = 4,
+
+        Controlware = SatCFeControlID,
+
+        Tanca = SatMFeTanca
+
     }
 }

@@ -7,6 +7,8 @@ namespace MelvoLix
     {
         ConteudoBinarioPdf = 0,
 
-        UrlDownloadPdf = 1
+        UrlDownloadPdf = 1,
+        Base64 = ConteudoBinarioPdf
+
     }
 }

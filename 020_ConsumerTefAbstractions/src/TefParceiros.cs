@@ -9,8 +9,11 @@ namespace Consumer.TefAbstractions
     {
         [Description("Pay&Go")] PayGo = 1,
 
-        [Description("Elgin")] Elgin = 2
+        [Description("Elgin")] Elgin = 2,
+
+        [Description("PDV")] Pdv = 3
     }
+
 
     /// <summary>
     /// This list is offered to the user, and PayGo is left out of it.

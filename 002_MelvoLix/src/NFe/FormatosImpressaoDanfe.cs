@@ -16,5 +16,7 @@ namespace MelvoLix.NFe
         NFCe = 4,
 
         NFCeMensagemEletronica = 5,
+        Retrato = NormalRetrato,
+
     }
 }

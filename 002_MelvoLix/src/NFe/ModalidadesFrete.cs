@@ -15,6 +15,8 @@ namespace MelvoLix.NFe
 
         ProprioPorContaDestinatario = 4,
 
-        SemOcorrenciaTransporte = 9
+        SemOcorrenciaTransporte = 9,
+        SemTransporte = SemOcorrenciaTransporte
+
     }
 }

@@ -195,7 +195,16 @@ namespace CALVONO.Common.Extensions
         }
 
         /// <summary>
+        /// Verifica se a string tem conteúdo (não é nula nem vazia).
+        /// </summary>
+        public static bool IsNotNullOrEmpty(this string self)
+        {
+            return !string.IsNullOrEmpty(self);
+        }
+
+        /// <summary>
         /// Verifica se uma string está dentro de uma lista informada.
+
         /// </summary>
         /// <param name="self">Texto que será pesquisado.</param>
         /// <param name="list">Lista com as opcoes a serem verificadas.</param>

@@ -36,6 +36,19 @@ namespace CALVONO.Common.Fiscal
         /// Texto de mensagem complementar de informação ao contribuinte para exibir na DANFE.
         /// </summary>
         public static string NFeInfoComplementar { get { return "OBSERVACAO TESTE DA DANFE CONTRIBUINTE " + " " + "OBSERVACAO TESTE DA DANFE CONTRIBUINTE"; } }
+
+        /// <summary>
+        /// Códigos do leiaute da NF-e usados como valores iniciais da nota.
+        /// </summary>
+        public static short IdDestinatario_OperacaoInterna { get { return 1; } }
+        public static short TipoEmissao_1Normal { get { return 1; } }
+        public static short FinalidadeNFe_Normal { get { return 1; } }
+        public static short IndFinalNormal { get { return 0; } }
+        public static short IndPresenca_Presencial { get { return 1; } }
+        public static short IndIntermed_OperacaoSemIntermediador { get { return 0; } }
+        public static short ProcEmi_AplicativodoContribuinte { get { return 0; } }
+        public static short TipoAmbiente_Homologacao { get { return 2; } }
+        public static short IndIEDestinatario_ContribuinteICM { get { return 1; } }
     }
     
 }

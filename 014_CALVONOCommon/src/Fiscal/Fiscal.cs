@@ -46,7 +46,12 @@ namespace CALVONO.Common.Fiscal
         CNPJ = Cnpj,
         Estrangeiro = IdentificacaoEstrangeira,
         NaoInformado = Nenhum,
-        Nenhum_2 = Nenhum
+        Nenhum_2 = Nenhum,
+        CPFNaoInformado = Nenhum,
+        Desconhecido = Nenhum,
+        INDEFINIDO = Nenhum,
+        IdEstrangeiro = IdentificacaoEstrangeira,
+        Internacional = IdentificacaoEstrangeira
     }
 
     public enum RegimesTributarios : short
@@ -59,7 +64,8 @@ namespace CALVONO.Common.Fiscal
         simplesnacional_excessodesublimite = SimplesNacionalExcessoSublimiteReceitaBruta,
         SimplesNacionalEExcessoDeSublimite = SimplesNacionalExcessoSublimiteReceitaBruta,
         normal = RegimeNormal,
-        MEI = Mei
+        MEI = Mei,
+        LUCROREAL = RegimeNormal
     }
 
     /// <summary>
@@ -85,7 +91,34 @@ namespace CALVONO.Common.Fiscal
         [Description("CFC-e")]
         CFCe = 5,
 
-        CFeSat = CFeSAT
+        /// <summary>
+        /// Cancellation of a CF-e S@T; counts as SAT in VerificarSat.
+        /// </summary>
+        CFeSatCancelamento = 6,
+
+        CFeSat = CFeSAT,
+        [Description("NF-e")]
+        NFE = NFe,
+        [Description("NF-e")]
+        NotaFiscalEletronica = NFe,
+        [Description("NF-e")]
+        NFeNFCe = NFe,
+        [Description("NFC-e")]
+        NFCE = NFCe,
+        [Description("NFC-e")]
+        Nfce = NFCe,
+        [Description("NFC-e")]
+        NotaFiscalEletronicaConsumidor = NFCe,
+        [Description("CF-e S@T")]
+        SAT = CFeSAT,
+        [Description("CF-e S@T")]
+        Sat = CFeSAT,
+        [Description("CF-e S@T")]
+        SatCFe = CFeSAT,
+        [Description("MF-e S@T")]
+        MFe = MFeSAT,
+        [Description("MF-e S@T")]
+        SatHibrido = MFeSAT
     }
 
     /// <summary>
@@ -106,7 +139,10 @@ namespace CALVONO.Common.Fiscal
         ProducaoRestrita = 3,
 
         [Description("Produção (treinamento)")]
-        ProducaoTreinamento = 4
+        ProducaoTreinamento = 4,
+
+        [Description("Desenvolvimento/Testes")]
+        NaoDefinido = Desenvolvimento
     }
 
     /// <summary>
@@ -130,7 +166,17 @@ namespace CALVONO.Common.Fiscal
         NaoIntegrado = 2
     }
 
+    /// <summary>
+    /// tpIntegra of a payment, under the names the note generator uses.
+    /// </summary>
+    public enum TpIntegraPagamento : short
+    {
+        Integrado = TiposIntegracaoPagamentoNF.Integrado,
+        PagamentoLoja = TiposIntegracaoPagamentoNF.NaoIntegrado
+    }
+
     public enum BandeirasOperadora : short
+
     {
         [Description("Outros")]
         Outros = 99,
@@ -157,6 +203,17 @@ namespace CALVONO.Common.Fiscal
         Resolver = 4,
 
         [Description("REENV")]
-        Reenviar = 5
+        Reenviar = 5,
+
+        [Description("ENV")]
+        EmitirNota = Enviar,
+        [Description("CAN")]
+        CancelarNota = Cancelar,
+        [Description("REENV")]
+        ReenviarNota = Reenviar,
+        [Description("RES")]
+        ResolverNota = Resolver,
+        [Description("RES")]
+        ResolverCupom = Resolver
     }
 }

@@ -15,6 +15,13 @@ namespace CALVONO.Common.Fiscal
         Indefinida = 8888,
         Transmitida = 4,
         NaoEnviada = 5,
-        Contingencia = ContingenciaOffline
+        Inutilizada = 6,
+        Outra = 7,
+        CanceladaForaPrazo = 8,
+        Contingencia = ContingenciaOffline,
+        EmitidaContingencia = ContingenciaOffline,
+        SemRetorno = Indefinida,
+        Autorizado = Autorizada,
+        CANCELADA = Cancelada
     }
 }

@@ -11,6 +11,10 @@ namespace Consumer.Services.Financeiro
         Pos = 0,
 
         [Description("TEF")]
-        Tef = 1
+        Tef = 1,
+
+        [Description("Dinheiro")]
+        Dinheiro = 2
+
     }
 }

@@ -139,7 +139,8 @@ namespace Consumer.Services.Fiscal
 
 			try
 			{
-				var response = this.RemoverItemPedidoFiscal(codigoPedido);
+				IExecutionResponse response = this.RemoverItemPedidoFiscal(codigoPedido);
+
 				if (!response.Success)
 				{
 					throw new ResponseException(response);

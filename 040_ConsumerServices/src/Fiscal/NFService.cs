@@ -17,7 +17,6 @@ using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
 using Consumer.Services.Pedido;
 
 using Consumer.Services.Config;
-using static CALVONO.Consumer.Data.Entities.CERTIFICADOS;
 using static CALVONO.Common.ParametrosEnum;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Fiscal.Info.Modelos;
@@ -209,7 +208,7 @@ namespace Consumer.Services.Fiscal
                 // The document number must pass EhValido with at least two characters and the
                 // document type must be set; otherwise nothing else is filled and the model only
                 // carries the presence indicator.
-                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(minLentgh: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
+                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(quantidadeMinima: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
                 {
                     response = new SingleResponse<DadosDestinatarioResp>(true, "Número ou tipo de documento do destinatário inválido!") { Model = respNfce };
                 }
@@ -595,7 +594,7 @@ namespace Consumer.Services.Fiscal
                 .Include(nameof(PEDIDOS.CONTATOS))
                    .FirstOrDefault(r => r.CODIGO == codPedido);
 
-                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(minLentgh: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
+                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(quantidadeMinima: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
                 {
                     throw new ResponseException("Número ou tipo de documento do destinatário inválido!");
                 }

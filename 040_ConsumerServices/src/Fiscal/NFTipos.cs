@@ -8,6 +8,8 @@ namespace Consumer.Services.Fiscal
         Terceiros = 0,
         Venda = 1,
         ReclassificacaoSaida = 2,
-        ReclassificacaoEntrada = 3
+        ReclassificacaoEntrada = 3,
+        Pedido = Venda
+
     }
 }

@@ -8,6 +8,7 @@ using CALVONO.Common;
 using CALVONO.Common.EF.Patterns;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
+using CALVONO.Common.Fiscal;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -142,7 +143,7 @@ namespace Consumer.Services.Fiscal
                     // ObterPermissaoEmitir relies on this.
                     nfReclas.PossuiNotaEmitida = true;
 
-                    var ultimaNota = notasEmitidas.Where(r => r.CODIGOSITUACAO == (short)SituacoesNFE.NotaAutorizada).LastOrDefault();
+                    var ultimaNota = notasEmitidas.Where(r => r.CODIGOSITUACAO == (short)SituacoesNFCe.Autorizada).LastOrDefault();
 
                     if (ultimaNota != null)
                     {

@@ -180,7 +180,7 @@ namespace Consumer.Services.Tef
             catch (Exception e)
             {
                 // Unlike the other methods, this one also logs the error before wrapping it.
-                Logger?.WriteError(e);
+                Logger?.WriteException(e);
                 response = new SingleResponse<TefAdquirenteItemDto>(e);
             }
             

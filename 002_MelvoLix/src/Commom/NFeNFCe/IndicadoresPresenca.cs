@@ -52,5 +52,12 @@ namespace MelvoLix.Commom.NFeNFCe
         /// </summary>
         [Description("9=Operação não presencial, outros")]
         OperacaoNaoPresencialOutros = 9,
+
+        [Description("1=Operação presencial")]
+        Presencial = OperacaoPresencial,
+
+        [Description("4=NFC-e em operação com entrega a domicílio")]
+        OperadoDomicilio = NFCeOperacaoEntregaDomicilio,
     }
+
 }

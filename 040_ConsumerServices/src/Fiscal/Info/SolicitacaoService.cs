@@ -37,6 +37,13 @@ namespace Consumer.Services.Fiscal.Info
         public long? CodNFe { get; set; }
     }
 
+    /// <summary>
+    /// Filter of PesquisarAsync: FiltroSolicitacaoNFInfo or FiltroSolicitacaoPedido.
+    /// </summary>
+    public interface IFiltroSolicitacao
+    {
+    }
+
     public class FiltroSolicitacaoNFInfo : IFiltroSolicitacao
     {
         public long CodNFInfo { get; set; }
@@ -311,7 +318,8 @@ namespace Consumer.Services.Fiscal.Info
         /// <param name="codigoStatus"></param>
         /// <param name="codSolicitacao"></param>
         /// <param name="mensagemOriginal"></param>
-        public IExecutionResponse AtualizarEnvio(long codSolicitacao, short? codigoStatus, string mensagemOriginal, long? codNFCe, long? codNFe)
+        public IExecutionResponse AtualizarEnvio(long codSolicitacao, short? codigoStatus = null, string mensagemOriginal = null, long? codNFCe = null, long? codNFe = null)
+
         {
             IExecutionResponse response;
 

@@ -20,7 +20,6 @@ using System.Linq;
 using Consumer.Utils.Extensions;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using static Consumer.Services.Geral.DbService;
 using MelvoLix;
 using MelvoLix.NFCe;
 
@@ -61,7 +60,8 @@ namespace Consumer.Services.Fiscal.NFCe
       modeloDocumentoFiscal = (ModelosDocumentoFiscal)configNfce.MODELODOCUMENTOFISCAL;
 
       emiteNFViaComponente = configNfce.EMITENFVIACOMPONENTE == 1;
-      srvNeverStop = new NeverStop(configNfce.RecuperarCaminhoServidor());
+      srvNeverStop = new NeverStop(DbSetConfigNfceExtensions.RecuperarCaminhoServidor(configNfce));
+
       parametrosComponenteTS = new ParametrosComponenteTS(Logger, Db);
     }
 

@@ -11,6 +11,7 @@ using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
+using CALVONO.Consumer.Data.Enum;
 using System;
 using System.Data.Entity;
 using System.Linq;

@@ -1,7 +1,6 @@
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Services.Geral;
-using Consumer.Services.TEF;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Entities;

@@ -104,7 +104,7 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex);
+                Logger?.WriteException(ex);
                 // Other errors are logged in full, but the caller sees only the innermost message
                 // with a prefix.
                 errorMessage = $"Erro ao importar: {ex.GetInnerMostExceptionMessage()}";

@@ -1,7 +1,6 @@
 using CALVONO.Consumer.Data.Entities;
 using TS.Componente.Fiscal;
 using TS.Componente.Fiscal.NFCe;
-using RecomposicaoEnviarNotaTS = CALVONO.Consumer.Data.Models.Responses.RecomposicaoEnviarNotaTS;
 using NFEng = MelvoLix.NFe;
 using NFCeEng = MelvoLix.NFCe;
 using Consumer.CommonObjects.Logging;
@@ -26,7 +25,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Consumer.Providers.Application;
-using Consumer.Services.TEF.AbecsPayGate;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 

@@ -47,7 +47,7 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro ao consultar solicitação offline: " + ex.GetInnerMostExceptionMessage());
             }
 
@@ -65,7 +65,7 @@ namespace Consumer.Services.Fiscal.NFCe
                 }
                 catch (Exception ex)
                 {
-                    Logger?.WriteError(ex, LogTypes.General);
+                    Logger?.WriteException(ex);
                 }
             }
                        
@@ -97,7 +97,7 @@ namespace Consumer.Services.Fiscal.NFCe
             catch (Exception ex)
             {
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro ao consultar solicitação online: " + ex.GetInnerMostExceptionMessage());
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
             }
 
             // Unlike the offline query, this records history whenever a model exists, even if its
@@ -114,7 +114,7 @@ namespace Consumer.Services.Fiscal.NFCe
                 }
                 catch (Exception ex)
                 {
-                    Logger?.WriteError(ex, LogTypes.General);
+                    Logger?.WriteException(ex);
                 }
             }
 
@@ -147,12 +147,12 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (ResponseException ex)
             {
-                Logger?.WriteError(ex, LogTypes.Response);
+                Logger?.WriteException(ex);
                 retorno = new SingleResponse<string>(false, ex.Message);
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 retorno = new SingleResponse<string>(false, "Não foi possível resolver: " + ex.GetInnerMostExceptionMessage());
             }
             return retorno;
@@ -309,7 +309,7 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 response = new ExecutionResponse(ex);
             }
             // If the request cannot be loaded or has no note data, processing stops here, before
@@ -445,17 +445,17 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (ResponseException ex)
             {
-                Logger?.WriteError(ex, LogTypes.Response);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, ex.Message);
             }
             catch (System.Threading.Tasks.TaskCanceledException ex)
             {
-                Logger?.WriteError(ex, LogTypes.TaskCanceled);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro na consulta da nota: " + ex.GetInnerMostExceptionMessage());
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro ao consultar a nota: " + ex.GetInnerMostExceptionMessage());
             }
 

@@ -40,11 +40,12 @@ namespace Consumer.Services.Fiscal.NFCe
 			// Situacao is empty. An unrecognised text falls back to the enum's default value.
 			if (!string.IsNullOrEmpty(dadosNF.Situacao))
 			{
-				situacao = dadosNF.Situacao.VerificarSituacao().GetValueOrDefault();
+				situacao = CupomFiscalHelper.VerificarSituacao(dadosNF.Situacao).GetValueOrDefault();
 			}
 			else
 			{
-				situacao = dadosNF.CodStat.ToInt16().VerificarAutorizacao("", modeloDocumentoFiscal);
+				situacao = CupomFiscalHelper.VerificarAutorizacao(dadosNF.CodStat.ToInt16(), "", modeloDocumentoFiscal);
+
 			}
 
 			try

@@ -124,7 +124,7 @@ namespace Consumer.Services.Fiscal.NFe
                         situacao = CupomFiscalHelper
                             .VerificarAutorizacao(
                                 consultaitem.CodStat.ToInt16(),
-                                "");
+                                "", ModelosDocumentoFiscal.NFe);
                     }
                     // The match uses only series and number, so the first row with the same pair
                     // is updated.

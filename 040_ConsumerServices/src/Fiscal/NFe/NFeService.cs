@@ -183,7 +183,7 @@ namespace Consumer.Services.Fiscal.NFe
                 SituacoesNFCe situacao = CupomFiscalHelper
                     .VerificarAutorizacao(
                         retorno.CodigoStatus.ToInt16(),
-                        retorno.Mensagem);
+                        retorno.Mensagem, ModelosDocumentoFiscal.NFe);
 
                 // The component may return no access key. A substitute key is then built by
                 // joining the issuer CNPJ, the number and the series. For example, CNPJ
@@ -431,7 +431,7 @@ namespace Consumer.Services.Fiscal.NFe
                         codsolic.Value,
                         respostatratamentoenvio.Model.CodigoStatus,
                         respostatratamentoenvio.Model.MensagemOriginal,
-                        codigoNotaFiscal: codigonfe);
+                        codNFe: codigonfe);
                 }
             }
             catch (ResponseException resEx)
@@ -464,7 +464,7 @@ namespace Consumer.Services.Fiscal.NFe
                     // Stores the raw reply text, because no parsed status is available on this
                     // path.
                     respostaatualizacao = srvSolicitacao.AtualizarEnvio(
-                        codsolic.Value, mensagemOriginal: respostaenvio.Model, codigoNotaFiscal: codigonfe);
+                        codsolic.Value, mensagemOriginal: respostaenvio.Model, codNFe: codigonfe);
                     if (!respostaatualizacao.Success)
                         Logger?.WriteResponse(respostaatualizacao);
                 }
@@ -573,7 +573,8 @@ namespace Consumer.Services.Fiscal.NFe
                     throw new ResponseException(respostaconsulta);
                 // The reply is split on "|" and its values are matched to the requested fields in
                 // the order given in Campos.
-                response = new RetornoConsultaNFParser(Logger)
+                response = new RetornoConsultaNFParser(Logger, ModelosDocumentoFiscal.NFe)
+
                     .Parse(respostaconsulta.Model, dados.Campos.ToArray(), "|");
                 // The raw reply is logged only when it could not be parsed.
                 if (!response.Success)
@@ -682,7 +683,7 @@ namespace Consumer.Services.Fiscal.NFe
             SituacoesNFCe situacao = CupomFiscalHelper
                 .VerificarAutorizacao(
                     retorno.CodigoStatus.ToInt16(),
-                    retorno.Mensagem);
+                    retorno.Mensagem, ModelosDocumentoFiscal.NFe);
 
             if ((int)situacao != nota.CODIGOSITUACAO)
             {
@@ -805,7 +806,7 @@ namespace Consumer.Services.Fiscal.NFe
             SituacoesNFCe situacao = CupomFiscalHelper
                 .VerificarAutorizacao(
                     retorno.CodigoStatus.ToInt16(),
-                    retorno.Mensagem);
+                    retorno.Mensagem, ModelosDocumentoFiscal.NFe);
 
             if (situacao == SituacoesNFCe.Cancelada || situacao == SituacoesNFCe.CanceladaForaPrazo)
             {

@@ -4,6 +4,7 @@ using System.Text;
 
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Common;
+using CALVONO.Common.Extensions;
 
 using MelvoLix.Commom;
 

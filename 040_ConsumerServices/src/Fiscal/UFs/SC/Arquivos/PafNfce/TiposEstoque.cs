@@ -7,5 +7,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
     {
         EstoqueTotal = 0,
         EstoqueParcial = 1,
+        Todos = EstoqueTotal,
+
     }
 }
