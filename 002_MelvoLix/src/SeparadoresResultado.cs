@@ -19,6 +19,5 @@ namespace MelvoLix
         TABULACAO,
         [Description("\n")]
         Linha
-
     }
 }

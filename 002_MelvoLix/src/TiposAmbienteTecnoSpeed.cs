@@ -18,6 +18,5 @@ namespace MelvoLix
         Controlware = SatCFeControlID,
 
         Tanca = SatMFeTanca
-
     }
 }

@@ -9,6 +9,5 @@ namespace MelvoLix
 
         UrlDownloadPdf = 1,
         Base64 = ConteudoBinarioPdf
-
     }
 }

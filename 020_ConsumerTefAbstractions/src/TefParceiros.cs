@@ -14,7 +14,6 @@ namespace Consumer.TefAbstractions
         [Description("PDV")] Pdv = 3
     }
 
-
     /// <summary>
     /// This list is offered to the user, and PayGo is left out of it.
     /// </summary>

@@ -17,6 +17,5 @@ namespace MelvoLix.NFe
 
         NFCeMensagemEletronica = 5,
         Retrato = NormalRetrato,
-
     }
 }

@@ -17,6 +17,5 @@ namespace MelvoLix.NFe
 
         SemOcorrenciaTransporte = 9,
         SemTransporte = SemOcorrenciaTransporte
-
     }
 }

@@ -204,7 +204,6 @@ namespace CALVONO.Common.Extensions
 
         /// <summary>
         /// Verifica se uma string está dentro de uma lista informada.
-
         /// </summary>
         /// <param name="self">Texto que será pesquisado.</param>
         /// <param name="list">Lista com as opcoes a serem verificadas.</param>

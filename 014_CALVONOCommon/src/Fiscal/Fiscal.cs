@@ -176,7 +176,6 @@ namespace CALVONO.Common.Fiscal
     }
 
     public enum BandeirasOperadora : short
-
     {
         [Description("Outros")]
         Outros = 99,

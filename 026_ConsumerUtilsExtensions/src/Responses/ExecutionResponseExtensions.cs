@@ -107,11 +107,13 @@ namespace Consumer.Utils.Extensions.Responses
 
         /// <summary>
         /// A null response is ignored; only an explicit failure throws, carrying the response.
+        /// Returns true when nothing was thrown.
         /// </summary>
-        public static void ThrowWhenFalse(this IExecutionResponse self)
+        public static bool ThrowWhenFalse(this IExecutionResponse self)
         {
             if (self != null && self.Success == false)
                 throw new ResponseException(self);
+            return true;
         }
 
     }

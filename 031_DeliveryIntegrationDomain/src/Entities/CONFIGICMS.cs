@@ -99,7 +99,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public virtual ICollection<PRODUTOS> PRODUTOS { get; set; }
 
-        public short? ICMSDESONDIMINUIVALORNF { get; set; }
+        public short ICMSDESONDIMINUIVALORNF { get; set; }
 
         public decimal? PERCICMSDESON { get; set; }
     }

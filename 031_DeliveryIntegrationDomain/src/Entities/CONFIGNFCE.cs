@@ -90,7 +90,7 @@ namespace CALVONO.Consumer.Data.Entities
         public string EMITENFAUTOMATICO { get; set; }
 
         [StringLength(1)]
-        public string EMITENFVIACOMPONENTE { get; set; }
+        public short EMITENFVIACOMPONENTE { get; set; }
 
         public short? FORMACALCICMSDESON { get; set; }
 

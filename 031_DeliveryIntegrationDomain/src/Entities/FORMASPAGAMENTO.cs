@@ -39,7 +39,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public short? SISTEMA { get; set; }
 
-        public int? CODIGOCREDENCIADORACARTAO { get; set; }
+        public short? CODIGOCREDENCIADORACARTAO { get; set; }
 
         public virtual ICollection<FORMAPAGAMENTOPRAZO> FORMAPAGAMENTOPRAZO { get; set; }
     }

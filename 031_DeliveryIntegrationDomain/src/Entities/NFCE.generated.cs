@@ -60,7 +60,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public short? CODIGOESTACAO { get; set; }
 
-        public int? CODNFINFO { get; set; }
+        public long? CODNFINFO { get; set; }
 
         public string NUMEROPROTOCOLO { get; set; }
     }

@@ -22,7 +22,7 @@ namespace CALVONO.Consumer.Data.Entities
         [Required]
         public System.DateTime DATAHORAEMISSAO { get; set; }
         [Required]
-        public int CODIGOPEDIDO { get; set; }
+        public int? CODIGOPEDIDO { get; set; }
         [Required]
         public short CODIGOSITUACAO { get; set; }
         [Required]
@@ -61,7 +61,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public short? CODIGOESTACAO { get; set; }
 
-        public int? CODNFINFO { get; set; }
+        public long? CODNFINFO { get; set; }
 
         public string NUMEROPROTOCOLO { get; set; }
 

@@ -18,7 +18,7 @@ public class NFINFO
     }
 
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
     public int? CODPEDIDO { get; set; }
 
@@ -26,7 +26,7 @@ public class NFINFO
 
     public int? CODPRODUTONFRECLAS { get; set; }
 
-    public decimal? A02_VERSAO { get; set; }
+    public string A02_VERSAO { get; set; }
 
     public short B02_CUF { get; set; }
 
@@ -42,7 +42,7 @@ public class NFINFO
 
     public short B11_TPNF { get; set; }
 
-    public string B12_CMUNFG { get; set; }
+    public int B12_CMUNFG { get; set; }
 
     public short B24_TPAMB { get; set; }
 
@@ -56,7 +56,7 @@ public class NFINFO
 
     public short B26_PROCEMI { get; set; }
 
-    public decimal? B27_VERPROC { get; set; }
+    public string B27_VERPROC { get; set; }
 
     public byte C21_CRT { get; set; }
 
@@ -76,7 +76,7 @@ public class NFINFO
 
     public decimal? W06_VST { get; set; }
 
-    public decimal? W07_VPROD { get; set; }
+    public decimal W07_VPROD { get; set; }
 
     public decimal? W08_VFRETE { get; set; }
 
@@ -98,7 +98,7 @@ public class NFINFO
 
     public decimal? W16A_VTOTTRIB { get; set; }
 
-    public decimal? W16_VNF { get; set; }
+    public decimal W16_VNF { get; set; }
 
     public string Z02_INFADFISCO { get; set; }
 

@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFINFODEST
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
     public int? CODCONTATO { get; set; }
 
@@ -29,7 +29,7 @@ public class NFINFODEST
 
     public string E09_XBAIRRO { get; set; }
 
-    public string E10_CMUN { get; set; }
+    public int? E10_CMUN { get; set; }
 
     public string E11_XMUN { get; set; }
 

@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFINFOINTERMED
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
     public string YB02_CNPJ { get; set; }
 

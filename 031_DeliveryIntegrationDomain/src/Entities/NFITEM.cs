@@ -9,27 +9,27 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFITEM
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
-    public int CODNFINFO { get; set; }
+    public long CODNFINFO { get; set; }
 
-    public int? CODPRDUTODETALHE { get; set; }
+    public int CODPRDUTODETALHE { get; set; }
 
     public short H02_NITEM { get; set; }
 
     public string I02_CPROD { get; set; }
 
-    public string I08_CFOP { get; set; }
+    public int? I08_CFOP { get; set; }
 
-    public decimal? I10_QCOM { get; set; }
+    public decimal I10_QCOM { get; set; }
 
-    public decimal? I10A_VUNCOM { get; set; }
+    public decimal I10A_VUNCOM { get; set; }
 
-    public decimal? I11_VPROD { get; set; }
+    public decimal I11_VPROD { get; set; }
 
-    public decimal? I14_QTRIB { get; set; }
+    public decimal I14_QTRIB { get; set; }
 
-    public decimal? I14A_VUNTRIB { get; set; }
+    public decimal I14A_VUNTRIB { get; set; }
 
     public decimal? I17_VDESC { get; set; }
 

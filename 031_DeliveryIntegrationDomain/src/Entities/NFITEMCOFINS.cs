@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFITEMCOFINS
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
     public string S06_CST { get; set; }
 

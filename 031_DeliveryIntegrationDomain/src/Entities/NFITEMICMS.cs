@@ -9,13 +9,13 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFITEMICMS
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
     public short N11_ORIG { get; set; }
 
     public string N12_CST { get; set; }
 
-    public short? N13_MODBC { get; set; }
+    public short N13_MODBC { get; set; }
 
     public decimal? N14_PREDBC { get; set; }
 

@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFITEMPIS
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
     public string Q06_CST { get; set; }
 

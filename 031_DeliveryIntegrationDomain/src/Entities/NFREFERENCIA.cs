@@ -9,9 +9,9 @@ namespace CALVONO.Consumer.Data.Entities;
 public class NFREFERENCIA
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
-    public int CODNFINFO { get; set; }
+    public long CODNFINFO { get; set; }
 
     public string BA02_REFNFE { get; set; }
 

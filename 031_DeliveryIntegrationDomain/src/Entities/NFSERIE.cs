@@ -13,9 +13,9 @@ public class NFSERIE
 
     public short CODIGOESTACAO { get; set; }
 
-    public string MODELODOCUMENTOFISCAL { get; set; }
+    public short MODELODOCUMENTOFISCAL { get; set; }
 
-    public int SERIE { get; set; }
+    public short SERIE { get; set; }
 
     public int NUMERO { get; set; }
 

@@ -60,7 +60,7 @@ namespace CALVONO.Consumer.Data.Entities
         /// </summary>
         public Nullable<decimal> VALORTROCO { get; set; }
 
-        public int? CODIGOCREDENCIADORACARTAO { get; set; }
+        public short? CODIGOCREDENCIADORACARTAO { get; set; }
 
         public short? CODIGOESTACAO { get; set; }
 

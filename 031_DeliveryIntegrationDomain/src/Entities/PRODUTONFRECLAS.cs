@@ -11,9 +11,9 @@ public class PRODUTONFRECLAS
     [Key]
     public int CODIGO { get; set; }
 
-    public DateTime? INICIOEM { get; set; }
+    public DateTime INICIOEM { get; set; }
 
-    public DateTime? TERMINOEM { get; set; }
+    public DateTime TERMINOEM { get; set; }
 
     public DateTime DATAINSERT { get; set; }
 }

@@ -9,9 +9,9 @@ namespace CALVONO.Consumer.Data.Entities;
 public class SOLICNFINFO
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
-    public int? CODNFINFO { get; set; }
+    public long? CODNFINFO { get; set; }
 
     public long? CODNFCE { get; set; }
 
@@ -23,7 +23,7 @@ public class SOLICNFINFO
 
     public int? CODIGOSTATUS { get; set; }
 
-    public DateTime? MENSAGEM { get; set; }
+    public string MENSAGEM { get; set; }
 
     public short? NROTENTATIVA { get; set; }
 

@@ -9,11 +9,11 @@ namespace CALVONO.Consumer.Data.Entities;
 public class SOLICNFINFOHIST
 {
     [Key]
-    public int CODIGO { get; set; }
+    public long CODIGO { get; set; }
 
-    public int CODSOLICNFINFO { get; set; }
+    public long CODSOLICNFINFO { get; set; }
 
-    public DateTime? MENSAGEM { get; set; }
+    public string MENSAGEM { get; set; }
 
     public DateTime INSERIDOEM { get; set; }
 }

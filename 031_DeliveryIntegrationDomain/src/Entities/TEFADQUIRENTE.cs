@@ -25,6 +25,6 @@ namespace CALVONO.Consumer.Data.Entities
 
         public string CNPJ { get; set; }
 
-        public int? CODCREDENCIADORACARTAO { get; set; }
+        public short? CODCREDENCIADORACARTAO { get; set; }
     }
 }

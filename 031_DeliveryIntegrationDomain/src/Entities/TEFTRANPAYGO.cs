@@ -83,6 +83,6 @@ namespace CALVONO.Consumer.Data.Entities
 
         public int? CODIGOADQUIRENTE { get; set; }
 
-        public string CODIGOPARCEIRO { get; set; }
+        public short? CODIGOPARCEIRO { get; set; }
     }
 }

@@ -15,6 +15,5 @@ namespace Consumer.Services.Financeiro
 
         [Description("Dinheiro")]
         Dinheiro = 2
-
     }
 }

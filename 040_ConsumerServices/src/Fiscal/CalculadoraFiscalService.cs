@@ -140,7 +140,6 @@ namespace Consumer.Services.Fiscal
 			try
 			{
 				IExecutionResponse response = this.RemoverItemPedidoFiscal(codigoPedido);
-
 				if (!response.Success)
 				{
 					throw new ResponseException(response);

@@ -552,7 +552,7 @@ namespace Consumer.Services.Fiscal
 
             // The technical-responsible group is added only when the issuer's state requires it,
             // and is skipped in production when the state requires it only in homologation.
-            UFResponsavelTecnico dadosUF = ResponsavelTecnicoService.VerificarObrigatoriedadeResponsavel(config.UF);
+            UFResponsavelTecnico dadosUF = TS.Componente.Fiscal.ResponsavelTecnicoService.VerificarObrigatoriedadeResponsavel(config.UF);
 
             if (dadosUF == null || !dadosUF.RequerGrupoZD)
             {

@@ -10,6 +10,5 @@ namespace Consumer.Services.Fiscal
         ReclassificacaoSaida = 2,
         ReclassificacaoEntrada = 3,
         Pedido = Venda
-
     }
 }

@@ -623,7 +623,7 @@ namespace Consumer.Services.Fiscal
             {
                 CONTATOS cliente = Db.CONTATOS.Find(pedido.CODIGOCONTATOCLIENTE);
                 ClienteService clienteService = new ClienteService(Logger, Db);
-                Documento documento = clienteService.ObterDocumentoCliente(pedido.CODIGOCONTATOCLIENTE.Value);
+                DocumentoCliente documento = clienteService.ObterDocumentoCliente(pedido.CODIGOCONTATOCLIENTE.Value);
                 // Deve possuir pelo menos um documento
                 if (documento.TipoDocumento == TiposDocumentoDestinatario.Nenhum)
                 {

@@ -1,6 +1,7 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services;
+using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Financas.TefAdquirente;
 using Consumer.Services.Financeiro;
 using Consumer.TefAbstractions;

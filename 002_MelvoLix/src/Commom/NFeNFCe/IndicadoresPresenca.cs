@@ -59,5 +59,4 @@ namespace MelvoLix.Commom.NFeNFCe
         [Description("4=NFC-e em operação com entrega a domicílio")]
         OperadoDomicilio = NFCeOperacaoEntregaDomicilio,
     }
-
 }

@@ -319,7 +319,6 @@ namespace Consumer.Services.Fiscal.Info
         /// <param name="codSolicitacao"></param>
         /// <param name="mensagemOriginal"></param>
         public IExecutionResponse AtualizarEnvio(long codSolicitacao, short? codigoStatus = null, string mensagemOriginal = null, long? codNFCe = null, long? codNFe = null)
-
         {
             IExecutionResponse response;
 

@@ -61,7 +61,6 @@ namespace Consumer.Services.Fiscal.NFCe
 
       emiteNFViaComponente = configNfce.EMITENFVIACOMPONENTE == 1;
       srvNeverStop = new NeverStop(DbSetConfigNfceExtensions.RecuperarCaminhoServidor(configNfce));
-
       parametrosComponenteTS = new ParametrosComponenteTS(Logger, Db);
     }
 

@@ -11,7 +11,6 @@ using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Consumer.Data.Enum;
 using System;
 using System.Data.Entity;
 using System.Linq;
@@ -32,7 +31,7 @@ namespace Consumer.Services.Fiscal.NFCe
 				// Filters on the receipt's issue time unless the caller asks for the closing-date
 				// filter, which actually compares the order's DATAABERTURA; both bounds are
 				// inclusive and span whole days.
-				iQueryable = ((parametro.FiltroData != FiltrarNotasDataEnum.DataFechamento) ? iQueryable.Where((NFCE r) => r.DATAHORAEMISSAO >= dhinicio && r.DATAHORAEMISSAO <= dhtermino) : iQueryable.Where((NFCE r) => r.PEDIDOS.DATAABERTURA >= dhinicio && r.PEDIDOS.DATAABERTURA <= dhtermino));
+				iQueryable = ((parametro.FiltroData != FiltrosDataNFEmitida.AberturaPedido) ? iQueryable.Where((NFCE r) => r.DATAHORAEMISSAO >= dhinicio && r.DATAHORAEMISSAO <= dhtermino) : iQueryable.Where((NFCE r) => r.PEDIDOS.DATAABERTURA >= dhinicio && r.PEDIDOS.DATAABERTURA <= dhtermino));
 				if (!string.IsNullOrEmpty(parametro.NroDocumento))
 				{
 					// An empty or null document number applies no recipient filter, so all

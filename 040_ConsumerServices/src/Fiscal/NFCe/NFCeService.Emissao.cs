@@ -416,7 +416,7 @@ namespace Consumer.Services.Fiscal.NFCe
             if (chaveAcesso == "")
             {
                 // The key is looked up in the NFCE table by its primary key.
-                var nota = Pesquisar<NFCE>(r => r.CODIGO == codigoNota).FirstOrDefault();
+                var nota = Pesquisar(r => r.CODIGO == codigoNota).FirstOrDefault();
                 if (nota != null)
                 {
                     param.ChaveAcesso = nota.CHAVEACESSO;

@@ -45,7 +45,6 @@ namespace Consumer.Services.Fiscal.NFCe
 			else
 			{
 				situacao = CupomFiscalHelper.VerificarAutorizacao(dadosNF.CodStat.ToInt16(), "", modeloDocumentoFiscal);
-
 			}
 
 			try

@@ -574,7 +574,6 @@ namespace Consumer.Services.Fiscal.NFe
                 // The reply is split on "|" and its values are matched to the requested fields in
                 // the order given in Campos.
                 response = new RetornoConsultaNFParser(Logger, ModelosDocumentoFiscal.NFe)
-
                     .Parse(respostaconsulta.Model, dados.Campos.ToArray(), "|");
                 // The raw reply is logged only when it could not be parsed.
                 if (!response.Success)

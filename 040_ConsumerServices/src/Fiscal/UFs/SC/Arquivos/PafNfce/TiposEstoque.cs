@@ -8,6 +8,5 @@ namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
         EstoqueTotal = 0,
         EstoqueParcial = 1,
         Todos = EstoqueTotal,
-
     }
 }
