@@ -1,4 +1,5 @@
 using Consumer.CommonObjects;
+using ApiClient.Abstractions.CloudDrives;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Common.Backups;

@@ -14,7 +14,7 @@ using Consumer.Resources.Services;
 
 namespace Consumer.Services.Pedido
 {
-    public class PedidoService : ServiceContext
+    public partial class PedidoService : ServiceContext
     {        
         /// <summary>
         /// Adds the items of itensPedidoAdd to one order inside a single database transaction. The

@@ -2,6 +2,7 @@ using CALVONO.Gestor.ApiServices.Api;
 using MeldaNia.ApiServices.Api;
 using MeldaNia.Provider;
 
+using Consumer.Common.Versoes;
 namespace Consumer.Services.PedidoOnline
 {
     /// <summary>

@@ -2,6 +2,7 @@ using Consumer.CommonObjects.Logging;
 using CALVONO.Gestor.Dto;
 using System;
 using System.Threading.Tasks;
+using VersaoConsumerModel = Consumer.Common.Versoes.IVersaoConsumer;
 
 namespace Consumer.Services.PedidoOnline
 {

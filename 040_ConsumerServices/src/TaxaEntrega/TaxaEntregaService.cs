@@ -22,7 +22,7 @@ namespace Consumer.Services.TaxaEntrega
     /// Resolves a delivery fee for an address, first by postal-code rules and then by mapped
     /// polygons, and manages the postal-code rules tied to each fee.
     /// </summary>
-    public class TaxaEntregaService : ServiceContext, ITaxaEntregaService, IGeolocalizacaoService
+    public class TaxaEntregaService : ServiceContext, IGeolocalizacaoService
     {
         public TaxaEntregaService() : base()
         {

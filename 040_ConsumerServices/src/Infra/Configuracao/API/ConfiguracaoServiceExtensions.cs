@@ -1,5 +1,6 @@
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Config;
+using Consumer.Common.Idiomas;
 using CALVONO.Common;
 using System;
 using System.Collections.Generic;

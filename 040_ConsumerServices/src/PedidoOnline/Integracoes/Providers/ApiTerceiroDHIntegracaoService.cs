@@ -10,6 +10,7 @@ using Consumer.Utils.Extensions.Logging;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.CustomApi;
+using Consumer.Common.Versoes;
 using Newtonsoft.Json;
 using CALVONO.Common.Extensions;
 

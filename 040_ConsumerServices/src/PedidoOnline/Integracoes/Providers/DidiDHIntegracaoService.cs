@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Consumer.Common.Versoes;
 using static DeliveryIntegration.Domain.Models.Didi.DidiConfig;
 using System.Security.Cryptography.X509Certificates;
 
