@@ -37,7 +37,7 @@ namespace Consumer.Services.Config
             }
             catch (Exception e)
             {
-                Logger?.WriteError(e);
+                Logger?.WriteException(e);
                 return new ExecutionResponse(e, PadraoRes.ErroAoSalvar);
             }
         }

@@ -163,7 +163,7 @@ public class FidelidadeService : ServiceContext
         }
         catch (Exception e)
         {
-            Logger?.WriteError(e);
+            Logger?.WriteException(e);
             response = new SingleResponse<ValidResponse>(e, FidelidadeServiceRes.ErroVerificarItemApto);
         }
 

@@ -1,5 +1,6 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.Utils.Extensions.Logging;
 using CALVONO.Consumer.Data.Context;
 using System;
 using System.Collections.Generic;

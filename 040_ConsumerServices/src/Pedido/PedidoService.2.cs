@@ -20,7 +20,7 @@ using CALVONO.Consumer.Data.Entities;
 
 namespace Consumer.Services.Pedido
 {
-  public partial class PedidoService : ServiceContext, IPedidoService
+  public partial class PedidoService : ServiceContext
   {
     public SingleResponse<bool> VerificarEmissaoQualquerNota(int codigoPedido)
     {

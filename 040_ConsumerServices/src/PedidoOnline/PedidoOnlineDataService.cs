@@ -28,7 +28,7 @@ namespace Consumer.Services.PedidoOnline {
         public SingleResponse<int?> TentarLocalizarCliente(PedidoOnlineViewModel PedidoSelecionado) {
             try {
                 if (PedidoSelecionado == null) {
-                    return new SingleResponse<int?>(null);
+                    return new SingleResponse<int?>((int?)null);
                 }
 
                 CONTATOS cliente = null;
@@ -84,7 +84,7 @@ namespace Consumer.Services.PedidoOnline {
                     return new SingleResponse<int?>(cliente.CODIGO);
                 }
                 else {
-                    return new SingleResponse<int?>(null);
+                    return new SingleResponse<int?>((int?)null);
                 }
             } catch (Exception ex) {
                 //Grava Log

@@ -1043,7 +1043,7 @@ namespace Consumer.Services.PedidoOnline
                                 if (ok)
                                 {
                                     logPedido.Status = "Atendido";
-                                    Logger?.WriteInfo("PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", vendedor: codVendedorEntregador.ToString());
+                                    Logger?.Write(EntryStatus.Info, "PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", null, codVendedorEntregador.ToString());
 
                                     SrvFactory.CriarFilaMensagemService().InserirBotConfirmacao(novoPedido.CODIGO, pedidoFromJsonMd.CodigoGuid);
                                 }
@@ -1067,7 +1067,7 @@ namespace Consumer.Services.PedidoOnline
                                         DesfazerPedidoAndAmarracoes(db, novoPedido, pedidoMeldaNia: meldaniaPedidoDB);
 
                                         logPedido.Status = "Desfeito";
-                                        Logger?.WriteInfo("PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", vendedor: codVendedorEntregador.ToString());
+                                        Logger?.Write(EntryStatus.Info, "PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", null, codVendedorEntregador.ToString());
 
                                         atenderViewModel.Success = false;
                                         atenderViewModel.ErrorMessage = PedidoOnlineRes.ImpossivelConfirmarPedidoMeldaNiaOnLine;
