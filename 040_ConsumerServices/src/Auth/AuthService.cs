@@ -94,14 +94,14 @@ namespace Consumer.Services.Auth
             Logger?.WriteAlert(description ?? "ND");
             activeToken = null;
             IConfiguracaoTextoService configuracaoTextoService = SrvFactory.CriarConfiguracaoTextoService(null);
-            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AccessToken, string.Empty);
-            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.RefreshToken, string.Empty);
+            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthAccessToken, string.Empty);
+            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthRefreshToken, string.Empty);
             // Only a full logout or an Unauthorized response removes the saved credentials. That
             // removal is also written to the general log with the description.
             if (clearCredentials)
             {
-                configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AuthCredentialsSettings, string.Empty);
-                SrvFactory.CriarLogGeralService(null).Criar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AuthCredentialsSettings.ToString(), description);
+                configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthCredentials, string.Empty);
+                SrvFactory.CriarLogGeralService(null).Criar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthCredentials.ToString(), description);
             }
         }
 
@@ -114,7 +114,7 @@ namespace Consumer.Services.Auth
             string text = JsonConvert.SerializeObject(settings);
             string value = CryptoUtility.Encrypt(text, SENHA);
             IConfiguracaoTextoService configuracaoTextoService = SrvFactory.CriarConfiguracaoTextoService(null);
-            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AuthCredentialsSettings, value);
+            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthCredentials, value);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Consumer.Services.Auth
         /// </summary>
         private ConsumerAuthSettings ReadCredentialsInternal()
         {
-            string configurationInternal = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AuthCredentialsSettings, decriptar: true);
+            string configurationInternal = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthCredentials, decriptar: true);
             if (configurationInternal == null)
             {
                 return null;
@@ -178,8 +178,8 @@ namespace Consumer.Services.Auth
             }
 
             IConfiguracaoTextoService configuracaoTextoService = SrvFactory.CriarConfiguracaoTextoService(null);
-            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AccessToken, value);
-            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.RefreshToken, value2);
+            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthAccessToken, value);
+            configuracaoTextoService.Salvar(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthRefreshToken, value2);
         }
 
         /// <summary>
@@ -380,7 +380,7 @@ namespace Consumer.Services.Auth
         {
             try
             {
-                string configurationInternal = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.RefreshToken, decriptar: true);
+                string configurationInternal = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthRefreshToken, decriptar: true);
                 RefreshCredentialsRequest request = new RefreshCredentialsRequest(configurationInternal);
                 activeToken = await AuthByRefreshTokenInternalAsync(request);
                 return new SingleResponse<string>(activeToken);
@@ -423,13 +423,13 @@ namespace Consumer.Services.Auth
 
                 // Reading the stored token replaces the cache even when the stored value is null
                 // or expired. The next checks decide whether it is kept.
-                activeToken = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.AccessToken, decriptar: true);
+                activeToken = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthAccessToken, decriptar: true);
                 if (HasValidAuthAccessToken(activeToken))
                 {
                     return new SingleResponse<string>(activeToken);
                 }
 
-                string configurationInternal = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.RefreshToken, decriptar: true);
+                string configurationInternal = GetConfigurationInternal(Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoTextoModels.ConfiguracoesTexto.ConsumerAuthRefreshToken, decriptar: true);
                 // An expired or empty refresh token is never sent; the flow falls straight through
                 // to a credential login.
                 if (HasValidAuthRefreshToken(configurationInternal))

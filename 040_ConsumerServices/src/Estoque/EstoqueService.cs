@@ -729,7 +729,7 @@ namespace Consumer.Services.Estoque
                     ctx.SaveChanges();
 
                     // Logs the old value as supplied by the caller, not as read from the database.
-                    Logger?.WriteInfo(nameof(EstoqueService), $"Alteracao de valor de compra - Prod.Det.: {itemMovimentacao.CODIGOPRODUTODETALHE} - Mov.: {itemMovimentacao.CODIGO} - Vl. Ant.: {movEstoqueAlterada.ValorCustoAntigo} - Vl.Novo: {itemMovimentacao.VALORCOMPRA} - User: {movEstoqueAlterada.CodigoUsuario}", user: movEstoqueAlterada.CodigoUsuario.ToString());
+                    Logger?.Write(CommonObjects.EntryStatus.Info, nameof(EstoqueService), $"Alteracao de valor de compra - Prod.Det.: {itemMovimentacao.CODIGOPRODUTODETALHE} - Mov.: {itemMovimentacao.CODIGO} - Vl. Ant.: {movEstoqueAlterada.ValorCustoAntigo} - Vl.Novo: {itemMovimentacao.VALORCOMPRA} - User: {movEstoqueAlterada.CodigoUsuario}", null, movEstoqueAlterada.CodigoUsuario.ToString());
 
                     return true;
                 }

@@ -22,6 +22,11 @@ namespace Consumer.Services.PedidoOnline
         /// <summary>
         /// Erros de APIs de Terceiros (como as API do iFood) geram estes códigos no ChecarEProcessarFilaPedidosAsync<TPedido>()
         /// </summary>
-        ErroApiTerceiro = 4
+        ErroApiTerceiro = 4,
+        ErroVarias = 5,
+
+        // Nomes que os callers usam.
+        ErroIFood = ErroDeliveryHub,
+        ErroDemais = ErroApiTerceiro
     }
 }

@@ -8,5 +8,6 @@ namespace Consumer.Services.PedidoOnline
         MeldaNia = 0,
         DeliveryHub = 1,
         iFood = 2,
+        NoveNoveFood = (int)DeliveryIntegration.Domain.Enumerators.OrderOriginProvider.Didi,
     }
 }
