@@ -195,6 +195,14 @@ namespace CALVONO.Common.Extensions
         }
 
         /// <summary>
+        /// Verifica se a string tem conteúdo (não é nula nem vazia).
+        /// </summary>
+        public static bool IsNotNullOrEmpty(this string self)
+        {
+            return !string.IsNullOrEmpty(self);
+        }
+
+        /// <summary>
         /// Verifica se uma string está dentro de uma lista informada.
         /// </summary>
         /// <param name="self">Texto que será pesquisado.</param>

@@ -13,18 +13,13 @@ using CALVONO.Common.Fiscal;
 using MelvoLix.Commom.NFeNFCe;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
-using MelvoLix.Commom.CTe;
 using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels;
 using Consumer.Services.Pedido;
 
-using Consumer.Common.FiscalObjects.CFOP;
 using Consumer.Services.Config;
-using TSF.Generics;
 using static CALVONO.Common.ParametrosEnum;
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Services.Fiscal.FiscalModels.CTE;
 using Consumer.Services.Fiscal.Info.Modelos;
-using CALVONO.Common.Fiscal.CTe;
 using CALVONO.Consumer.Data.Entities;
 using System.Windows;
 
@@ -32,9 +27,6 @@ using Consumer.Services.Cliente;
 using static CALVONO.Consumer.Data.Entities.CONFIG;
 using CALVONO.Consumer.Data.Context;
 using System.Data.Entity;
-using gbs.Class.Persistencia.Entidade;
-using Consumer.Services.Sessao;
-using Consumer.Services.Pedido.Models;
 using Consumer.Utils.Extensions.Logging;
 
 namespace Consumer.Services.Fiscal
@@ -216,7 +208,7 @@ namespace Consumer.Services.Fiscal
                 // The document number must pass EhValido with at least two characters and the
                 // document type must be set; otherwise nothing else is filled and the model only
                 // carries the presence indicator.
-                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(minLentgh: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
+                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(quantidadeMinima: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
                 {
                     response = new SingleResponse<DadosDestinatarioResp>(true, "Número ou tipo de documento do destinatário inválido!") { Model = respNfce };
                 }
@@ -602,7 +594,7 @@ namespace Consumer.Services.Fiscal
                 .Include(nameof(PEDIDOS.CONTATOS))
                    .FirstOrDefault(r => r.CODIGO == codPedido);
 
-                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(minLentgh: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
+                if (!pedido.NUMERODOCUMENTODESTINATARIO.EhValido(quantidadeMinima: 2) || !pedido.TIPODOCUMENTODESTINATARIO.HasValue)
                 {
                     throw new ResponseException("Número ou tipo de documento do destinatário inválido!");
                 }

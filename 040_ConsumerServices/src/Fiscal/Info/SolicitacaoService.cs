@@ -1,6 +1,5 @@
 using System;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.IO;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Common;
@@ -36,6 +35,13 @@ namespace Consumer.Services.Fiscal.Info
         public long? CodNFCe { get; set; }
 
         public long? CodNFe { get; set; }
+    }
+
+    /// <summary>
+    /// Filter of PesquisarAsync: FiltroSolicitacaoNFInfo or FiltroSolicitacaoPedido.
+    /// </summary>
+    public interface IFiltroSolicitacao
+    {
     }
 
     public class FiltroSolicitacaoNFInfo : IFiltroSolicitacao
@@ -312,7 +318,7 @@ namespace Consumer.Services.Fiscal.Info
         /// <param name="codigoStatus"></param>
         /// <param name="codSolicitacao"></param>
         /// <param name="mensagemOriginal"></param>
-        public IExecutionResponse AtualizarEnvio(long codSolicitacao, short? codigoStatus, string mensagemOriginal, long? codNFCe, long? codNFe)
+        public IExecutionResponse AtualizarEnvio(long codSolicitacao, short? codigoStatus = null, string mensagemOriginal = null, long? codNFCe = null, long? codNFe = null)
         {
             IExecutionResponse response;
 

@@ -1,29 +1,14 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Progress;
 using Consumer.CommonObjects.Responses;
-using Consumer.Utils.Extensions.Formatters;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using FirebirdSql.Data.FirebirdClient;
 using CALVONO.Common;
-using CALVONO.Common.Abstract.Extensions;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Fiscal.CupomFiscal;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Ecommerce.Data.Context;
-using CALVONO.Ecommerce.Data.Entities;
-using CALVONO.Extensions.Methods;
-using CALVONO.Infrastructure.Consts;
-using CALVONO.Integration.Entities.ViewModels.Fiscal;
-using CALVONO.Integration.Iwthus;
-using CALVONO.Manager.Fiscal.Ibpt;
-using CALVONO.Manager.Shared.Configuration;
-using CALVONO.Services.Ecommerce.FiscalServices.NFCeSefazService;
-using CALVONO.Services.PetroEfsy.Dto;
-using CALVONO.Services.PetroEfsy.Helper;
-using CALVONO.Services.PetroEfsy.Request;
 using Consumer.Services.Extensoes;
 using System;
 using System.Collections.Generic;
@@ -119,7 +104,7 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex);
+                Logger?.WriteException(ex);
                 // Other errors are logged in full, but the caller sees only the innermost message
                 // with a prefix.
                 errorMessage = $"Erro ao importar: {ex.GetInnerMostExceptionMessage()}";

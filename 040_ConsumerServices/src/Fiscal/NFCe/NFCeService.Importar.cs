@@ -1,61 +1,38 @@
 using CALVONO.Consumer.Data.Entities;
 using TS.Componente.Fiscal;
-using TS.Componente.Fiscal.Enums;
 using TS.Componente.Fiscal.NFCe;
 using NFEng = MelvoLix.NFe;
 using NFCeEng = MelvoLix.NFCe;
-using Consumer.CommonObjects.Enums;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Progress;
 using Consumer.CommonObjects.Responses;
-using Consumer.ServiceAbstractions.Services.Fiscal.NFActionLogModels;
-using Consumer.ServiceAbstractions.Services.Fiscal.NFImportModels;
-using Consumer.Services.Caixa;
-using Consumer.Services.Estacao;
 using Consumer.Services.Fiscal.Info;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
-using CALVONO.Common.Common;
-using CALVONO.Common.Common.Core;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using TS.Componente.Fiscal.Extensions;
-using TS.Componente.Fiscal.Nota;
 using MelvoLix;
 using MelvoLix.Commom;
 using MelvoLix.NFe;
 using MelvoLix.NFCe;
 using Consumer.ServiceAbstractions.Services.Fiscal;
 using Consumer.ServiceAbstractions.Services.Fiscal.NFConfigModels;
-using Consumer.Services.Fiscal.NFCe.ChavePix;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using TS.Componente.Fiscal.Enums.NFCe;
-using MelvoLix.NFCe.NFCeSync;
-using Consumer.Common.Extensions.Strings;
-using Consumer.CommonObjects.Fiscal.Certificado;
 using Consumer.Providers.Application;
-using Consumer.Services.TEF.AbecsPayGate;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
-using Consumer.Common.Idiomas.Resources;
-using Consumer.Services.Estacao.JobsPedente;
-using Consumer.Services.Estacao.JobsPedente.Models;
-using Consumer.Services.TecnoSpeed.Certificados;
-using TS.Componente.Fiscal.Commom.Responses;
-using TS.Componente.Fiscal.Genericos;
-using MelvoLix.CFe.Generico;
-using MelvoLix.Plataforma;
 
 namespace Consumer.Services.Fiscal.NFCe
 {
 	public partial class NFCeService
 	{
+#if false // Another version of ImportarNotaOnlineAsync, on members this service does not hold; the one in NFCeService.Importar.2.cs builds and is the one used.
 		/// <summary>
 		/// Imports a sale into the platform or the local component. Before importing it checks that
 		/// the order exists, is not cancelled (status 5) and has a nonzero total, and marks the job
@@ -145,6 +122,7 @@ namespace Consumer.Services.Fiscal.NFCe
 
 			return ret;
 		}
+#endif
 
 		/// <summary>
 		/// Refreshes a stored note's situation from the platform, looking it up by access key. Any

@@ -1,24 +1,13 @@
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Constants;
 using Consumer.CommonObjects.Progress;
 using Consumer.CommonObjects.Responses;
-using Consumer.CommonObjects.Security;
 using Consumer.Core.Json;
-using Consumer.Core.Redis;
-using Consumer.Domain.Enums;
-using Consumer.Plugins.Fiscal.Xml;
-using Consumer.Plugins.PaymentHub;
 using Consumer.Services.Infra;
-using Consumer.Services.Operations;
-using Consumer.Utils.Extensions.Decimal;
 using Consumer.Utils.Extensions.Responses;
 using Newtonsoft.Json;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Extensions.DataTables;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Helper;
-using CALVONO.Common.Security;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Collections.Generic;
@@ -28,16 +17,7 @@ using System.Threading.Tasks;
 using System.Transactions;
 using MelvoLix;
 using MelvoLix.Commom;
-using MelvoLix.Core;
-using MelvoLix.Json;
 using MelvoLix.NFCe;
-using MelvoLix.NFCe.DanfeModels;
-using MelvoLix.NFCe.DanfeUtils;
-using MelvoLix.NFCe.DanfeViews;
-using MelvoLix.NFCe.Retorno;
-using MelvoLix.NFCe.Template;
-using MelvoLix.Retorno;
-using MelvoLix.MelvoLixPafmModeloECF;
 using Consumer.CommonObjects.Logging;
 using Consumer.Utils.Extensions.Logging;
 
@@ -67,7 +47,7 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro ao consultar solicitação offline: " + ex.GetInnerMostExceptionMessage());
             }
 
@@ -85,7 +65,7 @@ namespace Consumer.Services.Fiscal.NFCe
                 }
                 catch (Exception ex)
                 {
-                    Logger?.WriteError(ex, LogTypes.General);
+                    Logger?.WriteException(ex);
                 }
             }
                        
@@ -117,7 +97,7 @@ namespace Consumer.Services.Fiscal.NFCe
             catch (Exception ex)
             {
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro ao consultar solicitação online: " + ex.GetInnerMostExceptionMessage());
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
             }
 
             // Unlike the offline query, this records history whenever a model exists, even if its
@@ -134,7 +114,7 @@ namespace Consumer.Services.Fiscal.NFCe
                 }
                 catch (Exception ex)
                 {
-                    Logger?.WriteError(ex, LogTypes.General);
+                    Logger?.WriteException(ex);
                 }
             }
 
@@ -167,12 +147,12 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (ResponseException ex)
             {
-                Logger?.WriteError(ex, LogTypes.Response);
+                Logger?.WriteException(ex);
                 retorno = new SingleResponse<string>(false, ex.Message);
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 retorno = new SingleResponse<string>(false, "Não foi possível resolver: " + ex.GetInnerMostExceptionMessage());
             }
             return retorno;
@@ -329,7 +309,7 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 response = new ExecutionResponse(ex);
             }
             // If the request cannot be loaded or has no note data, processing stops here, before
@@ -465,17 +445,17 @@ namespace Consumer.Services.Fiscal.NFCe
             }
             catch (ResponseException ex)
             {
-                Logger?.WriteError(ex, LogTypes.Response);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, ex.Message);
             }
             catch (System.Threading.Tasks.TaskCanceledException ex)
             {
-                Logger?.WriteError(ex, LogTypes.TaskCanceled);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro na consulta da nota: " + ex.GetInnerMostExceptionMessage());
             }
             catch (Exception ex)
             {
-                Logger?.WriteError(ex, LogTypes.General);
+                Logger?.WriteException(ex);
                 response = new SingleResponse<RetornoConsultaNF>(false, "Erro ao consultar a nota: " + ex.GetInnerMostExceptionMessage());
             }
 

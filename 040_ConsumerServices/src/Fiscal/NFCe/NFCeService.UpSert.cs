@@ -1,11 +1,8 @@
 using Consumer.Common;
-using Consumer.Common.Impressao;
 using Consumer.CommonObjects.Responses;
-using Consumer.Services.NFCe;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Spool;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Linq;
@@ -43,11 +40,11 @@ namespace Consumer.Services.Fiscal.NFCe
 			// Situacao is empty. An unrecognised text falls back to the enum's default value.
 			if (!string.IsNullOrEmpty(dadosNF.Situacao))
 			{
-				situacao = dadosNF.Situacao.VerificarSituacao().GetValueOrDefault();
+				situacao = CupomFiscalHelper.VerificarSituacao(dadosNF.Situacao).GetValueOrDefault();
 			}
 			else
 			{
-				situacao = dadosNF.CodStat.ToInt16().VerificarAutorizacao("", modeloDocumentoFiscal);
+				situacao = CupomFiscalHelper.VerificarAutorizacao(dadosNF.CodStat.ToInt16(), "", modeloDocumentoFiscal);
 			}
 
 			try

@@ -12,7 +12,6 @@ using System.Xml.Linq;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
-using CALVONO.Common.Validation;
 using CALVONO.Consumer.Data.Entities;
 using TS.Componente.Fiscal;
 using TS.Componente.Fiscal.NFe;
@@ -125,7 +124,7 @@ namespace Consumer.Services.Fiscal.NFe
                         situacao = CupomFiscalHelper
                             .VerificarAutorizacao(
                                 consultaitem.CodStat.ToInt16(),
-                                "");
+                                "", ModelosDocumentoFiscal.NFe);
                     }
                     // The match uses only series and number, so the first row with the same pair
                     // is updated.
