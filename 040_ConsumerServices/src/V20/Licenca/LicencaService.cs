@@ -39,8 +39,8 @@ namespace Consumer.Services.V20.Licenca
                 // Only the text after the prefix is passed to decryption.
                 var currentToken = retorno.Remove(0, LicencaValores.TokemMD.Length);
                 
-                Crypto _crypt = new Crypto(SecurityKeys.K1, SecurityKeys.K2, SecurityKeys.K3, SecurityKeys.DelimitadorEsquerda, SecurityKeys.DelimitadorDireita, "");
-                var dadosDescriptados = _crypt.Desencriptar256bits(currentToken);
+                CryptoLegado _crypt = new CryptoLegado(SecurityKeys.K1, SecurityKeys.K2, SecurityKeys.K3, SecurityKeys.DelimitadorEsquerda, SecurityKeys.DelimitadorDireita);
+                var dadosDescriptados = _crypt.Desencriptar(currentToken);
 
                 //decode 64 base
                 var strDecodificada = CALVONO.Common.Helper.Base64Decode(dadosDescriptados);
