@@ -1,4 +1,3 @@
-using Consumer.Auth.Provider;
 using Consumer.Common.Db;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Unit;
 using Consumer.ServiceAbstractions.Services.Crm;
 using Consumer.ServiceAbstractions.Services.Crm.Campanhas;
 using Consumer.Services.V20.Crm.Mappers;
@@ -11,6 +10,8 @@ using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
+using StatusCampanha = Consumer.ServiceAbstractions.Services.Crm.StatusCampanha;
+using TipoCampanha = Consumer.ServiceAbstractions.Services.Crm.TipoCampanha;
 
 namespace Consumer.Services.V20.Crm;
 

@@ -12,7 +12,6 @@ using Consumer.Common.Db;
 using CALVONO.Common.Extensions;
 using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects;
-using Consumer.Core.Extensions.Caching;
 using Consumer.Services.Infra;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Financas.CaixaModels;

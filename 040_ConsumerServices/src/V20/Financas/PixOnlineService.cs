@@ -8,7 +8,6 @@ using Consumer.ServiceAbstractions.Services.Configuracoes;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Financas.PixOnlineModels;
 using CALVONO.Common;
-using Consumer.Core.Services;
 using Consumer.Services.Pagamento;
 using Consumer.Services.PaymentHub;
 using System.Linq;

@@ -1,6 +1,5 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Extensions;
 using Consumer.Core.Json;
 using Consumer.ServiceAbstractions.Services.Configuracoes;
 using Consumer.ServiceAbstractions.Services.Credenciais;

@@ -27,6 +27,7 @@ using Consumer.Common.RetryPattern;
 using Consumer.Abstractions.RetryPattern;
 using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects.Logging;
+using Consumer.Services.Extensoes;
 
 namespace Consumer.Services.V20.Pedidos
 {
@@ -237,6 +238,85 @@ namespace Consumer.Services.V20.Pedidos
             {
                 Logger?.WriteException(ex);
                 return new SingleResponse<PedidoItemDto>(ex);
+            }
+        }
+
+        /// <summary>
+        /// Finds the item; a missing item is reported as a rule failure.
+        /// </summary>
+        private ITENSPEDIDO SelecionarValidacaoInternal(int codPedidoItem)
+        {
+            ITENSPEDIDO item = Options.Unit.PedidoItem.Find(codPedidoItem);
+            if (item == null)
+                throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, codPedidoItem));
+
+            return item;
+        }
+
+        /// <summary>
+        /// Writes the DTO onto the stored item, or inserts it when its code is not set.
+        /// </summary>
+        public SingleResponse<PedidoItemDto> Salvar(PedidoItemDto dto)
+        {
+            try
+            {
+                ITENSPEDIDO entidade = dto.Codigo > 0 ? SelecionarValidacaoInternal(dto.Codigo) : new ITENSPEDIDO();
+                dto.Map(entidade);
+
+                if (dto.Codigo > 0)
+                    Options.Unit.PedidoItem.Modify(entidade);
+                else
+                    Options.Unit.PedidoItem.Add(entidade);
+
+                return new SingleResponse<PedidoItemDto>(entidade.Map());
+            }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteResponse(ex.Response);
+                return ex.Response.ToSingleResponse<PedidoItemDto>();
+            }
+            catch (Exception ex)
+            {
+                Logger?.WriteException(ex);
+                return new SingleResponse<PedidoItemDto>(ex);
+            }
+        }
+
+        /// <summary>
+        /// An item can be changed while it exists and is not deleted; a linked payment is handled
+        /// by the caller.
+        /// </summary>
+        public IExecutionResponse VerificarEdicao(int codPedidoItem)
+        {
+            try
+            {
+                return SelecionarValidacaoInternal(codPedidoItem).VerificarExcluido(true);
+            }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteResponse(ex.Response);
+                return ex.Response;
+            }
+            catch (Exception ex)
+            {
+                Logger?.WriteException(ex);
+                return new ExecutionResponse(ex);
+            }
+        }
+
+        /// <summary>
+        /// True when the item is linked to a payment.
+        /// </summary>
+        public SingleResponse<bool> VerificarItemComPagamento(int codPedidoItem)
+        {
+            try
+            {
+                return new SingleResponse<bool>(!SelecionarValidacaoInternal(codPedidoItem).VerificarPagamento().Success);
+            }
+            catch (Exception ex)
+            {
+                Logger?.WriteException(ex);
+                return new SingleResponse<bool>(ex);
             }
         }
 

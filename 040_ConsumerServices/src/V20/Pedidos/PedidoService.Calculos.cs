@@ -6,7 +6,6 @@ using Consumer.Common.Db;
 using Consumer.Common.Filters.Extensions;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Csa.Dbos.Entities;
 using Consumer.Db.Firebird;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Repositories.Models;

@@ -8,7 +8,6 @@ using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects;
 using Consumer.Common.Db;
 using Consumer.Common.Filters.Extensions;
-using Consumer.Core.Csa.Dbos.Entities.CmdModels;
 using Consumer.Providers.Application;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
@@ -29,7 +28,6 @@ using Consumer.ServiceAbstractions.Services.Produtos;
 using System.ComponentModel.DataAnnotations;
 using Consumer.Providers.Application.Models;
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Csa.Dbos.Entities;
 
 namespace Consumer.Services.V20.Pedidos {
 	public partial class PedidoService {

@@ -16,7 +16,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static Consumer.Services.V20.Pedidos.VendaHubService;
-using static Consumer.ServiceAbstractions.Services.Pedidos.VendaExceptions;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using ItemPedidoService = Consumer.Services.V20.Pedidos.ItemPedidoService;
 using iabstraction = Consumer.ServiceAbstractions.Services.Pedidos;

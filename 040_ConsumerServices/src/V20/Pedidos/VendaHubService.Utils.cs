@@ -1,7 +1,6 @@
 using Consumer.Abstractions.Data.V2;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Models;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.All;
 using Consumer.ServiceAbstractions.Services.Financas;

@@ -18,7 +18,6 @@ using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using System.Diagnostics.Contracts;
 using Consumer.CommonObjects;
-using Consumer.Core.Extensions;
 using Consumer.Resources.Services;
 
 namespace Consumer.Services.V20.Promocoes

@@ -2,7 +2,6 @@ using System;
 using Consumer.Common.Db;
 using CALVONO.Consumer.Data.Business;
 using Consumer.Utils.Extensions;
-using Consumer.Core.Mediator.RequestModels;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using CALVONO.Common;
