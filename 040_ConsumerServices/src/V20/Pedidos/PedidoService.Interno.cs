@@ -8,12 +8,9 @@ using Consumer.Abstractions.Data.V2.Repositories;
 using Consumer.CommonObjects;
 using Consumer.Common.Db;
 using Consumer.Common.Filters.Extensions;
-using Consumer.Core.Csa.Dbos.Entities.CmdModels;
 using Consumer.Providers.Application;
 using Consumer.Resources.Services;
-using Consumer.ServiceAbstractions.Services.Autenticacao.UsuarioModels;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
-using Consumer.ServiceAbstractions.Services.Cupom.CupomModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.Services.Extensions;
 using Consumer.Services.Infra.Filters.Pedidos;
@@ -26,15 +23,11 @@ using CALVONO.Common.Data.Command.Patterns.V2.Repositories;
 using CALVONO.Common.Data.EF.Patterns.V2;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Common.Data.V2.EF;
 using Consumer.ServiceAbstractions.Repositories.Models;
 using Consumer.ServiceAbstractions.Services.Produtos;
 using System.ComponentModel.DataAnnotations;
-using CALVONO.Common.Data.EF.V2;
-using Consumer.Helper.Models;
 using Consumer.Providers.Application.Models;
 using Consumer.CommonObjects.Responses;
-using Consumer.Core.Csa.Dbos.Entities;
 
 namespace Consumer.Services.V20.Pedidos {
 	public partial class PedidoService {

@@ -8,14 +8,12 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Abstractions.Data.V2;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.Utils.Extensions.Sql;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.DeliveryModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Promocoes;
-using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels.ResultModels;
 using Geral = Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.LogGeralModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
@@ -152,7 +150,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (param.GerarExcecao)
                     GerarExcecaoInternal();
 
-                response = new SingleResponse<FinalizacaoVendaResp>(true, Resources.PedidoServiceRes.PedidoFinalizadoComSucesso, model);
+                response = new SingleResponse<FinalizacaoVendaResp>(true, Resources.Services.PedidoServiceRes.PedidoFinalizadoComSucesso, model);
             }
             catch (ResponseException ex)
             {
