@@ -89,7 +89,6 @@ namespace CALVONO.Consumer.Data.Entities
         [StringLength(1)]
         public string EMITENFAUTOMATICO { get; set; }
 
-        [StringLength(1)]
         public short EMITENFVIACOMPONENTE { get; set; }
 
         public short? FORMACALCICMSDESON { get; set; }

@@ -21,7 +21,6 @@ namespace CALVONO.Consumer.Data.Entities
         public long CODIGO { get; set; }
         [Required]
         public System.DateTime DATAHORAEMISSAO { get; set; }
-        [Required]
         public int? CODIGOPEDIDO { get; set; }
         [Required]
         public short CODIGOSITUACAO { get; set; }
