@@ -19,6 +19,7 @@ namespace DeliveryIntegration.Domain.Enumerators
         Deliver = 14,
         Saipos = 15,
         OpenDeliveryLogistics = OpenDelivery,
+        iFood = Ifood,
         CustomApi = 1000
     }
 }

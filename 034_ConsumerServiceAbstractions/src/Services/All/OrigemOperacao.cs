@@ -8,5 +8,17 @@ public enum OrigemOperacao
 {
     Desktop = 1,
     ComandaMobile = 2,
-    Agent = 3
+    Agent = 3,
+    MPOSACS = 4,
+    Operador = 5,
+    PDVBalcao = 6,
+    FrenteLojaDot = 7,
+    HubPDV = 8,
+    MobileCardapio = 9,
+    ClienteDigital = 10,
+
+    // Nomes que os callers usam.
+    Comanda = ComandaMobile,
+    Mobile = ComandaMobile,
+    INTERFACE_PDV = Desktop
 }

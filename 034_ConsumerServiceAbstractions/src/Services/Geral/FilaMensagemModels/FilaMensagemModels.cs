@@ -23,6 +23,13 @@ namespace Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels
     {
         Status,
         Finalizacao,
-        Cancelamento
+        Cancelamento,
+        Envio,
+        NovoPedido,
+
+        // Nomes que os callers usam.
+        Mudanca = Status,
+        Finalizado = Finalizacao,
+        Cancelado = Cancelamento
     }
 }
