@@ -5,6 +5,7 @@ using System.Linq;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.Common.Responses;
 using Consumer.Resources.Services;
 using Consumer.Services.Pedido;
 using Consumer.ServiceAbstractions.Services.Promocoes;
