@@ -697,7 +697,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                     PedidoEntregaModel pedidoEntrega = new PedidoEntregaModel
                     {
                         codigoPedido = pedido.CODIGO,
-                        cliente = new Cliente
+                        cliente = new DeliveryIntegration.Domain.Models.Cliente
                         {
                             nome = delivery.NOME,
                             telefone = new Telefone
@@ -738,7 +738,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                     //PAGAMENTO
                     if (formaPagamento != null)
                     {
-                        pedidoEntrega.pagamento = new Pagamento
+                        pedidoEntrega.pagamento = new DeliveryIntegration.Domain.Models.Pagamento
                         {
                             metodos = new List<Metodo>
                                 {
