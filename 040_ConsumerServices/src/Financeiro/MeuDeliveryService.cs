@@ -532,7 +532,7 @@ namespace Consumer.Services.Financeiro
             resultado.PedidosPorModalidade = pedidos
                 .GroupBy(p => p.CodigoTipoEntrega)
                 .ToDictionary(
-                    g => GetDescription((CALVONO.Common.EntregaTipos)(short)g.Key),
+                    g => CALVONO.Common.EnumHelper.GetDescription((CALVONO.Common.EntregaTipos)(short)g.Key),
                     g => new ModalidadeInfo
                     {
                         QuantidadePedidos = g.Count(),

@@ -240,7 +240,7 @@ namespace Consumer.Services.Financeiro
             //stop stopwatch
             sw.Stop();
             // Runs on both success and failure, because the catch does not return early.
-            this.Execution.Register(this, sw.Elapsed);
+            Execution.Register(this, sw.Elapsed);
 
             //retorno
             return response;
