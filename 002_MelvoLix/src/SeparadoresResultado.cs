@@ -14,6 +14,10 @@ namespace MelvoLix
         PontoVirgula,
 
         [Description(",")]
-        Virgula
+        Virgula,
+        [Description("\t")]
+        TABULACAO,
+        [Description("\n")]
+        Linha
     }
 }

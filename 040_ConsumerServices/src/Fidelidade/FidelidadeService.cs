@@ -5,13 +5,12 @@ using System.Linq;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.Common.Responses;
 using Consumer.Resources.Services;
 using Consumer.Services.Pedido;
-using Consumer.ServiceAbstractions.Services.Campanha;
 using Consumer.ServiceAbstractions.Services.Promocoes;
 using Consumer.ServiceAbstractions.Services.Promocoes.FidelidadeModels;
 using Consumer.Utils.Extensions.Logging;
-using Consumer.Utils.Extensions.String;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
@@ -165,7 +164,7 @@ public class FidelidadeService : ServiceContext
         }
         catch (Exception e)
         {
-            Logger?.WriteError(e);
+            Logger?.WriteException(e);
             response = new SingleResponse<ValidResponse>(e, FidelidadeServiceRes.ErroVerificarItemApto);
         }
 

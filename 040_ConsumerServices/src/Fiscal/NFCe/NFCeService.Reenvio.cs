@@ -25,7 +25,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Consumer.Providers.Application;
-using Consumer.Services.TEF.AbecsPayGate;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 
