@@ -204,7 +204,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public virtual PEDIDOORIGEM PEDIDOORIGEM { get; set; }
 
-        public short? ICMSDESONDIMINUIVALORNF { get; set; }
+        public short ICMSDESONDIMINUIVALORNF { get; set; }
 
         public decimal? TOTALDESCONTOICMSDESON { get; set; }
 

@@ -7,6 +7,7 @@ using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Services.Config;
+using Consumer.Services.Infra.Configuracao.API;
 
 namespace Consumer.Services.Fiscal
 {

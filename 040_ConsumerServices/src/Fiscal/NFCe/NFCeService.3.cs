@@ -152,7 +152,7 @@ namespace Consumer.Services.Fiscal.NFCe
 
         // The general log is written after the commit, so a failed log save returns a failure
         // response even though the invoice is already gone.
-        response = srvLogGeral.Salvar("Pedido", codigoPedido, comentario);
+        response = srvLogGeral.Salvar("Pedido", codigoPedido, comentario, null);
         if (response.Success == false)
           return response;
 

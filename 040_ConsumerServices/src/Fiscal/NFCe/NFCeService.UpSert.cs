@@ -272,7 +272,7 @@ namespace Consumer.Services.Fiscal.NFCe
 				Db.SaveChanges();
 
 				string message = $"NFC-e ({nfce.CODIGO}) {nfce.NUMERO} - {nfce.SERIE} cancelada em {srvDb.ObterDataHoraServidor()}";
-				response = srvLogGeral.Salvar("Pedido", nfce.PEDIDO, message);
+				response = srvLogGeral.Salvar("Pedido", nfce.PEDIDO, message, null);
 				if (!response.Success)
 				{
 					return response;
