@@ -139,7 +139,7 @@ namespace Consumer.Common.RetryPattern
         /// <param name="operation">Operation to be retried if it is necessary.</param>
         public void Execute(
             IRetryStrategy strategy, IErrorDetectionStrategy detection,
-            Action operation, Action<Exception, int> onRetry)
+            Action operation, Action<Exception, int> onRetry = null)
         {
             // Only the operation is checked; a null strategy or detection fails at first use.
             Check.NotNull(operation, nameof(operation));
@@ -164,7 +164,7 @@ namespace Consumer.Common.RetryPattern
         /// <returns>Return value for the <see cref="operation"/>.</returns>
         public T Execute<T>(
             IRetryStrategy strategy, IErrorDetectionStrategy detection,
-            Func<T> operation, Action<Exception, int> onRetry)
+            Func<T> operation, Action<Exception, int> onRetry = null)
         {
             Check.NotNull(operation, nameof(operation));
 

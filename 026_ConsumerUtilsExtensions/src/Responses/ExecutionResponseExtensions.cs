@@ -107,11 +107,14 @@ namespace Consumer.Utils.Extensions.Responses
 
         /// <summary>
         /// A null response is ignored; only an explicit failure throws, carrying the response.
+        /// The response is handed back, so a call can go on from it.
         /// </summary>
-        public static void ThrowWhenFalse(this IExecutionResponse self)
+        public static T ThrowWhenFalse<T>(this T self) where T : IExecutionResponse
         {
             if (self != null && self.Success == false)
                 throw new ResponseException(self);
+
+            return self;
         }
 
     }

@@ -11,6 +11,10 @@ namespace Consumer.ServiceAbstractions.Commom
         /// changes the stored values.
         /// </summary>
         PedidoExcluido,
-        Nenhum
+        Nenhum,
+
+        // Nomes que os callers usam.
+        Fechamento = SolicitouFechamento,
+        Digitacao = Nenhum
     }
 }

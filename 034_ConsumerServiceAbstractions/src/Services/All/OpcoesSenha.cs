@@ -6,5 +6,8 @@ namespace Consumer.ServiceAbstractions.Services.All;
 public enum OpcoesSenha
 {
     Mesa = 0,
-    Comanda = 1
+    Comanda = 1,
+
+    // Nome que os callers usam.
+    ConfigMesa = Mesa
 }

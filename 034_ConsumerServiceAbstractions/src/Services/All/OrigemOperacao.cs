@@ -8,5 +8,8 @@ public enum OrigemOperacao
 {
     Desktop = 1,
     ComandaMobile = 2,
-    Agent = 3
+    Agent = 3,
+
+    // Nome que os callers usam.
+    Comanda = ComandaMobile
 }

@@ -15,6 +15,23 @@ namespace Consumer.ServiceAbstractions.Services.Pedidos
         ValorTotal = 7,
         Exclusao = 8,
         Status = 9,
-        StatusLista = 10
+        StatusLista = 10,
+        AgrupamentoTag = 11,
+        ImpressaoRealizada = 12,
+
+        // Nomes que os callers usam.
+        Incluido = Criacao,
+        Insercao = Criacao,
+        StatusFechamentoAlterado = Fechamento,
+        Entregador = Colaborador,
+        AdicaoItem = Itens,
+        ItemAdicionado = Itens,
+        AlteracaoVenda = ValorTotal,
+        Cancelado = Exclusao,
+        PedidoExcluido = Exclusao,
+        AlteracaoPedido = Outros,
+        StatusDelivery = Status,
+        AlterarDeliveryStatus = Status,
+        AlterarDeliveryStatusLista = StatusLista
     }
 }

@@ -6,6 +6,13 @@ namespace Consumer.ServiceAbstractions.Services.Pedidos
         NaoExcluidos = 1,
         Aberto = 2,
         Fechado = 3,
-        Excluido = 4
+        Excluido = 4,
+
+        // Nomes que os callers usam.
+        Ativo = NaoExcluidos,
+        EmAberto = NaoExcluidos,
+        EmAndamento = Aberto,
+        Finalizado = Fechado,
+        Cancelado = Excluido
     }
 }

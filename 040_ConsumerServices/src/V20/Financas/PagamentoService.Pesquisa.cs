@@ -27,7 +27,7 @@ namespace Consumer.Services.V20.Financas
 		{
 			try
 			{
-				var param = new EFSelectOptions<PAGAMENTOS>(full: false);
+				var param = new EFSelectOptions<PAGAMENTOS>();
 				var elto = Options.Unit.Pagamento.Find(codPagamento, param);
 				if (elto == null)
 					throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, codPagamento));

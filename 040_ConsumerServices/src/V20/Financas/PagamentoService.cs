@@ -137,7 +137,7 @@ namespace Consumer.Services.V20.Financas
         {
             try
             {
-                this.ThrowWhenFalse(dto.GetValidationResponse());
+                dto.GetValidationResponse().ThrowWhenFalse();
 
                 PAGAMENTOS pagamento = null;
                 if (dto.Codigo != 0)
@@ -149,7 +149,7 @@ namespace Consumer.Services.V20.Financas
                 // Mapper.Map to fill or create the entity.
                 Mapper.Map(dto, pagamento);
 
-                this.ThrowWhenFalse(pagamento.GetValidationResponse());
+                pagamento.GetValidationResponse().ThrowWhenFalse();
 
                 int codigo;
                 if (pagamento.CODIGO == 0)
@@ -196,10 +196,10 @@ namespace Consumer.Services.V20.Financas
             var pagamento = SelecionarValidacaoInternal(codPagamento);
             // Rejects payments that are already deleted, so the same payment cannot book a second
             // reversal in the drawer.
-            this.ThrowWhenFalse(pagamento.VerificarExcluido());
+            pagamento.VerificarExcluido().ThrowWhenFalse();
             if (pagamento.CODIGOCAIXA.HasValue)
             {
-                this.ThrowWhenFalse(this.srvCaixa.ValidarExclusaoUsuario(pagamento.CODIGOCAIXA.Value, param.CodigoUsuario));
+                this.srvCaixa.ValidarExclusaoUsuario(pagamento.CODIGOCAIXA.Value, param.CodigoUsuario).ThrowWhenFalse();
             }
 
             // cancela o registro e cria uma operação de movimentação de caixa.
@@ -224,7 +224,7 @@ namespace Consumer.Services.V20.Financas
                 {
                     operacaoParam.CodigoFormaPagamento = pagamento.CODIGOFORMAPAGAMENTO.Value;
                 }
-                this.ThrowWhenFalse(this.srvCaixa.CriarOperacao(pagamento.CODIGOCAIXA.Value, operacaoParam));
+                this.srvCaixa.CriarOperacao(pagamento.CODIGOCAIXA.Value, operacaoParam).ThrowWhenFalse();
             }
 
             Options.Unit.Pagamento.Modify(pagamento);
@@ -298,7 +298,7 @@ namespace Consumer.Services.V20.Financas
 
                     var srvConfiguracao = ConfiguracaoFlyweight.CreateConfiguracaoService();
                     var responseExigirInfoPagtoCartaoPix = srvConfiguracao.Selecionar<bool>(ParametrosEnum.ExigirInfoPagtoCartaoPix);
-                    this.ThrowWhenFalse(responseExigirInfoPagtoCartaoPix);
+                    responseExigirInfoPagtoCartaoPix.ThrowWhenFalse();
 
                     bool exigirInfoPagtoCartaoPix = responseExigirInfoPagtoCartaoPix.Model;
 

@@ -104,7 +104,7 @@ namespace Consumer.Services.V20.Financas
             {
                 // The DTO is validated before mapping, and the entity again after, so rules held
                 // by either side stop the save before the repository is touched.
-                ThrowWhenFalse(dto.GetValidationResponse());
+                dto.GetValidationResponse().ThrowWhenFalse();
                 if (dto.Codigo != 0)
                     selRow = SelecionarValidacaoInternal(dto.Codigo);
                 else
@@ -112,7 +112,7 @@ namespace Consumer.Services.V20.Financas
 
                 Mapper.Map(dto, selRow);
 
-                ThrowWhenFalse(selRow.GetValidationResponse());
+                selRow.GetValidationResponse().ThrowWhenFalse();
 
                 // After mapping, CODIGO still decides insert or modify. Add returns the generated
                 // key, which becomes the code to reload.

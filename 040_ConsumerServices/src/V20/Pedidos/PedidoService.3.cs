@@ -23,6 +23,7 @@ using Consumer.ServiceAbstractions.Services.Auth;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Services.Infra;
 using Consumer.CommonObjects.Logging;
+using Consumer.Utils.Extensions.Responses;
 
 namespace Consumer.Services.V20.Pedidos
 {

@@ -19,6 +19,7 @@ using Consumer.ServiceAbstractions.Services.Geral.LogGeralModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using Consumer.ServiceAbstractions.Services.All;
 using Resources = Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.Services.V20.Pedidos.Extensoes;
@@ -122,7 +123,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (tipo == PedidosTipo.P && param.FinalizarStatusDelivery)
                 {
                     var status = new AtualizacaoStatusParam("F");
-                    status.RotuloOrigem = "Finalizar".FormatSource();
+                    status.RotuloOrigem = FileExtensions.FormatSource("Finalizar");
                     delivery.AtualizarStatus(codPedido, status)
                         .ThrowWhenFalse();
                 }
@@ -150,7 +151,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (param.GerarExcecao)
                     GerarExcecaoInternal();
 
-                response = new SingleResponse<FinalizacaoVendaResp>(true, Resources.Services.PedidoServiceRes.PedidoFinalizadoComSucesso, model);
+                response = new SingleResponse<FinalizacaoVendaResp>(true, Resources.PedidoServiceRes.PedidoFinalizadoComSucesso, model);
             }
             catch (ResponseException ex)
             {
@@ -267,7 +268,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (pedido.TipoEnum == PedidosTipo.P)
                 {
                     var atualizacaoStatus = new AtualizacaoStatusParam("A");
-                    atualizacaoStatus.RotuloOrigem = "Reabrir".FormatSource();
+                    atualizacaoStatus.RotuloOrigem = FileExtensions.FormatSource("Reabrir");
                     delivery.AtualizarStatus(codPedido, atualizacaoStatus)
                         .ThrowWhenFalse();
                 }

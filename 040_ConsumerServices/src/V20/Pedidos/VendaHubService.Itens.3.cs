@@ -74,7 +74,7 @@ namespace Consumer.Services.V20.Pedidos
                     throw new RuleValidationException(validacao.Message);
                 }
 
-                var resultadoEstruturaModel = itemService.CopiarItemEstruturaModel(codPedidoItem);
+                var resultadoEstruturaModel = itemService.CopiarItemEstruturaModel(codPedidoItem, false);
                 resultadoEstruturaModel.ThrowWhenFalse();
 
                 var itemEstrutura = resultadoEstruturaModel.Model;
@@ -99,7 +99,7 @@ namespace Consumer.Services.V20.Pedidos
                 var paramNovoItem = param.MapObject<itemAbstraction.NovoItemParam>();
                 paramNovoItem.CalculaValorItem = true;
 
-                var configuracaoPedido = Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels.ConfiguracaoFlyweight.GetPedidoConfig();
+                var configuracaoPedido = ConfiguracaoFlyweight.GetPedidoConfig();
                 // Pizza size pricing follows the order configuration flag read just above.
                 paramNovoItem.AtribuiPrecoTamanho = configuracaoPedido.CobraPizzaMaiorValor;
 

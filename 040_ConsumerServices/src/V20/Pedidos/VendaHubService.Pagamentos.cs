@@ -226,7 +226,7 @@ namespace Consumer.Services.V20.Pedidos
                 unitOptions = UnitUtils.Create(Logger, DbSettings);
 
                 var response = Factory.CriarPagamentoService(unitOptions)
-                    .SelecionarCodigosPedido(codPedido);
+                    .SelecionarCodigosPedido(codPedido, true);
 
                 // A lookup failure is passed on as the response instead of being reported as "no
                 // payment".
@@ -407,7 +407,7 @@ namespace Consumer.Services.V20.Pedidos
 
                 var fidelidadeService = Factory.CriarFidelidadeService(unitOptions);
 
-                var options = new EFSelectOptions<PEDIDOS>(includeData: false);
+                var options = new EFSelectOptions<PEDIDOS>();
                 var pedido = unitOptions.Unit.Pedido.Find(codPedido, options);
                 // Cashback belongs to the client contact, so an order with no client cannot show a
                 // balance.
@@ -524,7 +524,7 @@ namespace Consumer.Services.V20.Pedidos
                 var pagamentoService = Factory.CriarPagamentoService(unitOptions);
                 var contaCorrenteService = Factory.CriarContaCorrenteService(unitOptions);
 
-                var pagamentosResponse = pagamentoService.ListarPedido(codPedido);
+                var pagamentosResponse = pagamentoService.ListarPedido(codPedido, true);
                 pagamentosResponse.ThrowWhenFalse();
 
                 // The result is true only when the order has at least one payment and every

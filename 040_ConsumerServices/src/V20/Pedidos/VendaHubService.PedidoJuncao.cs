@@ -7,6 +7,8 @@ using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
+using Consumer.ServiceAbstractions.Services.Geral.LogGeralModels;
+using Consumer.ServiceAbstractions.Services.Regras;
 using Consumer.Services.V20.Pedidos.Extensoes;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;

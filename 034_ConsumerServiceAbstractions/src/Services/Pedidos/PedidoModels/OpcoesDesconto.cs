@@ -5,6 +5,9 @@ namespace Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels
     /// </summary>
     public enum OpcoesDesconto
     {
-        Aplicar = 0, Remover = 1
+        Aplicar = 0, Remover = 1,
+
+        // Nomes que os callers usam.
+        Conceder = Aplicar, Valor = Aplicar, EstornoValor = Remover
     }
 }

@@ -3,5 +3,8 @@ namespace Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 public enum TiposCalculoItem
 {
     Todos = 0, PartirDe
-    , TotalNulo
+    , TotalNulo,
+
+    // Nomes que os callers usam.
+    Completo = Todos, Tempo = PartirDe
 }
