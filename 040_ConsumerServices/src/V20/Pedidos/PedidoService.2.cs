@@ -405,27 +405,6 @@ namespace Consumer.Services.V20.Pedidos
             }
         }
 
-        bool VerificarNumeroDisponivelInternal(int numero)
-        {
-            var disponivel = false;
-
-            // A number counts as taken only by orders that are still open and not deleted; closed
-            // or deleted orders free it for reuse.
-            var param = new EFFilterParam<PEDIDOS>
-                        {
-                            Filter = r => r.DATAFECHAMENTO == null && r.DATADELETE == null && r.NUMERO == numero
-                        };
-
-            var qtdePedido = Options.Unit.Pedido.Count(param);
-
-            if (qtdePedido == 0)
-            {
-                disponivel = true;
-            }
-
-            return disponivel;
-        }
-
         bool VerificarSenhaDisponivelInternal(int senha)
         {
             var disponivel = false;

@@ -135,7 +135,7 @@ namespace Consumer.Services.V20.Pedidos
                 {
                     // Table orders are assumed to always have NUMERO set. A null value throws and
                     // ends up in the generic exception catch.
-                    if (!VerificarNumeroDisponivelInternal(pedido.NUMERO!.Value))
+                    if (!VerificarNumeroDiponivelInternal(pedido.NUMERO!.Value))
                         erros.Add("A mesa está ocupada! Para reabrir o pedido é necessário que a mesa esteja disponível!");
                 }
 
