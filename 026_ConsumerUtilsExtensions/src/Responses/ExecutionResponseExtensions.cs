@@ -107,13 +107,14 @@ namespace Consumer.Utils.Extensions.Responses
 
         /// <summary>
         /// A null response is ignored; only an explicit failure throws, carrying the response.
-        /// Returns true when nothing was thrown.
+        /// The response is handed back, so a call can go on from it.
         /// </summary>
-        public static bool ThrowWhenFalse(this IExecutionResponse self)
+        public static T ThrowWhenFalse<T>(this T self) where T : IExecutionResponse
         {
             if (self != null && self.Success == false)
                 throw new ResponseException(self);
-            return true;
+
+            return self;
         }
 
     }

@@ -291,7 +291,7 @@ namespace Consumer.Services.Fiscal.NFe
                 XmlDocument xmlResult = new XmlDocument();
                 ComponenteNFe componenteNFe = new ComponenteNFe(paramSrvCompoTS, Logger);
                 var ret = parametrosComponenteTS.RetornaDadosConfig(codigoEstacao);
-                bool respostainit = componenteNFe.Inicializar(ret).ThrowWhenFalse();
+                componenteNFe.Inicializar(ret).ThrowWhenFalse();
                 respcomponente = componenteNFe.ConsultarNFe(nota.CHAVEACESSO);
                 xmlResult = componenteNFe.xDoc;
                 if (respcomponente == null || !respcomponente.Success)

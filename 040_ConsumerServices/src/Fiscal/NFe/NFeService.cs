@@ -343,7 +343,7 @@ namespace Consumer.Services.Fiscal.NFe
                     var ret = parametrosComponenteTS.RetornaDadosConfig(codigoEstacao);
                     // ThrowWhenFalse turns a failed component start-up into an exception, which
                     // the general catch reports.
-                    bool respostainit = componenteNFe.Inicializar(ret).ThrowWhenFalse();
+                    componenteNFe.Inicializar(ret).ThrowWhenFalse();
                     var respostaCompo = componenteNFe.EnviarNFe(dadosEnvio.ConteudoTx2);
                     xNFe = componenteNFe.xDoc;
 
