@@ -1,5 +1,5 @@
 using Consumer.CommonObjects.Responses;
-using CALVONO.Common.Extensions.ValidatorExtension;
+using static CALVONO.Common.Extensions.ValidatorExtension;
 using CALVONO.Gestor.Dto;
 
 namespace Consumer.Services
