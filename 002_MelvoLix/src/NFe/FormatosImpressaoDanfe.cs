@@ -16,5 +16,6 @@ namespace MelvoLix.NFe
         NFCe = 4,
 
         NFCeMensagemEletronica = 5,
+        Retrato = NormalRetrato,
     }
 }

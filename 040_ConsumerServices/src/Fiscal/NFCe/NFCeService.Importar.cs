@@ -1,7 +1,6 @@
 using CALVONO.Consumer.Data.Entities;
 using TS.Componente.Fiscal;
 using TS.Componente.Fiscal.NFCe;
-using RecomposicaoEnviarNotaTS = CALVONO.Consumer.Data.Models.Responses.RecomposicaoEnviarNotaTS;
 using NFEng = MelvoLix.NFe;
 using NFCeEng = MelvoLix.NFCe;
 using Consumer.CommonObjects.Logging;
@@ -26,7 +25,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Consumer.Providers.Application;
-using Consumer.Services.TEF.AbecsPayGate;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 
@@ -34,6 +32,7 @@ namespace Consumer.Services.Fiscal.NFCe
 {
 	public partial class NFCeService
 	{
+#if false // Another version of ImportarNotaOnlineAsync, on members this service does not hold; the one in NFCeService.Importar.2.cs builds and is the one used.
 		/// <summary>
 		/// Imports a sale into the platform or the local component. Before importing it checks that
 		/// the order exists, is not cancelled (status 5) and has a nonzero total, and marks the job
@@ -123,6 +122,7 @@ namespace Consumer.Services.Fiscal.NFCe
 
 			return ret;
 		}
+#endif
 
 		/// <summary>
 		/// Refreshes a stored note's situation from the platform, looking it up by access key. Any
