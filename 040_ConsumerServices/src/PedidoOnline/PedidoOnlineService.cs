@@ -1,4 +1,3 @@
-using Catalogs.CrossCutting.Service.Models.V3;
 using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
@@ -27,10 +26,8 @@ using Consumer.Services.PedidoOnline.Modelos;
 using Consumer.ServiceAbstractions.Services.Promocoes;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.ServiceAbstractions.Services.IfoodPedido.IfoodModels;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Services.PedidosOnline;
-using Consumer.ServiceAbstractions.Services.Pedido.PedidoModel;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.Resources.Services;
 using Consumer.Utils.Extensions.Logging;
@@ -1046,7 +1043,7 @@ namespace Consumer.Services.PedidoOnline
                                 if (ok)
                                 {
                                     logPedido.Status = "Atendido";
-                                    Logger?.WriteInfo("PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", vendedor: codVendedorEntregador.ToString());
+                                    Logger?.Write(EntryStatus.Info, "PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", null, codVendedorEntregador.ToString());
 
                                     SrvFactory.CriarFilaMensagemService().InserirBotConfirmacao(novoPedido.CODIGO, pedidoFromJsonMd.CodigoGuid);
                                 }
@@ -1070,7 +1067,7 @@ namespace Consumer.Services.PedidoOnline
                                         DesfazerPedidoAndAmarracoes(db, novoPedido, pedidoMeldaNia: meldaniaPedidoDB);
 
                                         logPedido.Status = "Desfeito";
-                                        Logger?.WriteInfo("PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", vendedor: codVendedorEntregador.ToString());
+                                        Logger?.Write(EntryStatus.Info, "PedidoOnlineService", JsonConvert.SerializeObject(logPedido) ?? "", null, codVendedorEntregador.ToString());
 
                                         atenderViewModel.Success = false;
                                         atenderViewModel.ErrorMessage = PedidoOnlineRes.ImpossivelConfirmarPedidoMeldaNiaOnLine;
