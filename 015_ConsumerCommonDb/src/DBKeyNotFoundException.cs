@@ -4,6 +4,10 @@ namespace Consumer.Common.Db
 {
     public class DBKeyNotFoundException : Exception
     {
+        public DBKeyNotFoundException()
+        {
+        }
+
         public DBKeyNotFoundException(string message) : base(message)
         {
         }

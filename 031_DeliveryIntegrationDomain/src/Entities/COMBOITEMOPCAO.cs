@@ -15,11 +15,11 @@ public class COMBOITEMOPCAO
 
     public int CODIGOPRODUTODETALHE { get; set; }
 
-    public int? CODIGOGUID { get; set; }
+    public string CODIGOGUID { get; set; }
 
-    public decimal? PRECONOCOMBO { get; set; }
+    public decimal PRECONOCOMBO { get; set; }
 
-    public decimal? QUANTIDADE { get; set; }
+    public decimal QUANTIDADE { get; set; }
 
     public DateTime DATAINSERT { get; set; }
 

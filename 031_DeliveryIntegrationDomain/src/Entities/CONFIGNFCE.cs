@@ -86,13 +86,13 @@ namespace CALVONO.Consumer.Data.Entities
 
         public string CSCTOKEN { get; set; }
 
-        [StringLength(1)]
-        public string EMITENFAUTOMATICO { get; set; }
+        public short EMITENFAUTOMATICO { get; set; }
 
         [StringLength(1)]
         public short EMITENFVIACOMPONENTE { get; set; }
 
-        public short? FORMACALCICMSDESON { get; set; }
+        [StringLength(1)]
+        public string FORMACALCICMSDESON { get; set; }
 
         [StringLength(1)]
         public string GRAVACPFCNPJPEDIDO { get; set; }

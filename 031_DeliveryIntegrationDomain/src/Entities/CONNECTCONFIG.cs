@@ -21,6 +21,6 @@ namespace CALVONO.Consumer.Data.Entities
 
         public DateTime? SOLICITACAOEXCLUSAOEM { get; set; }
 
-        public string VERSAOBASE { get; set; }
+        public short? VERSAOBASE { get; set; }
     }
 }

@@ -32,7 +32,27 @@ namespace CALVONO.Consumer.Data.Entities
         public bool EstoqueEhControlado => ESTOQUECONTROLADO == "S";
 
         [NotMapped]
-        public decimal QtdEstoque => ESTOQUEATUAL;
+        public decimal? QtdEstoque => ESTOQUEATUAL;
+
+        /// <summary>
+        /// Primeiro detalhe não excluído (o único, num produto sem tamanhos).
+        /// </summary>
+        public PRODUTODETALHE RetornaProdutoDetalhePrincipal()
+        {
+            return PRODUTODETALHE.Where(d => d.DATADELETE == null).OrderBy(d => d.CODIGO).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Preço do único detalhe; com vários tamanhos não há um preço só (null).
+        /// </summary>
+        [NotMapped]
+        public decimal? PrecoVenda => PRODUTODETALHE.Count(d => d.DATADELETE == null) == 1 ? RetornaProdutoDetalhePrincipal().PRECOVENDA : (decimal?)null;
+
+        [NotMapped]
+        public string PrecoVendaTexto => PrecoVenda.HasValue ? PrecoVenda.Value.ToString("C") : "Vários";
+
+        [NotMapped]
+        public string CodigoBarra => RetornaProdutoDetalhePrincipal()?.CODIGOBARRA;
 
         /// <summary>
         /// Sem detalhe à venda (todos excluídos ou pausados).

@@ -421,8 +421,7 @@ namespace CALVONO.Consumer.Data.Entities
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public virtual System.Collections.Generic.ICollection<WIZARD> WIZARD { get; set; }
 
-        [StringLength(1)]
-        public string TOTEM { get; set; }
+        public bool TOTEM { get; set; }
 
         public virtual ICollection<PRODUTOFICHA> ITENSDAFICHA { get; set; }
 

@@ -15,7 +15,7 @@ public class PRODUTODETALHECOMPLEMENTO
 
     public int CODIGOPRODUTODETALHECOMPLEMENTO { get; set; }
 
-    public int? CODIGOGUID { get; set; }
+    public string CODIGOGUID { get; set; }
 
     [ForeignKey("CODIGOPRODUTODETALHE")]
     public virtual PRODUTODETALHE PRODUTODETALHE { get; set; }

@@ -44,5 +44,10 @@ namespace CALVONO.Consumer.Data.Entities
         public DateTime? DATADELETE { get; set; }
         public virtual ICollection<WIZARD> WIZARD { get; set; }
         public virtual ICollection<WIZARDOPCOES> WIZARDOPCOES { get; set; }
+        /// <summary>
+        /// Cor da pergunta na tela, só em memória (não está no banco).
+        /// </summary>
+        [NotMapped]
+        public string ColorName { get; set; }
     }
 }

@@ -83,7 +83,7 @@ namespace Consumer.Services.V20.Credenciais
                 if (usuario == null)
                     throw new KeyNotFoundException();
 
-                usuario.MEMORIZARSENHA = opcao;
+                usuario.MEMORIZARSENHA = opcao ? "S" : "N";
 
                 Options.Unit.Usuario.Modify(usuario);
 

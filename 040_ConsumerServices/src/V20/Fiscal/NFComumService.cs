@@ -65,7 +65,7 @@ namespace Consumer.Services.V20.Fiscal
             {
                 // Any failure while listing invoices returns Model false with an error message,
                 // which looks the same as "no valid invoice" to callers that read only Model.
-                Logger?.WriteException(ex, method: nameof(VerificarEmissaoNotaValida));
+                Logger?.WriteException(ex, memberName: nameof(VerificarEmissaoNotaValida));
                 response = new SingleResponse<bool>(false, string.Format(Resources.Services.PedidoServiceRes.ErroNaVerificacaoSituacaoPedido, codPedido));
             }
 
@@ -172,7 +172,7 @@ namespace Consumer.Services.V20.Fiscal
             }
             catch (Exception ex)
             {
-                Logger?.WriteException(ex, method: nameof(SelecionarGrupamentoItens));
+                Logger?.WriteException(ex, memberName: nameof(SelecionarGrupamentoItens));
                 return new ListResponse<GrupoItemPedidoViewModel>(false, "Ocorreu um erro ao selecionar o agrupamento de itens");
             }
         }
@@ -223,14 +223,14 @@ namespace Consumer.Services.V20.Fiscal
             }
             catch (RuleValidationException ex)
             {
-                Logger?.WriteAlert(ex.Message, method:nameof(ValidarPagamentoEmissao));
+                Logger?.WriteAlert(ex.Message, memberName: nameof(ValidarPagamentoEmissao));
                 // A rule failure is returned as a completed call whose model is false, so callers
                 // can tell "not allowed" apart from an error, which returns a failed response.
                 return new SingleResponse<bool?>(true, ex.Message, false);
             }
             catch (Exception ex)
             {
-                Logger?.WriteException(ex, method: nameof(ValidarPagamentoEmissao));
+                Logger?.WriteException(ex, memberName: nameof(ValidarPagamentoEmissao));
                 return new SingleResponse<bool?>(false, "Ocorreu um erro ao selecionar o agrupamento de itens");
             }
         }
@@ -272,7 +272,7 @@ namespace Consumer.Services.V20.Fiscal
             }
             catch (Exception ex)
             {
-                Logger?.WriteException(ex, method:nameof(PesquisarQtdeNotasEmitir));
+                Logger?.WriteException(ex, memberName: nameof(PesquisarQtdeNotasEmitir));
                 return new SingleResponse<int?>(ex);
             }
         }

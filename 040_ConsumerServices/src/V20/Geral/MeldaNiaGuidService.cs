@@ -1,3 +1,4 @@
+using System;
 using Consumer.CommonObjects.Responses;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.MeldaNiaGuideModels;

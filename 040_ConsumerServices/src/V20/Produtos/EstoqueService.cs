@@ -64,7 +64,7 @@ namespace Consumer.Services.V20.Produtos
 			// quantity replaces the stored balance.
 			if (!mov.LancamentoInicial) novaEstoqueMovimentacao.QTDINICIAL = Options.Unit.ProdutoDetalhe.RetornarSaldo(mov.CodigoProdutoDetalhe);
 			novaEstoqueMovimentacao.QTD = Math.Abs(mov.Quantidade);
-			if (novaEstoqueMovimentacao.Tipo.In(TiposMovimentacao.Saida)) novaEstoqueMovimentacao.QTD = -Math.Abs(novaEstoqueMovimentacao.QTD.Value);
+			if (novaEstoqueMovimentacao.TIPO.In(TiposMovimentacao.Saida)) novaEstoqueMovimentacao.QTD = -Math.Abs(novaEstoqueMovimentacao.QTD.Value);
 			// e.g. balance 10 and exit 3 gives QTD -3 and QTDFINAL 7.
 			novaEstoqueMovimentacao.QTDFINAL = novaEstoqueMovimentacao.QTDINICIAL + novaEstoqueMovimentacao.QTD;
 

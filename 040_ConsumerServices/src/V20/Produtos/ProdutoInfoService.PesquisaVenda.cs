@@ -451,7 +451,7 @@ namespace Consumer.Services.V20.Produtos
             try
             {
                 var opc = new EFFilterParam<PRODUTOS>();
-                opc.Filter = r => r.CODIGOPRODUTOTIPO != (int)TipoProdutoDescriptions.Combo;
+                opc.Filter = r => r.CODIGOPRODUTOTIPO != (int)ProdutoTipos.Combo;
 
                 var existe = Options.Unit.Produto.Exists(opc);
                 return new SingleResponse<bool>(existe);

@@ -328,7 +328,7 @@ namespace Consumer.Services.V20.Produtos
         {
             try
             {
-                var tipos = new List<int?> { (int)TipoProdutoDescriptions.Produto, (int)TipoProdutoDescriptions.PorQuantidade };
+                var tipos = new List<int?> { (int)ProdutoTipos.ProdutoComum, (int)ProdutoTipos.ProdutoTamanho };
                 var opcEF = new EFSelectParam<PRODUTODETALHE>()
                 {
                     Filter = r => tipos.Contains(r.PRODUTOS.CODIGOPRODUTOTIPO) &&

@@ -43,7 +43,7 @@ namespace Consumer.Services.V20.Regras
                     // A missing provider record or null ProviderID makes the comparison false, so
                     // the order stays unsent; only providers numbered from
                     // ApiParceiro.CodigoInicialProvider upward count as partner integrations.
-                    if (providerID?.GetValueOrDefault() >= ApiParceiro.CodigoInicialProvider)
+                    if (providerID.GetValueOrDefault() >= ApiParceiro.CodigoInicialProvider)
                     {
                         podeEnviar = true;
                     }

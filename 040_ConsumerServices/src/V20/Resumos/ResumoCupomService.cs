@@ -13,6 +13,7 @@ using Consumer.ServiceAbstractions.Services.Resumos.CupomModels.Commom;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
 using Consumer.Utils.Extensions.Logging;
+using Consumer.Common.Idiomas.Extensions;
 
 namespace Consumer.Services.V20.Resumos
 {

@@ -1,13 +1,13 @@
 namespace Consumer.ServiceAbstractions.Services.Crm.StatusCampanha
 {
     /// <summary>
-    /// Short-based status values. Excluida marks removal as a status.
+    /// Short-based status values. Finalizada marks removal as a status.
     /// </summary>
     public enum CampanhaStatus : short
     {
         Ativa = 1,
-        Pausada = 2,
+        Aberta = 2,
         Concluida = 3,
-        Excluida = 4,
+        Finalizada = 4,
     }
 }

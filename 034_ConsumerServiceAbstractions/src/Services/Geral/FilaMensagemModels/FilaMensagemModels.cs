@@ -16,7 +16,9 @@ namespace Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels
     { 
         Todos,
         Ativas,
-        Inativas
+        Inativas,
+        SemExpiracao,
+        ComExpiracao
     }
 
     public enum TiposMudancaPedidoFila

@@ -13,6 +13,8 @@ namespace Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels
         [Description("Valor")]
         Valor = 1,
         [Description("Item Grátis")]
-        ItemGratis = 2
+        ItemGratis = 2,
+        Percentual = Desconto,
+        PrecoFixo = Valor
     }
 }
