@@ -88,7 +88,6 @@ namespace CALVONO.Consumer.Data.Entities
 
         public short EMITENFAUTOMATICO { get; set; }
 
-        [StringLength(1)]
         public short EMITENFVIACOMPONENTE { get; set; }
 
         [StringLength(1)]
