@@ -8,7 +8,7 @@ namespace CALVONO.Common.Extensions
         /// Needs a two-digit area code from 1 to 9, then a space, then 9 and eight digits, for
         /// example "(11) 91234-5678". The space is mandatory.
         /// </summary>
-        public static bool ValidarCelular(string phone)
+        public static bool ValidarCelular(this string phone)
         {
             bool result = false;
 

@@ -13,13 +13,13 @@ public class CRMCAMPANHA
 
     public string NOME { get; set; }
 
-    public DateTime? MENSAGEM { get; set; }
+    public string MENSAGEM { get; set; }
 
     public short? CODIGOAGENDA { get; set; }
 
     public short CODIGOCANALENVIO { get; set; }
 
-    public short CODIGOCRMSEGMENTO { get; set; }
+    public short? CODIGOCRMSEGMENTO { get; set; }
 
     public short CODIGOCRMSTATUSCAMPANHA { get; set; }
 

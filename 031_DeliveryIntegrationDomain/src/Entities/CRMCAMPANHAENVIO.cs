@@ -15,5 +15,5 @@ public class CRMCAMPANHAENVIO
 
     public int CODIGOCRMCAMPANHA { get; set; }
 
-    public DateTime? ENVIADOEM { get; set; }
+    public DateTime ENVIADOEM { get; set; }
 }

@@ -29,7 +29,7 @@ public class CRMCLIENTE
 
     public DateTime? BLOQUEIOMENSAGEMEM { get; set; }
 
-    public DateTime? ATUALIZADOEM { get; set; }
+    public DateTime ATUALIZADOEM { get; set; }
 
     [ForeignKey("CODIGO")]
     public virtual CONTATOS CLIENTE { get; set; }

@@ -15,6 +15,7 @@ namespace CALVONO.Consumer.Data.Entities
         {
             // Defaults to "N" so new items save with a value in a column with no length attribute.
             IMPRESSOFICHACONSUMO = "N";
+            PROMOCAO = new HashSet<PROMOCAO>();
         }
 
         [Key]
@@ -144,7 +145,9 @@ namespace CALVONO.Consumer.Data.Entities
         [ForeignKey("CODIGOPRODUTO")]
         public virtual PRODUTOS PRODUTOS { get; set; }
 
-        [ForeignKey("CODIGOPROMOCAO")]
-        public virtual PROMOCAO PROMOCAO { get; set; }
+        /// <summary>
+        /// Promoções aplicadas ao item (tabela ITEMPEDIDOPROMOCAO).
+        /// </summary>
+        public virtual ICollection<PROMOCAO> PROMOCAO { get; set; }
     }
 }

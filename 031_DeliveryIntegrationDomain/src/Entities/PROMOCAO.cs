@@ -42,16 +42,12 @@ namespace CALVONO.Consumer.Data.Entities
         public virtual ICollection<PROMOCAOPRODUTODETALHE> PROMOCAOPRODUTODETALHE { get; set; }
         public virtual ICollection<ITENSPEDIDO> ITENSPEDIDO { get; set; }
 
-        [StringLength(1)]
-        public string CARDAPIODIGITAL { get; set; }
+        public bool? CARDAPIODIGITAL { get; set; }
 
-        [StringLength(1)]
-        public string COMANDAMOBILE { get; set; }
+        public bool? COMANDAMOBILE { get; set; }
 
-        [StringLength(1)]
-        public string DESKTOP { get; set; }
+        public bool? DESKTOP { get; set; }
 
-        [StringLength(1)]
-        public string MELDANIA { get; set; }
+        public bool? MELDANIA { get; set; }
     }
 }

@@ -179,6 +179,8 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Entity<ITEMPEDIDOTIPO>().HasMany(e => e.ITENSPEDIDO).WithOptional().HasForeignKey(e => e.CODIGOITEMPEDIDOTIPO);
             modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.ITEMPEDIDOTRANSF).WithRequired().HasForeignKey(e => e.CODITEMPEDIDO);
             modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.ITEMPEDIDOWIZARDOPCAO).WithRequired().HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.PROMOCAO).WithMany(p => p.ITENSPEDIDO)
+                .Map(m => m.ToTable("ITEMPEDIDOPROMOCAO").MapLeftKey("CODIGOPROITEMPEDIDO").MapRightKey("CODIGOPROMOCAO"));
             modelBuilder.Entity<NFINFO>().HasMany(e => e.NFCE).WithOptional().HasForeignKey(e => e.CODNFINFO);
             modelBuilder.Entity<PRODUTODETALHE>().HasMany(e => e.PRODUTODETALHECOMPLEMENTOS_ProdVinculados).WithRequired().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
             modelBuilder.Entity<PRODUTODETALHE>().HasMany(e => e.PRODUTODETALHECOMPLEMENTOS_ComplVinculados).WithRequired().HasForeignKey(e => e.CODIGOPRODUTODETALHE);

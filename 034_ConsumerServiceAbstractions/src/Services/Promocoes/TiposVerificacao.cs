@@ -5,6 +5,6 @@ namespace Consumer.ServiceAbstractions.Services.Promocoes
         /// <summary>
         /// Chooses between summing values and counting occurrences.
         /// </summary>
-        Soma = 0, Contagem = 1
+        Soma = 0, Contagem = 1, POR_QUANTIDADE = Soma, POR_ITEM = Contagem
     }
 }

@@ -157,7 +157,7 @@ namespace Consumer.Services.PedidoOnline.Extensions
             }
         }
 
-        public static string RetornarUrlMeldaNia(string prefixo)
+        public static string RetornarUrlMeldaNia(this string prefixo)
         {
             return $"https://{prefixo}.meldania.com";
         }

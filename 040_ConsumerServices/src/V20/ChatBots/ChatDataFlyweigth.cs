@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 using Consumer.Core;
 using MeldaNia.Dto;
 using Consumer.Services.PedidoOnline.Extensions;
+using Consumer.Services.PedidoOnline;
 using Microsoft.VisualBasic;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Produtos;
@@ -52,7 +53,7 @@ namespace Consumer.Services.V20.ChatBots
             {
                 var botConfig = ConfiguracaoFlyweight.GetChatBotConfig(true);
 
-                var cardapioOnlineResponse = await ApiMd.ObterCardapioNovo();
+                var cardapioOnlineResponse = await ApiHelper.ApiMd.ObterCardapioNovo();
                 if (!cardapioOnlineResponse.Success) 
                     return cardapioOnlineResponse;
 
@@ -81,7 +82,7 @@ namespace Consumer.Services.V20.ChatBots
                     State = cardapio.UF
                 };
 
-                WorkDays = (await ApiMd.ObterHorarioFuncionamentoMd())
+                WorkDays = (await ApiHelper.ApiMd.ObterHorarioFuncionamentoMd())
                     .Where(r => !r.DataDelete.HasValue)
                     .OrderBy(r => r.DiaSemana)
                     .ThenBy(r => r.HorarioInicio)
@@ -92,7 +93,7 @@ namespace Consumer.Services.V20.ChatBots
                         EndAt = r.HorarioFim
                     }).ToList();
 
-                PaymentMethods = (await ApiMd.ObterMdMetodosPagamentos())
+                PaymentMethods = (await ApiHelper.ApiMd.ObterMdMetodosPagamentos())
                     .Where(r => !r.DataDelete.HasValue)
                     .OrderBy(r => r.FormaPagtoBandeiraDescricao)
                     .Select(r => r.FormaPagtoBandeiraDescricao)

@@ -1223,9 +1223,7 @@ namespace Consumer.Services.V20.Configuracoes
 			{
 				options = UnitUtils.Create(Logger, DbSettings);
 
-				// The context is kept open so the unit can still be used for the queries that
-				// follow in this method.
-				var opt = new CALVONO.Common.Data.EF.Patterns.V2.Repositories.EFSelectOptions<CALVONO.Consumer.Data.Entities.CONFIG>(disposeContext: false);
+				var opt = new CALVONO.Common.Data.EF.Patterns.V2.Repositories.EFSelectOptions<CALVONO.Consumer.Data.Entities.CONFIG>();
 				var config = options.Unit.Config.GetFirst(opt);
 
 				if (config == null)
@@ -1233,7 +1231,7 @@ namespace Consumer.Services.V20.Configuracoes
 
 				var resultado = (PedidoConfig)Mapper.MapPedido(config);
 
-				var comandasBloqueada = options.Unit.MesaComandaBloqueada.Select();
+				var comandasBloqueada = options.Unit.MesaComandaBloqueada.Select(null);
 				// Slots are numbered from 1 to NUMEROFICHAS; a null count gives an empty list.
 				// E.g. 5 slots with 2 and 4 blocked leaves [1, 3, 5].
 				var totalComandas = config.NUMEROFICHAS ?? 0;

@@ -3,6 +3,7 @@ using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Logging;
+using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
 using Consumer.Common.Db;
 using Consumer.Services.V20.Crm.Mappers;

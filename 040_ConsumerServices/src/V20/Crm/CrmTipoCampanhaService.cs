@@ -121,7 +121,7 @@ namespace Consumer.Services.V20.Crm
         {
             try
             {
-                ValidationResponse validation = dto.GetValidationResponse();
+                var validation = dto.GetValidationResponse();
                 validation.ThrowWhenFalse();
 
                 CRMTIPOCAMPANHA objCrmTipoCampanha;
