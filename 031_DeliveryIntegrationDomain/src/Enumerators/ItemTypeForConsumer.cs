@@ -36,6 +36,11 @@ namespace DeliveryIntegration.Domain.Enumerators
         CODIGOPRODUTOTIPO_PRINCIPAL = 24,
         CODIGOPRODUTOTIPO_TAMANHO = 25,
         CODIGOPRODUTOTIPO_C1 = 26,
-        CODIGOPRODUTOTIPO_INVALIDO = 27
+        CODIGOPRODUTOTIPO_INVALIDO = 27,
+        SIMPLE = Padrao,
+        COMBO = Combo,
+        PIZZAS = Pizza,
+        FRACAO = Metade,
+        DECORATIVE_ITEM = Complemento
     }
 }

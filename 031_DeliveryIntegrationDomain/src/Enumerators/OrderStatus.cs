@@ -12,5 +12,6 @@ namespace DeliveryIntegration.Domain.Enumerators
         Concluded = 2,
 
         Accepted = 3,
+        Confirmed = Accepted,
     }
 }

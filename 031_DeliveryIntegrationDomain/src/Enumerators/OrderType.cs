@@ -8,6 +8,9 @@ namespace DeliveryIntegration.Domain.Enumerators
         Delivery = 1,
         Takeout = 2,
         Indoor = 3,
-        DineIn = 4
+        DineIn = 4,
+        TAKEOUT = Takeout,
+        INDOOR = Indoor,
+        DINEIN = DineIn
     }
 }

@@ -209,6 +209,14 @@ namespace DeliveryIntegration.Domain.Enumerators
         Other = 53,
 
         [Description("Pedido na área de retirada")]
-        PickUpAreaPlaced = 54
+        PickUpAreaPlaced = 54,
+        WaitingReception = Pending,
+        Place = Placed,
+        Received = Placed,
+        ReceivedByServer = Placed,
+        IntegratedOrder = Placed,
+        ConfirmedFromClient = Confirmed,
+        OrderCanceled = Cancelled,
+        DisputePosponed = HandshakeRequested
     }
 }

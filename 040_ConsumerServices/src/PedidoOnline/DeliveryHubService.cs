@@ -8,6 +8,7 @@ using DeliveryIntegration.Service;
 using DeliveryIntegration.Service.Ifood.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Consumer.Utils.Extensions.Logging;
@@ -107,7 +108,7 @@ namespace Consumer.Services.PedidoOnline
             var result = new ExecutionResponse { Success = false };
 
             var sucesso = await _integrationOrderService.ConfirmarPedido(orderIntegrationId, orderLocalId, localUserId, machine);
-            if (sucesso)
+            if (sucesso.Success)
             {
                 result.Success = true;
             }
@@ -193,7 +194,7 @@ namespace Consumer.Services.PedidoOnline
 
         internal async Task<List<DeliveryIntegration.Domain.Models.LojaModel>> ObterLojas(OrderOriginProvider app)
         {
-            return await _integrationMerchantService.ObterLojas(app);
+            return (await _integrationMerchantService.ObterLojas(app)).Model?.ToList();
         }
 
         internal async Task<IExecutionResponse> VincularLojaAsync(OrderOriginProvider app)
@@ -243,9 +244,9 @@ namespace Consumer.Services.PedidoOnline
             return await _integrationOrderService.SolicitarEntregaDelivery(OrderOriginProvider.Ifood, order, log);
         }
 
-        internal async Task<DeliveryIntegration.Domain.Models.RetornoSolicitacaoDeliveryModel> SolicitarEntregador(int localOrderId, DeliveryIntegration.Domain.Models.FormaPagamentoEntrega formaPagamento, DeliveryIntegration.Domain.Models.LogSobDemandaModel log)
+        internal async Task<DeliveryIntegration.Domain.Models.RetornoSolicitacaoDeliveryModel> SolicitarEntregador(int localOrderId, int localUserId, DeliveryIntegration.Domain.Models.FormaPagamentoEntrega formaPagamento, DeliveryIntegration.Domain.Models.LogSobDemandaModel log)
         {
-            return await _integrationOrderService.SolicitarEntregador(OrderOriginProvider.Ifood, localOrderId, formaPagamento, log);
+            return await _integrationOrderService.SolicitarEntregador(OrderOriginProvider.Ifood, localOrderId, localUserId, formaPagamento, log);
         }
 
         internal async Task<ExecutionResponse> CancelarEntregador(int orderIntegrationId)

@@ -3,6 +3,7 @@ using MeldaNia.Provider;
 using Newtonsoft.Json;
 using System;
 using DeliveryIntegration.Infra.CrossCutting.ExtensionMethods;
+using CALVONO.Common.Extensions;
 using static DeliveryIntegration.Infra.CrossCutting.ExtensionMethods.ConvertExtensions;
 
 namespace Consumer.Services.PedidoOnline
@@ -168,7 +169,7 @@ namespace Consumer.Services.PedidoOnline
                             {
                                 // MeldaNia dates are taken as Brasília time and converted to local
                                 // time.
-                                dataAgendado = ConvertExtensions.ToDateTime(dataAgendado).FromBrasiliaTimeToLocal();
+                                dataAgendado = CALVONO.Common.Helper.ToDateTime(dataAgendado).FromBrasiliaTimeToLocal();
                             }
 
                             return dataAgendado;

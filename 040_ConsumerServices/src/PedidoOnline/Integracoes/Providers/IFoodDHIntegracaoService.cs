@@ -678,7 +678,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                 // built below.
                 if (pedido.CODIGOPEDIDOORIGEM == 7)
                 {
-                    response.Model = await this.BlocoDH.DeliveryHub.SolicitarEntregador(codPedido, formaPagamento, logSobDemandaModel);
+                    response.Model = await this.BlocoDH.DeliveryHub.SolicitarEntregador(codPedido, Settings.CodigoUsuario, formaPagamento, logSobDemandaModel);
                 }
                 else
                 {
