@@ -13,6 +13,12 @@ namespace CALVONO.Consumer.Data.Entities
         [NotMapped]
         public string ImpressoOrNull => IMPRESSO;
 
+        /// <summary>
+        /// Nome do produto e, na linha de baixo, os detalhes do item quando houver.
+        /// </summary>
+        [NotMapped]
+        public string NomeComDetalheQuebraLinha => string.IsNullOrWhiteSpace(DETALHES) ? NOMEPRODUTO : NOMEPRODUTO + System.Environment.NewLine + DETALHES;
+
         [NotMapped]
         public decimal ValorTotal => QUANTIDADE.GetValueOrDefault() * VALORUNITARIO.GetValueOrDefault();
 

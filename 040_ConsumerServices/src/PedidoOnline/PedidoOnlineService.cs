@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 using Consumer.Services.Config;
 using Consumer.Services.Estoque;
 using Consumer.Services.Pedido;
+using Consumer.Services.Extensoes;
 using Consumer.Services.V20;
 using Consumer.Services.V20.Geral.Extensions;
 using Consumer.CommonObjects.Logging;
@@ -1286,7 +1287,7 @@ namespace Consumer.Services.PedidoOnline
                                             // back to comparing the address fields.
                                             if (pedidoFromJsonDeliveryHub.DeliveryDetails.DeliveryAddress?.CustomerAddressId != null)
                                             {
-                                                endereco = enderecos.Where(r => r.CODIGO == pedidoFromJsonDeliveryHub.DeliveryDetails.DeliveryAddress?.CustomerAddressId.ToInt()).FirstOrDefault();
+                                                endereco = enderecos.Where(r => r.CODIGO == pedidoFromJsonDeliveryHub.DeliveryDetails.DeliveryAddress?.CustomerAddressId.ToInt32()).FirstOrDefault();
 
                                                 if (endereco != null)
                                                 {
@@ -1736,7 +1737,7 @@ namespace Consumer.Services.PedidoOnline
                                                             {
                                                                 Type = "ONLINE",
                                                                 Prepaid = true,
-                                                                LocalId = (int)FormasPagamentoPadroes.Voucher,
+                                                                LocalId = (int)DeliveryIntegration.Domain.EnumsConsumer.FormasPagamento.Voucher,
                                                                 Card = new Card()
                                                                 {
                                                                     Brand = "Voucher"
