@@ -107,6 +107,17 @@ namespace Consumer.Utils.Extensions.Responses
 
         /// <summary>
         /// A null response is ignored; only an explicit failure throws, carrying the response.
+        /// Returns true when nothing was thrown.
+        /// </summary>
+        public static bool ThrowWhenFalse(this IExecutionResponse self)
+        {
+            if (self != null && self.Success == false)
+                throw new ResponseException(self);
+            return true;
+        }
+
+        /// <summary>
+        /// A null response is ignored; only an explicit failure throws, carrying the response.
         /// The response is handed back, so a call can go on from it.
         /// </summary>
         public static T ThrowWhenFalse<T>(this T self) where T : IExecutionResponse

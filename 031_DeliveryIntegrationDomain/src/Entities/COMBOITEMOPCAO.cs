@@ -18,9 +18,9 @@ public class COMBOITEMOPCAO
     [StringLength(36)]
     public string CODIGOGUID { get; set; }
 
-    public decimal? PRECONOCOMBO { get; set; }
+    public decimal PRECONOCOMBO { get; set; }
 
-    public decimal? QUANTIDADE { get; set; }
+    public decimal QUANTIDADE { get; set; }
 
     public DateTime DATAINSERT { get; set; }
 

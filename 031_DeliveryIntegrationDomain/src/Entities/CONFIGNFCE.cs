@@ -86,12 +86,12 @@ namespace CALVONO.Consumer.Data.Entities
 
         public string CSCTOKEN { get; set; }
 
-        [StringLength(1)]
-        public string EMITENFAUTOMATICO { get; set; }
+        public short EMITENFAUTOMATICO { get; set; }
 
         public short EMITENFVIACOMPONENTE { get; set; }
 
-        public short? FORMACALCICMSDESON { get; set; }
+        [StringLength(1)]
+        public string FORMACALCICMSDESON { get; set; }
 
         [StringLength(1)]
         public string GRAVACPFCNPJPEDIDO { get; set; }
