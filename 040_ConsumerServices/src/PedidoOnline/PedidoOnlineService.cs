@@ -572,16 +572,15 @@ namespace Consumer.Services.PedidoOnline
                                 // is 0 when no active default courier is set and new orders are
                                 // not assigned to the logged-in user.
                                 novoPedido = ctx.CriarNovoPedido(
-                                    codigoMesa: 0,
-                                    observacao: "",
+                                    numero: 0,
+                                    nome: "",
                                     codigoCliente: contato.CODIGO,
-                                    codigoVendedor: codVendedorEntregador,
+                                    codigoColaborador: codVendedorEntregador,
                                     origem: PedidoOrigens.MELDANIA,
-                                    tipopedido: 1,
-                                    codigoCaixa: null,
+                                    qtdPessoas: 1,
+                                    items: null,
                                     codigoUsuario: Settings.CodigoUsuario,
-                                    aplicarPrazoNovoPedido: "D",
-                                    identificadorMaquina: Settings.ObterIdentificadorCompletoMaquina
+                                    maquinaId: Settings.ObterIdentificadorCompletoMaquina
                                 );
 
                                 var delivery = new CALVONO.Consumer.Data.Entities.DELIVERY();
@@ -1453,16 +1452,15 @@ namespace Consumer.Services.PedidoOnline
                                             else
                                             {
                                                 novoPedido = ctx.CriarNovoPedido(
-                                                codigoMesa: codigoMesa,
-                                                observacao: "",
+                                                numero: codigoMesa,
+                                                nome: "",
                                                 codigoCliente: pedidoFromJsonDeliveryHub.Customer.LocalId ?? contato.CODIGO,
-                                                codigoVendedor: codVendedorEntregador,
+                                                codigoColaborador: codVendedorEntregador,
                                                 origem: PedidoOrigens.DELIVERY,
-                                                tipopedido: 1,
-                                                codigoCaixa: null,
+                                                qtdPessoas: 1,
+                                                items: null,
                                                 codigoUsuario: Settings.CodigoUsuario,
-                                                aplicarPrazoNovoPedido: "D",
-                                                identificadorMaquina: Settings.ObterIdentificadorCompletoMaquina
+                                                maquinaId: Settings.ObterIdentificadorCompletoMaquina
                                             );
                                             }
 
@@ -1480,16 +1478,15 @@ namespace Consumer.Services.PedidoOnline
                                     if (novoPedido == null)
                                     {
                                         novoPedido = ctx.CriarNovoPedido(
-                                               codigoMesa: 0,
-                                               observacao: "",
+                                               numero: 0,
+                                               nome: "",
                                                codigoCliente: pedidoFromJsonDeliveryHub.Customer.LocalId ?? contato.CODIGO,
-                                               codigoVendedor: codVendedorEntregador,
+                                               codigoColaborador: codVendedorEntregador,
                                                origem: PedidoOrigens.DELIVERY,
-                                               tipopedido: 1,
-                                               codigoCaixa: null,
+                                               qtdPessoas: 1,
+                                               items: null,
                                                codigoUsuario: Settings.CodigoUsuario,
-                                               aplicarPrazoNovoPedido: "D",
-                                               identificadorMaquina: Settings.ObterIdentificadorCompletoMaquina
+                                               maquinaId: Settings.ObterIdentificadorCompletoMaquina
                                            );
 
                                         var delivery = new CALVONO.Consumer.Data.Entities.DELIVERY()

@@ -36,7 +36,7 @@ namespace Consumer.Services.PedidoOnline.Extensions
                 var delivery = unidade.Delivery.Selecionar(codPedido);
                 if (delivery == null) throw new ResponseException(string.Format(UtilPedidoOnlineRes.PedidoNaoLocalizado, codPedido));
 
-                var guidPedidoMeldaNia = delivery.PEDIDOS?.MELDANIAPEDIDO.FirstOrDefault(ip => ip.CODIGOPEDIDOCONSUMER == codPedido)?.GUIDPEDIDOMELDANIA;
+                var guidPedidoMeldaNia = self.Db.MELDANIAPEDIDO.FirstOrDefault(ip => ip.CODIGOPEDIDOCONSUMER == codPedido)?.GUIDPEDIDOMELDANIA;
                 // A missing or unparseable GUID leaves Guid.Empty, which routes the order to the
                 // delivery hub branch.
                 Guid.TryParse(guidPedidoMeldaNia, out Guid guidPedido);
