@@ -33,7 +33,7 @@ namespace Microsoft.Owin.Host.SystemWeb
                     if (startup != null)
                     {
                         var instancia = Activator.CreateInstance(startup.StartupType);
-                        startup.StartupType.GetMethod(startup.MethodName ?? "Configuration").Invoke(instancia, new object[] { new AppBuilder() });
+                        startup.StartupType.GetMethod(string.IsNullOrEmpty(startup.MethodName) ? "Configuration" : startup.MethodName).Invoke(instancia, new object[] { new AppBuilder() });
                     }
                 }
             }

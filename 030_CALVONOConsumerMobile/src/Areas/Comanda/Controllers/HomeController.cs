@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Threading.Tasks;
-using CALVONO.Common.AppSettings;
 using CALVONO.Common.EmissaoFiscal.Models;
 using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Entities;

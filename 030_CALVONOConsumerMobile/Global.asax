@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="CALVONO.Consumer.Mobile.MvcApplication" Language="C#" %>
