@@ -2220,5 +2220,32 @@ where T : IComparable<T>
 
             return ret;
         }
+
+        #region Configuração mobile
+
+        /// <summary>
+        /// Arquivo de conexão do mobile; quem usa DefinirConfigs o define na partida (FbConfigMobile.Path).
+        /// </summary>
+        public static string CaminhoConfigMobile { get; set; }
+
+        public static string LogoMobile { get; private set; }
+
+        /// <summary>
+        /// Grava o arquivo de conexão do mobile (chaves do FbConfigMobile) e guarda o logo.
+        /// </summary>
+        public static void DefinirConfigs(ConfigOptions options, string logo)
+        {
+            File.WriteAllText(CaminhoConfigMobile, string.Format("{{\"server\":\"{0}\",\"database\":\"{1}\",\"instance\":\"{2}\",\"usepool\":{3}}}",
+                System.Web.HttpUtility.JavaScriptStringEncode(options.Server), System.Web.HttpUtility.JavaScriptStringEncode(options.Database),
+                System.Web.HttpUtility.JavaScriptStringEncode(options.Instance), options.UsePool ? "true" : "false"));
+            LogoMobile = logo;
+        }
+
+        public static void LimparConfigs()
+        {
+            LogoMobile = null;
+        }
+
+        #endregion
     }
 }

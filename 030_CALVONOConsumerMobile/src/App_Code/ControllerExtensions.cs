@@ -1,13 +1,7 @@
-using CALVONO.Common.Idiomas;
-using CALVONO.Consumer.Mobile.Code.Contrato.Contratacao;
 using System;
 using System.Web;
 using System.Web.Mvc;
 using CALVONO.Gestor.Dto;
-using CALVONO.Consumer.Mobile.Code.Contrato.Relatorios;
-using CALVONO.Consumer.Mobile.Code.Contrato.OfertasBuscape;
-using Consumer.Common.Cache;
-using CALVONO.Consumer.Mobile.Code.Cache;
 using CALVONO.Common.Extensions;
 
 

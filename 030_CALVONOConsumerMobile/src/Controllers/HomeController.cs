@@ -9,18 +9,13 @@ using System.Web;
 using System.Web.Mvc;
 using Consumer.Services.Config;
 using QRCoder;
-using Consumer.Optional;
 using Consumer.Common.Mobile;
 using Newtonsoft.Json;
 using Consumer.Utils.Extensions;
 using System.Linq.Expressions;
 using System.Web.Security;
-using Crypto;
 using System.Data.Entity.Infrastructure;
-using Consumer.Common.Configurations;
 using System.IO.Compression;
-using dominio;
-using Consumer.CommonObjects.Entities;
 
 namespace CALVONO.Consumer.Mobile.Controllers
 {

@@ -153,7 +153,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
             Auth.SignOut();
             Session.Clear();
             Session.Abandon();
-            return RedirectToAction("Home");
+            return RedirectToAction("Index", "Home");
         }
     }
 }

@@ -523,7 +523,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 Danger(string.Format(WizardControllerRes.ErroAddPedido, ex.Message));
                 // On failure the user is sent back to the form, keeping the size of the product
                 // that was found. itemDb can be null here.
-                return RedirectToAction("Add", new { codigoProduto = model.CodigoProduto, codigoTamanho = itemDb?.CODIGOPRODUTOTAMANHO });
+                return RedirectToAction("Add", new { id = model.CodigoProduto, codigoTamanho = itemDb?.CODIGOPRODUTOTAMANHO });
             }
         }
 

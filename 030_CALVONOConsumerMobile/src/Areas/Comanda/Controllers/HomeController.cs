@@ -4,34 +4,27 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Threading.Tasks;
-using CALVONO.Common.EmissaoFiscal.Models;
 using CALVONO.Common.Fiscal;
 using CALVONO.Consumer.Data.Entities;
 using CALVONO.Consumer.Data.Enumeradores;
 using CALVONO.Consumer.Mobile.Areas.Comanda.Models;
 using CALVONO.Consumer.Mobile.Controllers;
-using CALVONO.Consumer.Services;
 using static CALVONO.Common.PedidoSituacoes;
-using static CALVONO.Consumer.Mobile.App_Code.Component;
 using CALVONO.Consumer.Mobile.App_Code;
 using Consumer.Services.V20;
 using Consumer.ServiceAbstractions.Services.Credenciais.ContatoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
-using Consumer.Services.Machines;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.Utils.Extensions.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.CommonObjects.Responses;
 using Consumer.Impressao;
 using Newtonsoft.Json;
-using Consumer.CommonObjects.Fiscal;
 using CALVONO.Common;
-using Consumer.CommonObjects.Json;
 using Consumer.ServiceAbstractions.Services.Configuracoes.ConfiguracaoModels;
 using Consumer.Services.V20.Pedidos;
 using Consumer.Resources.Mobile.Comanda.Controllers;
-using Consumer.Common.Misc.Patterns;
 using Consumer.ServiceAbstractions.Services.Credenciais;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Financas;
@@ -72,7 +65,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
             }
             catch
             {
-                return RedirectToAction("Config", "Home", new { aviso = "" });
+                return RedirectToAction("Config", "Home", new { area = "", aviso = "" });
             }
         }
 
@@ -108,7 +101,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 // No open order for this table number means the table is free, so the flow moves
                 // to creating a new order for it.
                 if (pedido == null)
-                    return RedirectToAction("Create", "Pedido", new { mesa = numero });
+                    return RedirectToAction("Create", "Pedido", new { numero = numero });
 
 
                 var respInfoUsuario = ContatoService.SelecionarUsuarioInfo(User.Identity.Name);

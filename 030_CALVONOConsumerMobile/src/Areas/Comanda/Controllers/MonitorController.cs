@@ -1,13 +1,6 @@
-using Consumer.CommonObjects.Extensions;
-using Consumer.CommonObjects.Request;
-using Consumer.Impressao.ExecucaoContainers;
-using Consumer.Impressao.Interfaces;
-using Consumer.Models.Resources.Comanda.Views.CaixaAnotacao;
 using Consumer.Resources.Mobile.Comanda.Controllers;
-using Consumer.Resources.Mobile.Comanda.Models;
 using Consumer.Resources.Mobile.Comanda.Views.Monitor;
 using Consumer.Services.Config;
-using Consumer.Utils.Extensions.DataBase;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;

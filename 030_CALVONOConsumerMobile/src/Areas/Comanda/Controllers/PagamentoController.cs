@@ -1,7 +1,6 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
-using Consumer.Entities.Models;
 using Consumer.Resources.Mobile.Comanda.Controllers;
 using Consumer.ServiceAbstractions.Services.All;
 using Consumer.ServiceAbstractions.Services.Financas;
@@ -19,7 +18,6 @@ using Consumer.Utils.Extensions.Responses;
 using CALVONO.Consumer.Mobile.Controllers;
 using CALVONO.Consumer.Mobile.Helpers;
 using CALVONO.Consumer.Mobile.Models;
-using CALVONO.Consumer.Mobile.Models.JsonModels;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

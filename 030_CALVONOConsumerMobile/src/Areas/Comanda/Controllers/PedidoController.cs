@@ -14,25 +14,17 @@ using CALVONO.Consumer.Mobile.Models;
 using Consumer.Common.Misc.Sequences;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Responses;
-using Consumer.Services.ClienteEndereco;
 using Consumer.Services.Config;
-using Consumer.Services.Mapas;
 using Consumer.Services.V20;
 using Consumer.Services.V20.Pedidos;
 using Consumer.Utils.Extensions.Responses;
-using Consumer.ServiceAbstractions.Services.Categorias;
-using Consumer.ServiceAbstractions.Services.ClienteEndereco;
-using Consumer.ServiceAbstractions.Services.Config;
 using CALVONO.Common;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
-using Consumer.ServiceAbstractions.Services.Pedidos.LogPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Produtos;
-using Consumer.ServiceAbstractions.Services.Usuarios;
 using CALVONO.Consumer.Mobile.App_Code;
 using CALVONO.Consumer.Mobile.Areas.Comanda.Models;
-using CALVONO.Consumer.Mobile.Utils;
 using CmnSrv = Consumer.ServiceAbstractions.Services;
 using CEWM = CALVONO.Common.CepEndereco;
 using Consumer.Resources.Mobile.Comanda.Controllers;
@@ -590,7 +582,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                 Danger("Ocorreu um erro ao tentar adicionar novo item." + ex.InnerException);
             }
 
-            return RedirectToAction("Details", "Home", new { id = numeroPedido });
+            return RedirectToAction("Details", "Home", new { numero = numeroPedido });
         }
 
         [HttpPost]

@@ -5,7 +5,6 @@ using CALVONO.Consumer.Mobile.App_Code;
 using CALVONO.Consumer.Mobile.Areas.Comanda.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.Services.V20.Pedidos;
-using CALVONO.Consumer.Mobile.Hydrators;
 using Consumer.ServiceAbstractions.Services.Resumos;
 using Consumer.ServiceAbstractions.Services.Resumos.CupomModels;
 using Consumer.Utils.Extensions;

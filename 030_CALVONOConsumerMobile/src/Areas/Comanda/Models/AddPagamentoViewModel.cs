@@ -1,5 +1,4 @@
 using System.Web.Mvc;
-using Consumer.Common.VersionCompatibility;
 using CALVONO.Common;
 using Consumer.Resources.Mobile.Comanda;
 using System.ComponentModel.DataAnnotations;

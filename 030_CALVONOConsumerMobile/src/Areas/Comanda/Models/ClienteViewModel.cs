@@ -1,6 +1,5 @@
 using Consumer.Resources.Mobile.Comanda;
 using System.ComponentModel.DataAnnotations;
-using Consumer.Common.VersionCompatibility;
 
 namespace CALVONO.Consumer.Mobile.Areas.Comanda.Models
 {

@@ -2,7 +2,6 @@ using Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
 using Consumer.Resources.Mobile.Comanda;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Consumer.Common.VersionCompatibility;
 
 namespace CALVONO.Consumer.Mobile.Areas.Comanda.Models
 {

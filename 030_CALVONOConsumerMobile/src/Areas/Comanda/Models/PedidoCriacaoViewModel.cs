@@ -1,5 +1,4 @@
 using CALVONO.Common;
-using CALVONO.Consumer.Mobile.Infrastructure;
 
 using System.Collections.Generic;
 

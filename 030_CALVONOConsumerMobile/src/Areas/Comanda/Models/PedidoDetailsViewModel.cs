@@ -1,7 +1,6 @@
 using Consumer.Resources.Mobile.Comanda;
 using CALVONO.Consumer.Data.Entities;
 using System.ComponentModel.DataAnnotations;
-using Consumer.Common.VersionCompatibility;
 
 namespace CALVONO.Consumer.Mobile.Areas.Comanda.Models
 {

@@ -1,5 +1,4 @@
 using Consumer.Common.Misc.Sequences;
-using CALVONO.Consumer.Mobile.Infrastructure;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;

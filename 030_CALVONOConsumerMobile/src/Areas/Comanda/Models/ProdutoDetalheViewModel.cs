@@ -3,7 +3,6 @@ using Consumer.Resources.Mobile.Comanda;
 using CALVONO.Consumer.Mobile.Models;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Consumer.Common.VersionCompatibility;
 
 namespace CALVONO.Consumer.Mobile.Areas.Comanda.Models
 {

@@ -1,5 +1,4 @@
 using Consumer.Resources.Mobile.Comanda;
-using Consumer.Common.VersionCompatibility;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;
 using System.ComponentModel.DataAnnotations;

@@ -2,7 +2,6 @@ using CALVONO.Consumer.Data.Entities;
 using Consumer.Resources.Mobile.Comanda;
 
 using CALVONO.Common;
-using Consumer.Common.VersionCompatibility;
 
 using System;
 using System.Collections.Generic;

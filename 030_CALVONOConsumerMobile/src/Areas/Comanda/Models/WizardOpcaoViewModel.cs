@@ -1,7 +1,6 @@
 using CALVONO.Consumer.Data.Entities;
 using Consumer.Resources.Mobile.Comanda;
 using System.ComponentModel.DataAnnotations;
-using Consumer.Common.VersionCompatibility;
 
 namespace CALVONO.Consumer.Mobile.Areas.Comanda.Models
 {
