@@ -1,9 +1,7 @@
 using Consumer.CommonObjects.Responses;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Enums;
 using Consumer.CommonObjects.Logging;
-using Consumer.Services.Gestor;
 using Consumer.Utils.Extensions.Responses;
 
 using System;
