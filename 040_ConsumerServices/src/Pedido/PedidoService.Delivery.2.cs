@@ -1,43 +1,25 @@
 using Consumer.CommonObjects;
-using Consumer.CommonObjects.Exceptions;
-using Consumer.CommonObjects.Queries;
 using Consumer.CommonObjects.Responses;
 using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Configuracoes;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
-using Consumer.ServiceAbstractions.Services.Geral.PedidosListagem;
-using Consumer.ServiceAbstractions.Services.Pedido;
 using Consumer.Services.Config;
-using Consumer.Services.Visao;
-using Consumer.ServiceAbstractions.Services.Pedido.Models.Pedido;
-using Consumer.ServiceAbstractions.Services.Visao.Models.Movimentacao;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using Microsoft.Win32;
 using CALVONO.Common;
-using CALVONO.Common.DBUtils;
 using CALVONO.Common.Extensions;
-using CALVONO.Common.Helper;
-using CALVONO.Common.PermissoesPesoCalculo;
-using CALVONO.Common.RecebimentosGeral;
-using CALVONO.Common.Time;
-using CALVONO.Common.UtilsFactories;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
-using CALVONO.Prototyping.Abstractions;
-using CALVONO.Prototyping.SRVC;
 using System;
 using System.Data;
 using System.Data.Entity;
 using System.Collections.Generic;
 using System.Security.Policy;
-using Consumer.ServiceAbstractions.Services.Tef;
 using TS.Componente.Fiscal;
-using Consumer.Core.Extensions;
-using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels.Dados;
+using static CALVONO.Common.Helper;
 using Consumer.Services.FilaMensagem;
-using Consumer.Common.Idiomas;
 namespace Consumer.Services.Pedido
 {
 	public partial class PedidoService : ServiceContext

@@ -1,10 +1,8 @@
-using CALVONO.Base;
 using CALVONO.Gestor.ApiServices.Api;
-using CALVONO.Importadores.Base;
 using MeldaNia.ApiServices.Api;
-using Consumer.Common.Versoes;
 using MeldaNia.Provider;
 
+using Consumer.Common.Versoes;
 namespace Consumer.Services.PedidoOnline
 {
     /// <summary>

@@ -13,7 +13,6 @@ using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;
 using PedidoModel = DeliveryIntegration.Domain.Models.PedidoModel;
 using MdPedidoDto = MeldaNia.Dto.MdPedidoDto;
-using ApicaCodigosRetorno = Consumer.CommonObjects.CodigosRetorno;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 
@@ -29,7 +28,7 @@ namespace Consumer.Services.PedidoOnline {
         public SingleResponse<int?> TentarLocalizarCliente(PedidoOnlineViewModel PedidoSelecionado) {
             try {
                 if (PedidoSelecionado == null) {
-                    return new SingleResponse<int?>(null);
+                    return new SingleResponse<int?>((int?)null);
                 }
 
                 CONTATOS cliente = null;
@@ -85,7 +84,7 @@ namespace Consumer.Services.PedidoOnline {
                     return new SingleResponse<int?>(cliente.CODIGO);
                 }
                 else {
-                    return new SingleResponse<int?>(null);
+                    return new SingleResponse<int?>((int?)null);
                 }
             } catch (Exception ex) {
                 //Grava Log
