@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using System.Web;
 using System.Web.Caching;
-using General.API.Config;
 using Consumer.Common.Logs;
 using Consumer.Logs.Text;
 using Consumer.CommonObjects.Logging;
@@ -12,11 +11,8 @@ using CALVONO.Gestor.Dto;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Common.Extensions;
 using Consumer.ServiceAbstractions;
-using Consumer.Services.Lazy;
 using CALVONO.Consumer.Data.Context;
 using Consumer.ServiceAbstractions.Services;
-using Consumer.Impressao.Services.Configuracoes;
-using Consumer.Logs.Json;
 
 namespace CALVONO.Consumer.Mobile.App_Code
 {
@@ -136,7 +132,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
         /// A non-empty first error wins; otherwise a non-null title, even an empty one, takes
         /// priority over the response message.
         /// </summary>
-        public static string CreateMessageToView(this Consumer.CommonObjects.Responses.IExecutionResponse self, string title)
+        public static string CreateMessageToView(this global::Consumer.CommonObjects.Responses.IExecutionResponse self, string title)
         {
             var errors = self.ErrorMessages.FirstOrDefault();
             if (!string.IsNullOrEmpty(errors))
