@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Consumer.Common.Mobile;
 using Consumer.Db.Firebird;
@@ -24,7 +25,8 @@ namespace CALVONO.Consumer.Data.Context
                 DataSource = config.server,
                 Database = config.database,
                 UserID = FbConstantes.FbUser,
-                Password = FbConstantes.FbPass,
+                // ISC_PASSWORD (the Firebird tools' setting) names another SYSDBA password; without it the product's own.
+                Password = Environment.GetEnvironmentVariable("ISC_PASSWORD") ?? FbConstantes.FbPass,
                 Charset = "ISO8859_1",
                 Pooling = config.usepool,
                 Port = config.instance == "FirebirdConsumer" ? FbConstantes.PortaFirebirdConsumer : FbConstantes.PortaFirebirdDefault
