@@ -19,7 +19,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
         // GET: Comanda/SmartPos
         public ActionResult Index()
         {
-            return Json("SmartPOS"); 
+            return Json("SmartPOS", JsonRequestBehavior.AllowGet);
         }
 
         public ActionResult GetOrderItems(string codigoPedido)
