@@ -6,5 +6,8 @@ namespace CALVONO.Consumer.Data.Entities
     {
         [NotMapped]
         public string NomeTelefone => string.IsNullOrEmpty(FONEPRINCIPAL) ? NOME : $"{NOME} - {FONEPRINCIPAL}";
+
+        [NotMapped]
+        public string PrimeiroNome => NOME?.Split(' ')[0];
     }
 }

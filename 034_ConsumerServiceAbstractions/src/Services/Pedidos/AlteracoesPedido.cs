@@ -15,6 +15,9 @@ namespace Consumer.ServiceAbstractions.Services.Pedidos
         ValorTotal = 7,
         Exclusao = 8,
         Status = 9,
-        StatusLista = 10
+        StatusLista = 10,
+
+        // Nomes que os callers usam.
+        StatusDelivery = Status
     }
 }
