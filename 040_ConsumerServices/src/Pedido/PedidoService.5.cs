@@ -6,6 +6,7 @@ using System.Linq;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.Common.Idiomas.Extensions;
 using Consumer.Core.Json;
 using Consumer.PaymentHub.Provider;
 using Consumer.Resources.Services;

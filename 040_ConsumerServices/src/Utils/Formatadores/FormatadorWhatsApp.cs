@@ -4,6 +4,7 @@ using System.Text;
 using Consumer.CommonObjects.Responses;
 using System.Collections.Generic;
 using Consumer.Utils.Extensions.Responses;
+using Consumer.Common.Idiomas.Extensions;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.CommonObjects.Logging;
 using Consumer.Common.Formatting;
