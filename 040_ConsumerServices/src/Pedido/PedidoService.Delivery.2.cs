@@ -5,6 +5,7 @@ using Consumer.ServiceAbstractions.Services.Configuracoes;
 using Consumer.ServiceAbstractions.Services.Geral;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
 using Consumer.Services.Config;
+using Consumer.Services.Infra.Configuracao.API;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using Microsoft.Win32;

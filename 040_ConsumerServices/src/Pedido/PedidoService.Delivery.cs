@@ -1,6 +1,7 @@
 using CALVONO.Consumer.Data.Entities;
 using Consumer.CommonObjects.Responses;
 using Consumer.Services.Config;
+using Consumer.Services.Infra.Configuracao.API;
 using Consumer.Services.FilaMensagem;
 using Consumer.Utils.Extensions.Logging;
 

@@ -11,6 +11,7 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Core.Json;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Services.Config;
+using Consumer.Services.Infra.Configuracao.API;
 using Consumer.CommonObjects;
 using Consumer.ServiceAbstractions.Services.Geral;
 

@@ -12,6 +12,7 @@ using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Services.Config;
+using Consumer.Services.Infra.Configuracao.API;
 using Consumer.CommonObjects.Logging;
 using Consumer.Services.Fiscal;
 
