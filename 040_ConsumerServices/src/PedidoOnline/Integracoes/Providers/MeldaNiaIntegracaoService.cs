@@ -518,7 +518,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                     var nomeMontado = "";
                     // Each line total is truncated before it is summed, so sub-item amounts are
                     // truncated separately and then added to the parent's total.
-                    decimal total = (item.Quantidade * item.ValorUnitario).Truncar();
+                    decimal total = (item.Quantidade * item.ValorUnitario).Truncar(2);
                     var quantidade = item.Quantidade == 0 ? "" : item.Quantidade.ToString("G29");
                     nomeMontado = $"<b>{quantidade} {item.NomeProduto}</b>";
                     if (item.Observacoes != null)
@@ -530,7 +530,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                     {
                         foreach (var itemFilho in item.MdItensFilhosDto.ToList())
                         {
-                            total += (itemFilho.Quantidade * itemFilho.ValorUnitario).Truncar();
+                            total += (itemFilho.Quantidade * itemFilho.ValorUnitario).Truncar(2);
                             quantidade = itemFilho.Quantidade == 0 ? "" : itemFilho.Quantidade.ToString("G29");
                             // For pizzas (product type 5) fractional flavour quantities are shown
                             // as fractions; the text comparison uses a comma decimal separator, so
@@ -549,7 +549,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                             {
                                 foreach (var itemFilho2 in itemFilho.MdItensFilhosDto.ToList())
                                 {
-                                    total += (itemFilho2.Quantidade * itemFilho2.ValorUnitario).Truncar();
+                                    total += (itemFilho2.Quantidade * itemFilho2.ValorUnitario).Truncar(2);
                                     // Third-level sub-items add to the line price but show only
                                     // the name, without a quantity.
                                     nomeMontado += $"{Environment.NewLine}     +{itemFilho2.NomeProduto} ";
