@@ -115,11 +115,11 @@ namespace Consumer.Services.Estoque
                     {
                         if (estoqueAtual > 0)
                         {
-                            produtoDetalhe.PRECOCUSTO = (((estoqueAtual * produtoDetalhe.PRECOCUSTO) + (qtd * valorCompra)) / (em.QTDFINAL == 0 ? divisorLancarEntrada : em.QTDFINAL)).ToDecimalRound();
+                            produtoDetalhe.PRECOCUSTO = (((estoqueAtual * produtoDetalhe.PRECOCUSTO) + (qtd * valorCompra)) / (em.QTDFINAL == 0 ? divisorLancarEntrada : em.QTDFINAL)).ToDecimalRound(2);
                         }
                         else
                         {
-                            produtoDetalhe.PRECOCUSTO = valorCompra.ToDecimalRound();
+                            produtoDetalhe.PRECOCUSTO = valorCompra.ToDecimalRound(2);
                         }
                     }
                 }
@@ -626,7 +626,7 @@ namespace Consumer.Services.Estoque
                     if (valorCompra > 0)
                     {
                         produtoDetalhe.PRECOCUSTO = ((((produtoDetalhe.PRECOCUSTO * estoqueAtual) + (qtd * valorCompra))
-                            / (em.QTDFINAL == 0 ? divisorLancarEntrada : em.QTDFINAL)).ToDecimalRound());
+                            / (em.QTDFINAL == 0 ? divisorLancarEntrada : em.QTDFINAL)).ToDecimalRound(2));
                     }
                 }
 
