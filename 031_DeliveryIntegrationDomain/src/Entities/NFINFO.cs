@@ -58,7 +58,7 @@ public class NFINFO
 
     public string B27_VERPROC { get; set; }
 
-    public byte C21_CRT { get; set; }
+    public short C21_CRT { get; set; }
 
     public decimal? W03_VBC { get; set; }
 

@@ -19,7 +19,7 @@ public class NFITEM
 
     public string I02_CPROD { get; set; }
 
-    public int? I08_CFOP { get; set; }
+    public short? I08_CFOP { get; set; }
 
     public decimal I10_QCOM { get; set; }
 
