@@ -210,13 +210,25 @@ namespace DeliveryIntegration.Domain.Enumerators
 
         [Description("Pedido na área de retirada")]
         PickUpAreaPlaced = 54,
+        /// <summary>
+        /// Names the POS services use; each repeats its member's description, since ToString of
+        /// a shared value may return either name.
+        /// </summary>
+        [Description("Aguardando atendimento")]
         WaitingReception = Pending,
+        [Description("Novo pedido")]
         Place = Placed,
+        [Description("Novo pedido")]
         Received = Placed,
+        [Description("Novo pedido")]
         ReceivedByServer = Placed,
+        [Description("Novo pedido")]
         IntegratedOrder = Placed,
+        [Description("Pedido confirmado")]
         ConfirmedFromClient = Confirmed,
+        [Description("Pedido cancelado")]
         OrderCanceled = Cancelled,
+        [Description("Evento de negociação")]
         DisputePosponed = HandshakeRequested
     }
 }
