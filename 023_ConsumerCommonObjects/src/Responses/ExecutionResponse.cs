@@ -21,6 +21,11 @@ namespace Consumer.CommonObjects.Responses
         public bool HasMultipleErrors => ErrorMessages?.Count > 0;
 
         public List<string> ErrorMessages { get; set; } = new List<string>();
+
+        /// <summary>
+        /// <c>if (!resposta)</c>: true when the response failed.
+        /// </summary>
+        public static bool operator !(ExecutionResponse response) => !response.Success;
         #endregion
 
         #region Constructors

@@ -23,7 +23,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
         {
             // A missing service rate counts as zero.
             pedidoSession.TaxaServico = db.CONFIG.Select(c => c.TAXASERVICO).FirstOrDefault() ?? 0;
-            var configSrv = new ConfiguracaoService( db: db);
+            var configSrv = new ConfiguracaoService(null, db);
             ViewBag.CardapioDigitalPermitirObservacaoPedido = configSrv.RetornarConfiguracao<bool>(ParametrosEnum.CardapioDigitalPermitirObservacaoPedido).Model;
             ViewBag.CardapioDigitalSolicitarSenha = configSrv.RetornarConfiguracao<bool>(ParametrosEnum.CardapioDigitalSolicitarSenha).Model;
             if (senhaInvalida.HasValue)
@@ -57,7 +57,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     return RedirectToAction("Avaliar", "Home");
                 }
 
-                var configSrv = new ConfiguracaoService(db: db);
+                var configSrv = new ConfiguracaoService(null, db);
                 if (configSrv.RetornarConfiguracao<bool>(ParametrosEnum.CardapioDigitalSolicitarSenha).Model == true)
                 {
                     // When the password setting is on, an order with no menu record fails the
@@ -120,8 +120,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     }
 
                     var agruparIndenticos = db.CONFIG.Select(c => c.AGRUPARITENS).FirstOrDefault() == "S";
-                    var pedidoSrv = new PedidoService(db: db);
-                    itensSemEstoque.AddRange(pedidoSrv.AdicionarItemPedido(itensASalvar, qtd, pedido.CODIGO, agruparItensIdenticos: agruparIndenticos).Model);
+                    var pedidoSrv = new PedidoService(null, db);
+                    itensSemEstoque.AddRange(pedidoSrv.AdicionarItemPedido(itensASalvar, qtd, pedido.CODIGO, null, agruparIndenticos, null).Model);
                 }
 
                 if (!string.IsNullOrEmpty(model.NOME))

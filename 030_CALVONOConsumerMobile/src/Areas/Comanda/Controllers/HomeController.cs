@@ -57,7 +57,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     Session["PedidoModel"] = null;
                     Session["ListaItens"] = null;
                 }
-                var opMesas = f.CriarVendaHubService().ListarMesas();
+                var opMesas = f.CriarVendaHubService().ListarMesas(null);
                 opMesas.ThrowWhenFalse();
                 var model = opMesas.Model;
                 await Task.Delay(1);
