@@ -26,6 +26,7 @@ using Consumer.ServiceAbstractions.Services.Produtos;
 using CALVONO.Consumer.Mobile.App_Code;
 using CALVONO.Consumer.Mobile.Areas.Comanda.Models;
 using CmnSrv = Consumer.ServiceAbstractions.Services;
+using CALVONO.Common.CepEndereco;
 using CEWM = CALVONO.Common.CepEndereco;
 using Consumer.Resources.Mobile.Comanda.Controllers;
 using Consumer.Utils.Extensions;
