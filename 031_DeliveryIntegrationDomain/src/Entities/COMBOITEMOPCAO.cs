@@ -15,6 +15,7 @@ public class COMBOITEMOPCAO
 
     public int CODIGOPRODUTODETALHE { get; set; }
 
+    [StringLength(36)]
     public string CODIGOGUID { get; set; }
 
     public decimal PRECONOCOMBO { get; set; }

@@ -15,6 +15,7 @@ public class PRODUTODETALHECOMPLEMENTO
 
     public int CODIGOPRODUTODETALHECOMPLEMENTO { get; set; }
 
+    [StringLength(36)]
     public string CODIGOGUID { get; set; }
 
     [ForeignKey("CODIGOPRODUTODETALHE")]
