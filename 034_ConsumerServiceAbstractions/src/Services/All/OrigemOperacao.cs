@@ -10,6 +10,7 @@ public enum OrigemOperacao
     ComandaMobile = 2,
     Agent = 3,
 
-    // Nome que os callers usam.
-    Comanda = ComandaMobile
+    // Nomes que os callers usam.
+    Comanda = ComandaMobile,
+    PDVBalcao = Desktop
 }
