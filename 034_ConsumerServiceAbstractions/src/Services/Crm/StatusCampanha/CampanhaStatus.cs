@@ -1,13 +1,17 @@
 namespace Consumer.ServiceAbstractions.Services.Crm.StatusCampanha
 {
     /// <summary>
-    /// Short-based status values. Finalizada marks removal as a status.
+    /// Short-based status values. Excluida marks removal as a status.
     /// </summary>
     public enum CampanhaStatus : short
     {
         Ativa = 1,
-        Aberta = 2,
+        Pausada = 2,
         Concluida = 3,
-        Finalizada = 4,
+        Excluida = 4,
+
+        // Nomes que os callers usam.
+        Aberta = Pausada,
+        Finalizada = Excluida,
     }
 }
