@@ -34,6 +34,9 @@ namespace CALVONO.Consumer.Data.Entities
         [NotMapped]
         public decimal? QtdEstoque => ESTOQUEATUAL;
 
+        [NotMapped]
+        public decimal? PrecoCusto => PRECOCUSTO;
+
         /// <summary>
         /// Primeiro detalhe não excluído (o único, num produto sem tamanhos).
         /// </summary>
