@@ -9,7 +9,9 @@ namespace Consumer.TefAbstractions
     {
         [Description("Pay&Go")] PayGo = 1,
 
-        [Description("Elgin")] Elgin = 2
+        [Description("Elgin")] Elgin = 2,
+
+        [Description("PDV")] Pdv = 3
     }
 
     /// <summary>

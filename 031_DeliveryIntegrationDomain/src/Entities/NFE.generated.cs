@@ -21,8 +21,7 @@ namespace CALVONO.Consumer.Data.Entities
         public long CODIGO { get; set; }
         [Required]
         public System.DateTime DATAHORAEMISSAO { get; set; }
-        [Required]
-        public int CODIGOPEDIDO { get; set; }
+        public int? CODIGOPEDIDO { get; set; }
         [Required]
         public short CODIGOSITUACAO { get; set; }
         [Required]
@@ -61,7 +60,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public short? CODIGOESTACAO { get; set; }
 
-        public int? CODNFINFO { get; set; }
+        public long? CODNFINFO { get; set; }
 
         public string NUMEROPROTOCOLO { get; set; }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.Common.Responses;
 using Consumer.Resources.Services;
 using Consumer.Services.Pedido;
 using Consumer.ServiceAbstractions.Services.Promocoes;
@@ -163,7 +164,7 @@ public class FidelidadeService : ServiceContext
         }
         catch (Exception e)
         {
-            Logger?.WriteError(e);
+            Logger?.WriteException(e);
             response = new SingleResponse<ValidResponse>(e, FidelidadeServiceRes.ErroVerificarItemApto);
         }
 

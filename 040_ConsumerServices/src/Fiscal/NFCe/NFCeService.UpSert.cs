@@ -40,11 +40,11 @@ namespace Consumer.Services.Fiscal.NFCe
 			// Situacao is empty. An unrecognised text falls back to the enum's default value.
 			if (!string.IsNullOrEmpty(dadosNF.Situacao))
 			{
-				situacao = dadosNF.Situacao.VerificarSituacao().GetValueOrDefault();
+				situacao = CupomFiscalHelper.VerificarSituacao(dadosNF.Situacao).GetValueOrDefault();
 			}
 			else
 			{
-				situacao = dadosNF.CodStat.ToInt16().VerificarAutorizacao("", modeloDocumentoFiscal);
+				situacao = CupomFiscalHelper.VerificarAutorizacao(dadosNF.CodStat.ToInt16(), "", modeloDocumentoFiscal);
 			}
 
 			try
@@ -272,7 +272,7 @@ namespace Consumer.Services.Fiscal.NFCe
 				Db.SaveChanges();
 
 				string message = $"NFC-e ({nfce.CODIGO}) {nfce.NUMERO} - {nfce.SERIE} cancelada em {srvDb.ObterDataHoraServidor()}";
-				response = srvLogGeral.Salvar("Pedido", nfce.PEDIDO, message);
+				response = srvLogGeral.Salvar("Pedido", nfce.PEDIDO, message, null);
 				if (!response.Success)
 				{
 					return response;
