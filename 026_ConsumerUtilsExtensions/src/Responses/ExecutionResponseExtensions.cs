@@ -117,8 +117,7 @@ namespace Consumer.Utils.Extensions.Responses
         }
 
         /// <summary>
-        /// A null response is ignored; only an explicit failure throws, carrying the response.
-        /// The response is handed back, so a call can go on from it.
+        /// As above, handing the response back so a call can go on from it.
         /// </summary>
         public static T ThrowWhenFalse<T>(this T self) where T : IExecutionResponse
         {
