@@ -21,6 +21,19 @@ namespace CALVONO.Consumer.Data.Entities
         [NotMapped]
         public decimal ValorFinal => VALORTOTALITENS.GetValueOrDefault() + TOTALSERVICO.GetValueOrDefault() + VALORENTREGA
             + TOTALACRESCIMO.GetValueOrDefault() - TOTALDESCONTO.GetValueOrDefault();
+
+        /// <summary>
+        /// Texto do tipo do pedido (as descrições de PedidosTipo): delivery, mesas/comandas ou balcão.
+        /// </summary>
+        [NotMapped]
+        public string Tipo => DELIVERY != null ? "Delivery" : PEDIDOMESAS != null && PEDIDOMESAS.Any() ? "Mesas/Comandas" : "Balcão";
+
+        /// <summary>
+        /// Texto da situação do pedido (as descrições de PedidoSituacoes).
+        /// </summary>
+        [NotMapped]
+        public string Status => DATADELETE != null ? "Excluído" : DATAFECHAMENTO == null ? "Em Aberto"
+            : CODIGOCONTATOFIADO.HasValue ? "Finalizado - Fiado" : "Finalizado - Pago";
     }
 
     public partial class PRODUTOS

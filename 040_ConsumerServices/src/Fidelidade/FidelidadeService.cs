@@ -8,6 +8,7 @@ using Consumer.CommonObjects.Responses;
 using Consumer.Common.Responses;
 using Consumer.Resources.Services;
 using Consumer.Services.Pedido;
+using Consumer.Services.Extensoes;
 using Consumer.ServiceAbstractions.Services.Promocoes;
 using Consumer.ServiceAbstractions.Services.Promocoes.FidelidadeModels;
 using Consumer.Utils.Extensions.Logging;

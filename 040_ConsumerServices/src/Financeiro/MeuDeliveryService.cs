@@ -759,8 +759,8 @@ namespace Consumer.Services.Financeiro
 
             var clientesQuery = clientes.AsQueryable();
 
-            // QUANTIDADE sorts by TicketMedio, and any other value sorts by Quantidade.
-            clientesQuery = (ordenacao == OrdenacaoClientes.QUANTIDADE)
+            // PorTicketMedio sorts by TicketMedio, and any other value sorts by Quantidade.
+            clientesQuery = (ordenacao == OrdenacaoClientes.PorTicketMedio)
                             ? clientesQuery.OrderByDescending(p => p.TicketMedio)
                             : clientesQuery.OrderByDescending(p => p.Quantidade);
 

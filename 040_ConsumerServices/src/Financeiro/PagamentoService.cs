@@ -391,7 +391,7 @@ namespace Consumer.Services.Financeiro
                     Observacao = PagamentoPrevisto.OBSERVACAO,
                     PrePago = PagamentoPrevisto.PREPAGO == "1",
                     NumeroAutorizacao = PagamentoPrevisto.NUMEROAUTORIZACAOCARTAO,
-                    CodigoCredenciadoraCartao = PagamentoPrevisto.CODIGOCREDENCIADORACARTAO
+                    CodigoCredenciadoraCartao = (short?)PagamentoPrevisto.CODIGOCREDENCIADORACARTAO
                 };
 
                 //adiciona

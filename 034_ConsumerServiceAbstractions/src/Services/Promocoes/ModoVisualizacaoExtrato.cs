@@ -5,6 +5,6 @@ namespace Consumer.ServiceAbstractions.Services.Promocoes
         /// <summary>
         /// Pontuacao is 0 and Resgate is 1.
         /// </summary>
-        Pontuacao = 0, Resgate = 1, Nenhuma = 2
+        Pontuacao = 0, Resgate = 1, Nenhuma = 2, ConsolidarItensCompra = Pontuacao
     }
 }

@@ -5,6 +5,6 @@ namespace Consumer.ServiceAbstractions.Services.Promocoes
         /// <summary>
         /// The values match ModoVisualizacaoExtrato only by position, so do not reorder them.
         /// </summary>
-        PontosCarimbos = 0, Cashback = 1, PontosFidelidade = PontosCarimbos
+        PontosCarimbos = 0, Cashback = 1, PontosFidelidade = PontosCarimbos, Promocao = PontosCarimbos, CashBack = Cashback
     }
 }

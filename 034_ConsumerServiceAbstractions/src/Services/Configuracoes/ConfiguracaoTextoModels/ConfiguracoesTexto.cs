@@ -9,5 +9,6 @@ public enum ConfiguracoesTexto
     MeldaniaAuthID = 0,
     ConsumerAuthCredentials = 1,
     ConsumerAuthAccessToken = 2,
-    ConsumerAuthRefreshToken = 3
+    ConsumerAuthRefreshToken = 3,
+    MeldaNiaAuth = MeldaniaAuthID
 }

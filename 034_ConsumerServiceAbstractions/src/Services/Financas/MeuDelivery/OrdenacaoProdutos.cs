@@ -18,6 +18,9 @@ namespace Consumer.ServiceAbstractions.Services.Financas.MeuDelivery
         /// <summary>
         /// Ordem: Margem de lucro sobre o item
         /// </summary> 
-        PorMargem
+        PorMargem,
+
+        MAIS_LUCRATIVOS = PorLucroAcumulado,
+        MELHOR_MARGEM = PorMargem
     }
 }
