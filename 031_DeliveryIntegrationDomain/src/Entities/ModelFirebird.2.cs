@@ -99,6 +99,21 @@ namespace CALVONO.Consumer.Data.Entities
         /// </summary>
         [NotMapped]
         public string NomeExtendido => PRODUTOTAMANHO == null ? PRODUTOS.NomeExtendido : $"{PRODUTOS.NomeExtendido} {PRODUTOTAMANHO.DESCRICAO}";
+
+        /// <summary>
+        /// Linhas de fichas técnicas que usam este detalhe como insumo.
+        /// </summary>
+        public virtual System.Collections.Generic.ICollection<PRODUTOFICHA> FICHASDOINSUMO { get; set; }
+
+        /// <summary>
+        /// Recalcula o preço de custo das fichas técnicas que usam este detalhe como insumo:
+        /// soma de quantidade vezes custo de cada item, o que faltar conta zero.
+        /// </summary>
+        public void AtualizarPrecoCustoFichasTecnicasDesseInsumo()
+        {
+            foreach (var ficha in FICHASDOINSUMO.Select(f => f.PRODUTODETALHE).Where(d => d.DATADELETE == null).Distinct())
+                ficha.PRECOCUSTO = ficha.ITENSDAFICHA.Sum(f => (f.QUANTIDADE ?? 0) * (f.PRODUTODETALHEITEM.PRECOCUSTO ?? 0));
+        }
     }
 
     public partial class PRODUTOTIPO

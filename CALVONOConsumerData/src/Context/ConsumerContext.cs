@@ -159,7 +159,7 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Entity<PRODUTOCOMPLEMENTOETIQUETA>().HasRequired(e => e.ETIQUETAS).WithMany(e => e.PRODUTOCOMPLEMENTOETIQUETA).HasForeignKey(e => e.CODIGOETIQUETA);
             modelBuilder.Entity<PRODUTOCOMPLEMENTOETIQUETA>().HasRequired(e => e.PRODUTOS).WithMany().HasForeignKey(e => e.CODIGOPRODUTO);
             modelBuilder.Entity<PRODUTOFICHA>().HasRequired(e => e.PRODUTODETALHE).WithMany(e => e.ITENSDAFICHA).HasForeignKey(e => e.CODIGOPRODUTODETALHE);
-            modelBuilder.Entity<PRODUTOFICHA>().HasRequired(e => e.PRODUTODETALHEITEM).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHEITEM);
+            modelBuilder.Entity<PRODUTOFICHA>().HasRequired(e => e.PRODUTODETALHEITEM).WithMany(e => e.FICHASDOINSUMO).HasForeignKey(e => e.CODIGOPRODUTODETALHEITEM);
             modelBuilder.Entity<PRODUTOSPRECOS>().HasRequired(e => e.PRODUTOS).WithOptional();
             modelBuilder.Entity<PROMOCAOAGENDA>().HasRequired(e => e.PROMOCAO).WithMany(e => e.PROMOCAOAGENDA).HasForeignKey(e => e.CODIGOPROMOCAO);
             modelBuilder.Entity<PROMOCAOPRODUTODETALHE>().HasRequired(e => e.PRODUTODETALHE).WithMany().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
