@@ -21,6 +21,19 @@ namespace CALVONO.Consumer.Data.Entities
         [NotMapped]
         public decimal ValorFinal => VALORTOTALITENS.GetValueOrDefault() + TOTALSERVICO.GetValueOrDefault() + VALORENTREGA
             + TOTALACRESCIMO.GetValueOrDefault() - TOTALDESCONTO.GetValueOrDefault();
+
+        /// <summary>
+        /// Texto do tipo do pedido (as descrições de PedidosTipo): delivery, mesas/comandas ou balcão.
+        /// </summary>
+        [NotMapped]
+        public string Tipo => DELIVERY != null ? "Delivery" : PEDIDOMESAS != null && PEDIDOMESAS.Any() ? "Mesas/Comandas" : "Balcão";
+
+        /// <summary>
+        /// Texto da situação do pedido (as descrições de PedidoSituacoes).
+        /// </summary>
+        [NotMapped]
+        public string Status => DATADELETE != null ? "Excluído" : DATAFECHAMENTO == null ? "Em Aberto"
+            : CODIGOCONTATOFIADO.HasValue ? "Finalizado - Fiado" : "Finalizado - Pago";
     }
 
     public partial class PRODUTOS
@@ -89,6 +102,21 @@ namespace CALVONO.Consumer.Data.Entities
         /// </summary>
         [NotMapped]
         public string NomeExtendido => PRODUTOTAMANHO == null ? PRODUTOS.NomeExtendido : $"{PRODUTOS.NomeExtendido} {PRODUTOTAMANHO.DESCRICAO}";
+
+        /// <summary>
+        /// Linhas de fichas técnicas que usam este detalhe como insumo.
+        /// </summary>
+        public virtual System.Collections.Generic.ICollection<PRODUTOFICHA> FICHASDOINSUMO { get; set; }
+
+        /// <summary>
+        /// Recalcula o preço de custo das fichas técnicas que usam este detalhe como insumo:
+        /// soma de quantidade vezes custo de cada item, o que faltar conta zero.
+        /// </summary>
+        public void AtualizarPrecoCustoFichasTecnicasDesseInsumo()
+        {
+            foreach (var ficha in FICHASDOINSUMO.Select(f => f.PRODUTODETALHE).Where(d => d.DATADELETE == null).Distinct())
+                ficha.PRECOCUSTO = ficha.ITENSDAFICHA.Sum(f => (f.QUANTIDADE ?? 0) * (f.PRODUTODETALHEITEM.PRECOCUSTO ?? 0));
+        }
     }
 
     public partial class PRODUTOTIPO
