@@ -13,18 +13,18 @@ namespace Consumer.Services.Extensoes
         /// Each origin test compares the raw CODIGOPEDIDOORIGEM column with the enum value, so a
         /// null origin never matches any of them.
         /// </summary>
-        public static bool IsIfood(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)OrigemPedidos.Ifood);
-        public static bool IsMeldaNia(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)OrigemPedidos.MeldaNia);
-        public static bool IsDeliveryHub(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)OrigemPedidos.DeliveryHub);
+        public static bool IsIfood(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.Ifood);
+        public static bool IsMeldaNia(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.MeldaNia);
+        public static bool IsDeliveryHub(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.DeliveryHub);
         /// <summary>
         /// Counts as online only these four origins; Ifood is not in the list, so an Ifood order
         /// returns false here.
         /// </summary>
         public static bool IsOnline(this PEDIDOS item) => item.CODIGOPEDIDOORIGEM.In(
-                                            (int)OrigemPedidos.MobileEletronicos,
-                                            (int)OrigemPedidos.MobileRestaurante,
-                                            (int)OrigemPedidos.MeldaNia,
-                                            (int)OrigemPedidos.DeliveryHub);
+                                            (int)PedidoOrigens.MobileEletronicos,
+                                            (int)PedidoOrigens.MobileRestaurante,
+                                            (int)PedidoOrigens.MeldaNia,
+                                            (int)PedidoOrigens.DeliveryHub);
         /// <summary>
         /// Classifies an order by the sign of NUMERO: -2 and -1 mark special kinds, 0 is counter,
         /// and every other value, including any other negative, falls to Normal.

@@ -288,7 +288,7 @@ namespace Consumer.Services.Pedido
         };
 
         if (pedido.DELIVERY != null)
-          if (pedido.DELIVERY.CODIGOTIPOENTREGA == (int)TipoEntrega.EntregaDomicilio)
+          if (pedido.DELIVERY.CODIGOTIPOENTREGA == (int)EntregaTipos.DeliveryEntregarNoEndereco)
             id.EntregaDomicilio = true;
         
         if (pedido.TIPODOCUMENTODESTINATARIO != null)

@@ -121,7 +121,7 @@ namespace Consumer.Services.Pedido
                 {
                     // Only motoboy deliveries are reported to the courier app; other types are
                     // just logged as not configured for delivery.
-                    if (pedido.DELIVERY?.CODIGOTIPOENTREGA == TIPO.Motoboy)
+                    if (pedido.DELIVERY?.CODIGOTIPOENTREGA == (int)CALVONO.Common.EntregaTipos.Entregador)
                     {
                         PedidoMudanca = new PedidoMudanca(codigo);
                         // A failed report is logged and the loop goes on, so one order does not

@@ -15,6 +15,7 @@ using Consumer.Services.Config;
 using Consumer.Services.Infra.Configuracao.API;
 using Consumer.CommonObjects.Logging;
 using Consumer.Services.Fiscal;
+using Consumer.Services.Extensoes;
 
 namespace Consumer.Services.Pedido
 {
@@ -286,7 +287,7 @@ namespace Consumer.Services.Pedido
                 var pedido = SelecionarPedidoAlteracaoInternal(codPedido);
                 // Counter and delivery orders never carry a service charge; clearing the
                 // percentage keeps whatever absolute TotalServico was already stored.
-                if (pedido.Tipo == PedidosTipo.Balcao.ToString() || pedido.Tipo == PedidosTipo.Delivery.ToString())
+                if (pedido.RetornarTipo() == PedidosTipo.Balcao || pedido.RetornarTipo() == PedidosTipo.Delivery)
                 {
                     // Balcão sempre não calcula serviço.
                     taxaAtual.PercentualTaxaServico = null;

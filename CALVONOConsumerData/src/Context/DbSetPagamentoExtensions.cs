@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using CALVONO.Consumer.Data.Entities;
 
@@ -11,5 +12,11 @@ namespace CALVONO.Consumer.Data.Context
         /// </summary>
         public static IEnumerable<PAGAMENTOS> Listar(this IEnumerable<PAGAMENTOS> pagamentos)
             => pagamentos.Where(r => r.DATADELETE == null);
+
+        /// <summary>
+        /// Pagamentos não excluídos do pedido.
+        /// </summary>
+        public static IQueryable<PAGAMENTOS> Listar(this DbSet<PAGAMENTOS> pagamentos, int codigoPedido)
+            => pagamentos.Where(r => r.CODIGOPEDIDO == codigoPedido && r.DATADELETE == null);
     }
 }
