@@ -51,7 +51,8 @@ namespace CALVONO.Common
         Promocao = 40,
         PromocaoMenor = 41,
         Reduzido = 42,
-        Tamanho = 43
+        Tamanho = 43,
+        GiftCard = 44
     }
 
     /// <summary>

@@ -353,7 +353,7 @@ namespace Consumer.Services.Pedido
         // the zero-total check.
         var itensPedido = Db.ITENSPEDIDO
                           .ListarPorPedido(codigoPedido)
-                          .Where(i => i.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedidoEnum.GiftCard);
+                          .Where(i => i.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.GiftCard);
 
         // Null quantities count as zero; the Count guard avoids calling Sum on an empty set.
         var totalitenspedido = itensPedido.Count() <= 0 ? 0 : itensPedido.Sum(i => i.QUANTIDADE ?? 0);
@@ -364,7 +364,7 @@ namespace Consumer.Services.Pedido
         // Only children without DATADELETE count, so a combo whose children were all deleted is
         // reported as empty.
         var combosSemItensFilhos = itensPedido
-                                  .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)TiposItemPedidoEnum.Combo &&
+                                  .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.Combo &&
                                     i.ITENSPEDIDOFILHOS.Where(f => f.DATADELETE == null).Count() == 0)
                                   .Count();
 
@@ -372,7 +372,7 @@ namespace Consumer.Services.Pedido
           mensagensDeErro.Add(PedidoServiceRes.PedidoComCombosSemItens);
 
         var fracionadosSemItensFilhos = itensPedido
-                                        .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)TiposItemPedidoEnum.ProdutoFracionado &&
+                                        .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.ProdutoFracionado &&
                                           i.ITENSPEDIDOFILHOS.Where(f => f.DATADELETE == null).Count() == 0)
                                         .Count();
 

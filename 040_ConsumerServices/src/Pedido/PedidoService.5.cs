@@ -299,7 +299,7 @@ namespace Consumer.Services.Pedido
                     // estes foram os complementos que restaram após a execução da tela de edição
                     // precisamos fazer a diferença lançando a saída ou devolução dos itens que
                     // foram retirados da edição
-                    foreach (var itemComplemento in itemPedido.ITENSPEDIDOFILHOS.Where(i => i.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (short)ProdutoTipoEnum.Complemento))
+                    foreach (var itemComplemento in itemPedido.ITENSPEDIDOFILHOS.Where(i => i.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (short)ProdutoTipos.Complemento))
                     {
                         if (itensComplementosOriginais.Count(i => i.CODIGO == itemComplemento.CODIGO) > 0)
                         {

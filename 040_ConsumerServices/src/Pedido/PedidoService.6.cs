@@ -74,7 +74,7 @@ namespace Consumer.Services.Pedido
             {
                 // Contains on both lists turns into SQL IN clauses, so one query covers every
                 // order; an empty codPeds matches nothing and the method reports no rejection.
-                if (Db.NFE.Where(r => codPeds.Contains(r.CODIGOPEDIDO) && situacoesRejeitada.Contains(r.CODIGOSITUACAO)).Count() > 0)
+                if (Db.NFE.Where(r => codPeds.Contains(r.CODIGOPEDIDO.Value) && situacoesRejeitada.Contains(r.CODIGOSITUACAO)).Count() > 0)
                 {
                     // With a single order a rejected invoice may have been followed by a valid
                     // one, so that case gets a second check before the order is flagged.

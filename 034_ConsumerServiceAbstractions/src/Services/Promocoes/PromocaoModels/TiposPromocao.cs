@@ -15,6 +15,8 @@ namespace Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels
         [Description("Item Grátis")]
         ItemGratis = 2,
         Percentual = Desconto,
-        PrecoFixo = Valor
+        PrecoFixo = Valor,
+        DescontoPorPreco = Desconto,
+        ValorFixo = Valor
     }
 }
