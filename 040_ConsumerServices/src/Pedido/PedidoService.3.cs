@@ -95,7 +95,7 @@ namespace Consumer.Services.Pedido
                     novoItem.VALORUNITARIO > 0 &&
                     novoItem.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedido.ItemPizza &&
                     novoItem.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedido.ItemConjunto &&
-                    (produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)TiposProduto.Comum
+                    (produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoComum
                     || produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)TiposProduto.Gratis)
                     && Db.PROMOCAOPRODUTODETALHE.Any(r => r.CODIGOPRODUTODETALHE == produtoDetalhe.CODIGO && r.DATADELETE == null && r.PROMOCAO.STATUS == "Ativa" && r.PROMOCAO.DATADELETE == null))
                 {
@@ -154,7 +154,7 @@ namespace Consumer.Services.Pedido
                 else if (tipoPromocao == TiposPromocao.ItemGratis && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0)
                 {
                     IEnumerable<ITENSPEDIDO> itensAnteriores = new List<ITENSPEDIDO>();
-                    if (novoItem.ITEMPEDIDOPAI?.CODIGOITEMPEDIDOTIPO == (int)TiposItemPedido.ItemAdicional
+                    if (novoItem.ITEMPEDIDOPAI?.CODIGOITEMPEDIDOTIPO == (int)ITENSPEDIDOTIPO.ADICIONAL
                         && novoItem.ITEMPEDIDOPAI?.QUANTIDADE == 0)
                     {
                         // When the parent is an add-on with zero quantity, the item is treated as

@@ -135,7 +135,7 @@ namespace Consumer.Services.Pedido
                     }
                     else
                     {
-                        strPedidos = Consumer.Resources.Services.PedidoServiceRes.PedidoNaoConfiguradoEntregaEndereco.FormatacaoComEscopo(codigo);
+                        strPedidos = string.Format(Consumer.Resources.Services.PedidoServiceRes.PedidoNaoConfiguradoEntregaEndereco, codigo);
                         Logger?.WriteInfo(strPedidos);
                     }
 
