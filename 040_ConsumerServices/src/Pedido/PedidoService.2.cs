@@ -82,9 +82,9 @@ namespace Consumer.Services.Pedido
       // Only these three situations count as a valid invoice; any other situation (for example
       // rejected or cancelled) leaves the order free to issue again.
       var situacoesbaixapedido = new List<short?> {
-                (short)SituacaoNFCeEFeV2.Emitida,           //1
-                (short)SituacaoNFCeEFeV2.EmitidaEmContingencia, //999
-                (short)SituacaoNFCeEFeV2.DanfeEmitido           //1000
+                (short)SituacoesNFCe.Autorizada,           //1
+                (short)SituacoesNFCe.EmitidaContingencia, //999
+                (short)SituacoesNFCe.EventoRegistrado           //1000
             };
 
       try
