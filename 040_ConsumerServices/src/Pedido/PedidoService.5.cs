@@ -558,8 +558,8 @@ namespace Consumer.Services.Pedido
                             }
                             if (!isDelivery)
                             {
-                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.Credito
-                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.Debito || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeDebito
+                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoCredito
+                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoDebito || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeDebito
                                    || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeCredito)
                                 {
                                     // A card payment needs either a POS device or a PayGo TEF
@@ -583,7 +583,7 @@ namespace Consumer.Services.Pedido
                                 }
                                 // For Pix, only the transaction identifier is required; no POS is
                                 // needed.
-                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.Pix)
+                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.PagamentoInstantaneoPix)
                                 {
                                     if (pag.NUMEROAUTORIZACAOCARTAO == null || pag.NUMEROAUTORIZACAOCARTAO.Trim().Length == 0)
                                     {
