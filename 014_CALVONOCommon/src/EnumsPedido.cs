@@ -146,9 +146,6 @@ namespace CALVONO.Common
         Totem = 8,
 
         // Nomes que os callers usam.
-        MeldaNia = MeldaNiaGratis,
-        MobileEletronicos = ComandaMobile,
-        MobileRestaurante = CardapioDigital,
         AUTOATENDIMENTO = 9,
         AppCardapio = 10,
         AutoIntegracao = 11,

@@ -14,16 +14,16 @@ namespace Consumer.Services.Extensoes
         /// null origin never matches any of them.
         /// </summary>
         public static bool IsIfood(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.Ifood);
-        public static bool IsMeldaNia(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.MeldaNia);
+        public static bool IsMeldaNia(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.MeldaNiaGratis);
         public static bool IsDeliveryHub(this PEDIDOS item) => (item.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.DeliveryHub);
         /// <summary>
         /// Counts as online only these four origins; Ifood is not in the list, so an Ifood order
         /// returns false here.
         /// </summary>
         public static bool IsOnline(this PEDIDOS item) => item.CODIGOPEDIDOORIGEM.In(
-                                            (int)PedidoOrigens.MobileEletronicos,
-                                            (int)PedidoOrigens.MobileRestaurante,
-                                            (int)PedidoOrigens.MeldaNia,
+                                            (int)PedidoOrigens.ComandaMobile,
+                                            (int)PedidoOrigens.CardapioDigital,
+                                            (int)PedidoOrigens.MeldaNiaGratis,
                                             (int)PedidoOrigens.DeliveryHub);
         /// <summary>
         /// Classifies an order by the sign of NUMERO: -2 and -1 mark special kinds, 0 is counter,

@@ -126,7 +126,7 @@ namespace Consumer.Services.Pedido
                 // TIPO stores the enum's description text, not its name or number.
                 var tipoPromocao = EnumExtensions.FromDescription<TiposPromocao>(promocaoProdutoDetahe.TIPO);
 
-                if (tipoPromocao == TiposPromocao.DescontoPorPreco && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
+                if (tipoPromocao == TiposPromocao.Desconto && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
                 {
                     // VALORQTDPROMOCIONAL is a percentage here. For example, 10.00 at 15 becomes
                     // 8.50.
@@ -140,7 +140,7 @@ namespace Consumer.Services.Pedido
                     Db.SaveChanges();
                     mensagem = PedidoServiceRes.DescontoAplicadoComSucesso;
                 }
-                else if (tipoPromocao == TiposPromocao.ValorFixo && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
+                else if (tipoPromocao == TiposPromocao.Valor && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
                 {
                     // In this branch the price is not changed. Only the name suffix and the
                     // promotion link are applied.

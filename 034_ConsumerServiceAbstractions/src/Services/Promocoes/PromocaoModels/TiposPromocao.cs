@@ -15,8 +15,6 @@ namespace Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels
         [Description("Item Grátis")]
         ItemGratis = 2,
         Percentual = Desconto,
-        PrecoFixo = Valor,
-        DescontoPorPreco = Desconto,
-        ValorFixo = Valor
+        PrecoFixo = Valor
     }
 }
