@@ -82,9 +82,9 @@ namespace Consumer.Services.Pedido
       // Only these three situations count as a valid invoice; any other situation (for example
       // rejected or cancelled) leaves the order free to issue again.
       var situacoesbaixapedido = new List<short?> {
-                (short)SituacaoNFCeEFeV2.Emitida,           //1
-                (short)SituacaoNFCeEFeV2.EmitidaEmContingencia, //999
-                (short)SituacaoNFCeEFeV2.DanfeEmitido           //1000
+                (short)SituacoesNFCe.Autorizada,           //1
+                (short)SituacoesNFCe.EmitidaContingencia, //999
+                (short)SituacoesNFCe.EventoRegistrado           //1000
             };
 
       try
@@ -288,7 +288,7 @@ namespace Consumer.Services.Pedido
         };
 
         if (pedido.DELIVERY != null)
-          if (pedido.DELIVERY.CODIGOTIPOENTREGA == (int)TipoEntrega.EntregaDomicilio)
+          if (pedido.DELIVERY.CODIGOTIPOENTREGA == (int)EntregaTipos.DeliveryEntregarNoEndereco)
             id.EntregaDomicilio = true;
         
         if (pedido.TIPODOCUMENTODESTINATARIO != null)
@@ -353,7 +353,7 @@ namespace Consumer.Services.Pedido
         // the zero-total check.
         var itensPedido = Db.ITENSPEDIDO
                           .ListarPorPedido(codigoPedido)
-                          .Where(i => i.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedidoEnum.GiftCard);
+                          .Where(i => i.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.GiftCard);
 
         // Null quantities count as zero; the Count guard avoids calling Sum on an empty set.
         var totalitenspedido = itensPedido.Count() <= 0 ? 0 : itensPedido.Sum(i => i.QUANTIDADE ?? 0);
@@ -364,7 +364,7 @@ namespace Consumer.Services.Pedido
         // Only children without DATADELETE count, so a combo whose children were all deleted is
         // reported as empty.
         var combosSemItensFilhos = itensPedido
-                                  .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)TiposItemPedidoEnum.Combo &&
+                                  .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.Combo &&
                                     i.ITENSPEDIDOFILHOS.Where(f => f.DATADELETE == null).Count() == 0)
                                   .Count();
 
@@ -372,7 +372,7 @@ namespace Consumer.Services.Pedido
           mensagensDeErro.Add(PedidoServiceRes.PedidoComCombosSemItens);
 
         var fracionadosSemItensFilhos = itensPedido
-                                        .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)TiposItemPedidoEnum.ProdutoFracionado &&
+                                        .Where(i => i.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.ProdutoFracionado &&
                                           i.ITENSPEDIDOFILHOS.Where(f => f.DATADELETE == null).Count() == 0)
                                         .Count();
 

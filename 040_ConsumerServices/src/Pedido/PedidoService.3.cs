@@ -95,7 +95,7 @@ namespace Consumer.Services.Pedido
                     novoItem.VALORUNITARIO > 0 &&
                     novoItem.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedido.ItemPizza &&
                     novoItem.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedido.ItemConjunto &&
-                    (produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)TiposProduto.Comum
+                    (produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoComum
                     || produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)TiposProduto.Gratis)
                     && Db.PROMOCAOPRODUTODETALHE.Any(r => r.CODIGOPRODUTODETALHE == produtoDetalhe.CODIGO && r.DATADELETE == null && r.PROMOCAO.STATUS == "Ativa" && r.PROMOCAO.DATADELETE == null))
                 {
@@ -126,7 +126,7 @@ namespace Consumer.Services.Pedido
                 // TIPO stores the enum's description text, not its name or number.
                 var tipoPromocao = EnumExtensions.FromDescription<TiposPromocao>(promocaoProdutoDetahe.TIPO);
 
-                if (tipoPromocao == TiposPromocao.DescontoPorPreco && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
+                if (tipoPromocao == TiposPromocao.Desconto && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
                 {
                     // VALORQTDPROMOCIONAL is a percentage here. For example, 10.00 at 15 becomes
                     // 8.50.
@@ -140,7 +140,7 @@ namespace Consumer.Services.Pedido
                     Db.SaveChanges();
                     mensagem = PedidoServiceRes.DescontoAplicadoComSucesso;
                 }
-                else if (tipoPromocao == TiposPromocao.ValorFixo && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
+                else if (tipoPromocao == TiposPromocao.Valor && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
                 {
                     // In this branch the price is not changed. Only the name suffix and the
                     // promotion link are applied.
@@ -154,7 +154,7 @@ namespace Consumer.Services.Pedido
                 else if (tipoPromocao == TiposPromocao.ItemGratis && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0)
                 {
                     IEnumerable<ITENSPEDIDO> itensAnteriores = new List<ITENSPEDIDO>();
-                    if (novoItem.ITEMPEDIDOPAI?.CODIGOITEMPEDIDOTIPO == (int)TiposItemPedido.ItemAdicional
+                    if (novoItem.ITEMPEDIDOPAI?.CODIGOITEMPEDIDOTIPO == (int)ITENSPEDIDOTIPO.ADICIONAL
                         && novoItem.ITEMPEDIDOPAI?.QUANTIDADE == 0)
                     {
                         // When the parent is an add-on with zero quantity, the item is treated as

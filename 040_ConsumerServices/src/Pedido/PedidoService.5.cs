@@ -299,7 +299,7 @@ namespace Consumer.Services.Pedido
                     // estes foram os complementos que restaram após a execução da tela de edição
                     // precisamos fazer a diferença lançando a saída ou devolução dos itens que
                     // foram retirados da edição
-                    foreach (var itemComplemento in itemPedido.ITENSPEDIDOFILHOS.Where(i => i.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (short)ProdutoTipoEnum.Complemento))
+                    foreach (var itemComplemento in itemPedido.ITENSPEDIDOFILHOS.Where(i => i.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (short)ProdutoTipos.Complemento))
                     {
                         if (itensComplementosOriginais.Count(i => i.CODIGO == itemComplemento.CODIGO) > 0)
                         {
@@ -558,8 +558,8 @@ namespace Consumer.Services.Pedido
                             }
                             if (!isDelivery)
                             {
-                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.Credito
-                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.Debito || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeDebito
+                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoCredito
+                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoDebito || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeDebito
                                    || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeCredito)
                                 {
                                     // A card payment needs either a POS device or a PayGo TEF
@@ -583,7 +583,7 @@ namespace Consumer.Services.Pedido
                                 }
                                 // For Pix, only the transaction identifier is required; no POS is
                                 // needed.
-                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.Pix)
+                                if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.PagamentoInstantaneoPix)
                                 {
                                     if (pag.NUMEROAUTORIZACAOCARTAO == null || pag.NUMEROAUTORIZACAOCARTAO.Trim().Length == 0)
                                     {
