@@ -52,7 +52,8 @@ namespace CALVONO.Common
         PromocaoMenor = 41,
         Reduzido = 42,
         Tamanho = 43,
-        GiftCard = 44
+        GiftCard = 44,
+        Embalagem = 45
     }
 
     /// <summary>
@@ -172,6 +173,7 @@ namespace CALVONO.Common
         TaOnline = 32,
         TotemWinthor = 33,
         Venda = 34,
+        ChaordicRestarante = 35,
         Autoatendimento = AUTOATENDIMENTO,
         DESKTOP = Desktop,
         Delivery = DELIVERY,

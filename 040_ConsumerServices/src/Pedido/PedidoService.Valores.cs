@@ -87,7 +87,7 @@ namespace Consumer.Services.Pedido
 
                 if (item.PRODUTODETALHE.PRODUTOS.ISENTOTAXASERVICO == "N")
                 {
-                    if (item.CODIGOITEMPEDIDOTIPO == (int)ItemPedidoTipos.PRODUTOCOMPOSTO || item.CODIGOITEMPEDIDOTIPO == (int)ItemPedidoTipos.PRODUTOFIDELIDADE)
+                    if (item.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.ItemCombo || item.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.Complemento)
                     {
                         if (item.ITEMPEDIDOPAI?.PRODUTODETALHE?.PRODUTOS?.ISENTOTAXASERVICO == "N")
                         {

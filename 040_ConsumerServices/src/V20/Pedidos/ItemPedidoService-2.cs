@@ -36,6 +36,18 @@ namespace Consumer.Services.V20.Pedidos
 
         #region Methods
 
+        public override void Inicializar()
+        {
+            base.Inicializar();
+
+            srvCalculoPreco = SrvFactory?.CriarCalculoPrecoService(Options);
+            srvCampanha = SrvFactory?.CriarCampanhaService(Options);
+            srvEstoque = SrvFactory?.CriarEstoqueService(Options);
+            srvLog = SrvFactory?.CriarLogService(Options);
+            srvMensagem = SrvFactory?.CriarMensagemService(Options);
+            srvPromocao = SrvFactory?.CriarPromocaoService(Options);
+        }
+
         /// <summary>
         /// Compares one line (principal or sub-item) with its edited copy and returns the flags
         /// plus at most one ItemPedidoEditado holding every change note for that line; an unchanged

@@ -1,6 +1,7 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.ServiceAbstractions.Services.Geral.LogModels;
 using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Produtos;
@@ -10,6 +11,7 @@ using Consumer.Services.V20.Produtos;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
+using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 using System;
 using System.Collections.Generic;
@@ -359,6 +361,21 @@ namespace Consumer.Services.V20.Pedidos
             ExcluirEstruturaInternal(codPedidoItem, estoque);
         }
 
+        void CriarLogInternal(int codPedidoItem, ExclusaoItemParam param)
+        {
+            var item = Options.Unit.PedidoItem.Find(codPedidoItem);
+            var logParam = new NovoLogParam()
+            {
+                CodigoPedido = item.CODIGOPEDIDO,
+                CodigoItemPedido = codPedidoItem,
+                CodigoUsuario = param.CodigoUsuario,
+                CodigoUsuarioAdmin = param.CodigoUsuarioAdmin,
+                Motivo = param.Motivo
+            };
+
+            srvLog.Criar(logParam).ThrowWhenFalse();
+        }
+
         /// <summary>
         /// The log is written only after the whole removal succeeds; an exception skips it.
         /// </summary>
@@ -515,7 +532,7 @@ namespace Consumer.Services.V20.Pedidos
                     CODIGOPRODUTODETALHE = codItemFichaRemocao.Chave,
                     DATAINSERT = momento,
                 };
-                novoItemFicha.GetValidationResponse<ITEMPEDIDOFICHA>().ThrowWhenFalse();
+                novoItemFicha.GetValidationResponse().ThrowWhenFalse();
 
                 Options.Unit.ItemPedidoFicha.Add(novoItemFicha);
             }

@@ -313,6 +313,36 @@ namespace Consumer.Services.V20.Pedidos
         #region Funcoes Internas
 
         /// <summary>
+        /// Valida o item principal, os filhos e os complementos de cada um. Com ValidarTotal, um item
+        /// sem valor total calculado também é apontado.
+        /// </summary>
+        private List<string> ValidarEstruturaInternal(ItemEstruturaModel estrutura, ValidacaoEstruturaParam param)
+        {
+            var listErrors = new List<string>();
+            var grupos = new List<ItemGrupoModel> { estrutura.Principal };
+            if (estrutura.Filhos != null)
+                grupos.AddRange(estrutura.Filhos.Select(r => r.Content));
+
+            foreach (var grupo in grupos)
+            {
+                var itens = new List<ItemModel> { grupo.Item };
+                if (grupo.Complementos != null)
+                    itens.AddRange(grupo.Complementos.Select(r => r.Content));
+
+                foreach (var item in itens)
+                {
+                    foreach (var validacao in item.Validate(true))
+                        listErrors.Add($"{item.NomeProduto}: {validacao}");
+
+                    if (param.ValidarTotal && item.ValorTotal == null)
+                        listErrors.Add($"{item.NomeProduto}: valor total não calculado");
+                }
+            }
+
+            return listErrors;
+        }
+
+        /// <summary>
         /// Valides a possibilidade de cópia do item do cardápio.
         /// </summary>
         private string ValidarCopiaItemInternal(ItemValorModel item, ValidacaoItemCopiaInternaParam param)

@@ -448,8 +448,8 @@ namespace Consumer.Services.V20.Pedidos
             // inside the expression; a null type never matches.
             var tipos = new List<int?>
             {
-                (int)EnumCodTipoProduto.PRODUTO,
-                (int)EnumCodTipoProduto.ADICIONAL
+                (int)ProdutoTipos.ProdutoComum,
+                (int)ProdutoTipos.Complemento
             };
 
             // Counts as a kitchen item when it has the given printed flag, is a product or an
@@ -459,8 +459,8 @@ namespace Consumer.Services.V20.Pedidos
                      && tipos.Contains(r.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO)
                      && (
                           r.PRODUTODETALHE.PRODUTOS.ITEMCOZINHA == OpcoesSN.Sim
-                          || r.PEDIDOS.CODIGOPEDIDOORIGEM == (int)EnumCodPedidoOrigem.RappiRestaurante
-                          || r.PEDIDOS.CODIGOPEDIDOORIGEM == (int)EnumCodPedidoOrigem.ChaordicRestarante
+                          || r.PEDIDOS.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.Rappi
+                          || r.PEDIDOS.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.ChaordicRestarante
                         );
         }
 

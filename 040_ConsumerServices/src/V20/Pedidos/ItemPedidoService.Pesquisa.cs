@@ -163,7 +163,7 @@ namespace Consumer.Services.V20.Pedidos
 
                     // The order-rule promotion is matched by its enum description text, so
                     // renaming that description changes this check.
-                    string promocaoOrdem = EnumExtensions.ToDescription(TiposPromocao.RegraOrdem);
+                    string promocaoOrdem = EnumExtensions.ToDescription(TiposPromocao.ItemGratis);
                     if (pedidoItem.TipoPromocao == promocaoOrdem)
                         model.PermiteAlterarQuantidadeValor = false;
                 }
@@ -214,7 +214,7 @@ namespace Consumer.Services.V20.Pedidos
                     Filter = r =>
                         r.CODIGOPEDIDO == codPedido &&
                         r.CODIGOPAI == null &&
-                        r.CODIGOITEMPEDIDOTIPO != (int)ItemPedidoTipos.Embalagem &&
+                        r.CODIGOITEMPEDIDOTIPO != (int)CALVONO.Common.PedidoItemTipos.Embalagem &&
                         r.IMPRESSOFICHACONSUMO != "S" &&
                         r.DATADELETE == null
                 };
@@ -226,7 +226,7 @@ namespace Consumer.Services.V20.Pedidos
                 param.Filter = r =>
                      r.CODIGOPEDIDO == codPedido &&
                      r.CODIGOPAI == null &&
-                     r.CODIGOITEMPEDIDOTIPO != (int)ItemPedidoTipos.Embalagem &&
+                     r.CODIGOITEMPEDIDOTIPO != (int)CALVONO.Common.PedidoItemTipos.Embalagem &&
                      r.IMPRESSOFICHACONSUMO == "S" &&
                      r.DATADELETE == null;
 

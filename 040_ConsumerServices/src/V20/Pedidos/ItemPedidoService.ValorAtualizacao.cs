@@ -17,6 +17,23 @@ namespace Consumer.Services.V20.Pedidos
     public partial class ItemPedidoService : ServiceUnit, IItemPedidoService
     {
         /// <summary>
+        /// Grava no item salvo os valores calculados e devolve o valor total gravado.
+        /// </summary>
+        private decimal? AtualizarValorItemInternal<TItem>(TItem item) where TItem : ItemPedidoModels.IItemSalvo
+        {
+            var itemBanco = Options.Unit.PedidoItem.Find(item.Codigo);
+
+            itemBanco.VALORITEM = item.ValorItem;
+            itemBanco.VALORCOMPLEMENTO = item.ValorComplemento;
+            itemBanco.VALORFILHO = item.ValorFilho;
+            itemBanco.VALORTOTAL = item.ValorTotal;
+
+            Options.Unit.PedidoItem.Modify(itemBanco);
+
+            return itemBanco.VALORTOTAL;
+        }
+
+        /// <summary>
         /// Returns only the value of the group's own item; the add-ons are updated for their side
         /// effects and their results are discarded.
         /// </summary>

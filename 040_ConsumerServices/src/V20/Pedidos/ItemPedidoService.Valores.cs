@@ -16,6 +16,8 @@ using Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels;
 using Consumer.ServiceAbstractions.Services.Produtos;
 using System.Linq;
 using Consumer.Common.Misc.Sequences;
+using Consumer.ServiceAbstractions.Services.Promocoes.CampanhaModels;
+using System.Collections.Generic;
 
 namespace Consumer.Services.V20.Pedidos;
 
@@ -391,7 +393,7 @@ public partial class ItemPedidoService
             Promocao = promo,
             CodigoProdutoDetalhe = item.Item.CodigoProdutoDetalhe,
             Quantidade = item.Item.Quantidade,
-            TipoVerificacao = TiposVerificacao.Item,
+            TipoVerificacao = TiposVerificacao.Soma,
             IgnorarItensOpcaoResposta = true
         };
 
@@ -457,7 +459,7 @@ public partial class ItemPedidoService
             Promocao = promo,
             CodigoProdutoDetalhe = item.Item.CodigoProdutoDetalhe,
             Quantidade = 1,
-            TipoVerificacao = TiposVerificacao.Fracao,
+            TipoVerificacao = TiposVerificacao.Contagem,
             IgnorarItensOpcaoResposta = true
         };
 
@@ -476,5 +478,92 @@ public partial class ItemPedidoService
 
         return principal;
 
+    }
+
+    /// <summary>
+    /// Aplica a promoção ativa do produto principal. Item grátis pode separar as unidades
+    /// promocionais em estruturas próprias, devolvidas depois da principal; null quando o produto
+    /// não tem promoção ativa.
+    /// </summary>
+    private List<ItemEstruturaModel> AjustarPromocaoProdutoInternal(int codPedido, ItemEstruturaModel estrutura)
+    {
+        var promocao = srvPromocao.VerificarPromocaoAtiva(estrutura.Principal.Item.CodigoProdutoDetalhe, estrutura.Principal.Item.OrigemEnum.Value);
+        promocao.ThrowWhenFalse();
+
+        var promo = promocao.Model;
+        if (promo == null)
+        {
+            return null;
+        }
+
+        var clone = estrutura.Clone();
+        var lista = new List<ItemEstruturaModel> { clone };
+
+        switch (promo.TipoPromo)
+        {
+            case TiposPromocao.Desconto:
+                clone.Principal.Item = AjustarPromocaoDescontoInternal(clone.Principal.Item, promo) ?? clone.Principal.Item;
+                break;
+            case TiposPromocao.Valor:
+                clone.Principal.Item = AjustarPromocaoValorInternal(clone.Principal.Item, promo);
+                break;
+            case TiposPromocao.ItemGratis:
+                var ajuste = AjustarPromocaoItemGratisInternal(codPedido, promo, clone.Principal);
+                if (ajuste != null)
+                {
+                    clone.Principal = ajuste.Principal;
+                    foreach (var grupo in ajuste.Promocoes)
+                    {
+                        lista.Add(new ItemEstruturaModel(grupo) { CodigoItemPai = clone.CodigoItemPai });
+                    }
+                }
+                break;
+        }
+
+        return lista;
+    }
+
+    /// <summary>
+    /// Tamanho personalizado: o item grátis vale só quando uma mesma promoção cobre todos os sabores,
+    /// e então cada fração é verificada por conta própria; null quando não há essa promoção.
+    /// </summary>
+    private List<ItemEstruturaModel> AjustarPromocaoProdutoTamahoPersonalizadoInternal(int codPedido, ItemEstruturaModel estrutura)
+    {
+        var codigos = estrutura.Filhos.Select(r => r.Content.Item.CodigoProdutoDetalhe).ToList();
+
+        var promocao = srvPromocao.VerificarPromocaoAtivaProdutoFracionado(codigos);
+        promocao.ThrowWhenFalse();
+
+        if (promocao.Model == null || promocao.Model.TipoPromo != TiposPromocao.ItemGratis)
+        {
+            return null;
+        }
+
+        var clone = estrutura.Clone();
+
+        for (int i = 0; i < clone.Filhos.Count; i++)
+        {
+            clone.Filhos[i].Content = AjustarPromocaoItemGratisFracionadoInternal(codPedido, promocao.Model, clone.Filhos[i].Content);
+        }
+
+        return new List<ItemEstruturaModel> { clone };
+    }
+
+    /// <summary>
+    /// Item resgatado numa campanha: o nome ganha a marca de resgate e o item sai pelo valor
+    /// simbólico de 0,01, como o item grátis. O saldo é conferido ao lançar o resgate.
+    /// </summary>
+    private ItemEstruturaModel AjustarCampanhaElementoInternal(int codPedido, ItemEstruturaModel elemento)
+    {
+        var clone = elemento.Clone();
+        var item = clone.Principal.Item;
+
+        if (!item.NomeProduto.EndsWith(ConstantesCampanha.Ganhou))
+        {
+            item.NomeProduto += ConstantesCampanha.Ganhou;
+        }
+        item.ValorUnitario = 0.01m;
+
+        return clone;
     }
 }

@@ -103,7 +103,7 @@ namespace Consumer.Services.V20.Pedidos
         /// quantity worked out from the parent.
         /// </summary>
         private TEstrutura CalcularEstruturaGenericaInternal<TEstrutura, TGrupo, TItem>(
-            TEstrutura estrutura, bool usarQtdPai, decimal? qtdPaiExterna)
+            TEstrutura estrutura, bool usarQtdPai, decimal? qtdPaiExterna = null)
             where TEstrutura : IItemEstrutura<TGrupo>
             where TGrupo : IItemComplemento<TItem>
             where TItem : IItemValor

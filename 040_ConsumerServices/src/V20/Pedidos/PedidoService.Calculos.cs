@@ -157,9 +157,9 @@ namespace Consumer.Services.V20.Pedidos {
 		/// Soma os valores dos Itens Pedidos para o fechamento no Pedido.
 		/// </summary>
 		private void SomarItensInternal( int codPedido ) {
-			// Excluded items are counted but cancelled ones are not, so the header total can
-			// differ from TotalizarItensInternal, which keeps cancelled items.
-			var filtroItem = new FiltroItem( incluirExcluidos: true, apenasNaoCancelados: true, apenasAssociadosProdutoConsumacaoMinima: false );
+			// Cancelled (deleted) items are not counted, so the header total can differ from
+			// TotalizarItensInternal, which keeps them.
+			var filtroItem = new FiltroItem( apenasAtivos: true, apenasPrincipal: false );
 			var itensPedido = Options.Unit.PedidoItem.ListarPorPedido( codPedido, filtroItem );
 			var pedido = Options.Unit.Pedido.Find( codPedido );
 			if (pedido == null) {

@@ -194,7 +194,7 @@ namespace Consumer.Services.V20.Pedidos {
 			totalItens.ValorBaseCalculoDesconto = pedido.SomarValoresPedido();
 
 			// Unlike SomarItensInternal, cancelled items are included here.
-			var filtroItem = new FiltroItem( incluirExcluidos: true, apenasNaoCancelados: false, apenasAssociadosProdutoConsumacaoMinima: false );
+			var filtroItem = new FiltroItem( apenasAtivos: false, apenasPrincipal: false );
 			var itens = Options.Unit.PedidoItem.ListarPorPedido( codPedido, filtroItem );
 
 			bool possuiFlagServico;
@@ -209,8 +209,8 @@ namespace Consumer.Services.V20.Pedidos {
 				possuiFlagServico = false;
 				//' IDENTIFICA TOTAL SE CALCULO COM TAXA DE SERVIÇO
 				if (item.PRODUTODETALHE.PRODUTOS.ISENTOTAXASERVICO == OpcoesSN.Nao) {
-					if ((item.CODIGOITEMPEDIDOTIPO != (int?)ItensPedidoTipo.itemVenda) &&
-						(item.CODIGOITEMPEDIDOTIPO != (int?)ItensPedidoTipo.itemVendaPlus)
+					if ((item.CODIGOITEMPEDIDOTIPO != (int?)PedidoItemTipos.Complemento) &&
+						(item.CODIGOITEMPEDIDOTIPO != (int?)PedidoItemTipos.ItemCombo)
 					) {
 						possuiFlagServico = true;
 					} else if (item.ITEMPEDIDOPAI.PRODUTODETALHE.PRODUTOS.ISENTOTAXASERVICO == OpcoesSN.Nao) {
