@@ -170,4 +170,13 @@ namespace CALVONO.Common
         // Nomes que os callers usam.
         NaoDefinido = 0
     }
+
+    /***************
+     * OPERADORAS CARTAO (OPERADORACARTAO.CODIGO)
+     ***************/
+    public enum CodigoCartao : short
+    {
+        // Pix has no card operator: it goes under Outras (99), the code OperadoraCartaoService falls back to.
+        Pix = 99
+    }
 }

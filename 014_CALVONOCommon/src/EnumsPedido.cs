@@ -52,7 +52,9 @@ namespace CALVONO.Common
         PromocaoMenor = 41,
         Reduzido = 42,
         Tamanho = 43,
-        GiftCard = 44
+        GiftCard = 44,
+        ProdutoEstoque = 45,
+        QrCode = 46
     }
 
     /// <summary>

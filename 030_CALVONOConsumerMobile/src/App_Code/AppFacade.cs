@@ -96,12 +96,12 @@ namespace CALVONO.Consumer.Mobile.App_Code
         {
             var settings = CreateDbSettings();
             // Every factory built here marks its operations as coming from the mobile origin.
-            return new ServiceFactory(Logger, settings) { OrigemOperacao = Consumer.ServiceAbstractions.Services.All.OrigemOperacao.Mobile };
+            return new ServiceFactory(Logger, settings) { OrigemOperacao = global::Consumer.ServiceAbstractions.Services.All.OrigemOperacao.Mobile };
         }
 
         public static IServiceFactory CriarServiceFactory(DbAccessSettings dbSettings)
         {
-            return new ServiceFactory(Logger, dbSettings) { OrigemOperacao = Consumer.ServiceAbstractions.Services.All.OrigemOperacao.Mobile };
+            return new ServiceFactory(Logger, dbSettings) { OrigemOperacao = global::Consumer.ServiceAbstractions.Services.All.OrigemOperacao.Mobile };
         }
         /// <summary>
         /// The created context is handed to the creator and not disposed here; the caller owns it.

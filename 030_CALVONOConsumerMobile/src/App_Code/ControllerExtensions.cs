@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.Mvc;
 using CALVONO.Gestor.Dto;
 using CALVONO.Common.Extensions;
+using Consumer.Utils.Extensions.Logging;
 
 
 

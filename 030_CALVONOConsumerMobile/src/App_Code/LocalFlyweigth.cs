@@ -5,7 +5,6 @@ using CALVONO.Gestor.Dto;
 using Consumer.Utils.WindowsDesktop;
 using Consumer.Utils.WindowsDesktop.Licences;
 using Consumer.Utils.WindowsDesktop.Extensions;
-using General.API.Config;
 using Consumer.Utils.Extensions.Logging;
 
 namespace CALVONO.Consumer.Mobile.App_Code

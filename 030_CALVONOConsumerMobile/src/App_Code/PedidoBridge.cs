@@ -93,7 +93,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                                         !x.DATADELETE.HasValue
                                         && (!x.CODIGOPRODUTODETALHE.HasValue || !x.PRODUTODETALHE.DATAPAUSADO.HasValue)
                                     )) == true) == 1,
-                        IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoInfoCommon.ProdutoTipos.Combo
+                        IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipos.Combo
                     };
 
                     return model;
@@ -131,7 +131,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 var serviceFactory = AppFacade.CriarServiceFactory();
                 var serviceProdInfo = serviceFactory.CriarProdutoInfoService();
 
-                var responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto);
+                var responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto, OpcoesCodigoProduto.Produto);
                 responseProdDetalhe.ThrowWhenFalse();
 
                 var produto = responseProdDetalhe.Model;
@@ -268,7 +268,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 var responseParaAvisarApenasComanda = serviceProdInfo.ListarObservacao(produto.CodigoCategoria);
                 responseParaAvisarApenasComanda.ThrowWhenFalse();
 
-                var model = new ItemPedidoTamanhoViewModels()
+                var viewModel = new ItemPedidoTamanhoViewModels()
                 {
                     CodigoProduto = produto.Codigo,
                     NomeProduto = produto.Nome,
@@ -278,7 +278,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                     TodasPartes = todosPartesasPossiveis,
                 };
 
-                return new SingleResponse<ItemPedidoTamanhoViewModels>(model);
+                return new SingleResponse<ItemPedidoTamanhoViewModels>(viewModel);
             }
             catch (Exception ex)
             {
@@ -305,7 +305,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 }
                 else
                 {
-                    responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto);
+                    responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto, OpcoesCodigoProduto.Detalhe);
                 }
 
                 responseProdDetalhe.ThrowWhenFalse();
@@ -465,7 +465,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
         {
             try
             {
-                var response = AppFacade.CriarServiceFactory().CriarProdutoHubService().ListarComplementosCompartilhadosPorProdutosDetalheVenda(codProdutoDetalheLista);
+                var response = AppFacade.CriarServiceFactory().CriarProdutoHubService().ListarComplementosCompartilhadosPorProdutosDetalheVenda(codProdutoDetalheLista, PlataformaVendaProdutos.Principal);
                 response.ThrowWhenFalse();
 
                 var produtoLista = response.Model.ToList();

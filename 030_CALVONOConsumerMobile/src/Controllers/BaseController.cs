@@ -17,6 +17,7 @@ using Microsoft.Owin;
 using Microsoft.Owin.Security;
 using System.Security.Claims;
 using Consumer.Services.Config;
+using Consumer.Services.Infra.Configuracao.API;
 
 namespace CALVONO.Consumer.Mobile.Controllers
 {

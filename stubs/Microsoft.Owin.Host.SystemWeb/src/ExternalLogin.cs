@@ -2,7 +2,7 @@
 // stand-in finds no external login.
 using System.Security.Claims;
 using System.Threading.Tasks;
-using Microsoft.Owin.Security;
+using Microsoft.AspNet.Identity.Owin;
 
 namespace Microsoft.AspNet.Identity.Owin
 {
@@ -11,7 +11,10 @@ namespace Microsoft.AspNet.Identity.Owin
         public ClaimsIdentity ExternalIdentity { get; set; }
         public string Email { get; set; }
     }
+}
 
+namespace Microsoft.Owin.Security
+{
     public static class AuthenticationManagerExtensions
     {
         public static Task<ExternalLoginInfo> GetExternalLoginInfoAsync(this IAuthenticationManager manager)

@@ -42,7 +42,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
         public ActionResult PedirConta()
         {
             var definicaoStatusParametro = new DefinicaoStatusFechamentoParam { OrigemOperacao = OrigemOperacao.MobileCardapio,
-                StatusFechamento = PedidosStatusFechamento.FechamentoSolicitado, AtualizarValores = false  };
+                StatusFechamento = PedidosStatusFechamento.SolicitouFechamento, AtualizarValores = false  };
 
             var response = AppFacade.CriarServiceFactory().CriarVendaHubService().
                 DefinirStatusFechamento(CurrentUserCardapio.CodigoPedido, definicaoStatusParametro);

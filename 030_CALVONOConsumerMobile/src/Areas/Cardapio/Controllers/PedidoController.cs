@@ -79,16 +79,16 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     item.CODIGOPEDIDO = pedidoSession.CODIGO;
 
                     item.CODIGOCOLABORADOR = null;
-                    item.CODIGOPEDIDOORIGEM = (int)PedidoOrigemEnum.Mobile;
+                    item.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.CardapioDigital;
 
                     foreach (var itemFilho in item.ITENSPEDIDOFILHOS)
                     {
-                        itemFilho.CODIGOPEDIDOORIGEM = (int)PedidoOrigemEnum.Mobile;
+                        itemFilho.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.CardapioDigital;
                     }
 
                     // QR-code children are not saved. The parent is put first so it is saved
                     // before its children.
-                    List<ITENSPEDIDO> itensASalvar = item.ITENSPEDIDOFILHOS.Where(f => f.CODIGOITEMPEDIDOTIPO != (int)ItemPedidoTipoEnum.QrCode).ToList();
+                    List<ITENSPEDIDO> itensASalvar = item.ITENSPEDIDOFILHOS.Where(f => f.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.QrCode).ToList();
                     itensASalvar.Insert(0, item);
 
                     foreach (var itemwiz in itensASalvar)
@@ -112,8 +112,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     // Combos, and compositions that have composition children, are sent with
                     // quantity and unit price zero, so the value is carried by the children. The
                     // real count still goes to the service through qtd.
-                    if (item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipoEnum.Combo ||
-                        item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipoEnum.Composicao && item.ITENSPEDIDOFILHOS.Count(f => f.CODIGOITEMPEDIDOTIPO == (int)ItemPedidoTipoEnum.ProdutoComposicao) > 0)
+                    if (item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Combo ||
+                        item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoComposto && item.ITENSPEDIDOFILHOS.Count(f => f.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.ParteComposicao) > 0)
                     {
                         item.QUANTIDADE = 0;
                         item.VALORUNITARIO = 0;
@@ -169,7 +169,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
 
             // A positive step on a combo adds a new deep copy of the combo as its own line. The
             // quantity of the existing combo line is not changed.
-            if (itemAlterar.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipoEnum.Combo && qtd > 0)
+            if (itemAlterar.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Combo && qtd > 0)
             {
                 var itemNew = new ITENSPEDIDO();
 
@@ -250,7 +250,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
 
                 if (itemAlterar.QUANTIDADE > 0)
                 {
-                    if (itemAlterar.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipoEnum.Composicao && itemAlterar.ITENSPEDIDOFILHOS.Any(i => i.CODIGOITEMPEDIDOTIPO == (int)ItemPedidoTipoEnum.ProdutoEstoque))
+                    if (itemAlterar.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoComposto && itemAlterar.ITENSPEDIDOFILHOS.Any(i => i.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.ProdutoEstoque))
                     {
                         // A composition that carries stock-product children is held at quantity 1
                         // here instead of being scaled.

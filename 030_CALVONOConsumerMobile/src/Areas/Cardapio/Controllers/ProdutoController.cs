@@ -127,7 +127,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 Indisponivel = pdIndisponivel.PRODUTOS.Indisponivel
             };
 
-            if (pdIndisponivel.PRODUTOS.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipoEnum.ProdutoPersonalizadoCombo)
+            if (pdIndisponivel.PRODUTOS.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipos.Combo)
             {
                 model.ComboItens = pdIndisponivel.COMBOITEM
                     .Where(ci => !ci.DATADELETE.HasValue && !ci.PRODUTODETALHE.DATADELETE.HasValue)
@@ -161,7 +161,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 }
             }
 
-            if (pdIndisponivel.PRODUTOS.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipoEnum.ProdutoPersonalizadoTamanho)
+            if (pdIndisponivel.PRODUTOS.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipos.ProdutoTamanho)
             {
                 model.TodosTamanhos = pdQuery.OrderByDescending(pd => pd.PRECOVENDA)
                     .Select(c => new ProdutoTamanhoViewModel()
@@ -302,7 +302,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
             forBuscaObservacoes.Add(produtoDetalheSelecionado.PRODUTOS.CODIGOETIQUETA);
 
             #region Personalizado combo
-            if (pedido.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int?)ProdutoTipoEnum.ProdutoPersonalizadoCombo)
+            if (pedido.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int?)ProdutoTipos.Combo)
             {
                 // A combo is priced only through its chosen options, so the parent's own price is
                 // cleared.
@@ -369,7 +369,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                                 QUANTIDADE = quantidadeComplemento * quantidadeBase,
                                 PRODUTODETALHE = complemento,
                                 VALORUNITARIO = complemento.PRECOVENDA,
-                                CODIGOITEMPEDIDOTIPO = (int)global::Consumer.CommonObjects.ItemPedidoTipoEnum.PersonalizadoComplemento,
+                                CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Complemento,
                                 CODIGOCOLABORADOR = null,
                                 ITEMPEDIDOPAI = comboitemopcaodoproduto,
                             };
@@ -403,7 +403,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
             }
             #endregion
             #region Personalizado pizza
-            else if (pedido.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int?)ProdutoTipoEnum.ProdutoPersonalizadoTamanho && model.TodasPartes != null && model.TodasPartes.Count > 0 && model.TodasPartes[0].Codigo > 0)
+            else if (pedido.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int?)ProdutoTipos.ProdutoTamanho && model.TodasPartes != null && model.TodasPartes.Count > 0 && model.TodasPartes[0].Codigo > 0)
             {
                 // A size that allows fewer than two parts cannot be split, so the request is
                 // rejected before any child is created.
@@ -459,7 +459,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 if (model.SelectedComplementosParte != null)
                 {
                     var complementos = db.PRODUTODETALHE
-                        .ListarTodosParaVendaPorTipo(0, (int)ProdutoTipoEnum.ProdutoPersonalizadoComplemento)
+                        .ListarTodosParaVendaPorTipo(0, (int)ProdutoTipos.Complemento)
                         .Include(p => p.PRODUTOS)
                         .Include(p => p.ITENSDAFICHA.Select(f => f.PRODUTODETALHEITEM.PRODUTOS))
                         .Include(p => p.ITENSDAFICHA.Select(f => f.PRODUTODETALHEITEM.ITENSDAFICHA.Select(ff => ff.PRODUTODETALHEITEM.PRODUTOS)));
@@ -475,7 +475,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                             QUANTIDADE = 1,
                             PRODUTODETALHE = bb,
                             VALORUNITARIO = bb.PRECOVENDA,
-                            CODIGOITEMPEDIDOTIPO = (int)global::Consumer.CommonObjects.ItemPedidoTipoEnum.PersonalizadoComplemento,
+                            CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Complemento,
                             CODIGOCOLABORADOR = null,
                             CODIGO = pedido.ITENSPEDIDOFILHOS != null && pedido.ITENSPEDIDOFILHOS.Count > 0
                                 ? (pedido.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
@@ -493,7 +493,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                             QUANTIDADE = 1,
                             PRODUTODETALHE = cc,
                             VALORUNITARIO = cc.PRECOVENDA,
-                            CODIGOITEMPEDIDOTIPO = (int)global::Consumer.CommonObjects.ItemPedidoTipoEnum.PersonalizadoComplemento,
+                            CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Complemento,
                             CODIGOCOLABORADOR = null,
                             CODIGO = pedido.ITENSPEDIDOFILHOS != null && pedido.ITENSPEDIDOFILHOS.Count > 0
                                 ? (pedido.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
@@ -555,7 +555,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
             // Complement children are removed before the top-level complements are added, so only
             // the list that is added next remains directly under the order item. Complements
             // nested under a half-and-half part are not touched, because they sit one level lower.
-            foreach (var removerComplemento in pedido.ITENSPEDIDOFILHOS.Where(f => f.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipoEnum.ProdutoPersonalizadoComplemento).ToList())
+            foreach (var removerComplemento in pedido.ITENSPEDIDOFILHOS.Where(f => f.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Complemento).ToList())
             {
                 pedido.ITENSPEDIDOFILHOS.Remove(removerComplemento);
             }
@@ -563,7 +563,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
             if (model.SelectedComplementos != null && model.SelectedComplementos.Length > 0)
             {
                 var complementos = db.PRODUTODETALHE
-                    .ListarTodosParaVendaPorTipo(0, (int)ProdutoTipoEnum.ProdutoPersonalizadoComplemento)
+                    .ListarTodosParaVendaPorTipo(0, (int)ProdutoTipos.Complemento)
                     .Include(p => p.PRODUTOS)
                     .Include(p => p.ITENSDAFICHA.Select(f => f.PRODUTODETALHEITEM.PRODUTOS))
                     .Include(p => p.ITENSDAFICHA.Select(f => f.PRODUTODETALHEITEM.ITENSDAFICHA.Select(ff => ff.PRODUTODETALHEITEM.PRODUTOS)));
@@ -586,7 +586,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                         QUANTIDADE = quantidadeComplemento * quantidadeBase,
                         PRODUTODETALHE = selected,
                         VALORUNITARIO = selected.PRECOVENDA,
-                        CODIGOITEMPEDIDOTIPO = (int)global::Consumer.CommonObjects.ItemPedidoTipoEnum.PersonalizadoComplemento,
+                        CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Complemento,
                         CODIGOCOLABORADOR = null,
                         ITEMPEDIDOPAI = pedido,
                     };
@@ -725,7 +725,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 PrecoVenda = p.PrecoVenda,
                 QtdEstoque = p.QtdEstoque,
                 HasWizard = !p.PERSONALIZAVEL && p.PRODUTODETALHE.Count(pd => !pd.DATADELETE.HasValue && pd.PRODUTODETALHEWIZARD != null && pd.PRODUTODETALHEWIZARD.WIZARD.Any(w => !w.PRODUTODETALHEWIZARD.DATADELETE.HasValue && !w.DATADELETE.HasValue && !w.WIZARDPERGUNTAS.DATADELETE.HasValue)) == 1,
-                IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipoEnum.ProdutoPersonalizadoCombo
+                IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipos.Combo
             });
 
 

@@ -461,7 +461,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 // Complementos
                 if (model.SelectedWizardComplementos?.Select(c => c.Codigo > 0) != null)
                 {
-                    var itensVenda = db.PRODUTODETALHE.ListarTodosParaVendaPorTipo(default(PlataformaVendaProdutos), (int)TiposExibicaoPlataformaProduto.Ficha)
+                    var itensVenda = db.PRODUTODETALHE.ListarTodosParaVendaPorTipo(default(PlataformaVendaProdutos), (int)ProdutoTipos.FichaTecnica)
                         .Include(c => c.PRODUTOS).Include(p => p.ITENSDAFICHA.Select(f => f.PRODUTODETALHEITEM.PRODUTOS)).Include(p => p.ITENSDAFICHA.Select(f => f.PRODUTODETALHEITEM.ITENSDAFICHA.Select(ff => ff.PRODUTODETALHEITEM.PRODUTOS)));
 
                     var codigosPartePrincipal = model.SelectedWizardComplementos.Select(c => c.Codigo).ToArray();
@@ -476,7 +476,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                             QUANTIDADE = multiplicador,
                             PRODUTODETALHE = produtoDetalheDb,
                             VALORUNITARIO = produtoDetalheDb.PRECOVENDA,
-                            CODIGOITEMPEDIDOTIPO = (int)TipoItemPedido.Adicional,
+                            CODIGOITEMPEDIDOTIPO = (int)ITENSPEDIDOTIPO.ADICIONAL,
                             CODIGOCOLABORADOR = null,
                             ITEMPEDIDOPAI = itemPizza
                         };

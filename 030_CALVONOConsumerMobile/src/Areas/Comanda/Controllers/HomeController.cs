@@ -177,7 +177,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 var input = new DefinicaoStatusFechamentoParam()
                 {
                     OrigemOperacao = OrigemOperacao.Comanda,
-                    StatusFechamento = PedidosStatusFechamento.Aberto,
+                    StatusFechamento = PedidosStatusFechamento.Nenhum,
                     AtualizarValores = false
                 };
 
@@ -186,7 +186,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 // asks the service to refresh the totals.
                 if (Pedir == OpcoesSN.Nao)
                 {
-                    input.StatusFechamento = PedidosStatusFechamento.FechamentoSolicitado;
+                    input.StatusFechamento = PedidosStatusFechamento.SolicitouFechamento;
                 }
                 else
                 {

@@ -67,9 +67,9 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 return RedirectToAction("Index", "Home");
             }
 
-            if (formaPagamento == (short)EFormaPagto.Pix && !forcarPixManual && pixOnlineService.GetUserPaymentHubToken().Trim() != "")
+            if (formaPagamento == (short)FormasPagamento.PixPagtoInstantaneo && !forcarPixManual && pixOnlineService.GetUserPaymentHubToken().Trim() != "")
             {
-                formaPagamento = (short)EFormaPagto.PixRetail;
+                formaPagamento = (short)FormasPagamento.PixOnline;
             }
 
             var model = new AddPagamentoViewModel
@@ -194,7 +194,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     }
                 }
 
-                if (model.CodigoFormaPagto != (short)EFormaPagto.PixRetail)
+                if (model.CodigoFormaPagto != (short)FormasPagamento.PixOnline)
                 {
                     var requerDadosResponse = formaPagamentoService.RequerDadosPagamento(model.CodigoFormaPagto);
                     if (!requerDadosResponse)
@@ -228,7 +228,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                         if ((model.NumeroAutorizacaoCartao == null) || (model.NumeroAutorizacaoCartao.Trim().Length == 0))
                         {
                             valido = false;
-                            string strValuWarning = model.CodigoFormaPagto != (short)EFormaPagto.Pix ? HomeControllerRes.InformeNumeroAutorizacaoCartao : HomeControllerRes.InformeIdentificacaoPIX;
+                            string strValuWarning = model.CodigoFormaPagto != (short)FormasPagamento.PixPagtoInstantaneo ? HomeControllerRes.InformeNumeroAutorizacaoCartao : HomeControllerRes.InformeIdentificacaoPIX;
                             ModelState.AddModelError("NumeroAutorizacaoCartao", strValuWarning);
                         }
                     }
@@ -270,7 +270,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     return View(model);
                 }
 
-                if (model.CodigoFormaPagto == (short)EFormaPagto.PixRetail)
+                if (model.CodigoFormaPagto == (short)FormasPagamento.PixOnline)
                 {
                     return RedirectToAction("AddPagamentoPix", "Pagamento", new
                     {
@@ -614,7 +614,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     model.ListaPOS = new SelectList(posResponse.Model, "Key", "Value");
                 }
 
-                if (model.CodigoFormaPagto == (short)EFormaPagto.PixRetail && gerarQRCodePix)
+                if (model.CodigoFormaPagto == (short)FormasPagamento.PixOnline && gerarQRCodePix)
                 {
                     var clienteResponse = fabrica.CriarClienteService().SelecionarPorPedido(model.CodigoPedido);
                     clienteResponse.ThrowWhenFalse();
@@ -674,14 +674,14 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 };
                 var consultaTransacaoResponse = await pixService.VerificarStatus(pagamentoIdPix);
                 var transacaoResult = consultaTransacaoResponse?.Model;
-                var statusDescricao = EnumHelper.GetDescription<StatusTransacaoPix>(StatusTransacaoPix.PAID_OUT);
+                var statusDescricao = EnumHelper.GetDescription<StatusTransacaoPix>(StatusTransacaoPix.Confirmado);
 
                 if (transacaoResult?.Status == statusDescricao)
                 {
                     var model = new AddPagamentoPixViewModel
                     {
                         CodigoPedido = codigoPedido,
-                        CodigoFormaPagto = (short)EFormaPagto.PixRetail,
+                        CodigoFormaPagto = (short)FormasPagamento.PixOnline,
                         CodigoOperadoraCartao = (short)CodigoCartao.Pix,
                         ValorRecebido = valorRecebido,
                         TransacaoPagtoPix = transacaoResult,
@@ -750,14 +750,14 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
 
                 var consultaTransacaoResponse = await pixService.CancelarPagamento(pagamentoIdPix);
                 var transacaoResult = consultaTransacaoResponse?.Model;
-                var statusDescricao = EnumHelper.GetDescription<StatusTransacaoPix>(StatusTransacaoPix.PAID_OUT);
+                var statusDescricao = EnumHelper.GetDescription<StatusTransacaoPix>(StatusTransacaoPix.Confirmado);
 
                 if (transacaoResult?.Status == statusDescricao)
                 {
                     var model = new AddPagamentoPixViewModel
                     {
                         CodigoPedido = codigoPedido,
-                        CodigoFormaPagto = (short)EFormaPagto.PixRetail,
+                        CodigoFormaPagto = (short)FormasPagamento.PixOnline,
                         CodigoOperadoraCartao = (short)CodigoCartao.Pix,
                         ValorRecebido = valorRecebido,
                         TransacaoPagtoPix = transacaoResult,

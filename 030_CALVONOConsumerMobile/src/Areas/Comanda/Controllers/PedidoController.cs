@@ -30,6 +30,7 @@ using CALVONO.Common.CepEndereco;
 using CEWM = CALVONO.Common.CepEndereco;
 using Consumer.Resources.Mobile.Comanda.Controllers;
 using Consumer.Utils.Extensions;
+using Consumer.Utils.Extensions.Logging;
 
 namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
     /// <summary>
@@ -119,7 +120,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                     Session["ListaItens"] = new ListaEstrutura();
                 }
 
-                var categoriaResponse = produtoService.ListarCategoria(TiposCategoria.Produtos);
+                var categoriaResponse = produtoService.ListarCategoria(TiposCategoria.Produtos, PlataformaVendaProdutos.ComandaMobile);
                 categoriaResponse.ThrowWhenFalse();
 
                 var model = new PedidoCriacaoViewModel {
@@ -658,11 +659,11 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                     return PartialView("_CreateCliente", model);
                 }
 
-                var cliente = db.CONTATOS.ListarPorTipoAndNome("CF")
+                var cliente = db.CONTATOS.ListarPorTipoAndNome("CF", null)
                     .FirstOrDefault(c => c.FONEPRINCIPAL == model.Telefone);
 
                 if (cliente == null && !string.IsNullOrEmpty(model.Email)) {
-                    cliente = db.CONTATOS.ListarPorTipoAndNome("CF")
+                    cliente = db.CONTATOS.ListarPorTipoAndNome("CF", null)
                     .FirstOrDefault(c => c.EMAIL == model.Email);
                 }
 

@@ -39,7 +39,7 @@ namespace CALVONO.Consumer.Mobile.Areas.SmartDelivery.Controllers
         /// </summary>
         public ActionResult Settings(bool asJson = false)
         {
-            var service = new SdConfigurarService(null);
+            var service = new SdConfigurarService(null, db);
             var res = new SingleResponse<SdSettingsViewModel>();
 
             var configs = service.ObterConfiguracoes();
@@ -89,7 +89,7 @@ namespace CALVONO.Consumer.Mobile.Areas.SmartDelivery.Controllers
 
             if (ModelState.IsValid)
             {
-                var service = new SdConfigurarService(LoggingMobile.SmartDeliveryLogger);
+                var service = new SdConfigurarService(LoggingMobile.SmartDeliveryLogger, db);
 
                 var res = new SdSettingsResponse()
                 {
