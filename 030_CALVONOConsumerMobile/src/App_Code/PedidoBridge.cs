@@ -347,7 +347,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
 
                 // Only products split into parts get the part list and the part limit; for others
                 // TodasPartes stays null, which the observation step below relies on.
-                if (produtoDetalhe.Tipo == ProdutoTipos.FracionadoPorPartes)
+                if (produtoDetalhe.Tipo == ProdutoTipos.ProdutoTamanho)
                 {
                     // A split-by-parts detail is expected to carry a size; CodigoTamanho.Value
                     // throws if it does not.
@@ -555,8 +555,8 @@ namespace CALVONO.Consumer.Mobile.App_Code
                     {
                         if (qtde > decimal.Zero)
                         {
-                            if (seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoFracionadoPrincipal
-                                || seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoFracionadoPrincipalPorTamanho
+                            if (seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoFracionado
+                                || seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoTamanhoPersonalizado
                             )
                             {
                                 action = ListActionTypes.ChangeCurrent;
@@ -684,7 +684,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 {
                     CodigoProdutoDetalhe = model.CodigoProdutoDetalhe,
                     Nome = model.NomeProdutoExtendido,
-                    Tipo = PedidoItemTipos.ComboPrincipal,
+                    Tipo = PedidoItemTipos.Combo,
                     Origem = PedidoOrigens.PDVScreenPreparos,
                     Quantidade = decimal.Zero,
                     CodigoColaborador = codColaborador
@@ -799,7 +799,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 {
                     var paramItemComplemento = new CriarItemParam
                     {
-                        Tipo = PedidoItemTipos.ComplementoProdutoPricipal,
+                        Tipo = PedidoItemTipos.Complemento,
                         Origem = PedidoOrigens.PDVScreenPreparos,
                         CodigoProdutoDetalhe = comple.Codigo,
                         Quantidade = comple.Qtd,
@@ -1140,7 +1140,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                     var paramItemComplemento = new CriarItemParam
                     {
                         CodigoColaborador = codColaborador,
-                        Tipo = PedidoItemTipos.ComplementoProdutoPricipal,
+                        Tipo = PedidoItemTipos.Complemento,
                         Origem = PedidoOrigens.PDVScreenPreparos,
                         CodigoProdutoDetalhe = comple.Codigo,
                         Nome = comple.Descricao,

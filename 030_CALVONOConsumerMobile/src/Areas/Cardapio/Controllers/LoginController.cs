@@ -213,13 +213,13 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                         }
                     }
 
-                    pedidoRetorno.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.Digital;
+                    pedidoRetorno.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.CardapioDigital;
                 }
                 else
                 {
 
                     var pedidoService = new PedidoService(null, db);
-                    pedidoRetorno = pedidoService.CriarNovoPedido(mesaSession.Value, null, cliente.CODIGO, null, CALVONO.Common.PedidoOrigens.Digital, 1, null, 0, "M-NV", null, GetIPAddress());
+                    pedidoRetorno = pedidoService.CriarNovoPedido(mesaSession.Value, null, cliente.CODIGO, null, CALVONO.Common.PedidoOrigens.CardapioDigital, 1, null, 0, "M-NV", null, GetIPAddress());
 
                     ehNovoPedido = true;
                 }
@@ -391,12 +391,12 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                             pedidoRetorno.CODIGOCONTATOCLIENTE = codigoCliente;
                         }
                     }
-                    pedidoRetorno.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.Digital;
+                    pedidoRetorno.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.CardapioDigital;
                 }
                 else
                 {
                     var pedidoService = new PedidoService(null, db);
-                    pedidoRetorno = pedidoService.CriarNovoPedido(mesaSession.Value, null, codigoCliente, null, CALVONO.Common.PedidoOrigens.Digital, 1, null, 0, "M-NV", null, GetIPAddress());
+                    pedidoRetorno = pedidoService.CriarNovoPedido(mesaSession.Value, null, codigoCliente, null, CALVONO.Common.PedidoOrigens.CardapioDigital, 1, null, 0, "M-NV", null, GetIPAddress());
                 }
 
                 db.SaveChanges();

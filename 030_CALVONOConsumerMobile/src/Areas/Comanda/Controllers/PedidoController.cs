@@ -95,7 +95,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                         var param = new NovoPedidoParam {
                             NumeroMesaComanda = numero,
                             Tipo = Common.PedidosTipo.Comanda,
-                            Origem = Common.PedidoOrigens.COM,
+                            Origem = Common.PedidoOrigens.ComandaMobile,
                             CodigoColaborador = this.CurrentUserComanda.CodigoContato
                         };
                         param.CodigoUsuario = this.CurrentUserComanda.CodigoUsuario;
@@ -596,7 +596,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                 ControllerExtensions.LogLastExecution(this, actionName, CurrentUserComanda);
 
                 var pedidoBridge = new PedidoBridge();
-                var itemResponse = pedidoBridge.AumentarOuDiminuir(itens, qtde, codigo, codigoProduto, PedidoOrigens.COM);
+                var itemResponse = pedidoBridge.AumentarOuDiminuir(itens, qtde, codigo, codigoProduto, PedidoOrigens.ComandaMobile);
                 itemResponse.ThrowWhenFalse();
                 item = itemResponse.Model;
 
