@@ -53,7 +53,9 @@ namespace CALVONO.Common
         Reduzido = 42,
         Tamanho = 43,
         GiftCard = 44,
-        Embalagem = 45
+        Embalagem = 45,
+        ProdutoEstoque = 46,
+        QrCode = 47
     }
 
     /// <summary>

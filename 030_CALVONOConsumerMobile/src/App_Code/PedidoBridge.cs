@@ -93,7 +93,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                                         !x.DATADELETE.HasValue
                                         && (!x.CODIGOPRODUTODETALHE.HasValue || !x.PRODUTODETALHE.DATAPAUSADO.HasValue)
                                     )) == true) == 1,
-                        IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoInfoCommon.ProdutoTipos.Combo
+                        IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipos.Combo
                     };
 
                     return model;
@@ -131,7 +131,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 var serviceFactory = AppFacade.CriarServiceFactory();
                 var serviceProdInfo = serviceFactory.CriarProdutoInfoService();
 
-                var responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto);
+                var responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto, OpcoesCodigoProduto.Produto);
                 responseProdDetalhe.ThrowWhenFalse();
 
                 var produto = responseProdDetalhe.Model;
@@ -268,7 +268,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 var responseParaAvisarApenasComanda = serviceProdInfo.ListarObservacao(produto.CodigoCategoria);
                 responseParaAvisarApenasComanda.ThrowWhenFalse();
 
-                var model = new ItemPedidoTamanhoViewModels()
+                var viewModel = new ItemPedidoTamanhoViewModels()
                 {
                     CodigoProduto = produto.Codigo,
                     NomeProduto = produto.Nome,
@@ -278,7 +278,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                     TodasPartes = todosPartesasPossiveis,
                 };
 
-                return new SingleResponse<ItemPedidoTamanhoViewModels>(model);
+                return new SingleResponse<ItemPedidoTamanhoViewModels>(viewModel);
             }
             catch (Exception ex)
             {
@@ -305,7 +305,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 }
                 else
                 {
-                    responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto);
+                    responseProdDetalhe = serviceProdInfo.ObterProdutoDetalhe(codProduto, OpcoesCodigoProduto.Detalhe);
                 }
 
                 responseProdDetalhe.ThrowWhenFalse();
@@ -347,7 +347,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
 
                 // Only products split into parts get the part list and the part limit; for others
                 // TodasPartes stays null, which the observation step below relies on.
-                if (produtoDetalhe.Tipo == ProdutoTipos.FracionadoPorPartes)
+                if (produtoDetalhe.Tipo == ProdutoTipos.ProdutoTamanho)
                 {
                     // A split-by-parts detail is expected to carry a size; CodigoTamanho.Value
                     // throws if it does not.
@@ -465,7 +465,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
         {
             try
             {
-                var response = AppFacade.CriarServiceFactory().CriarProdutoHubService().ListarComplementosCompartilhadosPorProdutosDetalheVenda(codProdutoDetalheLista);
+                var response = AppFacade.CriarServiceFactory().CriarProdutoHubService().ListarComplementosCompartilhadosPorProdutosDetalheVenda(codProdutoDetalheLista, PlataformaVendaProdutos.Principal);
                 response.ThrowWhenFalse();
 
                 var produtoLista = response.Model.ToList();
@@ -555,8 +555,8 @@ namespace CALVONO.Consumer.Mobile.App_Code
                     {
                         if (qtde > decimal.Zero)
                         {
-                            if (seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoFracionadoPrincipal
-                                || seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoFracionadoPrincipalPorTamanho
+                            if (seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoFracionado
+                                || seq.Content.Principal.Item.TipoItem == PedidoItemTipos.ProdutoTamanhoPersonalizado
                             )
                             {
                                 action = ListActionTypes.ChangeCurrent;
@@ -684,7 +684,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 {
                     CodigoProdutoDetalhe = model.CodigoProdutoDetalhe,
                     Nome = model.NomeProdutoExtendido,
-                    Tipo = PedidoItemTipos.ComboPrincipal,
+                    Tipo = PedidoItemTipos.Combo,
                     Origem = PedidoOrigens.PDVScreenPreparos,
                     Quantidade = decimal.Zero,
                     CodigoColaborador = codColaborador
@@ -799,7 +799,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                 {
                     var paramItemComplemento = new CriarItemParam
                     {
-                        Tipo = PedidoItemTipos.ComplementoProdutoPricipal,
+                        Tipo = PedidoItemTipos.Complemento,
                         Origem = PedidoOrigens.PDVScreenPreparos,
                         CodigoProdutoDetalhe = comple.Codigo,
                         Quantidade = comple.Qtd,
@@ -1140,7 +1140,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                     var paramItemComplemento = new CriarItemParam
                     {
                         CodigoColaborador = codColaborador,
-                        Tipo = PedidoItemTipos.ComplementoProdutoPricipal,
+                        Tipo = PedidoItemTipos.Complemento,
                         Origem = PedidoOrigens.PDVScreenPreparos,
                         CodigoProdutoDetalhe = comple.Codigo,
                         Nome = comple.Descricao,
