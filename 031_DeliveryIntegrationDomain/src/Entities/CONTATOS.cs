@@ -139,6 +139,8 @@ namespace CALVONO.Consumer.Data.Entities
 
         public virtual ENTREGADOR ENTREGADOR { get; set; }
 
+        public virtual TAXAENTREGA TAXAENTREGA { get; set; }
+
         public virtual ICollection<USUARIOS> USUARIOS { get; set; }
     }
 }

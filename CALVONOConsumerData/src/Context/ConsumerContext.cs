@@ -183,7 +183,7 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Entity<PRODUTODETALHE>().HasMany(e => e.PRODUTODETALHECOMPLEMENTOS_ProdVinculados).WithRequired().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
             modelBuilder.Entity<PRODUTODETALHE>().HasMany(e => e.PRODUTODETALHECOMPLEMENTOS_ComplVinculados).WithRequired().HasForeignKey(e => e.CODIGOPRODUTODETALHE);
             modelBuilder.Entity<SOLICPAGAMENTOFISCAL>().HasMany(e => e.PAGAMENTOS).WithOptional().HasForeignKey(e => e.CODSOLICPAGAMENTOFISCAL);
-            modelBuilder.Entity<TAXAENTREGA>().HasMany(e => e.CONTATOS).WithOptional().HasForeignKey(e => e.CODIGOTAXAENTREGA);
+            modelBuilder.Entity<TAXAENTREGA>().HasMany(e => e.CONTATOS).WithOptional(e => e.TAXAENTREGA).HasForeignKey(e => e.CODIGOTAXAENTREGA);
             modelBuilder.Entity<TAXAENTREGA>().HasMany(e => e.DELIVERY).WithOptional().HasForeignKey(e => e.CODIGOTAXAENTREGA);
             modelBuilder.Entity<TIPOENTREGA>().HasMany(e => e.DELIVERY).WithOptional().HasForeignKey(e => e.CODIGOTIPOENTREGA);
         }

@@ -176,7 +176,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (aptoEnvio.Model)
                 {
                     ExecutionResponseExtensions.ThrowWhenFalse(
-                        srvFilaMensagem.ReportarFinalizacaoPedidoOnline(codPedido, TiposMudancaPedidoFila.Finalizado));
+                        srvFilaMensagem.ReportarFinalizacaoPedidoOnline(codPedido, TiposMudancaPedidoFila.Finalizado, null));
                 }
 
                 return new ExecutionResponse();

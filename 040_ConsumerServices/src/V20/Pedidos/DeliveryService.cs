@@ -387,7 +387,7 @@ namespace Consumer.Services.V20.Pedidos
 
                 var verificacao = new VerificacaoTaxaModel()
                 {
-                    Resultado = ResultadosVerificacaoTaxaEntrega.TaxaValida
+                    Resultado = ResultadosVerificacaoTaxaEntrega.Igual
                 };
 
                 // A fee code of 0 counts as no fee. Only when both the lookup and the address lack
@@ -396,7 +396,7 @@ namespace Consumer.Services.V20.Pedidos
                 {
                     if (sEndereco.Model?.CodigoTaxaEntrega is null || sEndereco.Model?.CodigoTaxaEntrega == 0)
                     {
-                        verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.NaoPossuiTaxaValida;
+                        verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.NaoEncontrado;
                         verificacao.Mensagem = sTaxa.ErrorMessage;
 
                         response = new SingleResponse<VerificacaoTaxaModel>(verificacao);
@@ -429,15 +429,15 @@ namespace Consumer.Services.V20.Pedidos
                 // different value. Only the first match is reported.
                 if(delivery.CODIGOTAXAENTREGA == null)
                 {
-                    verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.SemTaxaVinculada;
+                    verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.OrigemNula;
                 }
                 else if (delivery.CODIGOTAXAENTREGA != verificacao.CodigoTaxaEntrega)
                 {
-                    verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.MudouCep;
+                    verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.Diferente;
                 }
                 else if (!pedidos.IsOnline() && pedidos.VALORENTREGA != sTaxa.Model?.Valor) 
                 {
-                    verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.MudouTaxa;
+                    verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.ValorDivergente;
                 }
 
                 response = new SingleResponse<VerificacaoTaxaModel>()

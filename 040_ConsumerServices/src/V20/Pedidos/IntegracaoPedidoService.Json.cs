@@ -45,7 +45,7 @@ namespace Consumer.Services.V20.Pedidos
                 Cancelado = order.ISCANCELED,
                 PermiteEntrega = order.ISSHIPPABLE,
                 ItensNaoIntegrados = new List<ItemNaoIntegradoModel>(),
-                EmDisputa = order.STATUSORDER == StatusOrderIntegration.DISPUTAGENERAL
+                EmDisputa = order.STATUSORDER == StatusOrderIntegration.HandshakeRequested
             };
 
             // This assumes FAULTITEMS is loaded and not null.

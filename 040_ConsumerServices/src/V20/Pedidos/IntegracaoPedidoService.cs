@@ -86,8 +86,8 @@ namespace Consumer.Services.V20.Pedidos
                     }
                     catch (Exception ex)
                     {
-                        Logger?.WriteException(ex)
-                               .WriteInfo($"Pedido: {codPedido}");
+                        Logger?.WriteException(ex);
+                        Logger?.WriteInfo($"Pedido: {codPedido}");
                         // This blocks the calling thread for the whole pause.
                         Task.Delay(TimeSpan.FromSeconds(3.0))
                             .Wait();

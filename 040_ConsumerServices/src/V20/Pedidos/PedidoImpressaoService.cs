@@ -13,8 +13,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Threading.Tasks;
+using Consumer.Common.Db;
+using CALVONO.Common.Data;
 
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoImpressaoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 
 namespace Consumer.Services.V20.Pedidos
 {
@@ -44,7 +48,7 @@ namespace Consumer.Services.V20.Pedidos
         {
             // Processada and Cancelada rows do not block a new request, so a new print of the same
             // type and origin can be queued after the previous one finishes or is cancelled.
-            short[] tipos = new short[] { (short)SituacoesImpressao.Preenchida, (short)SituacoesImpressao.Autorizada };
+            short[] tipos = new short[] { (short)SituacoesImpressao.Cadastrado, (short)SituacoesImpressao.Autorizado };
 
             var filtro = new EFFilterParam<PEDIDOIMPRESSAO>
             {
@@ -67,7 +71,7 @@ namespace Consumer.Services.V20.Pedidos
                 var filtro = new EFSelectParam<PEDIDOIMPRESSAO>
                 {
                     Take = qtd,
-                    Filter = r => r.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Autorizada && r.CODIGOORIGEMIMPRESSAO != (short)OrigensImpressao.Manual,
+                    Filter = r => r.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Autorizado && r.CODIGOORIGEMIMPRESSAO != (short)OrigensImpressao.Manual,
                     Order = r => r.OrderBy(o => o.AUTORIZADOEM).ThenBy(o => o.SEQUENCIA).ThenBy(o => o.CODIGO)
                 };
 
@@ -97,17 +101,80 @@ namespace Consumer.Services.V20.Pedidos
             }
         }
 
+        public async Task<SingleResponse<ImpressaoPedidoDto>> SelecionarAsync(int codImpressao)
+        {
+            try
+            {
+                var entity = Options.Unit.PedidoImpressao.Find(codImpressao);
+
+                if (entity == null)
+                {
+                    throw new DBKeyNotFoundException(codImpressao.ToString());
+                }
+
+                var dto = new ImpressaoPedidoDto { Codigo = entity.CODIGO, CodigoPedido = entity.CODIGOPEDIDO };
+                return await Task.FromResult(new SingleResponse<ImpressaoPedidoDto>(dto));
+            }
+            catch (DBKeyNotFoundException ex)
+            {
+                Logger?.WriteError(ex.Message);
+                return new SingleResponse<ImpressaoPedidoDto>(ex);
+            }
+            catch (Exception ex)
+            {
+                Logger?.WriteException(ex);
+                return new SingleResponse<ImpressaoPedidoDto>(ex);
+            }
+        }
+
+        /// <summary>
+        /// Only the period (INSERIDOEM), the order by code and the paging of the param apply to print rows.
+        /// </summary>
+        public async Task<ListResponse<ImpressaoPedidoModel>> PesquisarAsync(PesquisaPedidoParam param)
+        {
+            try
+            {
+                var filtro = new EFSelectParam<PEDIDOIMPRESSAO>
+                {
+                    Skip = param.Skip,
+                    Take = param.Take,
+                    Order = r => r.OrderBy(o => o.CODIGO)
+                };
+                if (param.Periodo != null)
+                {
+                    filtro.Filter = r => r.INSERIDOEM >= param.Periodo.Inicio && r.INSERIDOEM <= param.Periodo.Termino;
+                }
+                if (param.OrderCodigo == SortDirections.Descending)
+                {
+                    filtro.Order = r => r.OrderByDescending(o => o.CODIGO);
+                }
+
+                var lista = Options.Unit.PedidoImpressao.Select(filtro).Select(r => r.Map()).ToList();
+                return await Task.FromResult(new ListResponse<ImpressaoPedidoModel>(lista));
+            }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteResponse(ex.Response);
+                return ex.Response.ToListResponse<ImpressaoPedidoModel>();
+            }
+            catch (Exception ex)
+            {
+                Logger?.WriteException(ex);
+                return new ListResponse<ImpressaoPedidoModel>(ex);
+            }
+        }
+
         private void CancelarAutomaticoInternal(int codPedido, TiposImpressao tipo, string obs)
         {
             // Only open automatic rows of this order and type are cancelled. Processada rows keep
             // their state, and rows already Cancelada are not touched again.
-            short[] situacoes = new[] { (short)SituacoesImpressao.Preenchida, (short)SituacoesImpressao.Autorizada };
+            short[] situacoes = new[] { (short)SituacoesImpressao.Cadastrado, (short)SituacoesImpressao.Autorizado };
 
             var filtro = new EFSelectParam<PEDIDOIMPRESSAO>
             {
                 Filter = r =>
                r.CODIGOPEDIDO == codPedido &&
-               r.CODIGOORIGEMIMPRESSAO == (short)OrigensImpressao.Sistema &&
+               r.CODIGOORIGEMIMPRESSAO == (short)OrigensImpressao.Automatica &&
                r.CODIGOTIPOIMPRESSAO == (short)tipo &&
                situacoes.Contains(r.CODIGOSITUACAOIMPRESSAO),
                 Order = r => r.OrderBy(s => s.CODIGO)
@@ -119,7 +186,7 @@ namespace Consumer.Services.V20.Pedidos
 
             foreach (var entity in entitys)
             {
-                entity.CODIGOSITUACAOIMPRESSAO = (short)SituacoesImpressao.Cancelada;
+                entity.CODIGOSITUACAOIMPRESSAO = (short)SituacoesImpressao.Cancelado;
                 entity.OBSERVACAO = obs;
                 entity.GetValidationResponse().ThrowWhenFalse();
                 Options.Unit.PedidoImpressao.Modify(entity);
@@ -137,7 +204,7 @@ namespace Consumer.Services.V20.Pedidos
             DateTime data = Options.Unit.Db.ObterDataHoraServidor();
             var filtro = new EFSelectParam<PEDIDOIMPRESSAO>
             {
-                Filter = r => r.CODIGOPEDIDO == codPedido && r.CODIGOTIPOIMPRESSAO == (short)tipo && r.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Preenchida,
+                Filter = r => r.CODIGOPEDIDO == codPedido && r.CODIGOTIPOIMPRESSAO == (short)tipo && r.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Cadastrado,
                 Order = r => r.OrderBy(s => s.CODIGO)
             };
             filtro.SelectOptions.TrackEntity = true;
@@ -146,7 +213,7 @@ namespace Consumer.Services.V20.Pedidos
 
             foreach (var entity in entitys)
             {
-                entity.CODIGOSITUACAOIMPRESSAO = (short)SituacoesImpressao.Autorizada;
+                entity.CODIGOSITUACAOIMPRESSAO = (short)SituacoesImpressao.Autorizado;
                 entity.AUTORIZADOEM = data;
                 entity.SEQUENCIA = sequencia;
                 entity.GetValidationResponse().ThrowWhenFalse();
@@ -181,11 +248,11 @@ namespace Consumer.Services.V20.Pedidos
                 };
                 // A row created directly as Autorizada or Processada gets its timestamps here,
                 // because it never passes through AutorizarInternal or MarcarComoInternal.
-                if (param.Situacao == SituacoesImpressao.Autorizada || param.Situacao == SituacoesImpressao.Processada)
+                if (param.Situacao == SituacoesImpressao.Autorizado || param.Situacao == SituacoesImpressao.Processado)
                 {
                     impressao.AUTORIZADOEM = data;
                 }
-                if (param.Situacao == SituacoesImpressao.Processada)
+                if (param.Situacao == SituacoesImpressao.Processado)
                 {
                     impressao.PROCESSADOEM = data;
                 }
@@ -231,9 +298,9 @@ namespace Consumer.Services.V20.Pedidos
                 // AUTORIZADOEM.
                 DateTime data = Options.Unit.Db.ObterDataHoraServidor();
 
-                TiposImpressao[] tipos = new[] { TiposImpressao.Cozinha, TiposImpressao.Conta };
+                TiposImpressao[] tipos = new[] { TiposImpressao.Cozinha, TiposImpressao.FechamentoConta };
 
-                OrigensImpressao origem = OrigensImpressao.Sistema;
+                OrigensImpressao origem = OrigensImpressao.Automatica;
 
                 foreach (var tipo in tipos)
                 {
@@ -254,7 +321,7 @@ namespace Consumer.Services.V20.Pedidos
                     // Only Autorizada gets AUTORIZADOEM here. A Processada state passed in gets no
                     // timestamps.
                     entity.CODIGOSITUACAOIMPRESSAO = (short)(tipo == TiposImpressao.Cozinha ? param.SituacaoCozinha : param.SituacaoConta);
-                    if (entity.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Autorizada)
+                    if (entity.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Autorizado)
                     {
                         entity.AUTORIZADOEM = data;
                     }
@@ -345,7 +412,7 @@ namespace Consumer.Services.V20.Pedidos
         {
             try
             {
-                MarcarComoInternal(codImpressao, SituacoesImpressao.Processada, null);
+                MarcarComoInternal(codImpressao, SituacoesImpressao.Processado, null);
                 return new ExecutionResponse();
             }
             catch (ResponseException ex)
@@ -364,7 +431,7 @@ namespace Consumer.Services.V20.Pedidos
         {
             try
             {
-                MarcarComoInternal(codImpressao, SituacoesImpressao.Cancelada, observacao);
+                MarcarComoInternal(codImpressao, SituacoesImpressao.Cancelado, observacao);
                 return new ExecutionResponse();
             }
             catch (ResponseException ex)

@@ -286,7 +286,7 @@ namespace Consumer.Services.V20.Pedidos
                 // across repeated calls.
                 var parameter = new EFSelectParam<PEDIDOS>
                 {
-                    Filter = r => r.CODIGOPEDIDOORIGEM == (short)OrigemPedidoApp.Cliente && r.PEDIDOCARDAPIO == null && r.DATADELETE == null,
+                    Filter = r => r.CODIGOPEDIDOORIGEM == (short)PedidoOrigens.CardapioDigital && r.PEDIDOCARDAPIO == null && r.DATADELETE == null,
                     //Essa busca garante o codigo de cada pedido e também pode mostrar como está a fila(em ordem de chegada)
                     Order = r => r.OrderBy(s => s.CODIGO)
                 };
@@ -577,7 +577,7 @@ namespace Consumer.Services.V20.Pedidos
                 // Orders opened at the point of sale must be closed there because of fiscal
                 // emission rules; the response still reports success and carries the refusal in
                 // the message and value.
-                if (pedido.CODIGOPEDIDOORIGEM == (short)OrigemPedidoApp.PDV)
+                if (pedido.CODIGOPEDIDOORIGEM == (short)PedidoOrigens.Desktop)
                 {
                     permitido = false;
                     mensagem = "Não é possível finalizar este pedido na Comanda Mobile. Motivo: o pedido foi aberto no PDV e precisar ser finalizado no PDV devido as regras da emissão fiscal.";

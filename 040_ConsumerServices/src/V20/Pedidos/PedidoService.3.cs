@@ -456,7 +456,7 @@ namespace Consumer.Services.V20.Pedidos
                                 throw new DBKeyNotFoundException(codPedido);
                             }
                             return Mapper.MapPedidoResumo(pedidoDb);
-                        }
+                        }, null
                     )
                 );
             }

@@ -35,7 +35,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (numero == null)
                     throw new DBKeyNotFoundException(codPedido.ToString());
 
-                return new SingleResponse<PedidosTipo>(numero.Numero.RetornarTipo());
+                return new SingleResponse<PedidosTipo>(PedidoFuncoes.RetornarTipo(numero.Numero));
             }
             catch (DBKeyNotFoundException ex)
             {

@@ -151,7 +151,7 @@ namespace Consumer.Services.V20.Pedidos
                 if (param.GerarExcecao)
                     GerarExcecaoInternal();
 
-                response = new SingleResponse<FinalizacaoVendaResp>(true, Resources.PedidoServiceRes.PedidoFinalizadoComSucesso, model);
+                response = new SingleResponse<FinalizacaoVendaResp>(true, Resources.Services.PedidoServiceRes.PedidoFinalizadoComSucesso, model);
             }
             catch (ResponseException ex)
             {

@@ -336,7 +336,7 @@ namespace Consumer.Services.V20.Pedidos
 
                 // Edit and delivery checks run before the transaction starts. A rejected order
                 // therefore never opens one.
-                var param_edicao = new ValidarEdicaoPedidoParam(validarStatusAposAutorizacao: true);
+                var param_edicao = new ValidarEdicaoPedidoParam(validarFechamentoPedido: true);
                 pserv.ValidarEdicao(codPedido, param_edicao).ThrowWhenFalse();
                 pserv.VerificarStatusDelivery(codPedido).ThrowWhenFalse();
 
@@ -432,7 +432,7 @@ namespace Consumer.Services.V20.Pedidos
                 var pserv = Factory.CriarPedidoService(options);
                 var kserv = Factory.CriarComumPedidoService(options);
 
-                var param_edicao = new ValidarEdicaoPedidoParam(validarStatusAposAutorizacao: true);
+                var param_edicao = new ValidarEdicaoPedidoParam(validarFechamentoPedido: true);
                 pserv.ValidarEdicao(codPedido, param_edicao).ThrowWhenFalse();
                 pserv.VerificarStatusDelivery(codPedido).ThrowWhenFalse();
 

@@ -22,6 +22,7 @@ using Consumer.Resources.Services;
 using Consumer.ServiceAbstractions.Services.Pedidos.ComumPedidoModels;
 using Consumer.Services.V20.Pedidos.Extensoes;
 using Consumer.Utils.Extensions.Logging;
+using Consumer.Common.Idiomas.Extensions;
 
 namespace Consumer.Services.V20.Pedidos;
 

@@ -128,14 +128,14 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
         {
             sb.AppendLine(FormatadorCupomIFoodRes.Restaurante + " " + (p.Merchant?.Name ?? clsParametros.NomeEstabelecimento));
             // CreatedAt is treated as UTC. ToLocalTimeIf is called with true only for
-            // MOBILE_API_DELIVERYPROVIDER orders.
-            sb.AppendLine(FormatadorCupomIFoodRes.Pedido + " " + p.DisplayId + " (" + p.ExternalId + ")  " + FormatadorCupomIFoodRes.Data + " " + DateTime.SpecifyKind(p.CreatedAt, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+            // iFood orders.
+            sb.AppendLine(FormatadorCupomIFoodRes.Pedido + " " + p.DisplayId + " (" + p.ExternalId + ")  " + FormatadorCupomIFoodRes.Data + " " + DateTime.SpecifyKind(p.CreatedAt, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             sb.AppendLine();
 
             //Tipos de pedido
             switch (p.OrderType)
             {
-                case OrderType.DELIVERY:
+                case OrderType.Delivery:
                     // Mode and DeliveredBy are upper-cased to match the switch cases in
                     // FormataDelivery. A null Mode or DeliveredBy on a present DeliveryDetails
                     // throws before the line is written.
@@ -161,33 +161,33 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             // DeliveryDetails without a null check.
             if (p.Schedule != null)
             {
-                sb.AppendLine(FormatadorCupomIFoodRes.EntregaAgendada + " " + DateTime.SpecifyKind(p.Schedule.DeliveryDateTimeStart, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+                sb.AppendLine(FormatadorCupomIFoodRes.EntregaAgendada + " " + DateTime.SpecifyKind(p.Schedule.DeliveryDateTimeStart, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
             else if (p.Takeout != null)
             {
                 // TakeoutDateTime.Value throws when the time is absent, and the exception aborts
                 // the rest of the receipt.
-                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoRetirada + " " + DateTime.SpecifyKind(p.Takeout.TakeoutDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoRetirada + " " + DateTime.SpecifyKind(p.Takeout.TakeoutDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
             else if (p.Indoor != null)
             {
-                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoEntrega + " " + DateTime.SpecifyKind(p.Indoor.DeliveryDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoEntrega + " " + DateTime.SpecifyKind(p.Indoor.DeliveryDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
             else if (p.DineIn != null)
             {
-                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoEntrega + " " + DateTime.SpecifyKind(p.DineIn.DeliveryDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoEntrega + " " + DateTime.SpecifyKind(p.DineIn.DeliveryDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
             else
             {
-                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoEntrega + " " + DateTime.SpecifyKind(CALVONO.Common.Helper.ToDateTime(p.DeliveryDetails.DeliveryDateTime), DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+                sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoEntrega + " " + DateTime.SpecifyKind(CALVONO.Common.Helper.ToDateTime(p.DeliveryDetails.DeliveryDateTime), DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
 
 
             ////Previsao📦
 
-            if (p.PreparationStartDateTime.HasValue && (p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER))
+            if (p.PreparationStartDateTime.HasValue && (p.Origin == (int)OrderOriginProvider.Ifood))
             {
-                sb.AppendLine(FormatadorCupomIFoodRes.InicioPreparo + " " + DateTime.SpecifyKind(p.PreparationStartDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER));
+                sb.AppendLine(FormatadorCupomIFoodRes.InicioPreparo + " " + DateTime.SpecifyKind(p.PreparationStartDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
 
             //Cliente
@@ -346,11 +346,11 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             {
                 new OrderTotalLine
                 {
-                    // MOBILE_API_DELIVERYPROVIDER orders take their subtotal from SubTotal. All
+                    // iFood orders take their subtotal from SubTotal. All
                     // other origins use OrderAmount. The total line below applies the same rule.
                     Ordem= 1,
                     Descricao = FormatadorCupomIFoodRes.ToSubtotal,
-                    Valor     = (p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER ? CALVONO.Common.Helper.ToDecimal(p.Total.SubTotal) : CALVONO.Common.Helper.ToDecimal(p.Total.OrderAmount))
+                    Valor     = (p.Origin == (int)OrderOriginProvider.Ifood ? CALVONO.Common.Helper.ToDecimal(p.Total.SubTotal) : CALVONO.Common.Helper.ToDecimal(p.Total.OrderAmount))
                 },
                 new OrderTotalLine
                 {
@@ -362,7 +362,7 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
                 {
                     Ordem=5,
                     Descricao = FormatadorCupomIFoodRes.ToTotal,
-                    Valor     = (p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER ? CALVONO.Common.Helper.ToDecimal(p.Total.SubTotal) : CALVONO.Common.Helper.ToDecimal(p.Total.OrderAmount))
+                    Valor     = (p.Origin == (int)OrderOriginProvider.Ifood ? CALVONO.Common.Helper.ToDecimal(p.Total.SubTotal) : CALVONO.Common.Helper.ToDecimal(p.Total.OrderAmount))
                                 + CALVONO.Common.Helper.ToDecimal(p.Total.DeliveryFee)
                                 + VoucherTotal
                                 + p.Total.AdditionalFees.GetValueOrDefault()
@@ -492,8 +492,8 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             {
                 sb.AppendLine();
                 sb.AppendLine();
-                // The pickup code is printed only for MOBILE_API_DELIVERYPROVIDER delivery orders.
-                if (p.Origin == (int)OrderOriginType.MOBILE_API_DELIVERYPROVIDER)
+                // The pickup code is printed only for iFood delivery orders.
+                if (p.Origin == (int)OrderOriginProvider.Ifood)
                 {
                     sb.AppendLine("Código de coleta: " + p.DeliveryDetails?.PickupCode);
                     sb.AppendLine();

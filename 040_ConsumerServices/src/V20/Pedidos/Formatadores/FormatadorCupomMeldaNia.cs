@@ -325,4 +325,16 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             }
         }
     }
+
+    class U<TDescricao, TValor>
+    {
+        public U(TDescricao descricao, TValor valor)
+        {
+            Descricao = descricao;
+            Valor = valor;
+        }
+
+        public TDescricao Descricao { get; set; }
+        public TValor Valor { get; set; }
+    }
 }

@@ -1,4 +1,5 @@
 using Consumer.ServiceAbstractions.Services.Pedidos.ClienteModels;
+using Consumer.CommonObjects;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Common.Fiscal;
