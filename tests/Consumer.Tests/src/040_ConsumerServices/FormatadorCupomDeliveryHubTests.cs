@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Consumer.Resources.App.Forms;
+using Consumer.Services.V20.Pedidos.Formatadores;
+using DeliveryIntegration.Domain.Enumerators;
+using DeliveryIntegration.Domain.Models;
+using Xunit;
+
+namespace Consumer.Tests.Formatadores
+{
+    public class FormatadorCupomDeliveryHubTests
+    {
+        // iFood: subtotal from SubTotal (OrderAmount already holds the fee) and the pickup code;
+        // other origins: subtotal from OrderAmount, no pickup code.
+        [Theory]
+        [InlineData((int)OrderOriginProvider.Ifood, 40.0, 45.0, true)]
+        [InlineData((int)OrderOriginProvider.Didi, 45.0, 50.0, false)]
+        public void CupomDeEntregaSegueOrigem(int origem, double subtotal, double total, bool codigoColeta)
+        {
+            var pedido = new PedidoModel
+            {
+                Origin = origem, OrderType = OrderType.Delivery, DisplayId = "1234", CreatedAt = DateTime.UtcNow,
+                Merchant = new Merchant { Name = "Loja" },
+                Customer = new Customer { Name = "Ana" },
+                DeliveryDetails = new Delivery
+                {
+                    Mode = "DEFAULT", DeliveredBy = "MERCHANT", PickupCode = "9876", DeliveryDateTime = DateTime.UtcNow,
+                    DeliveryAddress = new DeliveryAddress { StreetName = "Rua A" }
+                },
+                Items = new List<Item>(), Payments = new Payments { Methods = new List<Method>() },
+                Total = new Total { SubTotal = 40m, OrderAmount = 45m, DeliveryFee = 5m },
+            };
+
+            var linhas = new FormatadorCupomDeliveryHub().FormatarPedido(pedido).ToString()
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.Contains("*** Entrega padrão pelo estabelecimento ***", linhas);
+            Assert.EndsWith(((decimal)subtotal).ToString("C2"), linhas.First(l => l.Contains(FormatadorCupomIFoodRes.ToSubtotal)));
+            Assert.EndsWith(((decimal)total).ToString("C2"), linhas.First(l => l.Contains(FormatadorCupomIFoodRes.ToTotal)));
+            Assert.Equal(codigoColeta, linhas.Contains("Código de coleta: 9876"));
+        }
+    }
+}
