@@ -5,11 +5,12 @@ using Consumer.Resources.App.Forms;
 using Consumer.Services.V20.Pedidos.Formatadores;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
+using MeldaNia.Dto;
 using Xunit;
 
 namespace Consumer.Tests.Formatadores
 {
-    public class FormatadorCupomDeliveryHubTests
+    public class FormatadorCupomTests
     {
         // iFood: subtotal from SubTotal (OrderAmount already holds the fee) and the pickup code;
         // other origins: subtotal from OrderAmount, no pickup code.
@@ -39,6 +40,25 @@ namespace Consumer.Tests.Formatadores
             Assert.EndsWith(((decimal)subtotal).ToString("C2"), linhas.First(l => l.Contains(FormatadorCupomIFoodRes.ToSubtotal)));
             Assert.EndsWith(((decimal)total).ToString("C2"), linhas.First(l => l.Contains(FormatadorCupomIFoodRes.ToTotal)));
             Assert.Equal(codigoColeta, linhas.Contains("Código de coleta: 9876"));
+        }
+
+        // Cupom and cashback print as deductions, zero lines are skipped, total = itens + entrega - cupom - cashback.
+        [Fact]
+        public void CupomMeldaNiaDeduzCupomEOmiteLinhasZeradas()
+        {
+            var pedido = new MdPedidoDto
+            {
+                ShortId = "AB12", DescricaoTipoEntrega = "Retirada", DataInsert = new DateTime(2024, 1, 1, 12, 0, 0),
+                MdClienteDto = new MdClienteDto { Nome = "Ana" }, MdItensDto = new List<MdPedidoItemDto>(),
+                ValorItens = 30m, ValorEntrega = 0m, ValorCupom = 3m,
+            };
+
+            var linhas = new FormatadorCupomMeldaNia().FormatarPedido(pedido).ToString()
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.EndsWith((-3m).ToString("c"), linhas.Single(l => l.Contains(FormatadorCupomMeldaNiaRes.ToCupomDesconto)));
+            Assert.EndsWith(27m.ToString("c"), linhas.Single(l => l.Contains(FormatadorCupomMeldaNiaRes.ToTotal)));
+            Assert.DoesNotContain(linhas, l => l.Contains(FormatadorCupomMeldaNiaRes.ToTaxaEntrega) || l.Contains("CashBack"));
         }
     }
 }
