@@ -39,6 +39,7 @@ namespace CALVONO.Common
         Pizza = 18,
         ProdutoComposto = 19,
         ProdutoGrade = 20,
+        Gratis = 22,
         Simples = 21,
         Complementos = Complemento,
         Insumos = Insumo,

@@ -9,8 +9,7 @@ namespace CALVONO.Consumer.Data.Entities;
 public class ITEMPEDIDOWIZARDOPCAO
 {
     [Key]
-    public int CODIGO { get; set; }
-
+    [DatabaseGenerated(DatabaseGeneratedOption.None)]
     public int CODIGOITEMPEDIDO { get; set; }
 
     public int CODIGOWIZARDOPCAO { get; set; }

@@ -134,7 +134,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public virtual ICollection<ITEMPEDIDOTRANSF> ITEMPEDIDOTRANSF { get; set; }
 
-        public virtual ICollection<ITEMPEDIDOWIZARDOPCAO> ITEMPEDIDOWIZARDOPCAO { get; set; }
+        public virtual ITEMPEDIDOWIZARDOPCAO ITEMPEDIDOWIZARDOPCAO { get; set; }
 
         [ForeignKey("CODIGOPEDIDO")]
         public virtual PEDIDOS PEDIDOS { get; set; }

@@ -13,7 +13,7 @@ public class PEDIDOMESAS
 
     public int CODIGOPEDIDO { get; set; }
 
-    public int? NUMEROMESA { get; set; }
+    public int? NUMERO { get; set; }
 
     [ForeignKey("CODIGOPEDIDO")]
     public virtual PEDIDOS PEDIDOS { get; set; }

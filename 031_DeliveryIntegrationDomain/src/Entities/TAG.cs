@@ -11,6 +11,11 @@ namespace CALVONO.Consumer.Data.Entities
     [Table("Firebird.TAG")]
     public class TAG
     {
+        /// <summary>
+        /// PEDIDOS.TAG of an order closed by the store front (FrenteLojaDot) with the fiscal configuration active.
+        /// </summary>
+        public const string MStoreFinalizado = "M-CP";
+
         public TAG()
         {
             this.CONTATOTAG = new HashSet<CONTATOTAG>();

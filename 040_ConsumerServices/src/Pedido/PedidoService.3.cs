@@ -93,10 +93,10 @@ namespace Consumer.Services.Pedido
                 //possui promocao?
                 if (novoItem.QUANTIDADE > 0 &&
                     novoItem.VALORUNITARIO > 0 &&
-                    novoItem.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedido.ItemPizza &&
-                    novoItem.CODIGOITEMPEDIDOTIPO != (int)TiposItemPedido.ItemConjunto &&
+                    novoItem.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.ProdutoTamanhoPersonalizado &&
+                    novoItem.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.Combo &&
                     (produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoComum
-                    || produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)TiposProduto.Gratis)
+                    || produtoDetalhe.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Gratis)
                     && Db.PROMOCAOPRODUTODETALHE.Any(r => r.CODIGOPRODUTODETALHE == produtoDetalhe.CODIGO && r.DATADELETE == null && r.PROMOCAO.STATUS == "Ativa" && r.PROMOCAO.DATADELETE == null))
                 {
                     possuiPromocao = true;

@@ -559,8 +559,8 @@ namespace Consumer.Services.Pedido
                             if (!isDelivery)
                             {
                                 if (pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoCredito
-                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoDebito || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeDebito
-                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoTEF.ModalidadeCredito)
+                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)MeioPagamentoFiscal.CartaoDebito || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)CALVONO.Common.Fiscal.MeiosPgtoFiscal.mastercard
+                                   || pag.FORMASPAGAMENTO.CODIGOFISCAL == (short)CALVONO.Common.Fiscal.MeiosPgtoFiscal.credicard)
                                 {
                                     // A card payment needs either a POS device or a PayGo TEF
                                     // transaction code. Its authorisation number is always

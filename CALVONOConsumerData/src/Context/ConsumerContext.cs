@@ -176,7 +176,7 @@ namespace CALVONO.Consumer.Data.Context
             modelBuilder.Entity<CUPOM>().HasMany(e => e.PEDIDOS).WithOptional().HasForeignKey(e => e.CODIGOCUPOM);
             modelBuilder.Entity<ITEMPEDIDOTIPO>().HasMany(e => e.ITENSPEDIDO).WithOptional().HasForeignKey(e => e.CODIGOITEMPEDIDOTIPO);
             modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.ITEMPEDIDOTRANSF).WithRequired().HasForeignKey(e => e.CODITEMPEDIDO);
-            modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.ITEMPEDIDOWIZARDOPCAO).WithRequired().HasForeignKey(e => e.CODIGOITEMPEDIDO);
+            modelBuilder.Entity<ITENSPEDIDO>().HasOptional(e => e.ITEMPEDIDOWIZARDOPCAO).WithRequired();
             modelBuilder.Entity<ITENSPEDIDO>().HasMany(e => e.PROMOCAO).WithMany(p => p.ITENSPEDIDO)
                 .Map(m => m.ToTable("ITEMPEDIDOPROMOCAO").MapLeftKey("CODIGOPROITEMPEDIDO").MapRightKey("CODIGOPROMOCAO"));
             modelBuilder.Entity<NFINFO>().HasMany(e => e.NFCE).WithOptional().HasForeignKey(e => e.CODNFINFO);
