@@ -53,6 +53,27 @@ namespace Consumer.Tests.Data
         }
 
         [Fact]
+        public void OpcaoWizardDoItemEMesaJuntaGravamPelasChavesDoPedido()
+        {
+            var pedido = NovoPedido("Mesa 21", 21);
+            var item = NovoItem("Wizard");
+            item.ITEMPEDIDOWIZARDOPCAO = new ITEMPEDIDOWIZARDOPCAO { CODIGOWIZARDOPCAO = 7 };
+            pedido.ITENSPEDIDO.Add(item);
+            using (var db = new ConsumerContext(conexao))
+            {
+                db.PEDIDOS.Add(pedido);
+                db.PEDIDOMESAS.Add(new PEDIDOMESAS { PEDIDOS = pedido, NUMERO = 22 });
+                db.SaveChanges();
+            }
+            using (var db = new ConsumerContext(conexao))
+            {
+                Assert.Equal(7, db.ITENSPEDIDO.Include(i => i.ITEMPEDIDOWIZARDOPCAO).Single(i => i.CODIGO == item.CODIGO).ITEMPEDIDOWIZARDOPCAO.CODIGOWIZARDOPCAO);
+                Assert.Equal(item.CODIGO, db.ITEMPEDIDOWIZARDOPCAO.Single(o => o.CODIGOITEMPEDIDO == item.CODIGO).CODIGOITEMPEDIDO);
+                Assert.Equal(pedido.CODIGO, db.PEDIDOS.Single(p => p.PEDIDOMESAS.Any(pm => pm.NUMERO == 22)).CODIGO);
+            }
+        }
+
+        [Fact]
         public void ConsultaFiltradaOrdenadaEPaginada()
         {
             var prefixo = "Pag" + Guid.NewGuid().ToString("N").Substring(0, 8);
