@@ -83,16 +83,7 @@ namespace CALVONO.Consumer.Mobile.App_Code
                         PrecoCusto = p.PrecoCusto,
                         PrecoVenda = p.PrecoVenda,
                         QtdEstoque = p.QtdEstoque,
-                        HasWizard = p.PRODUTODETALHE
-                            .Count(pd => !pd.DATADELETE.HasValue
-                                && pd.PRODUTODETALHEWIZARD?.WIZARD.Any(w =>
-                                    !w.PRODUTODETALHEWIZARD.DATADELETE.HasValue
-                                    && !w.DATADELETE.HasValue
-                                    && !w.WIZARDPERGUNTAS.DATADELETE.HasValue
-                                    && w.WIZARDPERGUNTAS.WIZARDOPCOES.Any(x =>
-                                        !x.DATADELETE.HasValue
-                                        && (!x.CODIGOPRODUTODETALHE.HasValue || !x.PRODUTODETALHE.DATAPAUSADO.HasValue)
-                                    )) == true) == 1,
+                        HasWizard = p.PRODUTODETALHE.Count(pd => !pd.DATADELETE.HasValue && pd.HasWizard()) == 1,
                         IsCombo = p.CODIGOPRODUTOTIPO.GetValueOrDefault() == (int)ProdutoTipos.Combo
                     };
 

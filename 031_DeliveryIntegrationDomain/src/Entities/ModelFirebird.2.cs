@@ -117,6 +117,17 @@ namespace CALVONO.Consumer.Data.Entities
             foreach (var ficha in FICHASDOINSUMO.Select(f => f.PRODUTODETALHE).Where(d => d.DATADELETE == null).Distinct())
                 ficha.PRECOCUSTO = ficha.ITENSDAFICHA.Sum(f => (f.QUANTIDADE ?? 0) * (f.PRODUTODETALHEITEM.PRECOCUSTO ?? 0));
         }
+
+        /// <summary>
+        /// Tem wizard: pergunta não excluída com opção não excluída cujo produto (se houver) não está pausado.
+        /// </summary>
+        public bool HasWizard() => PRODUTODETALHEWIZARD?.WIZARD.Any(w =>
+            !w.PRODUTODETALHEWIZARD.DATADELETE.HasValue
+            && !w.DATADELETE.HasValue
+            && !w.WIZARDPERGUNTAS.DATADELETE.HasValue
+            && w.WIZARDPERGUNTAS.WIZARDOPCOES.Any(x =>
+                !x.DATADELETE.HasValue
+                && (!x.CODIGOPRODUTODETALHE.HasValue || !x.PRODUTODETALHE.DATAPAUSADO.HasValue))) == true;
     }
 
     public partial class PRODUTOTIPO
@@ -125,5 +136,51 @@ namespace CALVONO.Consumer.Data.Entities
         public const int ITEMFRACIONADO = 2;
         public const int SABOR = 3;
         public const int ADICIONAL = 4;
+    }
+
+    public partial class WIZARDPERGUNTAS
+    {
+        /// <summary>
+        /// Tipo da resposta pela primeira opção não excluída: sem opções é texto, opção sem produto é nenhum,
+        /// produto tipo 1 ou 5 é produto, tipo 3 é tamanho.
+        /// </summary>
+        [NotMapped]
+        public WizardTiposRespostas TipoResposta
+        {
+            get
+            {
+                var item = WIZARDOPCOES.FirstOrDefault(o => o.DATADELETE == null);
+                if (item == null)
+                    return WizardTiposRespostas.TipoTexto;
+                if (item.CODIGOPRODUTODETALHE == null)
+                    return WizardTiposRespostas.TipoNenhum;
+                var tipo = item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO;
+                return tipo == 1 || tipo == 5 ? WizardTiposRespostas.TipoProduto : tipo == 3 ? WizardTiposRespostas.TipoTamanho : WizardTiposRespostas.TipoTexto;
+            }
+        }
+    }
+
+    public partial class WIZARDOPCOES
+    {
+        /// <summary>
+        /// Observação, ou o nome com tamanho do produto da opção.
+        /// </summary>
+        [NotMapped]
+        public string RespostaDescricao => CODIGOPRODUTODETALHE == null ? OBSERVACAO : PRODUTODETALHE.NomeExtendidoTamanho;
+
+        /// <summary>
+        /// Preço da opção com produto: o de venda, "De X por Y" com promoção menor, ou só a promoção.
+        /// </summary>
+        [NotMapped]
+        public string PrecoDescricao => CODIGOPRODUTODETALHE == null ? ""
+            : PRECOPROMO == null ? PRODUTODETALHE.PRECOVENDA.ToString("n2")
+            : PRECOPROMO < PRODUTODETALHE.PRECOVENDA ? string.Format("De {0:n2} por {1:n2}", PRODUTODETALHE.PRECOVENDA, PRECOPROMO.Value)
+            : PRECOPROMO.Value.ToString("n2");
+
+        /// <summary>
+        /// Sem produto, a promoção; com produto sem promoção, o preço de venda do produto.
+        /// </summary>
+        [NotMapped]
+        public decimal? PrecoVenda => CODIGOPRODUTODETALHE == null ? PRECOPROMO : PRECOPROMO == null ? PRODUTODETALHE.PRECOVENDA : (decimal?)null;
     }
 }

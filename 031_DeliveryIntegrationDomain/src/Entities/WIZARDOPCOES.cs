@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// One selectable answer of a wizard question, optionally tied to a product detail.
     /// </summary>
     [Table("WIZARDOPCOES")]
-    public class WIZARDOPCOES
+    public partial class WIZARDOPCOES
     {
         [Key]
         public Int32 CODIGO { get; set; }

@@ -9,7 +9,7 @@ namespace CALVONO.Consumer.Data.Entities
     /// A wizard question, with bounds on how many options and how many items an answer may pick.
     /// </summary>
     [Table("WIZARDPERGUNTAS")]
-    public class WIZARDPERGUNTAS
+    public partial class WIZARDPERGUNTAS
     {
         /// <summary>
         /// Collections start empty, so callers can add without null checks on a new instance.
