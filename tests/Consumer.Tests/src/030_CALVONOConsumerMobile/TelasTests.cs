@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Consumer.Tests.Mobile
+{
+    /// <summary>
+    /// Um fluxo por grupo de telas, por HTTP ao web app iniciado, conferindo a resposta e as linhas gravadas.
+    /// </summary>
+    [Collection("WebApp")]
+    public class TelasTests
+    {
+        private readonly WebAppFixture db;
+
+        public TelasTests(WebAppFixture fixture)
+        {
+            db = fixture;
+        }
+
+        private static FormUrlEncodedContent Form(params string[] pares)
+        {
+            var campos = new Dictionary<string, string>();
+            for (int i = 0; i < pares.Length; i += 2)
+                campos[pares[i]] = pares[i + 1];
+            return new FormUrlEncodedContent(campos);
+        }
+
+        [Fact]
+        public async Task ComandaAbreMesaLancaItemEEnviaPedido()
+        {
+            var web = await WebAppFixture.Equipe();
+
+            Assert.Contains(">11<", await web.GetStringAsync("/Comanda/Home/ListarMesasComandas"));
+            Assert.Equal(HttpStatusCode.OK, (await web.GetAsync("/Comanda/Pedido/Create?numero=11")).StatusCode);
+            var item = await (await web.PostAsync("/Comanda/Pedido/AddOrDel", Form("qtde", "1", "codigoProduto", db.CodigoProduto.ToString()))).Content.ReadAsStringAsync();
+            Assert.DoesNotContain("\"itemAlterado\":null", item);
+            var envio = await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "11", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Comanda"));
+
+            Assert.Equal("/Comanda", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
+            var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 11 and DATAFECHAMENTO is null and DATADELETE is null");
+            Assert.Equal(1m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and DATADELETE is null", pedido, db.CodigoDetalhe)));
+            Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/Home/Details?numero=11"));
+        }
+
+        [Fact]
+        public async Task PagamentoEmDinheiroGravaNoCaixaDoGarcomEValorZeroEhRecusado()
+        {
+            var web = await WebAppFixture.Equipe();
+            Assert.Contains("id=\"restante\"", await web.GetStringAsync("/Comanda/Home/Pagamento?CodigoPedido=" + db.CodigoPedido));
+
+            var recusado = await web.PostAsync("/Comanda/Pagamento/AddPagamento", Form("CodigoPedido", db.CodigoPedido.ToString(), "CodigoFormaPagto", "1", "ValorRecebido", "0"));
+            Assert.Equal(HttpStatusCode.OK, recusado.StatusCode);
+            Assert.Equal(0, db.Inserir("select count(*) from PAGAMENTOS where CODIGOPEDIDO = @p0", db.CodigoPedido));
+
+            var pago = await web.PostAsync("/Comanda/Pagamento/AddPagamento", Form("CodigoPedido", db.CodigoPedido.ToString(), "CodigoFormaPagto", "1", "ValorRecebido", "4"));
+            Assert.Contains("/Comanda/Home/Pagamento", pago.Headers.Location.OriginalString, StringComparison.OrdinalIgnoreCase);
+            Assert.Equal(4m, Convert.ToDecimal(db.Ler("select VALOR from PAGAMENTOS where CODIGOPEDIDO = @p0 and CODIGOFORMAPAGAMENTO = 1 and OBSERVACAO = 'Mobile' and CODIGOCAIXA is not null", db.CodigoPedido)));
+        }
+
+        [Fact]
+        public async Task MonitorMarcaItemProntoEPassaParaEntrega()
+        {
+            var web = await WebAppFixture.Equipe();
+            Assert.Contains("Cozinha Teste", await web.GetStringAsync("/Comanda/Monitor"));
+            var item = $"codigoItemPedido: {db.CodigoItem} }}";
+            Assert.Contains(item, await web.GetStringAsync("/Comanda/Monitor/Produzir/" + db.CodigoCozinha));
+
+            var json = await (await web.PostAsync("/Comanda/Monitor/MarcarProduzido", Form("codigoItemPedido", db.CodigoItem.ToString(), "codigoCozinha", db.CodigoCozinha.ToString()))).Content.ReadAsStringAsync();
+
+            Assert.Contains("\"id\":" + db.CodigoItem, json);
+            Assert.Equal(db.CodigoContatoGarcom, db.Inserir("select CODIGOCOLABORADORPRODUZIDO from ITENSPEDIDO where CODIGO = @p0 and DATAHORAPRODUZIDO is not null", db.CodigoItem));
+            Assert.DoesNotContain(item, await web.GetStringAsync("/Comanda/Monitor/Produzir/" + db.CodigoCozinha));
+            Assert.Contains(item, await web.GetStringAsync($"/Comanda/Monitor/Produzir/{db.CodigoCozinha}?acao=Entregar"));
+        }
+
+        [Fact]
+        public async Task SmartPosDaItensETextoDaContaDoPedido()
+        {
+            var web = WebAppFixture.Navegador();
+
+            Assert.Equal("\"SmartPOS\"", await web.GetStringAsync("/Comanda/SmartPos"));
+            Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/SmartPos/GetOrderItems?codigoPedido=" + db.CodigoPedido));
+            var texto = await web.GetStringAsync("/Comanda/SmartPos/GetPrintText?codigoPedido=" + db.CodigoPedido);
+            Assert.DoesNotContain("\"Error\"", texto);
+            Assert.Contains(WebAppFixture.Produto, texto);
+        }
+
+        [Fact]
+        public async Task CardapioCadastraClienteNaMesaPoeNoCarrinhoEEnvia()
+        {
+            var web = WebAppFixture.Navegador();
+            await web.GetAsync("/Cardapio/Login/Mesa/12");
+            var login = await WebAppFixture.EnviarFormulario(web, "/Cardapio/Login", "/Cardapio/Login/Opcional",
+                new Dictionary<string, string> { ["Nome"] = "Ana Cardápio", ["Telefone"] = "51999990000" });
+
+            Assert.Equal("/Cardapio/Produto/Categoria", login.Headers.Location.OriginalString, StringComparer.OrdinalIgnoreCase);
+            var pedido = db.Inserir("select p.CODIGO from PEDIDOS p join CONTATOS c on c.CODIGO = p.CODIGOCONTATOCLIENTE where p.NUMERO = 12 and p.DATAFECHAMENTO is null and c.TIPO = 'CF' and c.NOME = @p0 and c.FONEPRINCIPAL = '51999990000'", "Ana Cardápio");
+
+            var add = await web.PostAsync("/Cardapio/Produto/Add/" + db.CodigoDetalhe, Form("CodigoProdutoDetalhe", db.CodigoDetalhe.ToString(), "Quantidade", "2"));
+            Assert.Contains("Adicionado!", await add.Content.ReadAsStringAsync());
+            Assert.Equal(0, db.Inserir("select count(*) from ITENSPEDIDO where CODIGOPEDIDO = @p0", pedido));
+            var envio = await WebAppFixture.EnviarFormulario(web, "/Cardapio/Pedido/Review", "/Cardapio/Pedido/Review", new Dictionary<string, string>());
+
+            Assert.Equal("/Cardapio", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
+            Assert.Equal(2m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1", pedido, db.CodigoDetalhe)));
+            Assert.Equal("M-P2", db.Ler("select TAG from PEDIDOS where CODIGO = @p0", pedido));
+        }
+
+        [Fact]
+        public async Task SmartDeliveryDaConfiguracoesEPedidosParaProduzir()
+        {
+            var web = await WebAppFixture.Equipe();
+
+            Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/App/Settings?asJson=true"));
+            Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/ParaProduzir/GetOrders"));
+            Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/EmProducao/GetOrders"));
+        }
+
+        [Fact]
+        public async Task ConfigComBancoConfiguradoVaiParaOInicioEQrCodeListaAsMesas()
+        {
+            var web = WebAppFixture.Navegador();
+
+            var config = await web.GetAsync("/Home/Config");
+            Assert.Equal(HttpStatusCode.Found, config.StatusCode);
+            Assert.DoesNotContain("Config", config.Headers.Location.OriginalString);
+            var qr = await web.GetStringAsync("/Home/QRCode?url=http://mesa.test");
+            Assert.Contains("<p>20</p>", qr);
+            Assert.Contains("Cardapio%2fLogin%2fMesa%2f1", qr, StringComparison.OrdinalIgnoreCase);
+            var png = await web.GetAsync("/Home/GetQRCode?url=http://mesa.test/Cardapio/Login/Mesa/1");
+            Assert.Equal("image/png", png.Content.Headers.ContentType.MediaType);
+            Assert.Equal(0x89, (await png.Content.ReadAsByteArrayAsync())[0]);
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace Consumer.Tests.Mobile
+{
+    /// <summary>
+    /// Dados mínimos no banco do web app (consumer_web_tests.fdb, criado por tests/run): um garçom
+    /// administrador com caixa aberto, CONFIG com 20 mesas, uma cozinha, um produto de 10,00 e um
+    /// pedido aberto na mesa 13 com um item desse produto.
+    /// </summary>
+    public class WebAppFixture
+    {
+        public const string Login = "garcom", Senha = "1234", Produto = "X-Teste";
+        public const int MesaAberta = 13;
+
+        public string Conexao { get; }
+        public int CodigoContatoGarcom, CodigoCozinha, CodigoProduto, CodigoDetalhe, CodigoPedido, CodigoItem;
+
+        public WebAppFixture()
+        {
+            var cs = new FbConnectionStringBuilder(Environment.GetEnvironmentVariable("CONSUMER_TEST_DB")
+                ?? "DataSource=127.0.0.1;Port=3050;User=SYSDBA;Password=masterkey;Charset=ISO8859_1")
+            { Database = Environment.GetEnvironmentVariable("CONSUMER_WEB_DB") ?? "/var/lib/firebird/3.0/data/consumer_web_tests.fdb" };
+            Conexao = cs.ToString();
+            var agora = DateTime.Now;
+            CodigoContatoGarcom = Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values (@p0, 'F', 0, 'N', 0, 0, 0) returning CODIGO", "Garçom Teste");
+            var usuario = Inserir("insert into USUARIOS (CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, 'Administrador', @p1, @p2, 'S') returning CODIGO", CodigoContatoGarcom, Login, Senha);
+            Inserir("insert into CAIXA (CODIGOUSUARIO, DATAABERTURA, SALDOINICIAL) values (@p0, @p1, 0) returning CODIGO", usuario, agora);
+            Executar("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS) "
+                + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', @p0, 'S', 'N', 'N', 'N', 'N', 'N', 'N', @p1, 'M', 20)", "Volte sempre", "Bar Teste");
+            Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
+            Executar("insert into CONFIGURACAO (PARAMETRO, DESCRICAO, VALOR, TIPO, GRUPO, DATAINSERT) values ('CardapioDigitalSolicitarCadastro', '', 'false', 'Boolean', '', @p0)", agora);
+            Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
+            CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
+            var etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
+            CodigoProduto = Inserir("insert into PRODUTOS (COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values ('S', 'S', 'N', @p0, @p1, 10, 4, 0, 0, 'N', 'N', 'S', @p2, 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, Produto, CodigoCozinha);
+            CodigoDetalhe = Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 10, 4, false, @p1, true, true, true, false, false) returning CODIGO", CodigoProduto, agora);
+            CodigoPedido = Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, @p1, 0, '', 'N', 'N', 1, 1, 10, 10) returning CODIGO", agora, MesaAberta);
+            CodigoItem = Inserir("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
+        }
+
+        private FbCommand Comando(FbConnection con, string sql, object[] valores)
+        {
+            var cmd = new FbCommand(sql, con);
+            for (int i = 0; i < valores.Length; i++)
+                cmd.Parameters.AddWithValue("@p" + i, valores[i]);
+            return cmd;
+        }
+
+        public void Executar(string sql, params object[] valores)
+        {
+            using (var con = new FbConnection(Conexao))
+            {
+                con.Open();
+                using (var cmd = Comando(con, sql, valores)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Primeira coluna da primeira linha (o CODIGO do RETURNING, ou de uma consulta).</summary>
+        public int Inserir(string sql, params object[] valores) => Convert.ToInt32(Ler(sql, valores));
+
+        public object Ler(string sql, params object[] valores)
+        {
+            using (var con = new FbConnection(Conexao))
+            {
+                con.Open();
+                using (var cmd = Comando(con, sql, valores)) return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>Um navegador: cookies próprios, sem seguir redirecionamentos.</summary>
+        public static HttpClient Navegador() => new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() })
+        {
+            BaseAddress = new Uri(Environment.GetEnvironmentVariable("CONSUMER_WEB_URL") ?? "http://127.0.0.1:8080")
+        };
+
+        /// <summary>Envia o formulário da página (com o seu token anti-forgery) e os campos dados.</summary>
+        public static async Task<HttpResponseMessage> EnviarFormulario(HttpClient web, string pagina, string acao, Dictionary<string, string> campos)
+        {
+            var html = await web.GetStringAsync(pagina);
+            campos["__RequestVerificationToken"] = Regex.Match(html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            return await web.PostAsync(acao, new FormUrlEncodedContent(campos));
+        }
+
+        /// <summary>Navegador com o garçom logado (Comanda/Account/Login dá os papéis da Comanda, Monitor e SmartDelivery).</summary>
+        public static async Task<HttpClient> Equipe()
+        {
+            var web = Navegador();
+            var r = await EnviarFormulario(web, "/Comanda/Account/Login", "/Comanda/Account/Login",
+                new Dictionary<string, string> { ["Login"] = Login, ["Password"] = Senha });
+            Assert.Equal(HttpStatusCode.Found, r.StatusCode);
+            return web;
+        }
+    }
+
+    [CollectionDefinition("WebApp")]
+    public class WebAppCollection : ICollectionFixture<WebAppFixture> { }
+}
