@@ -56,6 +56,17 @@ namespace CALVONO.Common
     }
 
     /// <summary>
+    /// Tipos (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO) das partes do combo personalizado; seguem a numeração
+    /// de PedidoItemTipos.
+    /// </summary>
+    public enum ProdutoTipoPersonalizado
+    {
+        ComboPersonalizadoItem = 45,
+        ComboPersonalizadoComplemento = 46,
+        ComboPersonalizadoDoces = 47
+    }
+
+    /// <summary>
     /// Negative values mark counter-style orders, non-negative ones delivery and tables; keep the
     /// numbers when adding members.
     /// </summary>

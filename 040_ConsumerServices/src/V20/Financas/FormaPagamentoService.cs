@@ -6,6 +6,7 @@ using Consumer.ServiceAbstractions.Services.Financas;
 using Consumer.ServiceAbstractions.Services.Financas.FormaPagamentoModels;
 using Consumer.Utils.Extensions.Logging;
 using CALVONO.Common.Data.EF.Patterns.V2.Repositories;
+using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 using System;

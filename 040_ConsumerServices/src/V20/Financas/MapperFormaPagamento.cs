@@ -1,4 +1,5 @@
 using Consumer.ServiceAbstractions.Services.Financas.FormaPagamentoModels;
+using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Entities;
 

@@ -318,11 +318,11 @@ namespace Consumer.Services.V20.Financas
 
                             if (!isDeliveryNumeroZeroTipoEntrega2)
                             {
-                                // For these debit fiscal codes, either a POS code or a PayGo TEF
+                                // For the card and voucher fiscal codes RequerDadosPagamento asks a POS for, either a POS code or a PayGo TEF
                                 // transaction satisfies the device check. An authorization number
                                 // is required either way.
-                                if (pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)PagamentoCodigoFiscal.EloCredito || pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)PagamentoCodigoFiscal.EloDebito ||
-                                     pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)PagamentoCodigoFiscal.DemaisDebito || pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)PagamentoCodigoFiscal.DebitoAutomatico)
+                                if (pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)MeioPagamentoFiscal.CartaoCredito || pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)MeioPagamentoFiscal.CartaoDebito ||
+                                     pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)MeioPagamentoFiscal.ValeRefeicao || pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)MeioPagamentoFiscal.ValeAlimentacao)
                                 {
 
 
@@ -344,7 +344,7 @@ namespace Consumer.Services.V20.Financas
 
                                 // Pix stores its transaction identifier in the card-authorization
                                 // field.
-                                if (pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)PagamentoCodigoFiscal.PagtoInstantanedoPix)
+                                if (pagamento.FORMASPAGAMENTO.CODIGOFISCAL == (int)MeioPagamentoFiscal.PagamentoInstantaneoPix)
                                 {
                                     if (pagamento.NUMEROAUTORIZACAOCARTAO == null || pagamento.NUMEROAUTORIZACAOCARTAO.Trim().Length == 0)
                                     {

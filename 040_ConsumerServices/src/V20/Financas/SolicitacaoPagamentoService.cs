@@ -46,7 +46,7 @@ namespace Consumer.Services.V20.Financas
 
             result = Options.Unit.SolicitacaoPagamento.Find(codSolic);
             if (result == null)
-                throw new RuleValidationException(PadraoRes.NaoLocalizado.Fmt(codSolic));
+                throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, codSolic));
 
             return result;
         }
@@ -65,7 +65,7 @@ namespace Consumer.Services.V20.Financas
                 EFSelectOptions<SOLICITACAOPAGAMENTO> selectOp = new EFSelectOptions<SOLICITACAOPAGAMENTO>(false);
                 SOLICITACAOPAGAMENTO selRow = Options.Unit.SolicitacaoPagamento.Find(codSolic, selectOp);
                 if (selRow == null)
-                    throw new RuleValidationException(PadraoRes.NaoLocalizado.Fmt(codSolic));
+                    throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, codSolic));
 
                 return new SingleResponse<SolicitacaoPagamentoDto>(Mapper.Map(selRow));
             }
@@ -128,7 +128,7 @@ namespace Consumer.Services.V20.Financas
                 // rather than what was sent.
                 selRow = Options.Unit.SolicitacaoPagamento.Find(codigoAfetado);
                 if (selRow == null)
-                    throw new RuleValidationException(PadraoRes.NaoLocalizado.Fmt(codigoAfetado));
+                    throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, codigoAfetado));
 
                 return new SingleResponse<SolicitacaoPagamentoDto>(Mapper.Map(selRow));
             }
@@ -153,7 +153,7 @@ namespace Consumer.Services.V20.Financas
                 SOLICITACAOPAGAMENTO selRow = Options.Unit.SolicitacaoPagamento.Find(codigo);
 
                 if (selRow == null)
-                    throw new RuleValidationException(PadraoRes.NaoLocalizado.Fmt(codigo));
+                    throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, codigo));
 
                 result = new SingleResponse<SOLICITACAOPAGAMENTO>(selRow);
             }
@@ -180,7 +180,7 @@ namespace Consumer.Services.V20.Financas
                 SOLICITACAOPAGAMENTO selRow = Options.Unit.SolicitacaoPagamento.FindFirst(selectParam);
 
                 if (selRow == null)
-                    throw new RuleValidationException(PadraoRes.NaoLocalizado.Fmt(idPagto));
+                    throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, idPagto));
 
                 result = new SingleResponse<SOLICITACAOPAGAMENTO>(selRow);
             }
@@ -320,9 +320,9 @@ namespace Consumer.Services.V20.Financas
             {
                 Codigo = tran.CODIGO,
                 DataHora = tran.DATAHORA,
-                CodPedido = tran.CODPEDIDO,
-                CodigoFormaPagamento = tran.CODIGOFORMAPAGAMENTO,
-                CodigoOperadoraCartao = tran.CODIGOOPERADORACARTAO,
+                CodPedido = tran.CODPEDIDO ?? 0,
+                CodigoFormaPagamento = tran.CODIGOFORMAPAGAMENTO ?? 0,
+                CodigoOperadoraCartao = (short)(tran.CODIGOOPERADORACARTAO ?? 0),
                 IdPagamento = tran.IDPAGAMENTO,
                 IdReferencia = tran.IDREFERENCIA,
                 IdTransacao = tran.IDTRANSACAO,
