@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using CALVONO.Common;
 
@@ -38,7 +39,8 @@ namespace Consumer.Services.PaymentHub
             }
             else
             {
-                return "https://paymenthub.example/api/v2";
+                // The PaymentHubApi setting (ex: http://127.0.0.1:8090/api/v2) replaces the URL.
+                return ConfigurationManager.AppSettings["PaymentHubApi"] ?? "https://paymenthub.example/api/v2";
             }
         }
     }
