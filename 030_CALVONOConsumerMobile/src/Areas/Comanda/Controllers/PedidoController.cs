@@ -94,7 +94,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                         // cria o modelo de pedido e guarda na sessao
                         var param = new NovoPedidoParam {
                             NumeroMesaComanda = numero,
-                            Tipo = Common.PedidosTipo.Comanda,
+                            Tipo = Common.PedidosTipo.Mesa,
                             Origem = Common.PedidoOrigens.ComandaMobile,
                             CodigoColaborador = this.CurrentUserComanda.CodigoContato
                         };

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALVONO.Common;
+using Consumer.CommonObjects;
+using Consumer.CommonObjects.Logging;
+using Consumer.Services;
+using Consumer.Services.V20;
+using Consumer.ServiceAbstractions.Services;
+using Consumer.ServiceAbstractions.Services.All;
+using Consumer.ServiceAbstractions.Services.Pedidos;
+using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
+using Consumer.Tests.Data;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace Consumer.Tests.Servicos
+{
+    /// <summary>
+    /// Pedidos e itens pelo ServiceFactory, como a Comanda do web app (PedidoController.Create/Review e
+    /// PedidoBridge.AdicionarPedido/AdicionarItem). Mesas 100-199.
+    /// </summary>
+    [Collection("ConsumerDb")]
+    public class PedidoItensTests
+    {
+        private class Log : ILogger
+        {
+            public readonly List<string> Erros = new List<string>();
+            public void WriteLog(EntryStatus status, string source, string message, Exception exception, string user)
+            {
+                if (status == EntryStatus.Error) Erros.Add(message + " " + exception);
+            }
+        }
+
+        private readonly ConsumerDbFixture banco;
+        private readonly Log log = new Log();
+        private readonly IServiceFactory fabrica;
+        private readonly int produto;
+
+        public PedidoItensTests(ConsumerDbFixture banco)
+        {
+            this.banco = banco;
+            fabrica = new ServiceFactory(log, banco.ConnectionString) { OrigemOperacao = OrigemOperacao.Mobile };
+            ConfiguracaoFlyweight.Initialize(log, ((ServiceFactory)fabrica).DbSettings);
+            var agora = DateTime.Now;
+            if (Convert.ToInt32(Ler("select count(*) from CONFIG")) == 0)
+                Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS) "
+                    + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'Bar', 'M', 200)");
+            if (Convert.ToInt32(Ler("select count(*) from CONFIGNFCE")) == 0)
+                Ler("insert into CONFIGNFCE (UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (0, 2, 1, 65, 0, 0, 1, 0, 2, 0, 0)");
+            fabrica.CriarConfiguracaoService().CriarParametros();
+            Ler("update or insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N') matching (CODIGO)");
+            produto = Convert.ToInt32(Ler("select first 1 CODIGO from PRODUTOS where NOME = 'Suco Pedido'") ?? 0);
+            if (produto == 0)
+            {
+                var etiqueta = Ler("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Bebidas Pedido', 'P', 1) returning CODIGO");
+                produto = Convert.ToInt32(Ler("insert into PRODUTOS (COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                    + "values ('S', 'S', 'N', @p0, 'Suco Pedido', 7.5, 2, 0, 0, 'N', 'N', 'N', 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta));
+                Ler("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 7.5, 2, false, @p1, true, true, true, false, false)", produto, agora);
+            }
+        }
+
+        private object Ler(string sql, params object[] valores)
+        {
+            using (var con = new FbConnection(banco.ConnectionString))
+            {
+                con.Open();
+                using (var cmd = new FbCommand(sql, con))
+                {
+                    for (int i = 0; i < valores.Length; i++) cmd.Parameters.AddWithValue("@p" + i, valores[i]);
+                    var r = cmd.ExecuteScalar();
+                    return r is DBNull ? null : r;
+                }
+            }
+        }
+
+        private T Ok<T>(Consumer.CommonObjects.Responses.SingleResponse<T> r)
+        {
+            Assert.True(r.Success, r.Message + " " + string.Join(" | ", log.Erros));
+            return r.Model;
+        }
+
+        private List<T> Ok<T>(Consumer.CommonObjects.Responses.ListResponse<T> r)
+        {
+            Assert.True(r.Success, r.Message + " " + string.Join(" | ", log.Erros));
+            return r.Model.ToList();
+        }
+
+        /// <summary>Create + Review da Comanda: pedido da mesa (em memória, depois gravado) e um item.</summary>
+        private int AbrirComItem(int mesa, decimal qtd)
+        {
+            var hub = fabrica.CriarVendaHubService();
+            Assert.Null(Ok(hub.SelecionarNumeroAberto(mesa)));
+            Assert.True(Ok(hub.VerificarMesaComandaDisponivel(mesa)));
+            var memoria = Ok(hub.CriarMobileMemoria(new NovoPedidoParam { NumeroMesaComanda = mesa, Tipo = PedidosTipo.Mesa, Origem = PedidoOrigens.ComandaMobile, Tag = "M-NV" }));
+            var estrutura = Ok(hub.CriarNovaEstrutura(new CriarEstruturaItemParam { CodigoProduto = produto, Quantidade = qtd, CalcularTotais = true, Origem = PedidoOrigens.ComandaMobile }));
+            var codigo = Ok(hub.Criar(new NovoPedidoParam { NumeroMesaComanda = memoria.Numero, Tipo = memoria.TipoEnum, Origem = PedidoOrigens.PDVScreenPreparos, Tag = "M-NV", QtdPessoas = 1 }));
+            Ok(hub.AdicionarItem(codigo, new NovoItemParam { InserirMensagemNotificacao = true, Origem = PedidoOrigens.PDVScreenPreparos, OrigemOperacao = OrigemOperacao.HubPDV, AtribuiPrecoTamanho = true }, estrutura));
+            return codigo;
+        }
+
+        [Fact]
+        public void AbrePedidoNaMesaComItemELeTotal()
+        {
+            var hub = fabrica.CriarVendaHubService();
+            var codigo = AbrirComItem(101, 2);
+
+            Assert.Equal(codigo, Ok(hub.SelecionarNumeroAberto(101)).Codigo);
+            var estrutura = Assert.Single(Ok(hub.ListarEstrutura(codigo)));
+            Assert.Equal(2, estrutura.Principal.Item.Quantidade);
+            Assert.Equal(15m, estrutura.Principal.Item.ValorTotal);
+            Assert.Equal(15m, Ok(hub.Selecionar(codigo)).ValorTotalItens);
+        }
+    }
+}
