@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALVONO.Common;
+using CALVONO.Common.Extensions;
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
 using Consumer.Services;
@@ -112,6 +113,44 @@ namespace Consumer.Tests.Servicos
             Assert.Equal(2, estrutura.Principal.Item.Quantidade);
             Assert.Equal(15m, estrutura.Principal.Item.ValorTotal);
             Assert.Equal(15m, Ok(hub.Selecionar(codigo)).ValorTotalItens);
+        }
+
+        /// <summary>Mesa ocupada não recebe outro pedido; o pedido em que nada foi lançado é excluído e libera a mesa.</summary>
+        [Fact]
+        public void MesaOcupadaEPedidoSemItens()
+        {
+            var hub = fabrica.CriarVendaHubService();
+            var novo = new NovoPedidoParam { NumeroMesaComanda = 102, Tipo = PedidosTipo.Mesa, Origem = PedidoOrigens.PDVScreenPreparos, Tag = "M-NV" };
+            var vazio = Ok(hub.Criar(novo));
+
+            Assert.False(Ok(hub.VerificarMesaComandaDisponivel(102)));
+            Assert.False(hub.Criar(novo).Success);
+            Assert.True(Ok(hub.ExcluirPedidoSemItens(vazio, new ExcluirPedidoSemItensParam())));
+            Assert.True(Ok(hub.VerificarMesaComandaDisponivel(102)));
+
+            var comItem = AbrirComItem(102, 1);
+            var resposta = hub.ExcluirPedidoSemItens(comItem, new ExcluirPedidoSemItensParam());
+            Assert.False(resposta.Model, resposta.Message);
+            Assert.Equal(comItem, Ok(hub.SelecionarNumeroAberto(102)).Codigo);
+        }
+
+        /// <summary>Quantidade (na lista da Comanda e no item gravado) e exclusão do item recalculam os totais.</summary>
+        [Fact]
+        public void QuantidadeEExclusaoDoItemRecalculamTotais()
+        {
+            var hub = fabrica.CriarVendaHubService();
+            var codigo = AbrirComItem(103, 1);
+            var estrutura = Ok(hub.ListarEstrutura(codigo)).Single();
+
+            var memoria = estrutura.Clone();
+            memoria.Principal.Item.Quantidade = 4;
+            Assert.Equal(30m, Ok(hub.CalcularValorEstrutura(memoria)).Principal.Item.ValorTotal);
+
+            var item = Ok(hub.AlterarQuantidadeItem(estrutura.Principal.Item.Codigo, new VendaAlteracaoQuantidadeItemParam { NovaQuantidade = 3, Origem = PedidoOrigens.ComandaMobile }));
+            Assert.Equal(22.5m, Ok(hub.Selecionar(codigo)).ValorTotalItens);
+
+            Assert.True(hub.ExcluirItem(item, new VendaExclusaoItemParam { Motivo = "teste" }).Success, string.Join(" | ", log.Erros));
+            Assert.Equal(0m, Ok(hub.Selecionar(codigo)).ValorTotalItens.GetValueOrDefault());
         }
     }
 }
