@@ -42,10 +42,7 @@ namespace CALVONO.Consumer.Data.Entities
         public DateTime DATAINSERT { get; set; }
         public DateTime? DATAUPDATE { get; set; }
         public DateTime? DATADELETE { get; set; }
-        /// <summary>
-        /// Not mapped, so it stays unset after a load even though the declaration says non-null.
-        /// </summary>
-        [NotMapped]
+        [ForeignKey("CODIGOPRODUTODETALHE")]
         public virtual PRODUTODETALHE PRODUTODETALHE { get; set; } = null!;
         public virtual WIZARDPERGUNTAS WIZARDPERGUNTAS { get; set; } = null!;
     }

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALVONO.Common;
+using CALVONO.Consumer.Data.Context;
+using CALVONO.Consumer.Data.Entities;
+using Consumer.ServiceAbstractions.Services.Pedidos.WizardModels;
+using Consumer.ServiceAbstractions.Services;
+using Consumer.ServiceAbstractions.Services.Produtos;
+using Consumer.Services;
+using Consumer.Services.V20;
+using Consumer.Tests.Data;
+using Xunit;
+
+namespace Consumer.Tests.Servicos
+{
+    [Collection("ConsumerDb")]
+    public class ProdutoWizardTests
+    {
+        private readonly ConsumerDbFixture fixture;
+        private readonly TpBanco banco;
+        private readonly ServiceFactory factory;
+
+        public ProdutoWizardTests(ConsumerDbFixture fixture)
+        {
+            this.fixture = fixture;
+            banco = new TpBanco(fixture.ConnectionString);
+            factory = new ServiceFactory(null, fixture.ConnectionString);
+            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
+            banco.Configurar(factory);
+        }
+
+        private int Pergunta(int detalhe, string descricao, int ordem, int min, int max) {
+            var pergunta = banco.Inserir("insert into WIZARDPERGUNTAS (DESCRICAO, QTDRESPOSTASMIN, QTDRESPOSTASMAX, QTDITENSMIN, QTDITENSMAX, DATAINSERT) values (@p0, @p1, @p2, 0, 0, @p3) returning CODIGO", descricao, min, max, DateTime.Now);
+            banco.Inserir("insert into WIZARD (CODIGOPRODUTODETALHE, CODIGOWIZARDPERGUNTA, DATAINSERT, ORDEM) values (@p0, @p1, @p2, @p3) returning CODIGO", detalhe, pergunta, DateTime.Now, ordem);
+            return pergunta;
+        }
+
+        private int Opcao(int pergunta, int? detalhe, string observacao, int qtdMax = 0, DateTime? excluida = null) =>
+            banco.Inserir("insert into WIZARDOPCOES (CODIGOWIZARDPERGUNTA, CODIGOPRODUTODETALHE, OBSERVACAO, QTDMIN, QTDMAX, MULTIPLODE, DATAINSERT, DATADELETE) values (@p0, @p1, @p2, 0, @p3, 1, @p4, @p5) returning CODIGO",
+                pergunta, detalhe, observacao, qtdMax, DateTime.Now, excluida);
+
+        // Comanda: categorias da plataforma, produtos da categoria, detalhe do produto e o wizard
+        // (PedidoBridge.CriarWizardViewModel): perguntas em ordem, tipo de resposta e opções à venda.
+        [Fact]
+        public void CardapioListaProdutoEWizardComOpcoesAVenda()
+        {
+            var etiqueta = banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('TP-Lanches', 'P', 1) returning CODIGO");
+            var produto = banco.Produto(etiqueta, "TP-Burger", 20m);
+            var detalhe = banco.Detalhe(produto, 20m);
+            banco.Produto(etiqueta, "TP-Antigo", 5m, "S");
+            banco.Inserir("insert into PRODUTODETALHEWIZARD (CODIGOPRODUTODETALHE, TITULO, STATUS, DATAINSERT) values (@p0, 'TP', 1, @p1) returning CODIGOPRODUTODETALHE", detalhe, DateTime.Now);
+            var bacon = banco.ProdutoComDetalhe(etiqueta, "TP-Bacon", 3m);
+            var queijo = banco.ProdutoComDetalhe(etiqueta, "TP-Queijo", 2m, DateTime.Now);
+
+            var adicionais = Pergunta(detalhe, "TP-Adicionais", 2, 0, 2);
+            var opBacon = Opcao(adicionais, bacon, null);
+            Opcao(adicionais, queijo, null);
+            Opcao(adicionais, bacon, null, excluida: DateTime.Now);
+            var ponto = Pergunta(detalhe, "TP-Ponto", 1, 1, 1);
+            Opcao(ponto, null, "Mal passado");
+            var soPausadas = Pergunta(detalhe, "TP-Pausadas", 3, 0, 1);
+            Opcao(soPausadas, queijo, null);
+
+            var info = factory.CriarProdutoInfoService();
+            var perguntaService = factory.CriarPerguntaService();
+
+            var categorias = info.ListarCategoria(TiposCategoria.Produtos, PlataformaVendaProdutos.ComandaMobile);
+            Assert.True(categorias.Success, categorias.Message);
+            Assert.Contains(categorias.Model, c => c.Chave == etiqueta);
+            using (var db = new ConsumerContext(fixture.ConnectionString))
+                Assert.Equal(new[] { "TP-Bacon", "TP-Burger", "TP-Queijo" },
+                    db.PRODUTOS.ListarComanda().Where(p => p.CODIGOETIQUETA == etiqueta).Select(p => p.NOME).ToArray());
+
+            var produtoDetalhe = info.ObterProdutoDetalhe(produto, OpcoesCodigoProduto.Produto);
+            Assert.True(produtoDetalhe.Success, produtoDetalhe.Message);
+            Assert.Equal(detalhe, produtoDetalhe.Model.Codigo);
+            Assert.Equal(20m, produtoDetalhe.Model.PrecoVenda);
+            Assert.True(info.VerificarPerguntasAtivas(detalhe).Model);
+
+            var codigos = perguntaService.SelecionarCodigoPerguntas(detalhe);
+            Assert.True(codigos.Success, codigos.Message);
+            Assert.Equal(new[] { ponto, adicionais }, codigos.Model.ToArray());
+
+            var perguntaPonto = perguntaService.SelecionarPergunta(ponto).Model;
+            Assert.Equal(WizardTiposRespostas.TipoNenhum, perguntaPonto.TipoResposta);
+            Assert.Equal("Escolha 1 item obrigatório", perguntaPonto.Instrucoes);
+            Assert.Equal(new[] { "Mal passado" }, perguntaService.ListarOpcoes(ponto, perguntaPonto.TipoResposta).Model.Select(o => o.RespostaDescricao).ToArray());
+
+            var perguntaAdicionais = perguntaService.SelecionarPergunta(adicionais).Model;
+            Assert.Equal(WizardTiposRespostas.TipoProduto, perguntaAdicionais.TipoResposta);
+            var opcoes = perguntaService.ListarOpcoes(adicionais, perguntaAdicionais.TipoResposta);
+            Assert.True(opcoes.Success, opcoes.Message);
+            var opcao = Assert.Single(opcoes.Model);
+            Assert.Equal(opBacon, opcao.Codigo);
+            Assert.Equal(3m, opcao.PrecoVenda);
+            Assert.Equal(bacon, opcao.CodigoProdutoDetalhe);
+        }
+
+        // Limites da pergunta (respostas) e da opção (QTDMAX) somam as mensagens; dentro deles não há erro.
+        [Fact]
+        public void ValidarPerguntaAplicaLimitesDaPerguntaEDaOpcao()
+        {
+            var etiqueta = banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('TP-Bebidas', 'P', 2) returning CODIGO");
+            var detalhe = banco.ProdutoComDetalhe(etiqueta, "TP-Suco", 8m);
+            var pergunta = Pergunta(detalhe, "TP-Sabor", 1, 1, 1);
+            var laranja = Opcao(pergunta, null, "Laranja", qtdMax: 1);
+            var uva = Opcao(pergunta, null, "Uva");
+            var service = factory.CriarPerguntaService();
+
+            var ok = service.ValidarPergunta(pergunta, new List<WizardRespostaEscolhida> { new WizardRespostaEscolhida { CodigoOpcao = uva, Quantidade = 1 } });
+            var vazio = service.ValidarPergunta(pergunta, new List<WizardRespostaEscolhida>());
+            var demais = service.ValidarPergunta(pergunta, new List<WizardRespostaEscolhida>
+            {
+                new WizardRespostaEscolhida { CodigoOpcao = uva, Quantidade = 1 },
+                new WizardRespostaEscolhida { CodigoOpcao = laranja, Quantidade = 2 },
+            });
+
+            Assert.True(ok.Success, ok.Message);
+            Assert.Null(ok.Model);
+            Assert.Equal(new[] { "Selecione no mínimo 1 item." }, vazio.ErrorMessages.ToArray());
+            Assert.Equal(new[] { "Selecione no máximo 1 item.", "Laranja: Escolha apenas um item.", "Laranja: Escolha no máximo 1 itens." }, demais.ErrorMessages.ToArray());
+            Assert.False(demais.Model);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using FirebirdSql.Data.FirebirdClient;
+
+namespace Consumer.Tests.Servicos
+{
+    /// <summary>SQL parametrizado no banco de teste (linhas "TP-", mesas 300-399).</summary>
+    internal class TpBanco
+    {
+        private readonly string conexao;
+
+        public TpBanco(string conexao) => this.conexao = conexao;
+
+        public object Ler(string sql, params object[] valores)
+        {
+            using (var con = new FbConnection(conexao))
+            {
+                con.Open();
+                using (var cmd = new FbCommand(sql, con))
+                {
+                    for (int i = 0; i < valores.Length; i++)
+                        cmd.Parameters.AddWithValue("@p" + i, valores[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A linha única de CONFIG e a de PEDIDOSENHA (quando o banco não as tem) e os parâmetros de
+        /// CONFIGURACAO, criados pelo próprio serviço como na instalação.
+        /// </summary>
+        public void Configurar(Consumer.Services.ServiceFactory factory)
+        {
+            if (Convert.ToInt32(Ler("select count(*) from CONFIG")) == 0)
+                Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, MESAOUCOMANDA, NUMEROFICHAS) "
+                    + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'M', 20)");
+            if (Convert.ToInt32(Ler("select count(*) from PEDIDOSENHA")) == 0)
+                Ler("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
+            var criados = factory.CriarConfiguracaoService().CriarParametros();
+            Xunit.Assert.True(criados.Success, criados.Message);
+        }
+
+        /// <summary>O CODIGO do RETURNING.</summary>
+        public int Inserir(string sql, params object[] valores) => Convert.ToInt32(Ler(sql, valores));
+
+        public int Produto(int etiqueta, string nome, decimal preco, string descontinuado = "N") =>
+            Inserir("insert into PRODUTOS (COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values ('S', 'S', 'N', @p0, @p1, @p2, 0, 0, 'N', @p3, 'N', 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, nome, preco, descontinuado);
+
+        public int Detalhe(int produto, decimal preco, DateTime? pausado = null) =>
+            Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, ESTOQUECONTROLADO, DATAINSERT, DATAPAUSADO, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, @p1, false, @p2, @p3, true, true, true, false, false) returning CODIGO",
+                produto, preco, DateTime.Now, pausado);
+
+        /// <summary>Um produto com nome "TP-..." e o seu detalhe único; devolve o código do detalhe.</summary>
+        public int ProdutoComDetalhe(int etiqueta, string nome, decimal preco, DateTime? pausado = null) =>
+            Detalhe(Produto(etiqueta, nome, preco), preco, pausado);
+    }
+}
