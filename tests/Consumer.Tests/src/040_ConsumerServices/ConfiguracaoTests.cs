@@ -24,8 +24,6 @@ namespace Consumer.Tests.Servicos
             ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
             var banco = new TpBanco(fixture.ConnectionString);
             banco.Configurar(factory);
-            if (Convert.ToInt32(banco.Ler("select count(*) from CONFIGNFCE")) == 0)
-                banco.Ler("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE) values (1, 1, 2, 1, 65, 0, 10, 1, 0, 2)");
             var service = factory.CriarConfiguracaoService();
 
             var fiscal = ConfiguracaoFlyweight.GetFiscalConfig(true);

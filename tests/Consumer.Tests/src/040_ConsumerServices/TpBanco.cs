@@ -25,7 +25,7 @@ namespace Consumer.Tests.Servicos
         }
 
         /// <summary>
-        /// A linha única de CONFIG e a de PEDIDOSENHA (quando o banco não as tem) e os parâmetros de
+        /// As linhas únicas de CONFIG, CONFIGNFCE e PEDIDOSENHA (quando o banco não as tem) e os parâmetros de
         /// CONFIGURACAO, criados pelo próprio serviço como na instalação.
         /// </summary>
         public void Configurar(Consumer.Services.ServiceFactory factory)
@@ -33,6 +33,8 @@ namespace Consumer.Tests.Servicos
             if (Convert.ToInt32(Ler("select count(*) from CONFIG")) == 0)
                 Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, MESAOUCOMANDA, NUMEROFICHAS) "
                     + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'M', 20)");
+            if (Convert.ToInt32(Ler("select count(*) from CONFIGNFCE")) == 0)
+                Ler("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE) values (1, 1, 2, 1, 65, 0, 10, 1, 0, 2)");
             if (Convert.ToInt32(Ler("select count(*) from PEDIDOSENHA")) == 0)
                 Ler("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
             var criados = factory.CriarConfiguracaoService().CriarParametros();

@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using CALVONO.Consumer.Data.Context;
+using Consumer.Services;
+using Consumer.Services.SmartDelivery;
+using Consumer.Services.V20;
+using Consumer.Tests.Data;
+using Xunit;
+
+namespace Consumer.Tests.Servicos
+{
+    [Collection("ConsumerDb")]
+    public class SmartDeliveryTests
+    {
+        private readonly ConsumerDbFixture fixture;
+        private readonly TpBanco banco;
+
+        public SmartDeliveryTests(ConsumerDbFixture fixture)
+        {
+            this.fixture = fixture;
+            banco = new TpBanco(fixture.ConnectionString);
+            var factory = new ServiceFactory(null, fixture.ConnectionString);
+            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
+            banco.Configurar(factory);
+        }
+
+        /// <summary>Um serviço por requisição, como AppFacade.CriarServiceCreator() nos controllers.</summary>
+        private SmartDeliveryService Servico() =>
+            new ServiceCreator(null, new ConsumerContext(fixture.ConnectionString)).CriarSmartDeliveryService();
+
+        /// <summary>Pedido de entrega aberto, com cliente e endereço, no status de entrega dado.</summary>
+        private int PedidoEntrega(int numero, string status)
+        {
+            var cliente = banco.Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values (@p0, 'CF', 0, 'N', 0, 0, 0) returning CODIGO", "TP-Cliente " + numero);
+            var endereco = banco.Inserir("insert into ENDERECO (CODIGOCONTATO, PRINCIPAL, LOGRADOURO, NUMERO, BAIRRO, LAT, LON, DATAINSERT) values (@p0, true, 'TP-Rua', @p1, 'Centro', -27.5, -48.5, @p2) returning CODIGO", cliente, numero.ToString(), DateTime.Now);
+            var pedido = banco.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, CODIGOCONTATOCLIENTE, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM) values (@p0, @p1, @p2, 0, '', 'N', 'N', 1, 1) returning CODIGO", DateTime.Now, numero, cliente);
+            banco.Ler("insert into DELIVERY (CODIGOPEDIDO, CODIGOCONTATO, ENDERECO, NUMERO, BAIRRO, STATUS, CODIGOTIPOENTREGA, CODIGOENDERECO, AGENDADO) values (@p0, @p1, 'TP-Rua', @p2, 'Centro', @p3, 1, @p4, false)", pedido, cliente, numero.ToString(), status, endereco);
+            return pedido;
+        }
+
+        // Para Produzir -> agrupar (DoGroup) -> Em Produção com a sequência do grupo.
+        [Fact]
+        public async Task PedidosParaProduzirAgrupadosVaoParaEmProducao()
+        {
+            var a = PedidoEntrega(301, "I");
+            var b = PedidoEntrega(302, "I");
+
+            var paraProduzir = Servico().ListarPedidosParaProduzir();
+            Assert.True(paraProduzir.Success, paraProduzir.ErrorMessage);
+            Assert.Equal(new[] { a, b }, paraProduzir.Model.Select(p => p.orderId).Where(id => id == a || id == b).ToArray());
+
+            var grupo = await Servico().AgruparPedidosManual(new[] { a, b }, 1, null);
+            Assert.True(grupo.Success, grupo.ErrorMessage);
+
+            var emProducao = await Servico().ListarPedidosEmProducao();
+            Assert.True(emProducao.Success, emProducao.ErrorMessage);
+            var itens = Assert.Single(emProducao.Model, g => g.groupId == grupo.Model).items;
+            Assert.Equal(new[] { a, b }, itens.Select(i => i.orderId).ToArray());
+            Assert.Equal(new int?[] { 1, 2 }, itens.Select(i => i.sequence).ToArray());
+            Assert.Equal("TP-Rua, 301, Centro", itens[0].orderDeliveryAddress);
+            Assert.Equal(-27.5, itens[0].lat);
+            Assert.DoesNotContain(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == a || p.orderId == b);
+        }
+
+        // Só pedidos "I" entram num grupo (e nada é gravado); desagrupar o último pedido devolve-o a
+        // Para Produzir e exclui o grupo.
+        [Fact]
+        public async Task AgrupamentoRecusaStatusForaDeIEDesagruparExcluiGrupoVazio()
+        {
+            var novo = PedidoEntrega(303, "I");
+            var saiu = PedidoEntrega(304, "S");
+
+            var recusado = await Servico().AgruparPedidosManual(new[] { novo, saiu }, 1, null);
+            Assert.False(recusado.Success);
+            Assert.Contains(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == novo);
+
+            var grupo = await Servico().AgruparPedidosManual(new[] { novo }, 1, null);
+            var desfeito = await Servico().DesagruparPedido(novo, 1);
+
+            Assert.True(desfeito.Success, desfeito.ErrorMessage);
+            Assert.Contains(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == novo);
+            Assert.NotEqual(DBNull.Value, banco.Ler("select DATADELETE from GRUPOENTREGA where CODIGO = @p0", grupo.Model));
+        }
+    }
+}
