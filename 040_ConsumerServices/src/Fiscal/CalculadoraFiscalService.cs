@@ -739,10 +739,15 @@ namespace Consumer.Services.Fiscal
 
 			if (item.ITEMPEDIDOFISCAL == null)
 			{
-				// The fiscal row shares the item's CODIGO, so each item has at most one.
+				// The fiscal row shares the item's CODIGO, so each item has at most one. It is saved
+				// before CalcularIcms and CalcularPisCofins* set the required situation codes, so it
+				// starts with placeholders that they replace.
 				item.ITEMPEDIDOFISCAL = new ITEMPEDIDOFISCAL
 				{
-					CODIGO = item.CODIGO
+					CODIGO = item.CODIGO,
+					ICMSSITTRIBUTARIA = Siglas.NaoDefinido,
+					PISSITTRIBUTARIA = "ND",
+					COFINSSITTRIBUTARIA = "ND"
 				};
 
 				Db.ITEMPEDIDOFISCAL.Add(item.ITEMPEDIDOFISCAL);

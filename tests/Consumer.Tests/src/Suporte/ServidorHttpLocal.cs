@@ -17,11 +17,11 @@ namespace Consumer.Tests.Suporte
 
         public string Endereco { get; }
 
-        public ServidorHttpLocal(int status, string resposta)
+        public ServidorHttpLocal(int status, string resposta, string caminho = "/api/v1")
         {
             var porta = new TcpListener(IPAddress.Loopback, 0);
             porta.Start();
-            Endereco = $"http://127.0.0.1:{((IPEndPoint)porta.LocalEndpoint).Port}/api/v1";
+            Endereco = $"http://127.0.0.1:{((IPEndPoint)porta.LocalEndpoint).Port}{caminho}";
             porta.Stop();
 
             _servidor.Prefixes.Add(Endereco + "/");
