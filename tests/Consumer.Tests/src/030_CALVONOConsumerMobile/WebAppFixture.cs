@@ -4,6 +4,8 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Consumer.ServiceAbstractions;
+using Consumer.Services;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
@@ -34,8 +36,10 @@ namespace Consumer.Tests.Mobile
             Inserir("insert into CAIXA (CODIGOUSUARIO, DATAABERTURA, SALDOINICIAL) values (@p0, @p1, 0) returning CODIGO", usuario, agora);
             Executar("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS) "
                 + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', @p0, 'S', 'N', 'N', 'N', 'N', 'N', 'N', @p1, 'M', 20)", "Volte sempre", "Bar Teste");
+            // Os parâmetros (CONFIGURACAO) com os seus valores padrão, como numa instalação.
+            Assert.True(new ServiceFactory(null, new DbAccessSettings { ConnectionString = Conexao }).CriarConfiguracaoService().CriarParametros().Success);
             Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
-            Executar("insert into CONFIGURACAO (PARAMETRO, DESCRICAO, VALOR, TIPO, GRUPO, DATAINSERT) values ('CardapioDigitalSolicitarCadastro', '', 'false', 'Boolean', '', @p0)", agora);
+            Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO = 'CardapioDigitalSolicitarCadastro'");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
             CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
             var etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
