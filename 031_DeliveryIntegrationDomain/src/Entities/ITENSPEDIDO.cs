@@ -25,7 +25,7 @@ namespace CALVONO.Consumer.Data.Entities
         public decimal? QUANTIDADE { get; set; }
         public decimal? VALORUNITARIO { get; set; }
 
-        [Required]
+        [Required(AllowEmptyStrings = true)]
         [StringLength(255)]
         public string DETALHES { get; set; }
 
