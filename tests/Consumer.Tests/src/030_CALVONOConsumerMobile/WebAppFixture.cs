@@ -13,7 +13,7 @@ namespace Consumer.Tests.Mobile
 {
     /// <summary>
     /// Dados mínimos no banco do web app (consumer_web_tests.fdb, criado por tests/run): um garçom
-    /// administrador com caixa aberto, CONFIG com 20 mesas, uma cozinha, um produto de 10,00 e um
+    /// administrador com caixa aberto, CONFIG com 20 mesas, CONFIGNFCE (fiscal inativo), os parâmetros, uma cozinha, um produto de 10,00 e um
     /// pedido aberto na mesa 13 com um item desse produto.
     /// </summary>
     public class WebAppFixture
@@ -38,6 +38,7 @@ namespace Consumer.Tests.Mobile
                 + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', @p0, 'S', 'N', 'N', 'N', 'N', 'N', 'N', @p1, 'M', 20)", "Volte sempre", "Bar Teste");
             // Os parâmetros (CONFIGURACAO) com os seus valores padrão, como numa instalação.
             Assert.True(new ServiceFactory(null, new DbAccessSettings { ConnectionString = Conexao }).CriarConfiguracaoService().CriarParametros().Success);
+            Executar("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (1, 0, 2, 1, 65, 0, 0, 1, 0, 2, 0, 0)");
             Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
             Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO = 'CardapioDigitalSolicitarCadastro'");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
