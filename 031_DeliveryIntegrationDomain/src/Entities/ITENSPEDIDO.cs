@@ -16,6 +16,11 @@ namespace CALVONO.Consumer.Data.Entities
             // Defaults to "N" so new items save with a value in a column with no length attribute.
             IMPRESSOFICHACONSUMO = "N";
             PROMOCAO = new HashSet<PROMOCAO>();
+            ITENSPEDIDOFILHOS = new HashSet<ITENSPEDIDO>();
+            ITEMPEDIDOFICHA = new HashSet<ITEMPEDIDOFICHA>();
+            CAMPANHAEXTRATO = new HashSet<CAMPANHAEXTRATO>();
+            ESTOQUEMOVIMENTACAO = new HashSet<ESTOQUEMOVIMENTACAO>();
+            ITEMPEDIDOTRANSF = new HashSet<ITEMPEDIDOTRANSF>();
         }
 
         [Key]

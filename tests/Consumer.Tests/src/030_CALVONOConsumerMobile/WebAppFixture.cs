@@ -40,7 +40,7 @@ namespace Consumer.Tests.Mobile
             Assert.True(new ServiceFactory(null, new DbAccessSettings { ConnectionString = Conexao }).CriarConfiguracaoService().CriarParametros().Success);
             Executar("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (1, 0, 2, 1, 65, 0, 0, 1, 0, 2, 0, 0)");
             Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
-            Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO = 'CardapioDigitalSolicitarCadastro'");
+            Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO in ('CardapioDigitalSolicitarCadastro', 'CardapioDigitalSolicitarSenha')");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
             CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
             var etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
