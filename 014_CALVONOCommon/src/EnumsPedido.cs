@@ -34,7 +34,7 @@ namespace CALVONO.Common
         MeioDoisSaboresInicial = 23,
         Menu = 24,
         MontarPacote = 25,
-        Normal = 26,
+        Normal = Produto,
         PEDIDOITEM_COMPLEMENTO = 27,
         PEDIDOITEM_ITEM = 28,
         PEDIDOITEM_PIZZA = 29,
