@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.IO;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Consumer.ServiceAbstractions;
 using Consumer.Services;
+using Consumer.Utils.WindowsDesktop;
+using Consumer.Utils.WindowsDesktop.Extensions;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
@@ -13,7 +16,8 @@ namespace Consumer.Tests.Mobile
 {
     /// <summary>
     /// Dados mínimos no banco do web app (consumer_web_tests.fdb, criado por tests/run): um garçom
-    /// administrador com caixa aberto, CONFIG com 20 mesas, CONFIGNFCE (fiscal inativo), os parâmetros, uma cozinha, um produto de 10,00 e um
+    /// administrador com caixa aberto, CONFIG com 20 mesas, CONFIGNFCE (fiscal inativo), os parâmetros,
+    /// a impressão local (CONFIGLOCAL) da máquina, uma cozinha, um produto de 10,00 e um
     /// pedido aberto na mesa 13 com um item desse produto.
     /// </summary>
     public class WebAppFixture
@@ -34,11 +38,14 @@ namespace Consumer.Tests.Mobile
             CodigoContatoGarcom = Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values (@p0, 'F', 0, 'N', 0, 0, 0) returning CODIGO", "Garçom Teste");
             var usuario = Inserir("insert into USUARIOS (CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, 'Administrador', @p1, @p2, 'S') returning CODIGO", CodigoContatoGarcom, Login, Senha);
             Inserir("insert into CAIXA (CODIGOUSUARIO, DATAABERTURA, SALDOINICIAL) values (@p0, @p1, 0) returning CODIGO", usuario, agora);
-            Executar("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS) "
-                + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', @p0, 'S', 'N', 'N', 'N', 'N', 'N', 'N', @p1, 'M', 20)", "Volte sempre", "Bar Teste");
+            Executar("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS, TELEFONE, ENDERECO, NUMERO) "
+                + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', @p0, 'S', 'N', 'N', 'N', 'N', 'N', 'N', @p1, 'M', 20, '5133330000', 'Rua A', '1')", "Volte sempre", "Bar Teste");
             // Os parâmetros (CONFIGURACAO) com os seus valores padrão, como numa instalação.
             Assert.True(new ServiceFactory(null, new DbAccessSettings { ConnectionString = Conexao }).CriarConfiguracaoService().CriarParametros().Success);
             Executar("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (1, 0, 2, 1, 65, 0, 0, 1, 0, 2, 0, 0)");
+            // A impressão local da máquina do web app (SmartPOS): o id vem dos arquivos que o app guardou no seu App_Data.
+            var maquina = new Global(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../030_CALVONOConsumerMobile/App_Data")).GetMachineInfo().CriarSerialHDeCPUeMAC();
+            Executar("insert into CONFIGLOCAL (MAQUINAID, IMPRESSORA, COLUNASIMPRESSAO, FECHARAOIMPRIMIR, AUTOIMPRIMIRCOZINHA, QUEBRALINHAFINAL, USARNOVOCUPOM, SOMENTETEXTO) values (@p0, '', 48, 'N', 'N', 0, 'S', 'S')", maquina);
             Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
             Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO in ('CardapioDigitalSolicitarCadastro', 'CardapioDigitalSolicitarSenha')");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
