@@ -98,10 +98,11 @@ namespace CALVONO.Consumer.Data.Entities
         public string NomeExtendidoTamanho => PRODUTOTAMANHO == null ? PRODUTOS.NOME : $"{PRODUTOS.NOME} {PRODUTOTAMANHO.DESCRICAO}";
 
         /// <summary>
-        /// Nome do produto com o tipo personalizado e o tamanho.
+        /// Nome do produto com o tipo personalizado e o tamanho. O tipo vem do tamanho deste detalhe (o mesmo
+        /// nos tamanhos do produto): ler os outros detalhes do produto falha num detalhe lido sem rastreamento.
         /// </summary>
         [NotMapped]
-        public string NomeExtendido => PRODUTOTAMANHO == null ? PRODUTOS.NomeExtendido : $"{PRODUTOS.NomeExtendido} {PRODUTOTAMANHO.DESCRICAO}";
+        public string NomeExtendido => PRODUTOTAMANHO == null ? PRODUTOS.NOME : $"{TipoProdutoPersonalizado} {PRODUTOS.NOME} {PRODUTOTAMANHO.DESCRICAO}".TrimStart();
 
         /// <summary>
         /// Linhas de fichas técnicas que usam este detalhe como insumo.
