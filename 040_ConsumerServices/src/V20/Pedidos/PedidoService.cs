@@ -297,7 +297,7 @@ namespace Consumer.Services.V20.Pedidos
 
             // Table orders use the table or tab number. Other types store the numeric value of the
             // type itself as the number.
-            if (param.Tipo == PedidosTipo.Mesa || param.Tipo == PedidosTipo.Comanda)
+            if (param.Tipo == PedidosTipo.Mesa)
                 newDto.Numero = param.NumeroMesaComanda!.Value;
             else
                 newDto.Numero = param.Tipo.ToInt32();

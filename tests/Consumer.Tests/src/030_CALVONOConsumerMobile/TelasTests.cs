@@ -37,7 +37,7 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(HttpStatusCode.OK, (await web.GetAsync("/Comanda/Pedido/Create?numero=11")).StatusCode);
             var item = await (await web.PostAsync("/Comanda/Pedido/AddOrDel", Form("qtde", "1", "codigoProduto", db.CodigoProduto.ToString()))).Content.ReadAsStringAsync();
             Assert.DoesNotContain("\"itemAlterado\":null", item);
-            var envio = await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "11", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Comanda"));
+            var envio = await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "11", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Mesa"));
 
             Assert.Equal("/Comanda", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
             var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 11 and DATAFECHAMENTO is null and DATADELETE is null");

@@ -54,6 +54,9 @@ namespace Consumer.Tests.Servicos
             if (Convert.ToInt32(Ler("select count(*) from CONFIGNFCE")) == 0)
                 Ler("insert into CONFIGNFCE (UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, CSCID, CSCTOKEN, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) "
                     + "values (1, 2, 1, @p0, 0, 10, 1, 0, 2, '1', 'CSC-TESTE', 0, 0)", (short)ModelosDocumentoFiscal.NFCe);
+            else
+                Ler("update CONFIGNFCE set UTILIZANFCE = 1, AMBIENTE = 2, REGIMETRIBUTARIO = 1, MODELODOCUMENTOFISCAL = @p0, CSCID = '1', CSCTOKEN = 'CSC-TESTE', EMITENFVIACOMPONENTE = 0", (short)ModelosDocumentoFiscal.NFCe);
+            ConfiguracaoFlyweight.Refresh();
         }
 
         private object Ler(string sql, params object[] valores)
