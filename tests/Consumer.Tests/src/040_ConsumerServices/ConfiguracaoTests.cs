@@ -21,7 +21,6 @@ namespace Consumer.Tests.Servicos
         public void ParametroSalvoVoltaNoFlyweightENoServicoLegado()
         {
             var factory = new ServiceFactory(null, fixture.ConnectionString);
-            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
             var banco = new TpBanco(fixture.ConnectionString);
             banco.Configurar(factory);
             var service = factory.CriarConfiguracaoService();

@@ -44,19 +44,8 @@ namespace Consumer.Tests.Servicos
         {
             this.banco = banco;
             fabrica = new ServiceFactory(log, banco.ConnectionString);
-            ConfiguracaoFlyweight.Initialize(log, fabrica.DbSettings);
             criador = new ServiceCreator(log, fabrica.DbSettings);
-            if (Convert.ToInt32(Ler("select count(*) from CONFIG")) == 0)
-                Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS) "
-                    + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'Bar', 'M', 200)");
-            // Emitente (CONFIG) e configuração fiscal (CONFIGNFCE: NFC-e em homologação, Simples Nacional, envio pelo serviço fiscal).
-            Ler("update CONFIG set CNPJ = '12345678000190', IE = '111111111111', RAZAOSOCIAL = 'Bar Fiscal Ltda', ENDERECO = 'Rua A', NUMERO = '10', COMPLEMENTO = '', BAIRRO = 'Centro', CEP = '01001000', CIDADE = 'Sao Paulo', UF = 'SP', CODIGOUF = 35, CODIGOMUNICIPIO = 3550308, TELEFONE = '1133334444'");
-            if (Convert.ToInt32(Ler("select count(*) from CONFIGNFCE")) == 0)
-                Ler("insert into CONFIGNFCE (UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, CSCID, CSCTOKEN, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) "
-                    + "values (1, 2, 1, @p0, 0, 10, 1, 0, 2, '1', 'CSC-TESTE', 0, 0)", (short)ModelosDocumentoFiscal.NFCe);
-            else
-                Ler("update CONFIGNFCE set UTILIZANFCE = 1, AMBIENTE = 2, REGIMETRIBUTARIO = 1, MODELODOCUMENTOFISCAL = @p0, CSCID = '1', CSCTOKEN = 'CSC-TESTE', EMITENFVIACOMPONENTE = 0", (short)ModelosDocumentoFiscal.NFCe);
-            ConfiguracaoFlyweight.Refresh();
+            new TpBanco(banco.ConnectionString).Configurar(fabrica);
         }
 
         private object Ler(string sql, params object[] valores)

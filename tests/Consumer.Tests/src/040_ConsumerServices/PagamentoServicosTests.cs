@@ -28,7 +28,7 @@ namespace Consumer.Tests.Servicos
         {
             this.fixture = fixture;
             factory = new ServiceFactory(null, fixture.ConnectionString);
-            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
+            new TpBanco(fixture.ConnectionString).Configurar(factory);
         }
 
         // Pedido aberto na mesa com um item de 50,00 e um usuário com caixa aberto (ou fechado).
@@ -40,7 +40,9 @@ namespace Consumer.Tests.Servicos
                 var usuario = Gerar("GEN_USUARIOS_ID");
                 var pedido = Gerar("GEN_PEDIDOS_ID");
                 var caixa = Gerar("GEN_CAIXA_ID");
-                db.Database.ExecuteSqlCommand("insert into USUARIOS (CODIGO, CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, 0, 'Garcom', @p1, 'x', 'S')", usuario, login);
+                var contato = Gerar("GEN_CONTATOS_ID");
+                db.Database.ExecuteSqlCommand("insert into CONTATOS (CODIGO, NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values (@p0, @p1, 'F', 0, 'N', 0, 0, 0)", contato, login);
+                db.Database.ExecuteSqlCommand("insert into USUARIOS (CODIGO, CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, @p1, 'Garcom', @p2, 'x', 'S')", usuario, contato, login);
                 db.Database.ExecuteSqlCommand("insert into CAIXA (CODIGO, CODIGOUSUARIO, DATAABERTURA, DATAFECHAMENTO, SALDOINICIAL) values (@p0, @p1, @p2, @p3, 0)",
                     caixa, usuario, DateTime.Now.AddHours(-1), caixaAberto ? (object)DBNull.Value : DateTime.Now);
                 db.Database.ExecuteSqlCommand("insert into PEDIDOS (CODIGO, DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) " +
@@ -131,7 +133,6 @@ namespace Consumer.Tests.Servicos
             using (var hub = new PaymentHubLocal(ConfigurationManager.AppSettings["PaymentHubApi"]))
             {
                 var config = factory.CriarConfiguracaoService();
-                Assert.True(config.CriarParametros().Success);
                 Assert.True(config.Salvar(ParametrosEnum.PaymentHubUserToken, "tok").Success);
                 var pix = factory.CriarPixOnlineService();
                 pix.DefinicoesPagtoPix = new DefinicoesPagamentoPix { CodigoPedido = 205, CodigoFormaPagamento = (short)FormasPagamento.PixOnline, ValorPix = 25m, Nome = "Cliente", Email = "c@x.com", CnpjOuCpf = "12345678909" };

@@ -44,15 +44,8 @@ namespace Consumer.Tests.Servicos
         {
             this.banco = banco;
             fabrica = new ServiceFactory(log, banco.ConnectionString) { OrigemOperacao = OrigemOperacao.Mobile };
-            ConfiguracaoFlyweight.Initialize(log, ((ServiceFactory)fabrica).DbSettings);
+            new TpBanco(banco.ConnectionString).Configurar((ServiceFactory)fabrica);
             var agora = DateTime.Now;
-            if (Convert.ToInt32(Ler("select count(*) from CONFIG")) == 0)
-                Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS) "
-                    + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'Bar', 'M', 200)");
-            if (Convert.ToInt32(Ler("select count(*) from CONFIGNFCE")) == 0)
-                Ler("insert into CONFIGNFCE (UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (0, 2, 1, 65, 0, 0, 1, 0, 2, 0, 0)");
-            fabrica.CriarConfiguracaoService().CriarParametros();
-            Ler("update or insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N') matching (CODIGO)");
             produto = Convert.ToInt32(Ler("select first 1 CODIGO from PRODUTOS where NOME = 'Suco Pedido'") ?? 0);
             if (produto == 0)
             {

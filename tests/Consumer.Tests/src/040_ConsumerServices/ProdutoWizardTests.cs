@@ -26,7 +26,6 @@ namespace Consumer.Tests.Servicos
             this.fixture = fixture;
             banco = new TpBanco(fixture.ConnectionString);
             factory = new ServiceFactory(null, fixture.ConnectionString);
-            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
             banco.Configurar(factory);
         }
 

@@ -21,7 +21,6 @@ namespace Consumer.Tests.Servicos
             this.fixture = fixture;
             banco = new TpBanco(fixture.ConnectionString);
             var factory = new ServiceFactory(null, fixture.ConnectionString);
-            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
             banco.Configurar(factory);
         }
 

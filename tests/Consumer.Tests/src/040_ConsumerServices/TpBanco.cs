@@ -25,20 +25,26 @@ namespace Consumer.Tests.Servicos
         }
 
         /// <summary>
-        /// As linhas únicas de CONFIG, CONFIGNFCE e PEDIDOSENHA (quando o banco não as tem) e os parâmetros de
-        /// CONFIGURACAO, criados pelo próprio serviço como na instalação.
+        /// As linhas únicas de CONFIG (com o emitente fiscal), CONFIGNFCE (NFC-e em homologação, Simples Nacional, envio
+        /// pelo serviço fiscal) e PEDIDOSENHA, as mesmas para todos os testes (quando o banco não as tem), e os parâmetros
+        /// de CONFIGURACAO, criados pelo próprio serviço como na instalação; o Flyweight é recarregado.
         /// </summary>
         public void Configurar(Consumer.Services.ServiceFactory factory)
         {
+            Consumer.Services.V20.ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
             if (Convert.ToInt32(Ler("select count(*) from CONFIG")) == 0)
-                Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, MESAOUCOMANDA, NUMEROFICHAS) "
-                    + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'M', 20)");
+                Ler("insert into CONFIG (CHAVE, TOKEN, CNPJ, IE, AGRUPARITENS, PASTABACKUP, PIZZAVALORMAIOR, USARMAPASDELIVERY, IMPRIMIRCODPRODCUPOMCOZINHA, REMOVERPEDIDOVAZIOAUTOMATICO, IGNORAPRIMEIRODIGITOICBOX, COBRARCOMPLEMENTOPARCIAL, NOMEPRODUTOPERSONALIZADO, ATIVARPRODUTOPERSONALIZADO, MENSAGEMCUPOM1, MENSAGEMCUPOM2, ATRIBUIRUSUARIONOVOPEDIDO, REMOVERCOMPLEMENTOSCUPOM, EXIBIRDOCUMENTOCUPOM, IMPRIMIRCONTAAOMARCARFECHAMENTO, IMPRIMIRCUPOMCANCELAMENTO, REIMPRESSAOMOBILE, REMOVEROBSERVACOESCUPOM, NOMEESTABELECIMENTO, MESAOUCOMANDA, NUMEROFICHAS, "
+                    + "RAZAOSOCIAL, ENDERECO, NUMERO, COMPLEMENTO, BAIRRO, CEP, CIDADE, UF, CODIGOUF, CODIGOMUNICIPIO, TELEFONE) "
+                    + "values ('', '', '12345678000190', '111111111111', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', '', 'S', 'N', 'N', 'N', 'N', 'N', 'N', 'Bar', 'M', 200, "
+                    + "'Bar Fiscal Ltda', 'Rua A', '10', '', 'Centro', '01001000', 'Sao Paulo', 'SP', 35, 3550308, '1133334444')");
             if (Convert.ToInt32(Ler("select count(*) from CONFIGNFCE")) == 0)
-                Ler("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE) values (1, 1, 2, 1, 65, 0, 10, 1, 0, 2)");
+                Ler("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, CSCID, CSCTOKEN, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) "
+                    + "values (1, 1, 2, 1, 1, 0, 10, 1, 0, 2, '1', 'CSC-TESTE', 0, 0)");
             if (Convert.ToInt32(Ler("select count(*) from PEDIDOSENHA")) == 0)
                 Ler("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
             var criados = factory.CriarConfiguracaoService().CriarParametros();
             Xunit.Assert.True(criados.Success, criados.Message);
+            Consumer.Services.V20.ConfiguracaoFlyweight.Refresh();
         }
 
         /// <summary>O CODIGO do RETURNING.</summary>
