@@ -40,9 +40,7 @@ namespace Consumer.Tests.Servicos
                 var usuario = Gerar("GEN_USUARIOS_ID");
                 var pedido = Gerar("GEN_PEDIDOS_ID");
                 var caixa = Gerar("GEN_CAIXA_ID");
-                var contato = Gerar("GEN_CONTATOS_ID");
-                db.Database.ExecuteSqlCommand("insert into CONTATOS (CODIGO, NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values (@p0, @p1, 'F', 0, 'N', 0, 0, 0)", contato, login);
-                db.Database.ExecuteSqlCommand("insert into USUARIOS (CODIGO, CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, @p1, 'Garcom', @p2, 'x', 'S')", usuario, contato, login);
+                db.Database.ExecuteSqlCommand("insert into USUARIOS (CODIGO, CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, 0, 'Garcom', @p1, 'x', 'S')", usuario, login);
                 db.Database.ExecuteSqlCommand("insert into CAIXA (CODIGO, CODIGOUSUARIO, DATAABERTURA, DATAFECHAMENTO, SALDOINICIAL) values (@p0, @p1, @p2, @p3, 0)",
                     caixa, usuario, DateTime.Now.AddHours(-1), caixaAberto ? (object)DBNull.Value : DateTime.Now);
                 db.Database.ExecuteSqlCommand("insert into PEDIDOS (CODIGO, DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) " +

@@ -15,6 +15,7 @@ namespace Consumer.Tests.Servicos
     {
         private readonly ConsumerDbFixture fixture;
         private readonly TpBanco banco;
+        private readonly int usuario;
 
         public SmartDeliveryTests(ConsumerDbFixture fixture)
         {
@@ -22,6 +23,9 @@ namespace Consumer.Tests.Servicos
             banco = new TpBanco(fixture.ConnectionString);
             var factory = new ServiceFactory(null, fixture.ConnectionString);
             banco.Configurar(factory);
+            // O usuário logado que agrupa (o grupo mostra o nome do seu contato).
+            var contato = banco.Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values ('TP-Atendente', 'F', 0, 'N', 0, 0, 0) returning CODIGO");
+            usuario = banco.Inserir("insert into USUARIOS (CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, 'Garcom', 'tp-entregas', 'x', 'S') returning CODIGO", contato);
         }
 
         /// <summary>Um serviço por requisição, como AppFacade.CriarServiceCreator() nos controllers.</summary>
@@ -49,7 +53,7 @@ namespace Consumer.Tests.Servicos
             Assert.True(paraProduzir.Success, paraProduzir.ErrorMessage);
             Assert.Equal(new[] { a, b }, paraProduzir.Model.Select(p => p.orderId).Where(id => id == a || id == b).ToArray());
 
-            var grupo = await Servico().AgruparPedidosManual(new[] { a, b }, 1, null);
+            var grupo = await Servico().AgruparPedidosManual(new[] { a, b }, usuario, null);
             Assert.True(grupo.Success, grupo.ErrorMessage);
 
             var emProducao = await Servico().ListarPedidosEmProducao();
@@ -70,12 +74,12 @@ namespace Consumer.Tests.Servicos
             var novo = PedidoEntrega(303, "I");
             var saiu = PedidoEntrega(304, "S");
 
-            var recusado = await Servico().AgruparPedidosManual(new[] { novo, saiu }, 1, null);
+            var recusado = await Servico().AgruparPedidosManual(new[] { novo, saiu }, usuario, null);
             Assert.False(recusado.Success);
             Assert.Contains(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == novo);
 
-            var grupo = await Servico().AgruparPedidosManual(new[] { novo }, 1, null);
-            var desfeito = await Servico().DesagruparPedido(novo, 1);
+            var grupo = await Servico().AgruparPedidosManual(new[] { novo }, usuario, null);
+            var desfeito = await Servico().DesagruparPedido(novo, usuario);
 
             Assert.True(desfeito.Success, desfeito.ErrorMessage);
             Assert.Contains(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == novo);
