@@ -28,7 +28,7 @@ namespace Consumer.Tests.Servicos
         {
             this.fixture = fixture;
             factory = new ServiceFactory(null, fixture.ConnectionString);
-            ConfiguracaoFlyweight.Initialize(null, factory.DbSettings);
+            new TpBanco(fixture.ConnectionString).Configurar(factory);
         }
 
         // Pedido aberto na mesa com um item de 50,00 e um usuário com caixa aberto (ou fechado).
@@ -131,7 +131,6 @@ namespace Consumer.Tests.Servicos
             using (var hub = new PaymentHubLocal(ConfigurationManager.AppSettings["PaymentHubApi"]))
             {
                 var config = factory.CriarConfiguracaoService();
-                Assert.True(config.CriarParametros().Success);
                 Assert.True(config.Salvar(ParametrosEnum.PaymentHubUserToken, "tok").Success);
                 var pix = factory.CriarPixOnlineService();
                 pix.DefinicoesPagtoPix = new DefinicoesPagamentoPix { CodigoPedido = 205, CodigoFormaPagamento = (short)FormasPagamento.PixOnline, ValorPix = 25m, Nome = "Cliente", Email = "c@x.com", CnpjOuCpf = "12345678909" };
