@@ -42,7 +42,7 @@ namespace Consumer.Tests.Mobile
                 + "values ('', '', '', '', 'N', '', 'N', 'N', 'N', 'N', 'N', 'N', '', 'N', '', @p0, 'S', 'N', 'N', 'N', 'N', 'N', 'N', @p1, 'M', 20, '5133330000', 'Rua A', '1')", "Volte sempre", "Bar Teste");
             // Os parâmetros (CONFIGURACAO) com os seus valores padrão, como numa instalação.
             Assert.True(new ServiceFactory(null, new DbAccessSettings { ConnectionString = Conexao }).CriarConfiguracaoService().CriarParametros().Success);
-            Executar("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (1, 0, 2, 1, 65, 0, 0, 1, 0, 2, 0, 0)");
+            Executar("insert into CONFIGNFCE (CODIGO, UTILIZANFCE, AMBIENTE, REGIMETRIBUTARIO, MODELODOCUMENTOFISCAL, HABILITAITEMGORJETA, LIMITEPERCENTUALGORJETA, FUSOHORARIOAUTOMATICO, UTILIZANFE, AMBIENTENFE, EMITENFAUTOMATICO, EMITENFVIACOMPONENTE) values (1, 0, 2, 1, 1, 0, 0, 1, 0, 2, 0, 0)");
             // A impressão local da máquina do web app (SmartPOS): o id vem dos arquivos que o app guardou no seu App_Data.
             var maquina = new Global(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../030_CALVONOConsumerMobile/App_Data")).GetMachineInfo().CriarSerialHDeCPUeMAC();
             Executar("insert into CONFIGLOCAL (MAQUINAID, IMPRESSORA, COLUNASIMPRESSAO, FECHARAOIMPRIMIR, AUTOIMPRIMIRCOZINHA, QUEBRALINHAFINAL, USARNOVOCUPOM, SOMENTETEXTO) values (@p0, '', 48, 'N', 'N', 0, 'S', 'S')", maquina);
