@@ -26,17 +26,8 @@ namespace Consumer.Tests.Servicos
     [Collection("ConsumerDb")]
     public class EmissaoNFCeServicoTests
     {
-        private class Log : ILogger
-        {
-            public readonly List<string> Erros = new List<string>();
-            public void WriteLog(EntryStatus status, string source, string message, Exception exception, string user)
-            {
-                if (status == EntryStatus.Error) Erros.Add(message + " " + exception);
-            }
-        }
-
         private readonly ConsumerDbFixture banco;
-        private readonly Log log = new Log();
+        private readonly LogTeste log = new LogTeste();
         private readonly ServiceFactory fabrica;
         private readonly ServiceCreator criador;
 
@@ -48,19 +39,7 @@ namespace Consumer.Tests.Servicos
             new TpBanco(banco.ConnectionString).Configurar(fabrica);
         }
 
-        private object Ler(string sql, params object[] valores)
-        {
-            using (var con = new FbConnection(banco.ConnectionString))
-            {
-                con.Open();
-                using (var cmd = new FbCommand(sql, con))
-                {
-                    for (int i = 0; i < valores.Length; i++) cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-                    var r = cmd.ExecuteScalar();
-                    return r is DBNull ? null : r;
-                }
-            }
-        }
+        private object Ler(string sql, params object[] valores) => new TpBanco(banco.ConnectionString).Ler(sql, valores);
 
         /// <summary>Pedido fechado da mesa <paramref name="mesa"/>: 2 x Cerveja Fiscal a 9,50 pagos em dinheiro.</summary>
         private int PedidoFechado(int mesa, string ncm = "22030000")

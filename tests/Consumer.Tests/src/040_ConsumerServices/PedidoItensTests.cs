@@ -26,17 +26,8 @@ namespace Consumer.Tests.Servicos
     [Collection("ConsumerDb")]
     public class PedidoItensTests
     {
-        private class Log : ILogger
-        {
-            public readonly List<string> Erros = new List<string>();
-            public void WriteLog(EntryStatus status, string source, string message, Exception exception, string user)
-            {
-                if (status == EntryStatus.Error) Erros.Add(message + " " + exception);
-            }
-        }
-
         private readonly ConsumerDbFixture banco;
-        private readonly Log log = new Log();
+        private readonly LogTeste log = new LogTeste();
         private readonly IServiceFactory fabrica;
         private readonly int produto;
 
@@ -56,19 +47,7 @@ namespace Consumer.Tests.Servicos
             }
         }
 
-        private object Ler(string sql, params object[] valores)
-        {
-            using (var con = new FbConnection(banco.ConnectionString))
-            {
-                con.Open();
-                using (var cmd = new FbCommand(sql, con))
-                {
-                    for (int i = 0; i < valores.Length; i++) cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-                    var r = cmd.ExecuteScalar();
-                    return r is DBNull ? null : r;
-                }
-            }
-        }
+        private object Ler(string sql, params object[] valores) => new TpBanco(banco.ConnectionString).Ler(sql, valores);
 
         private T Ok<T>(Consumer.CommonObjects.Responses.SingleResponse<T> r)
         {

@@ -83,7 +83,7 @@ namespace Consumer.Tests.Servicos
 
             Assert.True(desfeito.Success, desfeito.ErrorMessage);
             Assert.Contains(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == novo);
-            Assert.NotEqual(DBNull.Value, banco.Ler("select DATADELETE from GRUPOENTREGA where CODIGO = @p0", grupo.Model));
+            Assert.NotNull(banco.Ler("select DATADELETE from GRUPOENTREGA where CODIGO = @p0", grupo.Model));
         }
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using Consumer.CommonObjects;
+using Consumer.CommonObjects.Logging;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace Consumer.Tests.Servicos
@@ -19,7 +22,8 @@ namespace Consumer.Tests.Servicos
                 {
                     for (int i = 0; i < valores.Length; i++)
                         cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-                    return cmd.ExecuteScalar();
+                    var r = cmd.ExecuteScalar();
+                    return r is DBNull ? null : r;
                 }
             }
         }
@@ -61,5 +65,15 @@ namespace Consumer.Tests.Servicos
         /// <summary>Um produto com nome "TP-..." e o seu detalhe único; devolve o código do detalhe.</summary>
         public int ProdutoComDetalhe(int etiqueta, string nome, decimal preco, DateTime? pausado = null) =>
             Detalhe(Produto(etiqueta, nome, preco), preco, pausado);
+    }
+
+    /// <summary>Logger dos serviços nos testes: guarda os erros para as mensagens das asserções.</summary>
+    internal class LogTeste : ILogger
+    {
+        public readonly List<string> Erros = new List<string>();
+        public void WriteLog(EntryStatus status, string source, string message, Exception exception, string user)
+        {
+            if (status == EntryStatus.Error) Erros.Add(message + " " + exception);
+        }
     }
 }
