@@ -22,7 +22,7 @@ namespace CALVONO.Consumer.Data.Context
         /// </summary>
         public static IQueryable<ITENSPEDIDO> ListarCozinhaProducao(this DbSet<ITENSPEDIDO> itens, int codCozinha)
             => itens.Include(r => r.PEDIDOS)
-                .Where(r => r.DATADELETE == null && r.DATAHORAPRODUZIDO == null && r.PRODUTOS.CODIGOCOZINHA == codCozinha)
+                .Where(r => r.DATADELETE == null && r.DATAHORAPRODUZIDO == null && r.PRODUTODETALHE.PRODUTOS.CODIGOCOZINHA == codCozinha)
                 .OrderBy(r => r.DATAHORACADASTRO);
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace CALVONO.Consumer.Data.Context
             var dataInicial = DateTime.Now.AddHours(-limiteHoras);
             return itens.Include(r => r.PEDIDOS)
                 .Where(r => r.DATADELETE == null && r.DATAHORAPRODUZIDO != null && r.DATAHORAENTREGUE == null
-                    && r.DATAHORACADASTRO >= dataInicial && r.PRODUTOS.CODIGOCOZINHA == codCozinha)
+                    && r.DATAHORACADASTRO >= dataInicial && r.PRODUTODETALHE.PRODUTOS.CODIGOCOZINHA == codCozinha)
                 .OrderBy(r => r.DATAHORAPRODUZIDO);
         }
 

@@ -51,7 +51,7 @@ namespace CALVONO.Consumer.Data.Context
         private static IEnumerable<ITENSPEDIDO> ItensDaCozinha(DbSet<PEDIDOS> pedidos, int codPedido, int codCozinha)
             => pedidos.Where(r => r.CODIGO == codPedido)
                 .SelectMany(r => r.ITENSPEDIDO)
-                .Where(i => i.DATADELETE == null && i.PRODUTOS.CODIGOCOZINHA == codCozinha)
+                .Where(i => i.DATADELETE == null && i.PRODUTODETALHE.PRODUTOS.CODIGOCOZINHA == codCozinha)
                 .ToList();
     }
 }
