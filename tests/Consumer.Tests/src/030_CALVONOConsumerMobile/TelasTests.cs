@@ -43,6 +43,8 @@ namespace Consumer.Tests.Mobile
             var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 11 and DATAFECHAMENTO is null and DATADELETE is null");
             Assert.Equal(1m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and DATADELETE is null", pedido, db.CodigoDetalhe)));
             Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/Home/Details?numero=11"));
+            var lancado = db.Inserir("select max(CODIGO) from ITENSPEDIDO where CODIGOPEDIDO = @p0", pedido);
+            Assert.Contains($"codigoItemPedido: {lancado} }}", await web.GetStringAsync("/Comanda/Monitor/Produzir/" + db.CodigoCozinha));
         }
 
         [Fact]
