@@ -51,10 +51,11 @@ namespace Consumer.Tests.Mobile
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
             CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
             var etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
-            CodigoProduto = Inserir("insert into PRODUTOS (COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
-                + "values ('S', 'S', 'N', @p0, @p1, 10, 4, 0, 0, 'N', 'N', 'S', @p2, 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, Produto, CodigoCozinha);
+            var unidade = Inserir("insert into UNIDADECOMERCIALIZACAO (CODIGO, SIGLA, DESCRICAO) values (1, 'UN', 'Unidade') returning CODIGO");
+            CodigoProduto = Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values (@p3, 'S', 'S', 'N', @p0, @p1, 10, 4, 0, 0, 'N', 'N', 'S', @p2, 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, Produto, CodigoCozinha, unidade);
             CodigoDetalhe = Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 10, 4, false, @p1, true, true, true, false, false) returning CODIGO", CodigoProduto, agora);
-            CodigoPedido = Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, @p1, 0, '', 'N', 'N', 1, 1, 10, 10) returning CODIGO", agora, MesaAberta);
+            CodigoPedido = Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, @p1, 0, 'D', 'N', 'N', 1, 1, 10, 10) returning CODIGO", agora, MesaAberta);
             CodigoItem = Inserir("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
         }
