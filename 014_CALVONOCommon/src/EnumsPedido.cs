@@ -21,7 +21,7 @@ namespace CALVONO.Common
         Brinde = 10,
         CobraMaior = 11,
         Combo02 = 12,
-        ComboFilho = 13,
+        ComboFilho = ItemCombo,
         ComboPrincipal = 14,
         ComplementoProdutoPricipal = 15,
         CompoeTamanho = 16,

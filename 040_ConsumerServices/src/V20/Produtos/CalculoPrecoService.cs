@@ -124,7 +124,7 @@ namespace Consumer.Services.V20.Produtos
                 };
 
                 // Verificar preço de venda - Combo
-                if (item.TipoItem == PedidoItemTipos.Combo)
+                if (item.TipoItem == PedidoItemTipos.ItemCombo)
                 {
                     result.PrecoVendaPromocional = CalcularPrecoVendaComboInterno(item, codProdutoDetalhePai);
                 }
