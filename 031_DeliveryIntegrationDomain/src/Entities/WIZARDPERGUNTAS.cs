@@ -48,6 +48,6 @@ namespace CALVONO.Consumer.Data.Entities
         /// Cor da pergunta na tela, só em memória (não está no banco).
         /// </summary>
         [NotMapped]
-        public string ColorName { get; set; }
+        public string ColorName { get; set; } = "White";
     }
 }
