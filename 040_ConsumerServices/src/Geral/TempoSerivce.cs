@@ -1,5 +1,6 @@
 using Consumer.CommonObjects.Logging;
 using Consumer.CommonObjects.Responses;
+using Consumer.Services.TerceirosOnline;
 using Consumer.Utils.Extensions.Responses;
 using CALVONO.Common;
 using CALVONO.Common.Extensions;

@@ -5,7 +5,7 @@ using System.Configuration;
 using System.Net.Http;
 using System.Threading.Tasks;
 
-namespace Consumer.Services.Geral
+namespace Consumer.Services.TerceirosOnline
 {
     /// <summary>
     /// Zona da consulta de data e hora online, no formato IANA (ex: America/Sao_Paulo).
