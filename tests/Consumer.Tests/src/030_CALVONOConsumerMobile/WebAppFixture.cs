@@ -10,6 +10,7 @@ using Consumer.Services;
 using Consumer.Utils.WindowsDesktop;
 using Consumer.Utils.WindowsDesktop.Extensions;
 using FirebirdSql.Data.FirebirdClient;
+using Consumer.Tests.Servicos;
 using Xunit;
 
 namespace Consumer.Tests.Mobile
@@ -60,34 +61,13 @@ namespace Consumer.Tests.Mobile
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
         }
 
-        private FbCommand Comando(FbConnection con, string sql, object[] valores)
-        {
-            var cmd = new FbCommand(sql, con);
-            for (int i = 0; i < valores.Length; i++)
-                cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-            return cmd;
-        }
-
-        public void Executar(string sql, params object[] valores)
-        {
-            using (var con = new FbConnection(Conexao))
-            {
-                con.Open();
-                using (var cmd = Comando(con, sql, valores)) cmd.ExecuteNonQuery();
-            }
-        }
+        /// <summary>SQL parametrizado no banco do web app (o mesmo leitor dos testes dos serviços).</summary>
+        public void Executar(string sql, params object[] valores) => new TpBanco(Conexao).Ler(sql, valores);
 
         /// <summary>Primeira coluna da primeira linha (o CODIGO do RETURNING, ou de uma consulta).</summary>
-        public int Inserir(string sql, params object[] valores) => Convert.ToInt32(Ler(sql, valores));
+        public int Inserir(string sql, params object[] valores) => new TpBanco(Conexao).Inserir(sql, valores);
 
-        public object Ler(string sql, params object[] valores)
-        {
-            using (var con = new FbConnection(Conexao))
-            {
-                con.Open();
-                using (var cmd = Comando(con, sql, valores)) return cmd.ExecuteScalar();
-            }
-        }
+        public object Ler(string sql, params object[] valores) => new TpBanco(Conexao).Ler(sql, valores);
 
         /// <summary>Um navegador: cookies próprios, sem seguir redirecionamentos.</summary>
         public static HttpClient Navegador() => new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() })

@@ -6,7 +6,7 @@ using FirebirdSql.Data.FirebirdClient;
 
 namespace Consumer.Tests.Servicos
 {
-    /// <summary>SQL parametrizado no banco de teste (linhas "TP-", mesas 300-399).</summary>
+    /// <summary>SQL parametrizado num banco de teste (o dos serviços e o do web app).</summary>
     internal class TpBanco
     {
         private readonly string conexao;
