@@ -1,3 +1,4 @@
+using System.Linq;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace CALVONO.Consumer.Data.Entities
@@ -25,8 +26,13 @@ namespace CALVONO.Consumer.Data.Entities
         [NotMapped]
         public decimal ValorTotalComComplementos => ValorTotal + VALORCOMPLEMENTO.GetValueOrDefault();
 
+        /// <summary>
+        /// Com os filhos: VALORFILHO, que os serviços somam ao gravar; o item que ainda não está num pedido
+        /// (o carrinho do cardápio) soma os filhos que leva.
+        /// </summary>
         [NotMapped]
-        public decimal ValorTotalIncluindoFilhos => ValorTotalComComplementos + VALORFILHO.GetValueOrDefault();
+        public decimal ValorTotalIncluindoFilhos => ValorTotalComComplementos
+            + (VALORFILHO ?? (CODIGOPEDIDO == null ? ITENSPEDIDOFILHOS.Sum(f => f.ValorTotalIncluindoFilhos) : 0));
 
         /// <summary>
         /// Serviço por unidade: o percentual do pedido (ou a TaxaServico informada) sobre o valor

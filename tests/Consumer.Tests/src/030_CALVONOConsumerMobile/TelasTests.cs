@@ -111,6 +111,37 @@ namespace Consumer.Tests.Mobile
             Assert.Equal("M-P2", db.Ler("select TAG from PEDIDOS where CODIGO = @p0", pedido));
         }
 
+        // Wizard/Add: a observação escolhida vai para os detalhes do item; o complemento e o outro produto
+        // escolhidos entram como filhos, com as suas quantidades e preços, já no total do carrinho.
+        [Fact]
+        public async Task CardapioWizardGuardaAsRespostasNoItem()
+        {
+            var acai = db.ProdutoComDetalhe("Açaí Teste", 20, 1);
+            var granola = db.ProdutoComDetalhe("Granola Teste", 2, 3);
+            db.Executar("insert into PRODUTODETALHEWIZARD (CODIGOPRODUTODETALHE, TITULO, STATUS, DATAINSERT) values (@p0, 'Monte', 1, @p1)", acai, DateTime.Now);
+            var campos = new Dictionary<string, string> { ["CodigoProduto"] = "0", ["CodigoProdutoDetalhe"] = acai.ToString(), ["Quantidade"] = "1" };
+            var opcoes = new (int?, string)[] { (null, "Morango"), (granola, null), (db.CodigoDetalhe, null) };
+            for (int i = 0; i < opcoes.Length; i++)
+            {
+                var pergunta = db.Inserir("insert into WIZARDPERGUNTAS (DESCRICAO, QTDRESPOSTASMIN, QTDRESPOSTASMAX, QTDITENSMIN, QTDITENSMAX, DATAINSERT) values (@p0, 0, 1, 0, 0, @p1) returning CODIGO", "Pergunta " + i, DateTime.Now);
+                db.Executar("insert into WIZARD (CODIGOPRODUTODETALHE, CODIGOWIZARDPERGUNTA, DATAINSERT, ORDEM) values (@p0, @p1, @p2, @p3)", acai, pergunta, DateTime.Now, i);
+                campos[$"Perguntas[{i}].CodigoPergunta"] = pergunta.ToString();
+                campos[$"Perguntas[{i}].OpcoesEscolhidas[0].Quantidade"] = "2";
+                campos[$"Perguntas[{i}].OpcoesEscolhidas[0].CodigoOpcao"] = db.Inserir("insert into WIZARDOPCOES (CODIGOWIZARDPERGUNTA, CODIGOPRODUTODETALHE, OBSERVACAO, OBSERVACAOCUPOM, QTDMIN, QTDMAX, MULTIPLODE, DATAINSERT) values (@p0, @p1, @p2, @p2, 0, 2, 1, @p3) returning CODIGO",
+                    pergunta, opcoes[i].Item1, opcoes[i].Item2, DateTime.Now).ToString();
+            }
+            var web = WebAppFixture.Navegador();
+            await web.GetAsync("/Cardapio/Login/Mesa/14");
+            await WebAppFixture.EnviarFormulario(web, "/Cardapio/Login", "/Cardapio/Login/Opcional", new Dictionary<string, string> { ["Nome"] = "Bia Wizard", ["Telefone"] = "51999990001" });
+
+            Assert.Contains("Adicionado!", await (await web.PostAsync("/Cardapio/Wizard/Add/0", new FormUrlEncodedContent(campos))).Content.ReadAsStringAsync());
+            Assert.Matches("44[.,]00", await web.GetStringAsync("/Cardapio/Pedido/Review"));
+            await WebAppFixture.EnviarFormulario(web, "/Cardapio/Pedido/Review", "/Cardapio/Pedido/Review", new Dictionary<string, string>());
+            var item = db.Inserir("select i.CODIGO from ITENSPEDIDO i join PEDIDOS p on p.CODIGO = i.CODIGOPEDIDO where p.NUMERO = 14 and i.CODIGOPRODUTODETALHE = @p0 and i.DETALHES = 'Morango'", acai);
+            Assert.Equal(44m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE * VALORUNITARIO) from ITENSPEDIDO where CODIGO = @p0 or CODIGOPAI = @p0", item)));
+            Assert.Equal(2, db.Inserir("select count(*) from ITENSPEDIDO where CODIGOPAI = @p0 and QUANTIDADE = 2 and CODIGOPRODUTODETALHE in (@p1, @p2)", item, granola, db.CodigoDetalhe));
+        }
+
         [Fact]
         public async Task SmartDeliveryDaConfiguracoesEPedidosParaProduzir()
         {

@@ -27,7 +27,7 @@ namespace Consumer.Tests.Mobile
         public const int MesaAberta = 13;
 
         public string Conexao { get; }
-        public int CodigoContatoGarcom, CodigoCozinha, CodigoProduto, CodigoDetalhe, CodigoPedido, CodigoItem;
+        public int CodigoContatoGarcom, CodigoCozinha, Etiqueta, CodigoProduto, CodigoDetalhe, CodigoPedido, CodigoItem;
 
         public WebAppFixture()
         {
@@ -51,14 +51,21 @@ namespace Consumer.Tests.Mobile
             Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO in ('CardapioDigitalSolicitarCadastro', 'CardapioDigitalSolicitarSenha')");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
             CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
-            var etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
-            var unidade = Inserir("insert into UNIDADECOMERCIALIZACAO (CODIGO, SIGLA, DESCRICAO) values (1, 'UN', 'Unidade') returning CODIGO");
-            CodigoProduto = Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
-                + "values (@p3, 'S', 'S', 'N', @p0, @p1, 10, 4, 0, 0, 'N', 'N', 'S', @p2, 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, Produto, CodigoCozinha, unidade);
-            CodigoDetalhe = Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 10, 4, false, @p1, true, true, true, false, false) returning CODIGO", CodigoProduto, agora);
+            Etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
+            Inserir("insert into UNIDADECOMERCIALIZACAO (CODIGO, SIGLA, DESCRICAO) values (1, 'UN', 'Unidade') returning CODIGO");
+            CodigoDetalhe = ProdutoComDetalhe(Produto, 10, 1);
+            CodigoProduto = Inserir("select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = @p0", CodigoDetalhe);
             CodigoPedido = Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, @p1, 0, 'D', 'N', 'N', 1, 1, 10, 10) returning CODIGO", agora, MesaAberta);
             CodigoItem = Inserir("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
+        }
+
+        /// <summary>Produto (de custo 4, na etiqueta e cozinha do banco) com o seu detalhe; devolve o CODIGO do detalhe.</summary>
+        public int ProdutoComDetalhe(string nome, decimal preco, int tipo)
+        {
+            var produto = Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values (1, 'S', 'S', 'N', @p0, @p1, @p2, 4, 0, 0, 'N', 'N', 'S', @p3, 'N', 0, 0, false, 1, @p4) returning CODIGO", Etiqueta, nome, preco, CodigoCozinha, tipo);
+            return Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, @p1, 4, false, @p2, true, true, true, false, false) returning CODIGO", produto, preco, DateTime.Now);
         }
 
         /// <summary>SQL parametrizado no banco do web app (o mesmo leitor dos testes dos serviços).</summary>
