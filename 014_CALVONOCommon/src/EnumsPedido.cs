@@ -55,7 +55,8 @@ namespace CALVONO.Common
         GiftCard = 44,
         Embalagem = 45,
         ProdutoEstoque = 46,
-        QrCode = 47
+        // Filhos que o cardápio (QR code) põe no item e que o PedidoService grava como complementos do pai.
+        QrCode = Complemento
     }
 
     /// <summary>

@@ -28,7 +28,6 @@ namespace CALVONO.Common
         ComPrecificacaoPadraoFichaTecnica = 7,
         Conjunto = 8,
         Extras = 9,
-        FichaTecnica = 10,
         FracionadoPorPartes = 11,
         Generico = 12,
         Inteligente = 13,
@@ -42,6 +41,8 @@ namespace CALVONO.Common
         Gratis = 22,
         Simples = 21,
         Complementos = Complemento,
+        // O complemento com ficha técnica (o PedidoService antigo chama-o PRODUTOTIPO.ADICIONAL).
+        FichaTecnica = Complemento,
         Insumos = Insumo,
         Pizzas = Pizza,
         Produtos = ProdutoComum

@@ -131,12 +131,16 @@ namespace CALVONO.Consumer.Data.Entities
                 && (!x.CODIGOPRODUTODETALHE.HasValue || !x.PRODUTODETALHE.DATAPAUSADO.HasValue))) == true;
     }
 
+    /// <summary>
+    /// Os nomes que o PedidoService antigo dá aos códigos de ProdutoTipos (CALVONO.Common): produto (1), combo (4, o item
+    /// fracionado nos seus itens), produto por tamanho (5, o sabor) e complemento (3, o adicional).
+    /// </summary>
     public partial class PRODUTOTIPO
     {
         public const int ITEMNORMAL = 1;
-        public const int ITEMFRACIONADO = 2;
-        public const int SABOR = 3;
-        public const int ADICIONAL = 4;
+        public const int ITEMFRACIONADO = 4;
+        public const int SABOR = 5;
+        public const int ADICIONAL = 3;
     }
 
     public partial class WIZARDPERGUNTAS

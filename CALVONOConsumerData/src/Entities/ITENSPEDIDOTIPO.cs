@@ -1,16 +1,17 @@
 namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
-    /// Códigos da tabela ITEMPEDIDOTIPO (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO).
+    /// Os nomes que o PedidoService antigo dá aos códigos de ITENSPEDIDO.CODIGOITEMPEDIDOTIPO (PedidoItemTipos):
+    /// o combo com quantidade zero e os seus itens, o sabor inteiro, a pizza de vários sabores e as suas partes.
     /// </summary>
     public enum ITENSPEDIDOTIPO
     {
         ITEM = 1,
-        ITEMFRACIONADO = 2,
-        SABOR = 3,
-        COMPLEMENTOITEMFRACIONADO = 4,
-        ADICIONAL = 5,
-        ADICIONALFRACIONADO = 6,
-        COMPLEMENTOZERO = 7
+        ADICIONAL = 2,
+        ADICIONALFRACIONADO = 3,
+        ITEMFRACIONADO = 4,
+        SABOR = 5,
+        COMPLEMENTOZERO = 6,
+        COMPLEMENTOITEMFRACIONADO = 7
     }
 }
