@@ -30,7 +30,7 @@ namespace CALVONO.Consumer.Data.Entities
         public decimal? QUANTIDADE { get; set; }
         public decimal? VALORUNITARIO { get; set; }
 
-        [Required(AllowEmptyStrings = true)]
+        [Required]
         [StringLength(255)]
         public string DETALHES { get; set; }
 

@@ -739,15 +739,10 @@ namespace Consumer.Services.Fiscal
 
 			if (item.ITEMPEDIDOFISCAL == null)
 			{
-				// The fiscal row shares the item's CODIGO, so each item has at most one. It is saved
-				// before CalcularIcms and CalcularPisCofins* set the required situation codes, so it
-				// starts with placeholders that they replace.
+				// The fiscal row shares the item's CODIGO, so each item has at most one.
 				item.ITEMPEDIDOFISCAL = new ITEMPEDIDOFISCAL
 				{
-					CODIGO = item.CODIGO,
-					ICMSSITTRIBUTARIA = Siglas.NaoDefinido,
-					PISSITTRIBUTARIA = "ND",
-					COFINSSITTRIBUTARIA = "ND"
+					CODIGO = item.CODIGO
 				};
 
 				Db.ITEMPEDIDOFISCAL.Add(item.ITEMPEDIDOFISCAL);

@@ -23,11 +23,14 @@ namespace CALVONO.Consumer.Data.Context
         public ConsumerContext(string connectionString)
             : base(new FbConnection(connectionString), true)
         {
+            // Sem validação no SaveChanges: os serviços validam à mão (GetValidationResponse) e gravam '' e colunas [Required] preenchidas depois.
+            Configuration.ValidateOnSaveEnabled = false;
         }
 
         public ConsumerContext(string connectionString, string providerName)
             : base(CriarConexao(connectionString, providerName), true)
         {
+            Configuration.ValidateOnSaveEnabled = false;
         }
 
         private static DbConnection CriarConexao(string connectionString, string providerName)

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Consumer.Tests.Fiscal
 {
+    [Collection("ConsumerDb")] // MANAGERSAAS_ADDRESS é do processo: não corre junto da ResolucaoNFeServicoTests
     public class EmissaoNFCeServicoFiscalTests
     {
         // Envio do TX2 ao serviço fiscal (stand-in local via MANAGERSAAS_ADDRESS) e leitura do retorno
