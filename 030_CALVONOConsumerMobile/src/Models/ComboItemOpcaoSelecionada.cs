@@ -13,7 +13,7 @@ namespace CALVONO.Consumer.Mobile.Models
         [Display(Name = nameof(ComboItemViewModelRes.ComboItemIndex), ResourceType = typeof(ComboItemViewModelRes))]
         public int ComboItemIndex { get; set; }
 
-        [Required(ErrorMessage = nameof(ComboItemViewModelRes.Produto), ErrorMessageResourceType = typeof(ComboItemViewModelRes))]
+        [Required(ErrorMessageResourceName = nameof(ComboItemViewModelRes.Produto), ErrorMessageResourceType = typeof(ComboItemViewModelRes))]
         public ProdutoViewModel Produto { get; set; }
 
         [Display(Name = nameof(ComboItemViewModelRes.TodasObservacoes), ResourceType = typeof(ComboItemViewModelRes))]
