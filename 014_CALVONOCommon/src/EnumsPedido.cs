@@ -55,7 +55,7 @@ namespace CALVONO.Common
         GiftCard = 44,
         Embalagem = 45,
         ProdutoEstoque = 46,
-        QrCode = 47
+        QrCode = Complemento
     }
 
     /// <summary>

@@ -38,14 +38,9 @@ public class COMBOITEM
 
     public DateTime? DATADELETE { get; set; }
 
-    /// <summary>
-    /// Both navigations are NotMapped, so they are never loaded or saved through the mapping and
-    /// must be filled by hand.
-    /// </summary>
-    [NotMapped]
+    [ForeignKey("CODIGOPRODUTODETALHE")]
     public virtual PRODUTODETALHE PRODUTODETALHE{ get; set; }
 
-    [NotMapped]
     public virtual ICollection<COMBOITEMOPCAO> COMBOITEMOPCAO { get; set; }
 
 }

@@ -131,12 +131,15 @@ namespace CALVONO.Consumer.Data.Entities
                 && (!x.CODIGOPRODUTODETALHE.HasValue || !x.PRODUTODETALHE.DATAPAUSADO.HasValue))) == true;
     }
 
+    /// <summary>
+    /// Códigos de PRODUTOS.CODIGOPRODUTOTIPO, os de ProdutoTipos: produto, combo, produto por tamanho, complemento.
+    /// </summary>
     public partial class PRODUTOTIPO
     {
         public const int ITEMNORMAL = 1;
-        public const int ITEMFRACIONADO = 2;
-        public const int SABOR = 3;
-        public const int ADICIONAL = 4;
+        public const int ITEMFRACIONADO = 4;
+        public const int SABOR = 5;
+        public const int ADICIONAL = 3;
     }
 
     public partial class WIZARDPERGUNTAS

@@ -410,12 +410,11 @@ namespace CALVONO.Consumer.Data.Entities
         public bool MELDANIA { get; set; }
         public System.DateTime? DATAPAUSADO { get; set; }
 
+        public virtual System.Collections.Generic.ICollection<COMBOITEM> COMBOITEM { get; set; }
         /// <summary>
         /// These collections are NotMapped and never initialised, so they are null unless the
         /// caller fills them.
         /// </summary>
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
-        public virtual System.Collections.Generic.ICollection<COMBOITEM> COMBOITEM { get; set; }
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public virtual System.Collections.Generic.ICollection<COMBOITEMOPCAO> COMBOITEMOPCAO { get; set; }
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]

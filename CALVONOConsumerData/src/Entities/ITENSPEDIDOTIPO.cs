@@ -1,16 +1,17 @@
 namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
-    /// Códigos da tabela ITEMPEDIDOTIPO (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO).
+    /// Códigos da tabela ITEMPEDIDOTIPO (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO), os mesmos de PedidoItemTipos
+    /// (Produto, Complemento, Combo, ItemCombo, ProdutoTamanho, ProdutoTamanhoPersonalizado, ProdutoFracionado).
     /// </summary>
     public enum ITENSPEDIDOTIPO
     {
         ITEM = 1,
-        ITEMFRACIONADO = 2,
-        SABOR = 3,
-        COMPLEMENTOITEMFRACIONADO = 4,
-        ADICIONAL = 5,
-        ADICIONALFRACIONADO = 6,
-        COMPLEMENTOZERO = 7
+        ADICIONAL = 2,
+        ADICIONALFRACIONADO = 3,
+        ITEMFRACIONADO = 4,
+        SABOR = 5,
+        COMPLEMENTOZERO = 6,
+        COMPLEMENTOITEMFRACIONADO = 7
     }
 }

@@ -104,10 +104,21 @@ namespace Consumer.Tests.Mobile
             var add = await web.PostAsync("/Cardapio/Produto/Add/" + db.CodigoDetalhe, Form("CodigoProdutoDetalhe", db.CodigoDetalhe.ToString(), "Quantidade", "2"));
             Assert.Contains("Adicionado!", await add.Content.ReadAsStringAsync());
             Assert.Equal(0, db.Inserir("select count(*) from ITENSPEDIDO where CODIGOPEDIDO = @p0", pedido));
+            // Um combo cujo único item tem o X-Teste como opção, a 12,00 no combo.
+            var combo = db.Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values (1, 'S', 'S', 'N', (select CODIGOETIQUETA from PRODUTOS where CODIGO = @p0), 'Combo Teste', 12, 4, 0, 0, 'N', 'N', 'S', @p1, 'N', 0, 0, false, 2, 4) returning CODIGO", db.CodigoProduto, db.CodigoCozinha);
+            var detalheCombo = db.Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 12, 4, false, @p1, true, true, true, false, false) returning CODIGO", combo, DateTime.Now);
+            var itemCombo = db.Inserir("insert into COMBOITEM (CODIGOPRODUTODETALHE, NOME, OBRIGATORIO, DATAINSERT) values (@p0, 'Lanche', true, @p1) returning CODIGO", detalheCombo, DateTime.Now);
+            db.Executar("insert into COMBOITEMOPCAO (CODIGOCOMBOITEM, CODIGOPRODUTODETALHE, PRECONOCOMBO, QUANTIDADE, DATAINSERT) values (@p0, @p1, 12, 1, @p2)", itemCombo, db.CodigoDetalhe, DateTime.Now);
+            Assert.Contains("Lanche", await web.GetStringAsync("/Cardapio/Produto/Add/" + combo));
+            add = await web.PostAsync("/Cardapio/Produto/Add/" + combo, Form("CodigoProdutoDetalhe", detalheCombo.ToString(), "ComboItens[0].Codigo", itemCombo.ToString(), "ComboItens[0].OpcaoSelecionada.Produto.Codigo", db.CodigoDetalhe.ToString()));
+            Assert.Contains("Adicionado!", await add.Content.ReadAsStringAsync());
             var envio = await WebAppFixture.EnviarFormulario(web, "/Cardapio/Pedido/Review", "/Cardapio/Pedido/Review", new Dictionary<string, string>());
 
             Assert.Equal("/Cardapio", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
-            Assert.Equal(2m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1", pedido, db.CodigoDetalhe)));
+            Assert.Equal(2m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and CODIGOPAI is null", pedido, db.CodigoDetalhe)));
+            // O combo (tipo 3) leva o X-Teste como item de combo (tipo 4) pelo preço da opção.
+            Assert.Equal(12m, Convert.ToDecimal(db.Ler("select f.VALORUNITARIO from ITENSPEDIDO f join ITENSPEDIDO c on c.CODIGO = f.CODIGOPAI where c.CODIGOPEDIDO = @p0 and c.CODIGOPRODUTODETALHE = @p1 and c.CODIGOITEMPEDIDOTIPO = 3 and f.CODIGOITEMPEDIDOTIPO = 4", pedido, detalheCombo)));
             Assert.Equal("M-P2", db.Ler("select TAG from PEDIDOS where CODIGO = @p0", pedido));
         }
 

@@ -86,8 +86,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                         itemFilho.CODIGOPEDIDOORIGEM = (int)PedidoOrigens.CardapioDigital;
                     }
 
-                    // QR-code children are not saved. The parent is put first so it is saved
-                    // before its children.
+                    // Complement children are left out: the service saves them under their
+                    // parent. The parent is put first so it is saved before its children.
                     List<ITENSPEDIDO> itensASalvar = item.ITENSPEDIDOFILHOS.Where(f => f.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.QrCode).ToList();
                     itensASalvar.Insert(0, item);
 
