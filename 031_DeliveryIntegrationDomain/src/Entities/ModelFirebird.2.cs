@@ -132,8 +132,7 @@ namespace CALVONO.Consumer.Data.Entities
     }
 
     /// <summary>
-    /// Os nomes que o PedidoService antigo dá aos códigos de ProdutoTipos (CALVONO.Common): produto (1), combo (4, o item
-    /// fracionado nos seus itens), produto por tamanho (5, o sabor) e complemento (3, o adicional).
+    /// Códigos de PRODUTOS.CODIGOPRODUTOTIPO, os de ProdutoTipos: produto, combo, produto por tamanho, complemento.
     /// </summary>
     public partial class PRODUTOTIPO
     {

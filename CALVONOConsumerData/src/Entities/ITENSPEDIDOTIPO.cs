@@ -1,8 +1,8 @@
 namespace CALVONO.Consumer.Data.Entities
 {
     /// <summary>
-    /// Os nomes que o PedidoService antigo dá aos códigos de ITENSPEDIDO.CODIGOITEMPEDIDOTIPO (PedidoItemTipos):
-    /// o combo com quantidade zero e os seus itens, o sabor inteiro, a pizza de vários sabores e as suas partes.
+    /// Códigos da tabela ITEMPEDIDOTIPO (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO), os mesmos de PedidoItemTipos
+    /// (Produto, Complemento, Combo, ItemCombo, ProdutoTamanho, ProdutoTamanhoPersonalizado, ProdutoFracionado).
     /// </summary>
     public enum ITENSPEDIDOTIPO
     {
