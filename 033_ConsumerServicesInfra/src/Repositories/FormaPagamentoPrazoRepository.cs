@@ -28,7 +28,7 @@ namespace Consumer.Services.Infra.Repositories
         {
             // A term is active only when it, its payment method and its card operator all have no
             // DATADELETE.
-            return Db.FORMAPAGAMENTOPRAZO.Where(r => r.CODIGOFORMAPAGAMENTO == codFormaPagamento && r.DATADELETE == null && r.FORMASPAGAMENTO.DATADELETE == null && r.OPERADORACARTAO.DATADELETE == null).ToList();
+            return Db.FORMAPAGAMENTOPRAZO.Include("OPERADORACARTAO").Where(r => r.CODIGOFORMAPAGAMENTO == codFormaPagamento && r.DATADELETE == null && r.FORMASPAGAMENTO.DATADELETE == null && r.OPERADORACARTAO.DATADELETE == null).ToList();
         }
     }
 }

@@ -10,8 +10,8 @@ namespace Consumer.Services.V20.Pedidos
     public partial class ItemPedidoService : ServiceUnit, IItemPedidoService
     {
         /// <summary>
-        /// Builds a tree for each root item from a flat list: type 1 items with no parent become
-        /// the main group, type 2 children become its add-ons, and any other child becomes a
+        /// Builds a tree for each root item from a flat list: items with no parent become the
+        /// main group, type 2 children become its add-ons, and any other child becomes a
         /// sub-group. Only two levels are walked, so deeper descendants are left out.
         /// </summary>
         private List<TEstrutura> CriarEstruturaVisaoInternal<TEstrutura, TGrupo, TItem>(IEnumerable<CALVONO.Consumer.Data.Entities.ITENSPEDIDO> listaTodos, Func<CALVONO.Consumer.Data.Entities.ITENSPEDIDO, TItem> mapper)
@@ -21,7 +21,7 @@ namespace Consumer.Services.V20.Pedidos
         {
             var estruturaList = new List<TEstrutura>();
 
-            foreach (var itemprincipal in listaTodos.Where(r => r.CODIGOITEMPEDIDOTIPO == 1 && r.CODIGOPAI == null).ToList())
+            foreach (var itemprincipal in listaTodos.Where(r => r.CODIGOPAI == null).ToList())
             {
                 var item = mapper.Invoke(itemprincipal);
 

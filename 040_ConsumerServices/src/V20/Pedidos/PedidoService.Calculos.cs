@@ -168,7 +168,7 @@ namespace Consumer.Services.V20.Pedidos {
 
 
 			//totalizar valores
-			pedido.VALORTOTALITENS = itensPedido.Sum( r => r.ValorTotalIncluindoFilhos ).Truncar( 2 );
+			pedido.VALORTOTALITENS = itensPedido.Where( r => r.CODIGOPAI == null ).Sum( r => r.ValorTotalIncluindoFilhos ).Truncar( 2 );
 			// Only items flagged with ICMSDESONDESCNF equal to 1 add their exempted ICMS to the
 			// order discount.
 			pedido.TOTALDESCONTOICMSDESON = itensPedido.Where( p => p.ICMSDESONDESCNF == 1 ).Sum( r => r.VALORICMSDESON ).Truncar( 2 );
