@@ -43,7 +43,8 @@ namespace Consumer.Tests.Suporte
                     resposta = "[{\"id\":\"pix-1\",\"name\":\"Pix\"}]";
                 else if (ctx.Request.HttpMethod == "POST" && id == null)
                 {
-                    id = Guid.NewGuid().ToString("N");
+                    // 20 caracteres: o id vai para PAGAMENTOS.NUMEROAUTORIZACAOCARTAO (VARCHAR(20)) no pagamento da Comanda.
+                    id = Guid.NewGuid().ToString("N").Substring(0, 20);
                     _situacoes[id] = "Pending";
                     resposta = Pagamento(id);
                 }
