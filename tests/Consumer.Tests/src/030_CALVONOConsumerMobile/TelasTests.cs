@@ -37,12 +37,16 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(HttpStatusCode.OK, (await web.GetAsync("/Comanda/Pedido/Create?numero=11")).StatusCode);
             var item = await (await web.PostAsync("/Comanda/Pedido/AddOrDel", Form("qtde", "1", "codigoProduto", db.CodigoProduto.ToString()))).Content.ReadAsStringAsync();
             Assert.DoesNotContain("\"itemAlterado\":null", item);
+            await web.GetAsync("/Comanda/Pedido/AddCombo/" + db.CodigoCombo); // uma opção por grupo: o combo entra direto
             var envio = await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "11", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Mesa"));
 
             Assert.Equal("/Comanda", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
             var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 11 and DATAFECHAMENTO is null and DATADELETE is null");
-            Assert.Equal(1m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and DATADELETE is null", pedido, db.CodigoDetalhe)));
-            Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/Home/Details?numero=11"));
+            Assert.Equal(1m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and CODIGOPAI is null and DATADELETE is null", pedido, db.CodigoDetalhe)));
+            Assert.Equal(16m, Convert.ToDecimal(db.Ler("select VALORTOTALITENS from PEDIDOS where CODIGO = @p0", pedido)));
+            var detalhes = await web.GetStringAsync("/Comanda/Home/Details?numero=11");
+            Assert.Contains(WebAppFixture.Produto, detalhes);
+            Assert.Contains("Combo Teste", detalhes);
             var lancado = db.Inserir("select max(CODIGO) from ITENSPEDIDO where CODIGOPEDIDO = @p0", pedido);
             Assert.Contains($"codigoItemPedido: {lancado} }}", await web.GetStringAsync("/Comanda/Monitor/Produzir/" + db.CodigoCozinha));
         }
@@ -51,7 +55,9 @@ namespace Consumer.Tests.Mobile
         public async Task PagamentoEmDinheiroGravaNoCaixaDoGarcomEValorZeroEhRecusado()
         {
             var web = await WebAppFixture.Equipe();
+            Assert.Contains("/Comanda/Home/PagarConta", await web.GetStringAsync("/Comanda/Home/Details?numero=" + WebAppFixture.MesaAberta));
             Assert.Contains("id=\"restante\"", await web.GetStringAsync("/Comanda/Home/Pagamento?CodigoPedido=" + db.CodigoPedido));
+            Assert.Contains(">VISA<", await web.GetStringAsync("/Comanda/Pagamento/AddPagamento?formaPagamento=3&codigoPedido=" + db.CodigoPedido));
 
             var recusado = await web.PostAsync("/Comanda/Pagamento/AddPagamento", Form("CodigoPedido", db.CodigoPedido.ToString(), "CodigoFormaPagto", "1", "ValorRecebido", "0"));
             Assert.Equal(HttpStatusCode.OK, recusado.StatusCode);

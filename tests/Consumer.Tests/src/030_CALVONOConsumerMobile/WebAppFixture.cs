@@ -18,7 +18,8 @@ namespace Consumer.Tests.Mobile
     /// <summary>
     /// Dados mínimos no banco do web app (consumer_web_tests.fdb, criado por tests/run): um garçom
     /// administrador com caixa aberto, CONFIG com 20 mesas, CONFIGNFCE (fiscal inativo), os parâmetros,
-    /// a impressão local (CONFIGLOCAL) da máquina, uma cozinha, um produto de 10,00 e um
+    /// a impressão local (CONFIGLOCAL) da máquina, uma cozinha, um produto de 10,00, um combo de uma
+    /// opção (esse produto a 6,00), o cartão de crédito com a operadora VISA e um
     /// pedido aberto na mesa 13 com um item desse produto.
     /// </summary>
     public class WebAppFixture
@@ -27,7 +28,7 @@ namespace Consumer.Tests.Mobile
         public const int MesaAberta = 13;
 
         public string Conexao { get; }
-        public int CodigoContatoGarcom, CodigoCozinha, CodigoProduto, CodigoDetalhe, CodigoPedido, CodigoItem;
+        public int CodigoContatoGarcom, CodigoCozinha, CodigoProduto, CodigoDetalhe, CodigoCombo, CodigoPedido, CodigoItem;
 
         public WebAppFixture()
         {
@@ -50,12 +51,20 @@ namespace Consumer.Tests.Mobile
             Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
             Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO in ('CardapioDigitalSolicitarCadastro', 'CardapioDigitalSolicitarSenha')");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
+            Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (3, 'CARTAO CREDITO', 1, 3, 0)");
+            Executar("insert into OPERADORACARTAO (CODIGO, NOME, CODIGOFISCAL) values (1, 'VISA', 1)");
+            Executar("insert into FORMAPAGAMENTOPRAZO (CODIGOFORMAPAGAMENTO, CODIGOOPERADORACARTAO, PRAZODIAS, PERCENTUALTAXA, DATAINSERT) values (3, 1, 30, 2, @p0)", agora);
             CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
             var etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
             var unidade = Inserir("insert into UNIDADECOMERCIALIZACAO (CODIGO, SIGLA, DESCRICAO) values (1, 'UN', 'Unidade') returning CODIGO");
             CodigoProduto = Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
                 + "values (@p3, 'S', 'S', 'N', @p0, @p1, 10, 4, 0, 0, 'N', 'N', 'S', @p2, 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, Produto, CodigoCozinha, unidade);
             CodigoDetalhe = Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 10, 4, false, @p1, true, true, true, false, false) returning CODIGO", CodigoProduto, agora);
+            CodigoCombo = Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values (@p2, 'S', 'S', 'N', @p0, 'Combo Teste', 6, 2, 0, 0, 'N', 'N', 'S', @p1, 'N', 0, 0, false, 2, 4) returning CODIGO", etiqueta, CodigoCozinha, unidade);
+            var detalheCombo = Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 6, 2, false, @p1, true, true, true, false, false) returning CODIGO", CodigoCombo, agora);
+            var lanche = Inserir("insert into COMBOITEM (CODIGOPRODUTODETALHE, NOME, OBRIGATORIO, DATAINSERT) values (@p0, 'Lanche', true, @p1) returning CODIGO", detalheCombo, agora);
+            Executar("insert into COMBOITEMOPCAO (CODIGOCOMBOITEM, CODIGOPRODUTODETALHE, PRECONOCOMBO, QUANTIDADE, DATAINSERT) values (@p0, @p1, 6, 1, @p2)", lanche, CodigoDetalhe, agora);
             CodigoPedido = Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, @p1, 0, 'D', 'N', 'N', 1, 1, 10, 10) returning CODIGO", agora, MesaAberta);
             CodigoItem = Inserir("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
