@@ -37,12 +37,16 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(HttpStatusCode.OK, (await web.GetAsync("/Comanda/Pedido/Create?numero=11")).StatusCode);
             var item = await (await web.PostAsync("/Comanda/Pedido/AddOrDel", Form("qtde", "1", "codigoProduto", db.CodigoProduto.ToString()))).Content.ReadAsStringAsync();
             Assert.DoesNotContain("\"itemAlterado\":null", item);
+            await web.GetAsync("/Comanda/Pedido/AddCombo/" + db.CodigoCombo); // uma opção por grupo: o combo entra direto
             var envio = await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "11", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Mesa"));
 
             Assert.Equal("/Comanda", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
             var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 11 and DATAFECHAMENTO is null and DATADELETE is null");
-            Assert.Equal(1m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and DATADELETE is null", pedido, db.CodigoDetalhe)));
-            Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/Home/Details?numero=11"));
+            Assert.Equal(1m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and CODIGOPAI is null and DATADELETE is null", pedido, db.CodigoDetalhe)));
+            Assert.Equal(16m, Convert.ToDecimal(db.Ler("select VALORTOTALITENS from PEDIDOS where CODIGO = @p0", pedido)));
+            var detalhes = await web.GetStringAsync("/Comanda/Home/Details?numero=11");
+            Assert.Contains(WebAppFixture.Produto, detalhes);
+            Assert.Contains("Combo Teste", detalhes);
             var lancado = db.Inserir("select max(CODIGO) from ITENSPEDIDO where CODIGOPEDIDO = @p0", pedido);
             Assert.Contains($"codigoItemPedido: {lancado} }}", await web.GetStringAsync("/Comanda/Monitor/Produzir/" + db.CodigoCozinha));
         }
@@ -51,7 +55,9 @@ namespace Consumer.Tests.Mobile
         public async Task PagamentoEmDinheiroGravaNoCaixaDoGarcomEValorZeroEhRecusado()
         {
             var web = await WebAppFixture.Equipe();
+            Assert.Contains("/Comanda/Home/PagarConta", await web.GetStringAsync("/Comanda/Home/Details?numero=" + WebAppFixture.MesaAberta));
             Assert.Contains("id=\"restante\"", await web.GetStringAsync("/Comanda/Home/Pagamento?CodigoPedido=" + db.CodigoPedido));
+            Assert.Contains(">VISA<", await web.GetStringAsync("/Comanda/Pagamento/AddPagamento?formaPagamento=3&codigoPedido=" + db.CodigoPedido));
 
             var recusado = await web.PostAsync("/Comanda/Pagamento/AddPagamento", Form("CodigoPedido", db.CodigoPedido.ToString(), "CodigoFormaPagto", "1", "ValorRecebido", "0"));
             Assert.Equal(HttpStatusCode.OK, recusado.StatusCode);
@@ -104,12 +110,10 @@ namespace Consumer.Tests.Mobile
             var add = await web.PostAsync("/Cardapio/Produto/Add/" + db.CodigoDetalhe, Form("CodigoProdutoDetalhe", db.CodigoDetalhe.ToString(), "Quantidade", "2"));
             Assert.Contains("Adicionado!", await add.Content.ReadAsStringAsync());
             Assert.Equal(0, db.Inserir("select count(*) from ITENSPEDIDO where CODIGOPEDIDO = @p0", pedido));
-            // Um combo cujo único item tem o X-Teste como opção, a 12,00 no combo.
-            var combo = db.Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
-                + "values (1, 'S', 'S', 'N', (select CODIGOETIQUETA from PRODUTOS where CODIGO = @p0), 'Combo Teste', 12, 4, 0, 0, 'N', 'N', 'S', @p1, 'N', 0, 0, false, 2, 4) returning CODIGO", db.CodigoProduto, db.CodigoCozinha);
-            var detalheCombo = db.Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 12, 4, false, @p1, true, true, true, false, false) returning CODIGO", combo, DateTime.Now);
-            var itemCombo = db.Inserir("insert into COMBOITEM (CODIGOPRODUTODETALHE, NOME, OBRIGATORIO, DATAINSERT) values (@p0, 'Lanche', true, @p1) returning CODIGO", detalheCombo, DateTime.Now);
-            db.Executar("insert into COMBOITEMOPCAO (CODIGOCOMBOITEM, CODIGOPRODUTODETALHE, PRECONOCOMBO, QUANTIDADE, DATAINSERT) values (@p0, @p1, 12, 1, @p2)", itemCombo, db.CodigoDetalhe, DateTime.Now);
+            // O combo do banco: o seu único item tem o X-Teste como opção, a 6,00 no combo.
+            var combo = db.CodigoCombo;
+            var detalheCombo = db.Inserir("select CODIGO from PRODUTODETALHE where CODIGOPRODUTO = @p0", combo);
+            var itemCombo = db.Inserir("select CODIGO from COMBOITEM where CODIGOPRODUTODETALHE = @p0", detalheCombo);
             Assert.Contains("Lanche", await web.GetStringAsync("/Cardapio/Produto/Add/" + combo));
             add = await web.PostAsync("/Cardapio/Produto/Add/" + combo, Form("CodigoProdutoDetalhe", detalheCombo.ToString(), "ComboItens[0].Codigo", itemCombo.ToString(), "ComboItens[0].OpcaoSelecionada.Produto.Codigo", db.CodigoDetalhe.ToString()));
             Assert.Contains("Adicionado!", await add.Content.ReadAsStringAsync());
@@ -118,7 +122,7 @@ namespace Consumer.Tests.Mobile
             Assert.Equal("/Cardapio", envio.Headers.Location.OriginalString.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
             Assert.Equal(2m, Convert.ToDecimal(db.Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPRODUTODETALHE = @p1 and CODIGOPAI is null", pedido, db.CodigoDetalhe)));
             // O combo (tipo 3) leva o X-Teste como item de combo (tipo 4) pelo preço da opção.
-            Assert.Equal(12m, Convert.ToDecimal(db.Ler("select f.VALORUNITARIO from ITENSPEDIDO f join ITENSPEDIDO c on c.CODIGO = f.CODIGOPAI where c.CODIGOPEDIDO = @p0 and c.CODIGOPRODUTODETALHE = @p1 and c.CODIGOITEMPEDIDOTIPO = 3 and f.CODIGOITEMPEDIDOTIPO = 4", pedido, detalheCombo)));
+            Assert.Equal(6m, Convert.ToDecimal(db.Ler("select f.VALORUNITARIO from ITENSPEDIDO f join ITENSPEDIDO c on c.CODIGO = f.CODIGOPAI where c.CODIGOPEDIDO = @p0 and c.CODIGOPRODUTODETALHE = @p1 and c.CODIGOITEMPEDIDOTIPO = 3 and f.CODIGOITEMPEDIDOTIPO = 4", pedido, detalheCombo)));
             Assert.Equal("M-P2", db.Ler("select TAG from PEDIDOS where CODIGO = @p0", pedido));
         }
 

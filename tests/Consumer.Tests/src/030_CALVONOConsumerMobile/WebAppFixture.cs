@@ -18,7 +18,8 @@ namespace Consumer.Tests.Mobile
     /// <summary>
     /// Dados mínimos no banco do web app (consumer_web_tests.fdb, criado por tests/run): um garçom
     /// administrador com caixa aberto, CONFIG com 20 mesas, CONFIGNFCE (fiscal inativo), os parâmetros,
-    /// a impressão local (CONFIGLOCAL) da máquina, uma cozinha, um produto de 10,00 e um
+    /// a impressão local (CONFIGLOCAL) da máquina, uma cozinha, um produto de 10,00, um combo de uma
+    /// opção (esse produto a 6,00), o cartão de crédito com a operadora VISA e um
     /// pedido aberto na mesa 13 com um item desse produto.
     /// </summary>
     public class WebAppFixture
@@ -27,7 +28,7 @@ namespace Consumer.Tests.Mobile
         public const int MesaAberta = 13;
 
         public string Conexao { get; }
-        public int CodigoContatoGarcom, CodigoCozinha, Etiqueta, CodigoProduto, CodigoDetalhe, CodigoPedido, CodigoItem;
+        public int CodigoContatoGarcom, CodigoCozinha, Etiqueta, CodigoProduto, CodigoDetalhe, CodigoCombo, CodigoPedido, CodigoItem;
 
         public WebAppFixture()
         {
@@ -50,11 +51,18 @@ namespace Consumer.Tests.Mobile
             Executar("insert into PEDIDOSENHA (CODIGO, NUMEROINICIAL, UTILIZAR) values (1, 1, 'N')");
             Executar("update CONFIGURACAO set VALOR = 'false' where PARAMETRO in ('CardapioDigitalSolicitarCadastro', 'CardapioDigitalSolicitarSenha')");
             Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (1, 'DINHEIRO', 1, 1, 0)");
+            Executar("insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (3, 'CARTAO CREDITO', 1, 3, 0)");
+            Executar("insert into OPERADORACARTAO (CODIGO, NOME, CODIGOFISCAL) values (1, 'VISA', 1)");
+            Executar("insert into FORMAPAGAMENTOPRAZO (CODIGOFORMAPAGAMENTO, CODIGOOPERADORACARTAO, PRAZODIAS, PERCENTUALTAXA, DATAINSERT) values (3, 1, 30, 2, @p0)", agora);
             CodigoCozinha = Inserir("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('Cozinha Teste', '', '', '') returning CODIGO");
             Etiqueta = Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Lanches', 'P', 1) returning CODIGO");
             Inserir("insert into UNIDADECOMERCIALIZACAO (CODIGO, SIGLA, DESCRICAO) values (1, 'UN', 'Unidade') returning CODIGO");
             CodigoDetalhe = ProdutoComDetalhe(Produto, 10, 1);
             CodigoProduto = Inserir("select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = @p0", CodigoDetalhe);
+            var detalheCombo = ProdutoComDetalhe("Combo Teste", 6, 4);
+            CodigoCombo = Inserir("select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = @p0", detalheCombo);
+            var lanche = Inserir("insert into COMBOITEM (CODIGOPRODUTODETALHE, NOME, OBRIGATORIO, DATAINSERT) values (@p0, 'Lanche', true, @p1) returning CODIGO", detalheCombo, agora);
+            Executar("insert into COMBOITEMOPCAO (CODIGOCOMBOITEM, CODIGOPRODUTODETALHE, PRECONOCOMBO, QUANTIDADE, DATAINSERT) values (@p0, @p1, 6, 1, @p2)", lanche, CodigoDetalhe, agora);
             CodigoPedido = Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, @p1, 0, 'D', 'N', 'N', 1, 1, 10, 10) returning CODIGO", agora, MesaAberta);
             CodigoItem = Inserir("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
