@@ -51,6 +51,31 @@ namespace Consumer.Tests.Mobile
             Assert.Contains($"codigoItemPedido: {lancado} }}", await web.GetStringAsync("/Comanda/Monitor/Produzir/" + db.CodigoCozinha));
         }
 
+        // AddProdutoTamanho: a pizza inteira entra pelo preço do sabor no tamanho; a de dois sabores é o pai
+        // (tipo 6, quantidade 0) com as metades (tipo 7); o total do pedido soma cada linha uma vez.
+        [Fact]
+        public async Task ComandaLancaPizzaInteiraEDeDoisSabores()
+        {
+            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
+            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Grande', 'G', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
+            var calabresa = db.ProdutoComDetalhe("Calabresa", 40, 5);
+            var mussarela = db.ProdutoComDetalhe("Mussarela", 50, 5);
+            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, calabresa, mussarela);
+            db.Executar("update PRODUTOS set PERSONALIZAVEL = true where CODIGO in (select CODIGOPRODUTO from PRODUTODETALHE where CODIGO in (@p0, @p1))", calabresa, mussarela);
+            var produto = db.Inserir("select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = @p0", calabresa).ToString();
+            var web = await WebAppFixture.Equipe();
+
+            await web.GetAsync("/Comanda/Pedido/Create?numero=16");
+            await web.PostAsync("/Comanda/Pedido/AddProdutoTamanho/" + produto, Form("CodigoProduto", produto, "Tamanho", tamanho.ToString(), "Quantidade", "1"));
+            await web.PostAsync("/Comanda/Pedido/AddProdutoTamanho/" + produto, Form("CodigoProduto", produto, "Tamanho", tamanho.ToString(), "SelectedPartes", mussarela.ToString(), "Quantidade", "1"));
+            await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "16", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Mesa"));
+
+            var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 16 and DATAFECHAMENTO is null and DATADELETE is null");
+            Assert.Equal(40m, Convert.ToDecimal(db.Ler("select VALORTOTAL from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPAI is null and CODIGOITEMPEDIDOTIPO = 1", pedido)));
+            Assert.Equal(45m, Convert.ToDecimal(db.Ler("select sum(f.QUANTIDADE * f.VALORUNITARIO) from ITENSPEDIDO f join ITENSPEDIDO p on p.CODIGO = f.CODIGOPAI where p.CODIGOPEDIDO = @p0 and p.CODIGOITEMPEDIDOTIPO = 6 and p.QUANTIDADE = 0 and f.CODIGOITEMPEDIDOTIPO = 7", pedido)));
+            Assert.Equal(85m, Convert.ToDecimal(db.Ler("select VALORTOTALITENS from PEDIDOS where CODIGO = @p0", pedido)));
+        }
+
         [Fact]
         public async Task PagamentoEmDinheiroGravaNoCaixaDoGarcomEValorZeroEhRecusado()
         {
