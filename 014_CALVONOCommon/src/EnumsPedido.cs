@@ -181,7 +181,7 @@ namespace CALVONO.Common
         MobileWinthor = 26,
         OUTROS_DELIVERY_SERVICES = 27,
         OrderIntegration = 28,
-        PDVScreenPreparos = 29,
+        PDVScreenPreparos = ComandaMobile,
         Rappi = 30,
         SistemaNotificacao = 31,
         TaOnline = 32,
