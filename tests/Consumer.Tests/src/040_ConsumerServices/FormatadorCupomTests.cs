@@ -42,6 +42,28 @@ namespace Consumer.Tests.Formatadores
             Assert.Equal(codigoColeta, linhas.Contains("Código de coleta: 9876"));
         }
 
+        // Column titles are padded for 3/4/5-character labels and the price column holds 10 characters
+        // (currency symbol included): a longer price text stops the receipt at the first item.
+        [Fact]
+        public void CupomDeEntregaAlinhaItensSobTitulos()
+        {
+            var pedido = new PedidoModel
+            {
+                Origin = (int)OrderOriginProvider.Didi, OrderType = OrderType.TAKEOUT, DisplayId = "1234", CreatedAt = DateTime.UtcNow,
+                Merchant = new Merchant { Name = "Loja" }, Customer = new Customer { Name = "Ana" },
+                Takeout = new Takeout { Mode = "DEFAULT", TakeoutDateTime = DateTime.UtcNow },
+                Items = new List<Item> { new Item { Name = "Pizza", Quantity = 2, UnitPrice = 12.5m } },
+                Payments = new Payments { Methods = new List<Method>() }, Total = new Total { OrderAmount = 25m },
+            };
+
+            var linhas = new FormatadorCupomDeliveryHub().FormatarPedido(pedido).ToString()
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.Contains("Qtd".PadRight(5) + "Item".PadRight(29) + "Preço".PadLeft(10), linhas);
+            Assert.Contains("2".PadRight(5) + "Pizza".PadRight(29) + ("R$" + 25m.ToString("N2")).PadLeft(10), linhas);
+            Assert.Contains(linhas, l => l.Contains(FormatadorCupomIFoodRes.ToTotal));
+        }
+
         // Cupom and cashback print as deductions, zero lines are skipped, total = itens + entrega - cupom - cashback.
         [Fact]
         public void CupomMeldaNiaDeduzCupomEOmiteLinhasZeradas()
