@@ -68,12 +68,12 @@ namespace Consumer.Tests.Mobile
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 1) returning CODIGO", CodigoPedido, CodigoProduto, CodigoDetalhe, Produto, agora);
         }
 
-        /// <summary>Produto (de custo 4, na etiqueta e cozinha do banco) com o seu detalhe; devolve o CODIGO do detalhe.</summary>
+        /// <summary>Produto (de custo 4, na etiqueta e cozinha do banco) com o seu detalhe (TpBanco.Detalhe); devolve o CODIGO do detalhe.</summary>
         public int ProdutoComDetalhe(string nome, decimal preco, int tipo)
         {
             var produto = Inserir("insert into PRODUTOS (CODIGOUNIDADECOMERCIAL, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, PRECOCUSTO, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
                 + "values (1, 'S', 'S', 'N', @p0, @p1, @p2, 4, 0, 0, 'N', 'N', 'S', @p3, 'N', 0, 0, false, 1, @p4) returning CODIGO", Etiqueta, nome, preco, CodigoCozinha, tipo);
-            return Inserir("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, PRECOCUSTO, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, @p1, 4, false, @p2, true, true, true, false, false) returning CODIGO", produto, preco, DateTime.Now);
+            return new TpBanco(Conexao).Detalhe(produto, preco);
         }
 
         /// <summary>SQL parametrizado no banco do web app (o mesmo leitor dos testes dos serviços).</summary>
