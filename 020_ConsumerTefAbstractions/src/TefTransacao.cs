@@ -118,10 +118,9 @@ namespace Consumer.TefAbstractions
         public short Status { get; set; }
 
         /// <summary>
-        /// This is a DateTime that cannot be null, so a transaction that is not yet confirmed holds
-        /// DateTime.MinValue.
+        /// Null while the transaction is not yet confirmed.
         /// </summary>
-        public DateTime ConfirmadoEm { get; set; }
+        public DateTime? ConfirmadoEm { get; set; }
 
         /// <summary>
         ///     CONFIRM - Confirmada

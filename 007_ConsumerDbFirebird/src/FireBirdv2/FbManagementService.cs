@@ -169,9 +169,11 @@ namespace Consumer.Db.Firebird.FireBirdv2
             StringBuilder operation = new StringBuilder();
             // Sets the character set used to repair metadata and data while restoring.
             operation.Append(" -user SYSDBA -password " + FormatarSenha() + $" -fix_fss_metadata ISO8859_1 -fix_fss_data ISO8859_1 ");
-            // Without this flag an existing target database is not replaced.
+            // Without overwrite the target is created, and an existing target database is not replaced.
             if (overwrite)
                 operation.Append(" -recreate_database overwrite ");
+            else
+                operation.Append(" -create_database ");
 
             if (useService)
             {

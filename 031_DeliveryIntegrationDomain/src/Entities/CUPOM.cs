@@ -82,7 +82,7 @@ namespace CALVONO.Consumer.Data.Entities
 
         public virtual ICollection<PEDIDOS> PEDIDOS { get; set; }
 
-        public short? APLICACAOTIPO { get; set; }
+        public string APLICACAOTIPO { get; set; }
 
         public string CODIGOCUPOM { get; set; }
     }

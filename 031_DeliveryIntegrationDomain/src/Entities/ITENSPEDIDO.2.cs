@@ -27,12 +27,12 @@ namespace CALVONO.Consumer.Data.Entities
         public decimal ValorTotalComComplementos => ValorTotal + VALORCOMPLEMENTO.GetValueOrDefault();
 
         /// <summary>
-        /// Com os filhos: VALORFILHO, que os serviços somam ao gravar; o item que ainda não está num pedido
-        /// (o carrinho do cardápio) soma os filhos que leva.
+        /// Com os filhos: VALORFILHO, que os serviços somam ao gravar; sem ele (o carrinho do cardápio, ainda
+        /// não gravado) soma os filhos que leva.
         /// </summary>
         [NotMapped]
         public decimal ValorTotalIncluindoFilhos => ValorTotalComComplementos
-            + (VALORFILHO ?? (CODIGOPEDIDO == null ? ITENSPEDIDOFILHOS.Sum(f => f.ValorTotalIncluindoFilhos) : 0));
+            + (VALORFILHO ?? ITENSPEDIDOFILHOS.Sum(f => f.ValorTotalIncluindoFilhos));
 
         /// <summary>
         /// Serviço por unidade: o percentual do pedido (ou a TaxaServico informada) sobre o valor

@@ -59,7 +59,7 @@ namespace Consumer.Services.Cupons
                     DataDelete = entidade.DATADELETE,
                     DescontoValor = entidade.DESCONTOVALOR,
                     DescontoTipo = entidade.DESCONTOTIPO,
-                    AplicacaoTipo = entidade.APLICACAOTIPO?.ToString(),
+                    AplicacaoTipo = entidade.APLICACAOTIPO,
                 };
 
                 result = new SingleResponse<ICupom>()
@@ -217,7 +217,7 @@ namespace Consumer.Services.Cupons
         public decimal DescontoValor { get; set; }
         public string Descricao { get; set; }
         public int QuantidadeUtilizada { get; set; }
-        public short? AplicacaoTipo { get; set; }
+        public string AplicacaoTipo { get; set; }
 
         /// <summary>
         /// Expiry takes precedence over the Ativo flag; for example an active coupon whose

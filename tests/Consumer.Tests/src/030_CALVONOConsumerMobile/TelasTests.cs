@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -74,6 +76,20 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(40m, Convert.ToDecimal(db.Ler("select VALORTOTAL from ITENSPEDIDO where CODIGOPEDIDO = @p0 and CODIGOPAI is null and CODIGOITEMPEDIDOTIPO = 1", pedido)));
             Assert.Equal(45m, Convert.ToDecimal(db.Ler("select sum(f.QUANTIDADE * f.VALORUNITARIO) from ITENSPEDIDO f join ITENSPEDIDO p on p.CODIGO = f.CODIGOPAI where p.CODIGOPEDIDO = @p0 and p.CODIGOITEMPEDIDOTIPO = 6 and p.QUANTIDADE = 0 and f.CODIGOITEMPEDIDOTIPO = 7", pedido)));
             Assert.Equal(85m, Convert.ToDecimal(db.Ler("select VALORTOTALITENS from PEDIDOS where CODIGO = @p0", pedido)));
+        }
+
+        // Detalhes da mesa: "Pedir conta" (Pedir = S) marca CONTASOLICITADA e "Reabrir" (Pedir = N) desmarca.
+        [Fact]
+        public async Task ComandaPedirContaMarcaContaSolicitadaEReabrirDesmarca()
+        {
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 17, 0, 'D', 'N', 'N', 1, 1, 0, 0) returning CODIGO", DateTime.Now);
+            var web = await WebAppFixture.Equipe();
+            async Task Seguir(string texto) => await web.GetAsync(WebUtility.HtmlDecode(Regex.Match(await web.GetStringAsync("/Comanda/Home/Details?numero=17"), "href=\"([^\"]+)\">" + texto + "<").Groups[1].Value));
+
+            await Seguir("Pedir conta");
+            Assert.Equal("S", db.Ler("select CONTASOLICITADA from PEDIDOS where CODIGO = @p0", pedido));
+            await Seguir("Reabrir");
+            Assert.Equal("N", db.Ler("select CONTASOLICITADA from PEDIDOS where CODIGO = @p0", pedido));
         }
 
         [Fact]
@@ -151,6 +167,29 @@ namespace Consumer.Tests.Mobile
             Assert.Equal("M-P2", db.Ler("select TAG from PEDIDOS where CODIGO = @p0", pedido));
         }
 
+        // Carrinho (Pedido/Review): o combo (pai a 0,00) e a pizza de dois sabores (pai de quantidade 0) mostram
+        // cada um o valor com os filhos: a opção do combo a 6,00 e as metades de 40,00 e 50,00.
+        [Fact]
+        public async Task CardapioCarrinhoMostraComboEPizzaComOsFilhos()
+        {
+            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
+            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Media', 'M', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
+            var atum = db.ProdutoComDetalhe("Atum", 40, 5);
+            var bacon = db.ProdutoComDetalhe("Bacon", 50, 5);
+            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, atum, bacon);
+            var detalheCombo = db.Inserir("select CODIGO from PRODUTODETALHE where CODIGOPRODUTO = @p0", db.CodigoCombo);
+            var web = WebAppFixture.Navegador();
+            await web.GetAsync("/Cardapio/Login/Mesa/18");
+            await WebAppFixture.EnviarFormulario(web, "/Cardapio/Login", "/Cardapio/Login/Opcional", new Dictionary<string, string> { ["Nome"] = "Caio Carrinho", ["Telefone"] = "51999990002" });
+
+            await web.PostAsync("/Cardapio/Produto/Add/" + db.CodigoCombo, Form("CodigoProdutoDetalhe", detalheCombo.ToString(), "ComboItens[0].Codigo", db.Inserir("select CODIGO from COMBOITEM where CODIGOPRODUTODETALHE = @p0", detalheCombo).ToString(), "ComboItens[0].OpcaoSelecionada.Produto.Codigo", db.CodigoDetalhe.ToString()));
+            await web.PostAsync("/Cardapio/Produto/Add/" + atum, Form("CodigoProdutoDetalhe", atum.ToString(), "TodasPartes[0].Codigo", bacon.ToString()));
+            var carrinho = await web.GetStringAsync("/Cardapio/Pedido/Review");
+
+            Assert.Matches("Combo Teste</td><td>[^<]*6[.,]00<", carrinho);
+            Assert.Matches("Atum[^<]*</td><td>[^<]*45[.,]00<", carrinho);
+        }
+
         // Wizard/Add: a observação escolhida vai para os detalhes do item; o complemento e o outro produto
         // escolhidos entram como filhos, com as suas quantidades e preços, já no total do carrinho.
         [Fact]
@@ -190,6 +229,27 @@ namespace Consumer.Tests.Mobile
             Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/App/Settings?asJson=true"));
             Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/ParaProduzir/GetOrders"));
             Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/EmProducao/GetOrders"));
+        }
+
+        // App/Index: o mapa com a chave do Google Maps, centrado no ponto central (CONFIG LAT/LON) das configurações,
+        // com os pinos dos pedidos para produzir e dos grupos para entrega nas suas posições.
+        [Fact]
+        public async Task SmartDeliveryMostraMapaComChaveCentroEPinos()
+        {
+            db.Executar("update CONFIGURACAO set VALOR = 'chave-mapa-teste' where PARAMETRO = 'ChaveLocalGoogleMapsApi'");
+            db.Executar("update CONFIG set LAT = -27.59, LON = -48.55");
+            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values ('Cliente Mapa', 'CF', 0, 'N', 0, 0, 0) returning CODIGO");
+            var endereco = db.Inserir("insert into ENDERECO (CODIGOCONTATO, PRINCIPAL, LOGRADOURO, NUMERO, BAIRRO, LAT, LON, DATAINSERT) values (@p0, true, 'Rua Mapa', '5', 'Centro', -27.61, -48.57, @p1) returning CODIGO", cliente, DateTime.Now);
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, CODIGOCONTATOCLIENTE, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM) values (@p0, 501, @p1, 0, '', 'N', 'N', 1, 1) returning CODIGO", DateTime.Now, cliente);
+            db.Executar("insert into DELIVERY (CODIGOPEDIDO, CODIGOCONTATO, ENDERECO, NUMERO, BAIRRO, STATUS, CODIGOTIPOENTREGA, CODIGOENDERECO, AGENDADO) values (@p0, @p1, 'Rua Mapa', '5', 'Centro', 'I', 1, @p2, false)", pedido, cliente, endereco);
+            var web = await WebAppFixture.Equipe();
+
+            var pagina = await web.GetStringAsync("/SmartDelivery/App");
+            Assert.Contains("maps.googleapis.com/maps/api/js?key=chave-mapa-teste&", pagina);
+            var fontes = Regex.Matches(pagina, "\"(/SmartDelivery/[^\"]+)\"").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToList();
+            Assert.Contains("\"PontoCentral\":{\"lat\":-27.59,\"lng\":-48.55}", await web.GetStringAsync(Assert.Single(fontes, f => f.Contains("/Settings?asJson"))));
+            Assert.Matches($"\"orderId\":{pedido},[^}}]*\"lat\":-27.61,\"lng\":-48.57", await web.GetStringAsync(Assert.Single(fontes, f => f.Contains("ParaProduzir/GetOrders"))));
+            Assert.Contains(fontes, f => f.Contains("ParaEntrega/GetOrders"));
         }
 
         [Fact]

@@ -10,6 +10,8 @@ using Consumer.ServiceAbstractions.Services.Financas.PagamentoModels;
 using Consumer.ServiceAbstractions.Services.Financas.PixOnlineModels;
 using Consumer.Services;
 using Consumer.Services.Pagamento;
+using Consumer.Services.Tef;
+using Consumer.TefAbstractions;
 using Consumer.Services.V20;
 using Consumer.Tests.Data;
 using Consumer.Tests.Suporte;
@@ -122,6 +124,21 @@ namespace Consumer.Tests.Servicos
             Assert.StartsWith(CaixaServiceRes.CaixaFoiFechadoEm.Split('{')[0], recusado.Message);
             using (var db = new ConsumerContext(fixture.ConnectionString))
                 Assert.False(db.PAGAMENTOS.Any(p => p.CODIGOPEDIDO == semCaixa));
+        }
+
+        // TEF: a transação gravada sem confirmação (CONFIRMADOEM nulo) fica pendente até ser confirmada.
+        [Fact]
+        public async Task TransacaoTefGravadaSemConfirmacaoFicaPendente()
+        {
+            using (var db = new ConsumerContext(fixture.ConnectionString))
+            {
+                var tef = new ServiceCreator(null, db).CriarTefTransacaoService();
+                var gravada = tef.Inserir(new TefTransacao { PontoCaptura = "TP-PDV1", Operacao = "Cartao Vender", RequerConfirmacao = "1", NomeProvedor = "TP-REDE", RefTransacaoLocal = "TP-0001", Valor = "25.00", Status = 2 });
+                Assert.True(gravada.Success, gravada.Message);
+
+                Assert.Contains(tef.ListarPendentes("TP-PDV1").Model, t => t.ID == gravada.Model);
+                Assert.Contains((await tef.PesquisarAsync("TP-PDV1", null, TefConfirmacaoTransacao.Pendentes, null)).Model, t => t.Codigo == gravada.Model && t.Pendente);
+            }
         }
 
         // AddPagamentoPix gera a cobrança; VerificarPagamentoPix só lança o pagamento quando o hub diz Confirmed.

@@ -181,10 +181,10 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     AtualizarValores = false
                 };
 
-                // Pedir is compared with the OpcoesSN constants: the "N" path reopens the bill
-                // request by marking it FechamentoSolicitado, and any other value keeps Aberto and
-                // asks the service to refresh the totals.
-                if (Pedir == OpcoesSN.Nao)
+                // Pedir is compared with the OpcoesSN constants: "S" asks for the bill by marking it
+                // SolicitouFechamento, and any other value reopens it and asks the service to
+                // refresh the totals.
+                if (Pedir == OpcoesSN.Sim)
                 {
                     input.StatusFechamento = PedidosStatusFechamento.SolicitouFechamento;
                 }
