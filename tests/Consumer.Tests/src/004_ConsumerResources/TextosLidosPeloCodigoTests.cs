@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CALVONO.Consumer.Data.Context;
-using Consumer.Services.Financeiro;
 using Consumer.Services.V20.Pedidos.Formatadores;
 using Consumer.Tests.Data;
 using MeldaNia.Dto;
@@ -10,7 +8,8 @@ using Xunit;
 
 namespace Consumer.Tests.Resources
 {
-    // Textos de recurso que o código lê além de mostrar: formato de data e troca de CPF por CNPJ.
+    // Textos de recurso que o código lê além de mostrar: troca de CPF por CNPJ (o formato de data da recusa de
+    // um caixa fechado: PagamentoServicosTests).
     [Collection("ConsumerDb")]
     public class TextosLidosPeloCodigoTests
     {
@@ -19,23 +18,6 @@ namespace Consumer.Tests.Resources
         public TextosLidosPeloCodigoTests(ConsumerDbFixture fixture)
         {
             this.fixture = fixture;
-        }
-
-        // FormatoRes.DataHora é o formato da data de fechamento na recusa de um caixa fechado.
-        [Fact]
-        public void CaixaFechadoInformaDataDoFechamento()
-        {
-            using (var db = new ConsumerContext(fixture.ConnectionString))
-            {
-                var caixa = db.Database.SqlQuery<int>("select cast(gen_id(GEN_CAIXA_ID, 1) as integer) from rdb$database").First();
-                db.Database.ExecuteSqlCommand("insert into CAIXA (CODIGO, CODIGOUSUARIO, DATAABERTURA, DATAFECHAMENTO, SALDOINICIAL) values (@p0, 0, @p1, @p2, 0)",
-                    caixa, new DateTime(2024, 3, 5, 8, 0, 0), new DateTime(2024, 3, 5, 14, 30, 0));
-
-                var resposta = new CaixaService(db).CaixaEstaAberto(caixa);
-
-                Assert.False(resposta.Success);
-                Assert.Contains("05/03/2024 14:30", resposta.Message);
-            }
         }
 
         // Cupom MeldaNia: documento com mais de 14 caracteres troca CPF por CNPJ no texto.

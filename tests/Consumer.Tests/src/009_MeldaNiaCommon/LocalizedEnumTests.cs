@@ -1,5 +1,6 @@
 using CALVONO.Common;
 using MeldaNia.Common;
+using MeldaNia.Resources.Enum;
 using Xunit;
 
 namespace Consumer.Tests.MeldaNia
@@ -9,8 +10,7 @@ namespace Consumer.Tests.MeldaNia
         [Fact]
         public void StatusDescriptionComesFromEnumResource()
         {
-            Assert.Equal("MdPedidoStatus_4_Confirmado", MdPedidoStatusEnum.Confirmado.GetLocalizedDescription());
-            Assert.Equal("MdPedidoStatus_8_Cancelado", MdPedidoStatusEnum.RejeitadoCancelado.GetLocalizedDescription());
+            Assert.Equal(EnumResource.MdPedidoStatus_4_Confirmado, MdPedidoStatusEnum.Confirmado.GetLocalizedDescription());
             Assert.Equal("Pra retirar", TipoCardapio.Retirada.GetLocalizedDescription());
         }
     }

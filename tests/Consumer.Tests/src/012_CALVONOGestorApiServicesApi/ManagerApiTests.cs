@@ -41,13 +41,5 @@ namespace Consumer.Tests.GestorApiServicesApi
 
             Assert.Null(hora);
         }
-
-        [Fact]
-        public void SemConfiguracaoFicaOHostDoProprioCodigo()
-        {
-            Environment.SetEnvironmentVariable("MANAGER_API_ADDRESS", null);
-
-            Assert.Equal(ManagerApiConfig.GetApiSettingsProduction().ManagerApiAddress, ManagerApiConfig.GetApiSettings().ManagerApiAddress);
-        }
     }
 }

@@ -182,14 +182,24 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(2, db.Inserir("select count(*) from ITENSPEDIDO where CODIGOPAI = @p0 and QUANTIDADE = 2 and CODIGOPRODUTODETALHE in (@p1, @p2)", item, granola, db.CodigoDetalhe));
         }
 
+        // Um pedido de entrega novo (status I) está em Para Produzir; agrupado (DoGroup) pelo garçom logado, passa para Em Produção.
         [Fact]
         public async Task SmartDeliveryDaConfiguracoesEPedidosParaProduzir()
         {
+            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values ('Cliente Entrega', 'CF', 0, 'N', 0, 0, 0) returning CODIGO");
+            var endereco = db.Inserir("insert into ENDERECO (CODIGOCONTATO, PRINCIPAL, LOGRADOURO, NUMERO, BAIRRO, LAT, LON, DATAINSERT) values (@p0, true, 'Rua B', '7', 'Centro', -27.5, -48.5, @p1) returning CODIGO", cliente, DateTime.Now);
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, CODIGOCONTATOCLIENTE, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM) values (@p0, 301, @p1, 0, '', 'N', 'N', 1, 1) returning CODIGO", DateTime.Now, cliente);
+            db.Executar("insert into DELIVERY (CODIGOPEDIDO, CODIGOCONTATO, ENDERECO, NUMERO, BAIRRO, STATUS, CODIGOTIPOENTREGA, CODIGOENDERECO, AGENDADO) values (@p0, @p1, 'Rua B', '7', 'Centro', 'I', 1, @p2, false)", pedido, cliente, endereco);
             var web = await WebAppFixture.Equipe();
+            var item = $"\"orderId\":{pedido},";
 
             Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/App/Settings?asJson=true"));
-            Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/ParaProduzir/GetOrders"));
-            Assert.Contains("\"Success\":true", await web.GetStringAsync("/SmartDelivery/EmProducao/GetOrders"));
+            Assert.Contains(item + "\"orderCustomerName\":\"Cliente Entrega\"", await web.GetStringAsync("/SmartDelivery/ParaProduzir/GetOrders"));
+            Assert.Contains("\"Success\":true", await (await web.PostAsync("/SmartDelivery/ParaProduzir/DoGroup", Form("Selecteds", pedido.ToString()))).Content.ReadAsStringAsync());
+            var emProducao = await web.GetStringAsync("/SmartDelivery/EmProducao/GetOrders");
+            Assert.Contains(item + "\"sequence\":1", emProducao);
+            Assert.Contains("\"groupCreatedBy\":\"Garçom\"", emProducao);
+            Assert.DoesNotContain(item, await web.GetStringAsync("/SmartDelivery/ParaProduzir/GetOrders"));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Xunit;
@@ -16,13 +15,14 @@ namespace Consumer.Tests.Mobile
             BaseAddress = new Uri(Environment.GetEnvironmentVariable("CONSUMER_WEB_URL") ?? "http://127.0.0.1:8080")
         };
 
+        // O LoginController da raiz despacha quem chega sem login: telas da equipe ao login da Comanda, as do cliente ao do Cardápio.
         [Fact]
-        public async Task TelaDaEquipeSemLoginVaiParaODespachanteDeLogin()
+        public async Task TelaSemLoginVaiAoLoginDaEquipeOuDoCliente()
         {
-            var resposta = await Cliente.GetAsync("/SmartDelivery/TemplateModelo/Rota");
+            async Task<string> Login(string tela) => (await Cliente.GetAsync((await Cliente.GetAsync(tela)).Headers.Location)).Headers.Location.OriginalString;
 
-            Assert.Equal(HttpStatusCode.Found, resposta.StatusCode);
-            Assert.Equal("/Login?ReturnUrl=%2fSmartDelivery%2fTemplateModelo%2fRota", resposta.Headers.Location.OriginalString, StringComparer.OrdinalIgnoreCase);
+            Assert.Equal("/Comanda/Account/Login?returnUrl=%2FSmartDelivery%2FTemplateModelo%2FRota", await Login("/SmartDelivery/TemplateModelo/Rota"), StringComparer.OrdinalIgnoreCase);
+            Assert.Equal("/Cardapio/Login?returnUrl=%2FCardapio%2FPedido%2FReview", await Login("/Cardapio/Pedido/Review"), StringComparer.OrdinalIgnoreCase);
         }
     }
 }

@@ -120,6 +120,8 @@ namespace Consumer.Tests.Servicos
             var recusado = Pagar(semCaixa, caixaFechado, 10m);
             Assert.False(recusado.Success);
             Assert.StartsWith(CaixaServiceRes.CaixaFoiFechadoEm.Split('{')[0], recusado.Message);
+            // A recusa diz quando o caixa foi fechado, no formato FormatoRes.DataHora.
+            Assert.Contains(Convert.ToDateTime(new TpBanco(fixture.ConnectionString).Ler("select DATAFECHAMENTO from CAIXA where CODIGO = @p0", caixaFechado)).ToString("dd/MM/yyyy HH:mm"), recusado.Message);
             using (var db = new ConsumerContext(fixture.ConnectionString))
                 Assert.False(db.PAGAMENTOS.Any(p => p.CODIGOPEDIDO == semCaixa));
         }
