@@ -11,6 +11,12 @@ namespace ServicosExternos
         /// <summary>Os serviços pelo nome que a linha de comando usa.</summary>
         public static readonly Dictionary<string, Func<int, ServicoLocal>> Servicos = new Dictionary<string, Func<int, ServicoLocal>>
         {
+            ["paymenthub"] = porta => new PaymentHub(porta),
+            ["cep"] = porta => new ServicoCep(porta),
+            ["mapas"] = porta => new ServicoMapas(porta),
+            ["fusohorario"] = porta => new ServicoFusoHorario(porta),
+            ["fiscal"] = porta => new ServicoFiscal(porta),
+            ["gestor"] = porta => new ServicoGestor(porta),
         };
 
         public static int Main(string[] args)

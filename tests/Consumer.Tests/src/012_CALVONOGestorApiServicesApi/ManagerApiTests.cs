@@ -1,6 +1,7 @@
 using CALVONO.Gestor.ApiServices.Api;
 using Consumer.Tests.Suporte;
 using System;
+using System.Configuration;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -8,38 +9,31 @@ namespace Consumer.Tests.GestorApiServicesApi
 {
     public class ManagerApiTests
     {
-        private static async Task<(string url, DateTime? hora)> HoraDoServidor(int status, string corpo)
-        {
-            using (var servidor = new ServidorHttpLocal(status, corpo))
-            {
-                Environment.SetEnvironmentVariable("MANAGER_API_ADDRESS", servidor.Endereco);
-                try
-                {
-                    var hora = await new ManagerApi(new ManagerApiOptions()).GetCurrentDateTimeFromServerAsync();
-                    return ((await servidor.Pedido).url, hora);
-                }
-                finally
-                {
-                    Environment.SetEnvironmentVariable("MANAGER_API_ADDRESS", null);
-                }
-            }
-        }
-
+        // The management API stand-in of Suporte/ServicosLocais (MANAGER_API_ADDRESS) answers this machine's clock in UTC.
         [Fact]
         public async Task HoraDoServidorVemDoServicoConfigurado()
         {
-            var (url, hora) = await HoraDoServidor(200, "\"2026-03-10T12:30:00\"");
+            ServicosLocais.Iniciar();
 
-            Assert.Equal("/api/v1/utils/get-current-datetime", url);
-            Assert.Equal(new DateTime(2026, 3, 10, 12, 30, 0), hora);
+            var hora = await new ManagerApi(new ManagerApiOptions()).GetCurrentDateTimeFromServerAsync();
+
+            Assert.NotNull(hora);
+            Assert.InRange(hora.Value, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
         }
 
+        // A route the service refuses (here, an API version it has not) gives no time.
         [Fact]
         public async Task ErroDoServidorNaoDaHora()
         {
-            var (_, hora) = await HoraDoServidor(500, "\"2026-03-10T12:30:00\"");
-
-            Assert.Null(hora);
+            Environment.SetEnvironmentVariable("MANAGER_API_ADDRESS", ServicosLocais.Gestor.Endereco + "/api/v0");
+            try
+            {
+                Assert.Null(await new ManagerApi(new ManagerApiOptions()).GetCurrentDateTimeFromServerAsync());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MANAGER_API_ADDRESS", ConfigurationManager.AppSettings["MANAGER_API_ADDRESS"]);
+            }
         }
 
         [Fact]

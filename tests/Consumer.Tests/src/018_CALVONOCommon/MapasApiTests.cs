@@ -1,8 +1,6 @@
 using CALVONO.Common.Ifood;
 using CALVONO.Common.Mapas;
-using System.Collections.Generic;
-using System.Net;
-using System.Text;
+using Consumer.Tests.Suporte;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -10,38 +8,28 @@ namespace Consumer.Tests.Common
 {
     public class MapasApiTests
     {
+        // Geocoding by the maps stand-in of Suporte/ServicosLocais (at the MapasApiUrlBase setting), from its data file:
+        // Rua Felipe Schmidt, Florianópolis - SC, 88010000 at -27.59691, -48.55027.
         [Fact]
         public async Task GeocodingTriesAddressVariantsUntilAnExactMatch()
         {
-            var enderecos = new List<string>();
-            using (var servidor = new HttpListener())
-            {
-                // Stand-in for the maps API at the MapasApiUrlBase setting (127.0.0.1).
-                servidor.Prefixes.Add(MapasApi.UrlBase);
-                servidor.Start();
-                var atendimento = Task.Run(() =>
-                {
-                    for (int i = 0; i < 2; i++)
-                    {
-                        var ctx = servidor.GetContext();
-                        enderecos.Add(ctx.Request.QueryString["address"]);
-                        string json = "{\"status\":\"OK\",\"results\":[{\"partial_match\":" + (i == 0 ? "true" : "false") +
-                            ",\"place_id\":\"p" + i + "\",\"geometry\":{\"location\":{\"lat\":-27.59,\"lng\":-48.54}}}]}";
-                        var bytes = Encoding.UTF8.GetBytes(json);
-                        ctx.Response.ContentType = "application/json";
-                        ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        ctx.Response.Close();
-                    }
-                });
+            ServicosLocais.Iniciar();
+            var mapas = new MapasApi("chave");
 
-                var retorno = await new MapasApi("chave").ObterLatitudeLongitudeAsync("Rua A", "10", "Centro", "Florianópolis", "SC", "88010000");
+            // A CEP that is not the street's makes the first variant a partial match; the one without the CEP is exact.
+            var exato = await mapas.ObterLatitudeLongitudeAsync("Rua Felipe Schmidt", "10", "Centro", "Florianópolis", "SC", "88010999");
+            Assert.True(exato.Success, exato.ErrorMessage);
+            Assert.False(exato.Model.partial_match);
+            Assert.Equal(-27.59691, exato.Model.geometry.location.lat);
+            Assert.Equal(-48.55027, exato.Model.geometry.location.lng);
 
-                Assert.True(atendimento.Wait(10000));
-                Assert.Equal(new[] { "Rua A, 10 - Florianópolis - SC, 88010000", "Rua A, 10 - Florianópolis - SC" }, enderecos);
-                Assert.True(retorno.Success);
-                Assert.Equal("p1", retorno.Model.place_id);
-                Assert.Equal(-48.54, retorno.Model.geometry.location.lng);
-            }
+            // With no exact match in any variant the last partial one is kept; with none at all the status is the error.
+            var parcial = await mapas.ObterLatitudeLongitudeAsync("Rua Sem Nome", "1", "Centro", "Florianópolis", "SC", "");
+            Assert.True(parcial.Success);
+            Assert.True(parcial.Model.partial_match);
+            var nenhum = await mapas.ObterLatitudeLongitudeAsync("Rua Sem Nome", "1", "", "Cidade Nenhuma", "XX", "");
+            Assert.False(nenhum.Success);
+            Assert.Equal("ZERO_RESULTS", nenhum.ErrorMessage);
         }
 
         [Fact]

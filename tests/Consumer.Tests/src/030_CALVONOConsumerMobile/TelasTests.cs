@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Consumer.Tests.Suporte;
+using ServicosExternos;
 using Xunit;
 
 namespace Consumer.Tests.Mobile
@@ -206,6 +209,43 @@ namespace Consumer.Tests.Mobile
             var png = await web.GetAsync("/Home/GetQRCode?url=http://mesa.test/Cardapio/Login/Mesa/1");
             Assert.Equal("image/png", png.Content.Headers.ContentType.MediaType);
             Assert.Equal(0x89, (await png.Content.ReadAsByteArrayAsync())[0]);
+        }
+
+        // Os serviços externos pelas telas: o Pix online da Comanda mostra o QR-Code da cobrança criada no PaymentHub, que
+        // fica pendente sem lançar pagamento; o cadastro do Cardápio com CEP grava o endereço que o serviço de CEP dá.
+        [Fact]
+        public async Task PixOnlineDaComandaFicaPendenteECadastroComCepPreencheOEndereco()
+        {
+            db.Executar("update CONFIGURACAO set VALOR = 'tok-web' where PARAMETRO = 'PaymentHubUserToken'");
+            db.Executar("update or insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (21, 'PIX ONLINE', 1, 17, 1) matching (CODIGO)");
+            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, EMAIL, CNPJOUCPF, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) "
+                + "values ('Cliente Pix', 'CF', 'pix@cliente.com', '12345678909', 0, 'N', 0, 0, 0) returning CODIGO");
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL, CODIGOCONTATOCLIENTE) values (@p0, 17, 0, 'D', 'N', 'N', 1, 1, 10, 10, @p1) returning CODIGO", DateTime.Now, cliente);
+            db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'S', 4, 'N', @p4, 1, 1)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, DateTime.Now);
+            var web = await WebAppFixture.Equipe();
+
+            // Com o token do PaymentHub, o Pix da tela de pagamento vira Pix online.
+            Assert.Contains("PIX ONLINE", await web.GetStringAsync($"/Comanda/Pagamento/AddPagamento?formaPagamento=18&codigoPedido={pedido}"));
+            var pagina = await web.GetStringAsync($"/Comanda/Pagamento/AddPagamentoPix?formaPagamento=21&codigoPedido={pedido}&valorRecebido=10&gerarQRCodePix=true");
+            var cobranca = ServicosLocais.PaymentHub.Consultar(Regex.Match(pagina, "pagamentoIdPix: \"([^\"]+)\"").Groups[1].Value);
+            Assert.NotNull(cobranca);
+            Assert.Equal(10m, cobranca.Valor);
+            Assert.Contains("data:image/png;base64," + cobranca.ImagemQr + "\"", pagina);
+            var situacao = await web.GetStringAsync($"/Comanda/Pagamento/VerificarPagamentoPix?codigoPedido={pedido}&pagamentoIdPix={cobranca.Id}&valorRecebido=10");
+            Assert.Contains("\"success\":false", situacao);
+            Assert.Equal("Pending", cobranca.Situacao);
+            Assert.Equal(0, db.Inserir("select count(*) from PAGAMENTOS where CODIGOPEDIDO = @p0", pedido));
+
+            var cardapio = WebAppFixture.Navegador();
+            await cardapio.GetAsync("/Cardapio/Login/Mesa/18");
+            var login = await WebAppFixture.EnviarFormulario(cardapio, "/Cardapio/Login", "/Cardapio/Login/Opcional",
+                new Dictionary<string, string> { ["Nome"] = "Bruno Cep", ["Telefone"] = "51988880000", ["Cep"] = "01001-000", ["Numero"] = "100" });
+
+            Assert.Equal(HttpStatusCode.Found, login.StatusCode);
+            var endereco = Enderecos.PorCep("01001000");
+            Assert.Equal($"{endereco.Logradouro}, 100 - {endereco.Bairro} - {endereco.Cidade}/{endereco.UF}", db.Ler("select e.LOGRADOURO || ', ' || e.NUMERO || ' - ' || e.BAIRRO || ' - ' || e.CIDADE || '/' || e.UF "
+                + "from ENDERECO e join CONTATOS c on c.CODIGO = e.CODIGOCONTATO where c.FONEPRINCIPAL = '51988880000' and e.PRINCIPAL"));
         }
     }
 }

@@ -11,6 +11,7 @@ using Consumer.Utils.WindowsDesktop;
 using Consumer.Utils.WindowsDesktop.Extensions;
 using FirebirdSql.Data.FirebirdClient;
 using Consumer.Tests.Servicos;
+using Consumer.Tests.Suporte;
 using Xunit;
 
 namespace Consumer.Tests.Mobile
@@ -36,6 +37,8 @@ namespace Consumer.Tests.Mobile
                 ?? "DataSource=127.0.0.1;Port=3050;User=SYSDBA;Password=masterkey;Charset=ISO8859_1")
             { Database = Environment.GetEnvironmentVariable("CONSUMER_WEB_DB") ?? "/var/lib/firebird/3.0/data/consumer_web_tests.fdb" };
             Conexao = cs.ToString();
+            // O web app de tests/run chama os serviços externos que os testes hospedam.
+            ServicosLocais.Iniciar();
             var agora = DateTime.Now;
             CodigoContatoGarcom = Inserir("insert into CONTATOS (NOME, TIPO, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values (@p0, 'F', 0, 'N', 0, 0, 0) returning CODIGO", "Garçom Teste");
             var usuario = Inserir("insert into USUARIOS (CODIGOCONTATO, TIPO, LOGIN, SENHA, ATIVO) values (@p0, 'Administrador', @p1, @p2, 'S') returning CODIGO", CodigoContatoGarcom, Login, Senha);

@@ -20,8 +20,8 @@ namespace Consumer.Tests.Servicos
 {
     /// <summary>
     /// Emissão de NFC-e de um pedido fechado pelos serviços fiscais (VendaService.ExecutarPreEnvioVenda gera a NFINFO,
-    /// NFCeService.EmitirAsync gera o TX2 e o envia pelo ServicoTSNFCe do 002 ao serviço fiscal local, um stand-in em
-    /// 127.0.0.1). Mesas 400-499.
+    /// NFCeService.EmitirAsync gera o TX2 e o envia pelo ServicoTSNFCe do 002 ao serviço fiscal local, o stand-in de
+    /// Suporte/ServicosLocais). Mesas 400-499.
     /// </summary>
     [Collection("ConsumerDb")]
     public class EmissaoNFCeServicoTests
@@ -74,43 +74,39 @@ namespace Consumer.Tests.Servicos
                 ModelosDocumentoFiscal.NFCe);
         }
 
-        /// <summary>Emite a NFINFO do pedido contra o serviço fiscal local; devolve a resposta e o TX2 recebido por ele.</summary>
-        private async Task<(Consumer.CommonObjects.Responses.SingleResponse<NotaSalvaViewModel> nota, string tx2)> Emitir(int pedido, string respostaServidor)
+        /// <summary>Emite a NFINFO do pedido pelo serviço fiscal local (o de Suporte/ServicosLocais, como o NeverStop da loja).</summary>
+        private async Task<Consumer.CommonObjects.Responses.SingleResponse<NotaSalvaViewModel>> Emitir(int pedido)
         {
             var info = PreEnvio(pedido);
             Assert.True(info.Success, info.Message + " " + string.Join(" | ", info.ErrorMessages) + " " + string.Join(" | ", log.Erros));
 
-            using (var servidor = new ServidorHttpLocal(200, respostaServidor, "/ManagerAPIWeb/nfce"))
-            {
-                var endereco = new Uri(servidor.Endereco);
-                var nota = await new NFCeService(log, banco.ConnectionString).EmitirAsync(null,
-                    new ParametroServicoNeverStop { TipoAmbiente = TiposAmbiente.Homologacao, Endereco = endereco.Host, Porta = endereco.Port.ToString() },
-                    new EnvioParametroNFCe { ModeloFiscal = ModelosDocumentoFiscal.NFCe }, info.Model);
-                Assert.Same(servidor.Pedido, await Task.WhenAny(servidor.Pedido, Task.Delay(5000)));
-                Assert.EndsWith("/ManagerAPIWeb/nfce/envia", servidor.Pedido.Result.url);
-                return (nota, Uri.UnescapeDataString(servidor.Pedido.Result.corpo.Replace('+', ' ')));
-            }
+            var endereco = new Uri(ServicosLocais.Fiscal.Endereco);
+            return await new NFCeService(log, banco.ConnectionString).EmitirAsync(null,
+                new ParametroServicoNeverStop { TipoAmbiente = TiposAmbiente.Homologacao, Endereco = endereco.Host, Porta = endereco.Port.ToString() },
+                new EnvioParametroNFCe { ModeloFiscal = ModelosDocumentoFiscal.NFCe }, info.Model);
         }
 
         // Pedido fechado → NFINFO → TX2 com o item e o total enviado ao serviço fiscal → NFCE autorizada com a chave.
         [Fact]
         public async Task EmiteNFCeDoPedidoFechadoPeloServicoFiscal()
         {
-            const string chave = "35201212345678000190650010000000011000000010";
             var pedido = PedidoFechado(401);
 
-            var (nota, tx2) = await Emitir(pedido, $"123456\t{chave}\t100\tAutorizado o uso da NF-e");
+            var nota = await Emitir(pedido);
 
             Assert.True(nota.Success, nota.Message + " " + nota.ErrorMessage + " " + string.Join(" | ", log.Erros));
             Assert.Equal(SituacoesNFCe.Autorizada, nota.Model.Situacao);
-            Assert.StartsWith("Arquivo=", tx2);
+            Assert.Equal((short)SituacoesNFCe.Autorizada, Convert.ToInt16(Ler("select SITUACAONFCE from NFCE where PEDIDO = @p0", pedido)));
+            // O serviço guardou a nota autorizada pela chave que devolveu, com o TX2 recebido.
+            var autorizada = ServicosLocais.Fiscal.Consultar((string)Ler("select CHAVEACESSO from NFCE where PEDIDO = @p0", pedido));
+            Assert.NotNull(autorizada);
+            var tx2 = autorizada.Tx2;
+            Assert.StartsWith("numLote=", tx2);
             Assert.Contains("CNPJ_C02=12345678000190\n", tx2);
             Assert.Contains("NCM_I05=22030000\n", tx2);
             Assert.Contains("qCom_I10=2.0000\n", tx2);
             Assert.Contains("vNF_W16=19.00\n", tx2);
             Assert.Contains("vPag_YA03=19.00\n", tx2);
-            Assert.Equal(chave, Ler("select CHAVEACESSO from NFCE where PEDIDO = @p0", pedido));
-            Assert.Equal((short)SituacoesNFCe.Autorizada, Convert.ToInt16(Ler("select SITUACAONFCE from NFCE where PEDIDO = @p0", pedido)));
         }
 
         // Uma rejeição do serviço fiscal fica gravada como NFC-e rejeitada, e a emissão falha.
@@ -118,8 +114,9 @@ namespace Consumer.Tests.Servicos
         public async Task RejeicaoDoServicoFiscalFicaGravadaComoRejeitada()
         {
             var pedido = PedidoFechado(402);
+            ServicosLocais.Fiscal.RecusarProximo(539, "Rejeicao: Duplicidade de NF-e");
 
-            var (nota, _) = await Emitir(pedido, "123456\t35201212345678000190650010000000021000000020\t539\tRejeicao: Duplicidade de NF-e");
+            var nota = await Emitir(pedido);
 
             Assert.False(nota.Success);
             Assert.Contains("Rejeitada", nota.ErrorMessage ?? nota.Message);

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Linq;
 using System.Threading.Tasks;
 using CALVONO.Common;
@@ -128,30 +127,28 @@ namespace Consumer.Tests.Servicos
         [Fact]
         public async Task PixOnlineFicaPendenteAteOHubConfirmar()
         {
-            using (var hub = new PaymentHubLocal(ConfigurationManager.AppSettings["PaymentHubApi"]))
-            {
-                var config = factory.CriarConfiguracaoService();
-                Assert.True(config.Salvar(ParametrosEnum.PaymentHubUserToken, "tok").Success);
-                var pix = factory.CriarPixOnlineService();
-                pix.DefinicoesPagtoPix = new DefinicoesPagamentoPix { CodigoPedido = 205, CodigoFormaPagamento = (short)FormasPagamento.PixOnline, ValorPix = 25m, Nome = "Cliente", Email = "c@x.com", CnpjOuCpf = "12345678909" };
+            var hub = ServicosLocais.PaymentHub;
+            var config = factory.CriarConfiguracaoService();
+            Assert.True(config.Salvar(ParametrosEnum.PaymentHubUserToken, "tok").Success);
+            var pix = factory.CriarPixOnlineService();
+            pix.DefinicoesPagtoPix = new DefinicoesPagamentoPix { CodigoPedido = 205, CodigoFormaPagamento = (short)FormasPagamento.PixOnline, ValorPix = 25m, Nome = "Cliente", Email = "c@x.com", CnpjOuCpf = "12345678909" };
 
-                var gerado = await pix.GerarPagamento();
-                Assert.True(gerado.Success, gerado.Message);
-                var id = gerado.Model.PagamentoId;
-                var confirmado = EnumHelper.GetDescription(StatusTransacaoPix.Confirmado);
+            var gerado = await pix.GerarPagamento();
+            Assert.True(gerado.Success, gerado.Message);
+            var id = gerado.Model.PagamentoId;
+            var confirmado = EnumHelper.GetDescription(StatusTransacaoPix.Confirmado);
 
-                Assert.Equal(EnumHelper.GetDescription(StatusTransacaoPix.Pendente), (await pix.VerificarStatus(id)).Model.Status);
-                hub.MarcarPago(id);
-                Assert.Equal(confirmado, (await pix.VerificarStatus(id)).Model.Status);
-                Assert.Equal(confirmado, pix.DefinicoesPagtoPix.Situacao);
-                // CancelarPix: um Pix já confirmado não é cancelado; um pendente é, e o pedido perde o vínculo.
-                Assert.Equal(confirmado, (await pix.CancelarPagamento(id)).Model.Status);
+            Assert.Equal(EnumHelper.GetDescription(StatusTransacaoPix.Pendente), (await pix.VerificarStatus(id)).Model.Status);
+            hub.MarcarPago(id);
+            Assert.Equal(confirmado, (await pix.VerificarStatus(id)).Model.Status);
+            Assert.Equal(confirmado, pix.DefinicoesPagtoPix.Situacao);
+            // CancelarPix: um Pix já confirmado não é cancelado; um pendente é, e o pedido perde o vínculo.
+            Assert.Equal(confirmado, (await pix.CancelarPagamento(id)).Model.Status);
 
-                var pendente = await pix.GerarPagamento();
-                var cancelado = await pix.CancelarPagamento(pendente.Model.PagamentoId);
-                Assert.Equal(EnumHelper.GetDescription(StatusTransacaoPix.Cancelado), cancelado.Model.Status);
-                Assert.Null(pix.DefinicoesPagtoPix.PagamentoId);
-            }
+            var pendente = await pix.GerarPagamento();
+            var cancelado = await pix.CancelarPagamento(pendente.Model.PagamentoId);
+            Assert.Equal(EnumHelper.GetDescription(StatusTransacaoPix.Cancelado), cancelado.Model.Status);
+            Assert.Null(pix.DefinicoesPagtoPix.PagamentoId);
         }
     }
 }
