@@ -14,7 +14,7 @@ namespace CALVONO.Common
         Entregador = 3,
 
         // Nomes que os callers usam.
-        Delivery = 4
+        Delivery = Entregador
     }
 
     /// <summary>

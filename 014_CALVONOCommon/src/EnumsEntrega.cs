@@ -65,12 +65,17 @@ namespace CALVONO.Common
         [Description("Consumir no local")]
         ConsumirNoLocal = 3,
 
-        // Nomes que os callers usam.
+        // Nomes que os callers usam (a entrega pelo entregador/motoboy é a entrega no endereço).
+        [Description("Entregar no endereço")]
         Entrega = DeliveryEntregarNoEndereco,
-        Entregador = 5,
-        Moto = 6,
-        NaoDefinido = 0,
-        Retirar = RetirarNoLocal
+        [Description("Entregar no endereço")]
+        Entregador = DeliveryEntregarNoEndereco,
+        [Description("Entregar no endereço")]
+        Moto = DeliveryEntregarNoEndereco,
+        [Description("Retirar no local")]
+        Retirar = RetirarNoLocal,
+        // Sem tipo de entrega (código nulo).
+        NaoDefinido = 0
     }
 
     /***********************
@@ -85,21 +90,24 @@ namespace CALVONO.Common
         Online = 4,
         Totem = 5,
 
-        // Nomes que os callers usam.
+        // Nomes que os callers usam, pela marca de venda do produto que cada um filtra (DESKTOP,
+        // COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA); sem plataforma não há filtro.
+        Desktop = DesktopPdv,
+        PDVDesktop = DesktopPdv,
+        WebComandaFrente = DesktopPdv,
+        WebComanda = ComandaMobile,
+        DeliveryWeb = CardapioDigital,
+        DeliveryApp = Online,
+        MeldaNia = Online,
+        Nenhum = QualquerUma,
+        Nenhuma = Nenhum,
+
+        // Sem código conhecido no programa (README, "Enum members without a known code").
         Balconista = 6,
-        DeliveryApp = 7,
-        DeliveryWeb = 8,
-        Desktop = 9,
-        MeldaNia = 10,
-        Nenhum = 11,
         PDV = 12,
-        PDVDesktop = 13,
         PedidoComum = 14,
         PizzaOnline = 15,
-        Principal = 16,
-        WebComanda = 17,
-        WebComandaFrente = 18,
-        Nenhuma = Nenhum
+        Principal = 16
     }
 
     /// <summary>
@@ -113,7 +121,8 @@ namespace CALVONO.Common
         Manual = 1,
 
         // Nomes que os callers usam.
-        Ordem = 2
+        [Description("M")]
+        Ordem = Manual
     }
 
     public enum VersoesSistema

@@ -17,57 +17,60 @@ namespace CALVONO.Common
         Servico = 8,
 
         // Nomes que os callers usam.
+        ComboFilho = ItemCombo,
+        ComboPrincipal = Combo,
+        ComplementoProdutoPricipal = Complemento,
+        PEDIDOITEM_COMPLEMENTO = Complemento,
+        PEDIDOITEM_ITEM = Produto,
+        Normal = Produto,
+        ProdutoEntrega = Produto,
+        ProdutoMesa = Produto,
+        PEDIDOITEM_PIZZA = ProdutoTamanho,
+        // O item principal da pizza de vários sabores e os sabores (o Wizard legado grava 6 e 7).
+        CompoeTamanho = ProdutoTamanhoPersonalizado,
+        Personalizado = ProdutoTamanhoPersonalizado,
+        PEDIDOITEM_PIZZA_PARTE = ProdutoTamanhoPersonalizado,
+        ProdutoFracionadoPrincipalPorTamanho = ProdutoTamanhoPersonalizado,
+        Tamanho = ProdutoTamanhoPersonalizado,
+        CobraMaior = ProdutoFracionado,
+        CompoeTamanhoFilho = ProdutoFracionado,
+        Fracionado = ProdutoFracionado,
+        ItemPorKilo = ProdutoFracionado,
+        PEDIDOITEM_PIZZA_TIPO = ProdutoFracionado,
+        ProdutoFracionadoPrincipal = ProdutoFracionado,
+        // Filhos que o cardápio (QR code) põe no item e que o PedidoService grava como complementos do pai.
+        QrCode = Complemento,
+
+        // Sem código conhecido no programa (README, "Enum members without a known code").
         Agrupador = 9,
         Brinde = 10,
-        CobraMaior = 11,
         Combo02 = 12,
-        ComboFilho = ItemCombo,
-        ComboPrincipal = 14,
-        ComplementoProdutoPricipal = 15,
-        CompoeTamanho = ProdutoTamanhoPersonalizado,
-        CompoeTamanhoFilho = ProdutoFracionado,
         Compor = 18,
         Composto = 19,
         Excecao = 20,
-        Fracionado = 21,
-        ItemPorKilo = 22,
         MeioDoisSaboresInicial = 23,
         Menu = 24,
         MontarPacote = 25,
-        Normal = Produto,
-        PEDIDOITEM_COMPLEMENTO = 27,
-        PEDIDOITEM_ITEM = 28,
-        PEDIDOITEM_PIZZA = 29,
-        PEDIDOITEM_PIZZA_PARTE = 30,
-        PEDIDOITEM_PIZZA_TIPO = 31,
         Pacote = 32,
         ParteComposicao = 33,
         Pergunta = 34,
-        Personalizado = 35,
-        ProdutoEntrega = Produto,
-        ProdutoFracionadoPrincipal = 37,
-        ProdutoFracionadoPrincipalPorTamanho = 38,
-        ProdutoMesa = Produto,
         Promocao = 40,
         PromocaoMenor = 41,
         Reduzido = 42,
-        Tamanho = 43,
         GiftCard = 44,
         Embalagem = 45,
-        ProdutoEstoque = 46,
-        // Filhos que o cardápio (QR code) põe no item e que o PedidoService grava como complementos do pai.
-        QrCode = Complemento
+        ProdutoEstoque = 46
     }
 
     /// <summary>
-    /// Tipos (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO) das partes do combo personalizado; seguem a numeração
-    /// de PedidoItemTipos.
+    /// Tipos (ITENSPEDIDO.CODIGOITEMPEDIDOTIPO) do combo personalizado e das suas partes, os códigos de
+    /// PedidoItemTipos.
     /// </summary>
     public enum ProdutoTipoPersonalizado
     {
-        ComboPersonalizadoItem = 45,
-        ComboPersonalizadoComplemento = 46,
-        ComboPersonalizadoDoces = 47
+        ComboPersonalizadoItem = (int)PedidoItemTipos.Combo,
+        ComboPersonalizadoComplemento = (int)PedidoItemTipos.ItemCombo,
+        ComboPersonalizadoDoces = (int)PedidoItemTipos.ItemCombo
     }
 
     /// <summary>
@@ -88,24 +91,39 @@ namespace CALVONO.Common
         [Description("Mesas/Comandas")]
         MesasComandas = 1,
 
-        // Nomes que os callers usam.
+        // Nomes que os callers usam (o tipo sai do NUMERO: -2, -1, 0 ou o número da mesa).
+        [Description("Caixa")]
+        Encomenda = Caixa,
+        [Description("Caixa")]
+        PEDIDO_INTERNET = Caixa,
+        [Description("Balcão")]
+        BALCAO = Balcao,
+        [Description("Balcão")]
+        Multiplos = Balcao,
+        [Description("Balcão")]
+        VendaBalcao = Balcao,
+        [Description("Delivery")]
+        Delivery_MeldaNia = Delivery,
+        [Description("Delivery")]
+        P = Delivery,
+        [Description("Delivery")]
+        TELENTREGA = Delivery,
+        [Description("Mesas/Comandas")]
+        M = MesasComandas,
+        [Description("Mesas/Comandas")]
+        Mesa = MesasComandas,
+        [Description("Mesas/Comandas")]
+        Normal = MesasComandas,
+        [Description("Mesas/Comandas")]
+        Pedido = MesasComandas,
+        [Description("Mesas/Comandas")]
+        VendaPortaria = MesasComandas,
+
+        // Sem código conhecido no programa (README, "Enum members without a known code").
         Avulso = 2,
         Comanda = 3,
-        Delivery_MeldaNia = 4,
-        Encomenda = 5,
         Inclusao = 6,
-        M = 7,
-        Mesa = 8,
-        Multiplos = 9,
-        Normal = 10,
-        P = 11,
-        PEDIDO_INTERNET = 12,
-        Pedido = 13,
-        PedidoComanda = 14,
-        TELENTREGA = 15,
-        VendaBalcao = 16,
-        VendaPortaria = 17,
-        BALCAO = Balcao
+        PedidoComanda = 14
     }
 
     /// <summary>
@@ -126,8 +144,11 @@ namespace CALVONO.Common
         Excluido = 3,
 
         // Nomes que os callers usam.
-        Finalizado = 4,
-        Aberto = EmAberto
+        [Description("Em Aberto")]
+        Aberto = EmAberto,
+
+        // Sem código conhecido no programa (README, "Enum members without a known code").
+        Finalizado = 4
     }
 
     /// <summary>
@@ -161,37 +182,66 @@ namespace CALVONO.Common
         Totem = 8,
 
         // Nomes que os callers usam.
-        AUTOATENDIMENTO = 9,
-        AppCardapio = 10,
-        AutoIntegracao = 11,
-        Balcao = 12,
-        COM = 13,
-        ComandaEletronica = 14,
-        DELIVERY = 15,
-        DeliveryOMSplataform = 16,
-        Digital = 17,
-        FidelidadeCashback = 18,
-        Garcom = 19,
-        InternoTotem = 20,
-        Local = 21,
-        Loja = 22,
-        MELDANIA = 23,
-        MOBILE = 24,
-        Menu = 25,
-        MobileWinthor = 26,
-        OUTROS_DELIVERY_SERVICES = 27,
-        OrderIntegration = 28,
+        [Description("Desktop")]
+        Balcao = Desktop,
+        [Description("Desktop")]
+        DESKTOP = Desktop,
+        [Description("Desktop")]
+        Local = Desktop,
+        [Description("Desktop")]
+        Loja = Desktop,
+        [Description("Desktop")]
+        Venda = Desktop,
+        [Description("Comanda Mobile")]
+        COM = ComandaMobile,
+        [Description("Comanda Mobile")]
+        ComandaEletronica = ComandaMobile,
+        [Description("Comanda Mobile")]
+        Garcom = ComandaMobile,
+        [Description("Comanda Mobile")]
+        MOBILE = ComandaMobile,
+        [Description("Comanda Mobile")]
+        MobileWinthor = ComandaMobile,
+        [Description("Comanda Mobile")]
         PDVScreenPreparos = ComandaMobile,
+        [Description("Cardápio QR")]
+        AppCardapio = CardapioDigital,
+        [Description("Cardápio QR")]
+        AUTOATENDIMENTO = CardapioDigital,
+        [Description("Cardápio QR")]
+        Autoatendimento = CardapioDigital,
+        [Description("Cardápio QR")]
+        Digital = CardapioDigital,
+        [Description("Ifood")]
+        IFOOD = Ifood,
+        [Description("Ifood")]
+        iFood = Ifood,
+        [Description("MeldaNia - Grátis")]
+        MELDANIA = MeldaNiaGratis,
+        [Description("MeldaNia - Grátis")]
+        Menu = MeldaNiaGratis,
+        [Description("MeldaNia - App/Site")]
+        TaOnline = MeldaNiaAppSite,
+        [Description("DeliveryHub")]
+        DELIVERY = DeliveryHub,
+        [Description("DeliveryHub")]
+        Delivery = DeliveryHub,
+        [Description("DeliveryHub")]
+        DeliveryOMSplataform = DeliveryHub,
+        [Description("DeliveryHub")]
+        OrderIntegration = DeliveryHub,
+        [Description("Totem")]
+        InternoTotem = Totem,
+        [Description("Totem")]
+        TotemWinthor = Totem,
+
+        // Sem código conhecido no programa (README, "Enum members without a known code"); o script
+        // do banco tem uma linha de PEDIDOORIGEM para cada um.
+        AutoIntegracao = 11,
+        FidelidadeCashback = 18,
+        OUTROS_DELIVERY_SERVICES = 27,
         Rappi = 30,
         SistemaNotificacao = 31,
-        TaOnline = 32,
-        TotemWinthor = 33,
-        Venda = 34,
-        ChaordicRestarante = 35,
-        Autoatendimento = AUTOATENDIMENTO,
-        DESKTOP = Desktop,
-        Delivery = DELIVERY,
-        IFOOD = Ifood,
-        iFood = Ifood
+        ChaordicRestarante = 35
     }
 }

@@ -25,26 +25,42 @@ namespace CALVONO.Common
         Servico = 6,
 
         // Nomes que os callers usam.
-        ComPrecificacaoPadraoFichaTecnica = 7,
-        Conjunto = 8,
-        Extras = 9,
-        FracionadoPorPartes = 11,
-        Generico = 12,
-        Inteligente = 13,
-        Normal = 14,
-        OpcaoProdutoKit = 15,
-        OpcaoProdutoSimples = 16,
-        Personalizado = 17,
-        Pizza = 18,
-        ProdutoComposto = 19,
-        ProdutoGrade = 20,
-        Gratis = 22,
-        Simples = 21,
+        [System.ComponentModel.Description("Produto")]
+        Normal = ProdutoComum,
+        [System.ComponentModel.Description("Produto")]
+        Produtos = ProdutoComum,
+        [System.ComponentModel.Description("Produto")]
+        Simples = ProdutoComum,
+        [System.ComponentModel.Description("Insumo")]
+        Insumos = Insumo,
+        [System.ComponentModel.Description("Complemento")]
         Complementos = Complemento,
         // O complemento com ficha técnica (o PedidoService antigo chama-o PRODUTOTIPO.ADICIONAL).
+        [System.ComponentModel.Description("Complemento")]
         FichaTecnica = Complemento,
-        Insumos = Insumo,
-        Pizzas = Pizza,
-        Produtos = ProdutoComum
+        // A pizza é o produto por tamanho (5); as suas partes são os sabores.
+        [System.ComponentModel.Description("Produto por Tamanho")]
+        Conjunto = ProdutoTamanho,
+        [System.ComponentModel.Description("Produto por Tamanho")]
+        FracionadoPorPartes = ProdutoTamanho,
+        [System.ComponentModel.Description("Produto por Tamanho")]
+        Personalizado = ProdutoTamanho,
+        [System.ComponentModel.Description("Produto por Tamanho")]
+        Pizza = ProdutoTamanho,
+        [System.ComponentModel.Description("Produto por Tamanho")]
+        Pizzas = ProdutoTamanho,
+        [System.ComponentModel.Description("Produto por Tamanho")]
+        ProdutoGrade = ProdutoTamanho,
+        [System.ComponentModel.Description("Serviço")]
+        Inteligente = Servico,
+
+        // Sem código conhecido no programa (README, "Enum members without a known code").
+        ComPrecificacaoPadraoFichaTecnica = 7,
+        Extras = 9,
+        Generico = 12,
+        OpcaoProdutoKit = 15,
+        OpcaoProdutoSimples = 16,
+        ProdutoComposto = 19,
+        Gratis = 22
     }
 }

@@ -26,8 +26,8 @@ namespace Consumer.Services.Extensoes
                                             (int)PedidoOrigens.MeldaNiaGratis,
                                             (int)PedidoOrigens.DeliveryHub);
         /// <summary>
-        /// Classifies an order by the sign of NUMERO: -2 and -1 mark special kinds, 0 is counter,
-        /// and every other value, including any other negative, falls to Normal.
+        /// Classifies an order by the sign of NUMERO: -2 is cashier, -1 counter, 0 delivery, and
+        /// every other value, including any other negative, falls to tables/tabs (Normal).
         /// </summary>
         public static PedidosTipo RetornarTipo(this PEDIDOS self)
             => PedidoFuncoes.RetornarTipo(self.NUMERO);
@@ -55,7 +55,7 @@ namespace Consumer.Services.Extensoes
                 case PedidosTipo.Multiplos:
                     usaSenha = pedidoSenhaConfig.ModuloBalcao;
                     break;
-                case PedidosTipo.Balcao:
+                case PedidosTipo.Delivery:
                     usaSenha = pedidoSenhaConfig.ModuloDelivery;
                     break;
                 case PedidosTipo.Normal:

@@ -7,14 +7,14 @@ namespace CALVONO.Consumer.Data.Business
     public static class PedidoFuncoes
     {
         /// <summary>
-        /// Tipo do pedido pelo NUMERO: -2, -1 e 0 são os tipos especiais; os demais são Normal.
+        /// Tipo do pedido pelo NUMERO: -2 caixa, -1 balcão, 0 delivery; os demais são mesas/comandas.
         /// </summary>
         public static PedidosTipo RetornarTipo(int? numero)
             => numero switch
             {
                 -2 => PedidosTipo.Encomenda,
                 -1 => PedidosTipo.Multiplos,
-                0 => PedidosTipo.Balcao,
+                0 => PedidosTipo.Delivery,
                 _ => PedidosTipo.Normal
             };
 

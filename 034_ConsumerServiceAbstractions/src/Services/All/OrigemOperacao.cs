@@ -11,7 +11,8 @@ public enum OrigemOperacao
     Agent = 3,
     MPOSACS = 4,
     Operador = 5,
-    PDVBalcao = 6,
+    // Fechamento pela Comanda Mobile (VendaHubService.ValidarFinalizacao).
+    PDVBalcao = ComandaMobile,
     FrenteLojaDot = 7,
     HubPDV = 8,
     MobileCardapio = 9,

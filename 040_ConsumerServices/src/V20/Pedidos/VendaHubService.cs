@@ -406,7 +406,7 @@ namespace Consumer.Services.V20.Pedidos
       }
 
       // Closing origin, pending mobile processing and pending printing are checked only for
-      // closings from the counter point of sale.
+      // closings from the Comanda Mobile.
       if (param.Origem == OrigemOperacao.PDVBalcao)
       {
         var verificarOrigemFechamento = pedidoService.VerificarOrigemFechamento(codPedido, param.Origem);

@@ -13,6 +13,7 @@ using Consumer.ServiceAbstractions.Services.Pedidos;
 using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
+using Consumer.ServiceAbstractions.Services.Resumos.CupomModels;
 using Consumer.Tests.Data;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
@@ -123,6 +124,49 @@ namespace Consumer.Tests.Servicos
 
             Assert.True(hub.ExcluirItem(item, new VendaExclusaoItemParam { Motivo = "teste" }).Success, string.Join(" | ", log.Erros));
             Assert.Equal(0m, Ok(hub.Selecionar(codigo)).ValorTotalItens.GetValueOrDefault());
+        }
+
+        /// <summary>O resumo da conta (ResumoCupomService) de um pedido de mesa sai como mesa, com o rótulo da mesa.</summary>
+        [Fact]
+        public void ContaDoPedidoDeMesaSaiComoMesa()
+        {
+            var codigo = Ok(fabrica.CriarVendaHubService().Criar(new NovoPedidoParam { NumeroMesaComanda = 104, Tipo = PedidosTipo.Mesa, Origem = PedidoOrigens.Desktop }));
+
+            var conta = Ok(fabrica.CriarResumoCupomService().CriarResumoConta(codigo, new ResumoContaParam()));
+
+            Assert.Equal(PedidosTipo.MesasComandas, conta.Pedido.TipoEnum);
+            Assert.Equal("MESA 104", conta.Pedido.InfoMesaComanda);
+        }
+
+        /// <summary>O delivery criado com o pedido grava a entrega no endereço (1), a que pede o entregador.</summary>
+        [Fact]
+        public void DeliveryNovoEhEntregaNoEndereco()
+        {
+            var hub = fabrica.CriarVendaHubService();
+
+            var codigo = Ok(hub.Criar(new NovoPedidoParam { Tipo = PedidosTipo.Delivery, Origem = PedidoOrigens.ComandaMobile }));
+
+            Assert.Equal(1, Convert.ToInt32(Ler("select CODIGOTIPOENTREGA from DELIVERY where CODIGOPEDIDO = @p0", codigo)));
+            Assert.True(Ok(hub.VerificarNecessidadeColaborador(codigo)));
+        }
+
+        /// <summary>
+        /// Os pedidos que o PedidoOnlineService importa do MeldaNia e do DeliveryHub (PedidoService.CriarNovoPedido com as
+        /// origens MELDANIA e DELIVERY) gravam as origens do programa.
+        /// </summary>
+        [Fact]
+        public void PedidosImportadosGravamAsOrigensDoMeldaNiaEDoDeliveryHub()
+        {
+            using (var db = new CALVONO.Consumer.Data.Context.ConsumerContext(banco.ConnectionString))
+            {
+                var ctx = new Consumer.Services.Pedido.PedidoService(null, db);
+                var meldania = ctx.CriarNovoPedido(numero: 0, nome: "", codigoCliente: null, codigoColaborador: null, origem: PedidoOrigens.MELDANIA, qtdPessoas: 1, items: null, codigoUsuario: 0);
+                var deliveryHub = ctx.CriarNovoPedido(numero: 0, nome: "", codigoCliente: null, codigoColaborador: null, origem: PedidoOrigens.DELIVERY, qtdPessoas: 1, items: null, codigoUsuario: 0);
+
+                const string origem = "select o.DESCRICAO from PEDIDOS p join PEDIDOORIGEM o on o.CODIGO = p.CODIGOPEDIDOORIGEM where p.CODIGO = @p0";
+                Assert.Equal("MeldaNia - Grátis", Ler(origem, meldania.CODIGO));
+                Assert.Equal("DeliveryHub", Ler(origem, deliveryHub.CODIGO));
+            }
         }
     }
 }

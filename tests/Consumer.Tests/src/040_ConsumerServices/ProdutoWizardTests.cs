@@ -4,6 +4,9 @@ using System.Linq;
 using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
+using Consumer.ServiceAbstractions.Services.All;
+using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.WizardModels;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Produtos;
@@ -120,6 +123,51 @@ namespace Consumer.Tests.Servicos
             Assert.Equal(new[] { "Selecione no mínimo 1 item." }, vazio.ErrorMessages.ToArray());
             Assert.Equal(new[] { "Selecione no máximo 1 item.", "Laranja: Escolha apenas um item.", "Laranja: Escolha no máximo 1 itens." }, demais.ErrorMessages.ToArray());
             Assert.False(demais.Model);
+        }
+
+        // Pizza de dois sabores com um complemento pelo wizard da Comanda (PedidoBridge.CriarEstruturasWizard: WizardService
+        // V20, cálculo e AdicionarItem): grava os tipos que o Wizard legado (cardápio) dá às mesmas linhas.
+        [Fact]
+        public void WizardDaComandaGravaOsTiposDoWizardLegado()
+        {
+            var etiqueta = banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('TP-Pizzas', 'P', 3) returning CODIGO");
+            var personalizado = banco.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('TP-Pizza', @p0) returning CODIGO", DateTime.Now);
+            var tamanho = banco.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Grande', 'G', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
+            var calabresa = banco.ProdutoComDetalhe(etiqueta, "TP-Calabresa", 40m);
+            var mussarela = banco.ProdutoComDetalhe(etiqueta, "TP-Mussarela", 50m);
+            banco.Ler("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, calabresa, mussarela);
+            banco.Ler("update PRODUTOS set CODIGOPRODUTOTIPO = 5 where CODIGO in (select CODIGOPRODUTO from PRODUTODETALHE where CODIGO in (@p0, @p1))", calabresa, mussarela);
+            var borda = banco.ProdutoComDetalhe(etiqueta, "TP-Borda", 6m);
+            banco.Ler("update PRODUTOS set CODIGOPRODUTOTIPO = 3 where CODIGO = (select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = @p0)", borda);
+            var opcaoBorda = Opcao(Pergunta(calabresa, "TP-Borda?", 1, 0, 1), borda, null);
+            WizardRespostaEscolhida Complemento() => new WizardRespostaEscolhida { TipoResposta = WizardTiposRespostas.Complemento, CodigoOpcao = opcaoBorda, CodigoProdutoDetalhe = borda, Descricao = "TP-Borda", Quantidade = 1, ValorUnitario = 6m };
+            WizardRespostaEscolhida Parte() => new WizardRespostaEscolhida { TipoResposta = WizardTiposRespostas.ProdutoPrincipal, CodigoProdutoDetalhe = mussarela, Descricao = "TP-Mussarela", Quantidade = 0, ValorUnitario = 50m };
+
+            var legado = new ServiceCreator(null, new ConsumerContext(fixture.ConnectionString)).CriarWizardService().ObterItensParaInsercao(
+                new List<WizardRespostaEscolhida> { new WizardRespostaEscolhida { ItemPai = true, CodigoProdutoDetalhe = calabresa, Quantidade = 1, ValorUnitario = 40m }, Complemento() },
+                null, new List<WizardRespostaEscolhida> { Parte() });
+
+            var wizard = factory.CriarWizardService();
+            var hub = factory.CriarVendaHubService();
+            var escolha = wizard.CriarListaEscolhas(calabresa, new List<WizardRespostaEscolhida> { Complemento() }, new List<WizardRespostaEscolhida> { Parte() });
+            Assert.True(escolha.Success, escolha.Message);
+            var estruturas = wizard.FormatarRespostasParaInsercao(new FormatacaoRespostaParam { Escolha = escolha.Model, Origem = PedidoOrigens.PDVScreenPreparos, Quantidade = 1 });
+            Assert.True(estruturas.Success, estruturas.Message);
+            var pedido = hub.Criar(new NovoPedidoParam { NumeroMesaComanda = 151, Tipo = PedidosTipo.Mesa, Origem = PedidoOrigens.PDVScreenPreparos, Tag = "M-NV" });
+            Assert.True(pedido.Success, pedido.Message);
+            foreach (var estrutura in estruturas.Model)
+            {
+                var calculada = hub.CalcularValorEstrutura(estrutura);
+                Assert.True(calculada.Success, calculada.Message);
+                var item = hub.AdicionarItem(pedido.Model, new NovoItemParam { Origem = PedidoOrigens.PDVScreenPreparos, OrigemOperacao = OrigemOperacao.HubPDV, AtribuiPrecoTamanho = true }, calculada.Model);
+                Assert.True(item.Success, item.Message);
+            }
+
+            var pizza = legado[0];
+            int? Tipo(string linhas) => (int?)Convert.ToInt32(banco.Ler("select list(distinct CODIGOITEMPEDIDOTIPO) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and DATADELETE is null and " + linhas, pedido.Model, borda));
+            Assert.Equal(pizza.CODIGOITEMPEDIDOTIPO, Tipo("CODIGOPAI is null and CODIGOPRODUTODETALHE <> @p1"));
+            Assert.Equal(legado[1].CODIGOITEMPEDIDOTIPO, Tipo("CODIGOPAI is not null and CODIGOPRODUTODETALHE <> @p1"));
+            Assert.Equal(pizza.ITENSPEDIDOFILHOS.Single().CODIGOITEMPEDIDOTIPO, Tipo("CODIGOPRODUTODETALHE = @p1"));
         }
     }
 }
