@@ -81,6 +81,7 @@ namespace DeliveryIntegration.Service.Ifood
         {
             this._consumerSettingsModel = consumerSettingsModel;
             BaseIfoodService.ApiUrl = consumerSettingsModel?.IfoodApiUrl;
+            BaseConsumerService.ApiUrl = consumerSettingsModel?.IfoodGatewayUrl;
             this._appSettingsService = appSettingsService;
             this._merchantIfoodService = merchantIfoodService;
             this._authIfoodService = authIfoodService;
@@ -285,7 +286,7 @@ namespace DeliveryIntegration.Service.Ifood
                 events = new ListResponse<NewEventsResponse>(response);
             }
             catch (Exception ex) when ((!(ex is IntegrationApiException api) || api.Origem != "Consumer")
-                && (ex.Message.Contains("Status Code: 401") || ex.Message.Contains("Status Code: 403")))
+                && (ex.Message.Contains("Status Code: 401") || ex.Message.Contains("Status Code: 403") || (ex as IntegrationApiException)?.StatusCode is 401 or 403))
             {
                 this._logger?.WriteInfo($"O acesso à API do iFood não foi autorizado. Será efetuado o refresh do token automaticamente.");
 

@@ -16,6 +16,12 @@ namespace DeliveryIntegration.Service.Consumer
         static HttpClient _httpClient;
         const string _baseUrl = "https://ifood-gateway.partner-apis.example/";
 
+        /// <summary>
+        /// Host of the gateway when the settings name one (ConsumerSettingsModel.IfoodGatewayUrl);
+        /// read when the shared client is created.
+        /// </summary>
+        public static string ApiUrl { get; set; }
+
         public BaseConsumerService()
         {
         }
@@ -32,7 +38,7 @@ namespace DeliveryIntegration.Service.Consumer
 
                 _httpClient = new HttpClient()
                 {
-                    BaseAddress = new Uri(_baseUrl)
+                    BaseAddress = new Uri(string.IsNullOrEmpty(ApiUrl) ? _baseUrl : ApiUrl.TrimEnd('/') + "/")
                 };
                 _httpClient.DefaultRequestHeaders.UserAgent.Add(headerProduct);
                 _httpClient.DefaultRequestHeaders.UserAgent.Add(headerComment);

@@ -22,6 +22,10 @@ namespace DeliveryIntegration.Service.Consumer
             if (!settings.ProductionEnvironment)
                 result = UrlSandBox;
 
+            // ConsumerSettingsModel.OrderIntegrationHubUrl, when set, names another host (a local stand-in).
+            if (!string.IsNullOrEmpty(settings.OrderIntegrationHubUrl))
+                result = settings.OrderIntegrationHubUrl.TrimEnd('/');
+
             return result;
         }
     }

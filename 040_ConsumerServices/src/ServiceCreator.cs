@@ -47,6 +47,11 @@ namespace Consumer.Services
                 : "<IFOOD_CLIENT_ID>",
                 ClientIdGestor = settings.Assinatura?.Cliente?.Codigo.ToString(),
                 GetAccessTokenCallback = settings.GetAccessTokenCallback,
+                // Hosts of the marketplaces (local stand-ins); without the variables the code's own hosts stay.
+                IfoodApiUrl = Environment.GetEnvironmentVariable("IFOOD_API_ADDRESS"),
+                IfoodGatewayUrl = Environment.GetEnvironmentVariable("IFOOD_GATEWAY_ADDRESS"),
+                OrderIntegrationHubUrl = Environment.GetEnvironmentVariable("ORDERINTEGRATIONHUB_ADDRESS"),
+                DidiApiUrl = Environment.GetEnvironmentVariable("DIDI_API_ADDRESS"),
 #if DEBUG
                 ProductionEnvironment = false
 #else

@@ -21,7 +21,7 @@ namespace DeliveryIntegration.Service.Didi.Services
         /// <summary>
         /// The same host is used by the order and onboard services.
         /// </summary>
-        private const string baseUrl = "https://openapi.99food.com";
+        private static string baseUrl => ApiOrderDidiService.baseUrl;
 
         private IWebRequestService srvRequest;
 

@@ -18,7 +18,7 @@ namespace DeliveryIntegration.Service.Didi.Services
     /// </summary>
     public class ApiOnboardDidiService : IApiOnboardDidiService
     {
-        private const string baseUrl = "https://openapi.99food.com";
+        private static string baseUrl => ApiOrderDidiService.baseUrl;
 
         private IWebRequestService srvRequest;
 

@@ -19,7 +19,12 @@ namespace DeliveryIntegration.Service.Didi.Services
     /// </summary>
     public class ApiOrderDidiService : IApiOrderDidiService
     {
-        private const string baseUrl = "https://openapi.99food.com";
+        /// <summary>
+        /// Host of the 99Food API when the settings name one (ConsumerSettingsModel.DidiApiUrl, set by
+        /// the factory); the store, menu and onboarding clients use the same host.
+        /// </summary>
+        public static string ApiUrl { get; set; }
+        internal static string baseUrl => string.IsNullOrEmpty(ApiUrl) ? "https://openapi.99food.com" : ApiUrl.TrimEnd('/');
         /// <summary>
         /// Shared path prefix. The detail and status calls append their action segment to it.
         /// </summary>

@@ -31,7 +31,7 @@ namespace DeliveryIntegration.Service.Didi.Services
         {
             SendResult result = null;
 
-            string url = $"https://openapi.99food.com/v1/shop/shop/unbind?auth_token={token}";
+            string url = $"{ApiOrderDidiService.baseUrl}/v1/shop/shop/unbind?auth_token={token}";
             // The request is disposed as soon as SendAsync completes, so the returned result must
             // not depend on it.
             using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url))
@@ -45,7 +45,7 @@ namespace DeliveryIntegration.Service.Didi.Services
         {
             SendResult result = null;
 
-            string url = $"https://openapi.99food.com/v1/shop/shop/detail?auth_token={token}";
+            string url = $"{ApiOrderDidiService.baseUrl}/v1/shop/shop/detail?auth_token={token}";
             using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url))
             {
                 result = await srvRequest.SendAsync(request);
@@ -60,7 +60,7 @@ namespace DeliveryIntegration.Service.Didi.Services
 
             // The status change is expressed entirely through query parameters; the POST has no
             // body.
-            string url = $"https://openapi.99food.com/v1/shop/shop/setStatus?auth_token={model.AuthToken}&biz_status={model.BizStatus}&auto_switch={model.AutoSwitch}";
+            string url = $"{ApiOrderDidiService.baseUrl}/v1/shop/shop/setStatus?auth_token={model.AuthToken}&biz_status={model.BizStatus}&auto_switch={model.AutoSwitch}";
             using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url))
             {
                 result = await srvRequest.SendAsync(request);

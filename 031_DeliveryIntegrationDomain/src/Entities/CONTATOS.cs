@@ -15,6 +15,7 @@ namespace CALVONO.Consumer.Data.Entities
     {
         public CONTATOS()
         {
+            ENDERECOS = new HashSet<ENDERECO>();
         }
         [Key]
         public int CODIGO { get; set; }

@@ -43,6 +43,18 @@ namespace DeliveryIntegration.Domain.Models
         /// </summary>
         public string IfoodApiUrl { get; set; }
         /// <summary>
+        /// Endereço do gateway do iFood (troca e renovação do token); vazio usa o endereço do gateway.
+        /// </summary>
+        public string IfoodGatewayUrl { get; set; }
+        /// <summary>
+        /// Endereço do hub de pedidos (eventos da 99Food); vazio usa o endereço do ambiente.
+        /// </summary>
+        public string OrderIntegrationHubUrl { get; set; }
+        /// <summary>
+        /// Endereço da API aberta da 99Food; vazio usa o endereço da 99Food.
+        /// </summary>
+        public string DidiApiUrl { get; set; }
+        /// <summary>
         /// Default product name, reported unless the host overrides it.
         /// </summary>
         public string ProductName { get; set; } = "DeliveryHub";

@@ -539,8 +539,8 @@ namespace Consumer.Services.Auth
         }
     }
     /// <summary>
-    /// Only sandbox mode reads a local settings file. Production always uses the fixed production
-    /// address.
+    /// Only sandbox mode reads a local settings file. Production uses the production address, or
+    /// AUTH_API_ADDRESS when set.
     /// </summary>
     public static class AuthApiConfig
     {
@@ -575,7 +575,8 @@ namespace Consumer.Services.Auth
         {
             return new AuthSettings
             {
-                AuthApiAddress = "https://auth.pdvauth.example/api/v1"
+                // AUTH_API_ADDRESS, when set, points the sign-in at another host (a local stand-in).
+                AuthApiAddress = Environment.GetEnvironmentVariable("AUTH_API_ADDRESS") ?? "https://auth.pdvauth.example/api/v1"
             };
         }
 

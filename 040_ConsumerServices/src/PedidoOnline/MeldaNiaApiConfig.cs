@@ -81,10 +81,11 @@ namespace Consumer.Services.PedidoOnline
             {
                 BenefitsApiAddress = "https://meldania-benefits.api.example/api/v1",
                 CatalogApiAddress = "https://meldania-catalog.api.example/api/v1",
-                LogisticsApiAddress = "https://meldania-logistics.api.example/api/v1",
+                // MELDANIA_LOGISTICS_ADDRESS / MELDANIA_POLLING_ADDRESS, when set, point these at another host (a local stand-in).
+                LogisticsApiAddress = Environment.GetEnvironmentVariable("MELDANIA_LOGISTICS_ADDRESS") ?? "https://meldania-logistics.api.example/api/v1",
 
                 MeldaNiaApiAddress = MeldaniaApi.GetApiUrl(),
-                PollingApiAddress = "https://meldania-polling.api.example/api/v1",
+                PollingApiAddress = Environment.GetEnvironmentVariable("MELDANIA_POLLING_ADDRESS") ?? "https://meldania-polling.api.example/api/v1",
                 MerchantsApiAddress = "https://meldania-merchants.api.example/api/v1"
             };
         }

@@ -11,6 +11,10 @@ namespace ServicosExternos
         /// <summary>Os serviços pelo nome que a linha de comando usa.</summary>
         public static readonly Dictionary<string, Func<int, ServicoLocal>> Servicos = new Dictionary<string, Func<int, ServicoLocal>>
         {
+            ["ifood"] = porta => new IfoodLocal(porta),
+            ["99food"] = porta => new NoveNoveFoodLocal(porta),
+            ["meldania"] = porta => new MeldaNiaLocal(porta),
+            ["auth"] = porta => new AutenticacaoLocal(porta),
         };
 
         public static int Main(string[] args)

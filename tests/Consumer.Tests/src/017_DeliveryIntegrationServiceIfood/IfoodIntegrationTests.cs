@@ -1,186 +1,169 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using CALVONO.Consumer.Data.Context;
+using Consumer.Services;
+using Consumer.Services.PedidoOnline;
+using Consumer.Services.PedidoOnline.Extensions;
 using Consumer.Tests.Data;
+using Consumer.Tests.Servicos;
+using Consumer.Tests.Suporte;
 using DeliveryIntegration.Data.Repositories;
+using DeliveryIntegration.Domain.Entities;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Service;
-using DeliveryIntegration.Service.Consumer;
-using DeliveryIntegration.Service.Ifood;
-using IfoodMerchantApi;
 using Xunit;
 
 namespace Consumer.Tests.DeliveryIntegration
 {
     /// <summary>
-    /// iFood pelos serviços do DeliveryHub como o programa os junta, contra o stand-in da API de
-    /// lojistas (127.0.0.1) e o banco Firebird de teste.
+    /// iFood pelos serviços do pedido online como o programa os junta (ServiceProxyInicializador), contra o
+    /// stand-in do iFood (stubs/ServicosExternos) e o banco Firebird de teste. A loja é vinculada como o lojista
+    /// faz: código de vínculo, o código de autorização da página do iFood, e a sua loja.
     /// </summary>
     [Collection("ConsumerDb")]
-    public class IfoodIntegrationTests
+    public class IfoodIntegrationTests : IAsyncLifetime
     {
-        // Um só stand-in para o processo: o HttpClient do iFood é estático e guarda o primeiro endereço.
-        private static readonly IfoodMerchantApiStandIn api = new IfoodMerchantApiStandIn();
-        private readonly DHRepositoryFactory fabrica;
-        private readonly IfoodService ifood;
-        private readonly IntegrationOrderService pedidos;
+        private readonly string conexao;
+        private readonly TpBanco banco;
         private readonly string merchant = "m-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private PedidoOnlineService online;
+        private int detalhe;
 
         public IfoodIntegrationTests(ConsumerDbFixture fixture)
         {
-            api.Limpar();
-            fabrica = new DHRepositoryFactory(fixture.ConnectionString);
+            conexao = fixture.ConnectionString;
+            banco = new TpBanco(conexao);
+        }
+
+        public async Task InitializeAsync()
+        {
+            var criador = Marketplaces.Preparar(conexao);
             // O cadastro do iFood (ID 4) vem pronto no banco do PDV; o EF geraria outro ID.
-            if (fabrica.CreateDeliveryHubProviderRepositorio().Select((int)OrderOriginProvider.Ifood) == null)
-                using (var db = new ConsumerContext(fixture.ConnectionString))
-                    db.Database.ExecuteSqlCommand("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (@p0, @p1, @p2)", (short)OrderOriginProvider.Ifood, "iFood", "S");
+            if (Convert.ToInt32(banco.Ler("select count(*) from DELIVERYHUBPROVIDER where ID = @p0", (short)OrderOriginProvider.Ifood)) == 0)
+                banco.Ler("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (@p0, 'iFood', 'S')", (short)OrderOriginProvider.Ifood);
+            detalhe = banco.ProdutoComDetalhe(banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('iFood', 'P', 1) returning CODIGO"), "TP-Pizza iFood", 40);
 
-            var appSettings = new AppSettingsService(null, fabrica);
-            var config = appSettings.Ler((short)OrderOriginProvider.Ifood);
-            config.IfoodConfig.AccessToken = "token-teste";
-            config.IfoodConfig.RefreshToken = "refresh-teste";
-            config.IfoodConfig.TokenExpiresIn = DateTime.Now.AddHours(1);
-            config.IfoodConfig.MerchantsIds = merchant;
-            appSettings.SalvarConfig((short)OrderOriginProvider.Ifood, config);
-
-            var settings = new ConsumerSettingsModel("client-teste") { IfoodApiUrl = api.Url };
-            var consumerData = new ConsumerDataService(null, fabrica);
-            ifood = new IfoodService(null, fabrica, settings, appSettings, new MerchantIfoodService(null), new AuthIfoodService(null),
-                new OrderIfoodService(null), new CatalogIfoodService(null), new IfoodConsumerService(), new ShippingIfoodService(null),
-                new OrderDataService(null, fabrica, consumerData), new ReviewIfoodService(null), consumerData,
-                new HandshakeIfoodService(null), new FinancialIfoodService(null));
-            pedidos = new IntegrationOrderService(null, fabrica, ifood, null, null, null, null);
+            Marketplaces.Ifood.NovaLoja(merchant, "Loja " + merchant);
+            online = criador.CriarPedidoOnlineService();
+            var link = await online.IFood.SolicitarLinkIntegracao(OrderOriginProvider.Ifood);
+            Assert.True(link.Success, link.ErrorMessage);
+            var codigo = await new HttpClient().GetStringAsync(link.Model);
+            var autorizado = await online.IFood.AutorizarTokenAcesso((short)OrderOriginProvider.Ifood, codigo);
+            Assert.True(autorizado.Success, autorizado.ErrorMessage);
+            Assert.True(online.IFood.SalvarMerchants(new List<string> { merchant }).Success);
         }
 
-        private string NovoPedidoNoIfood()
-        {
-            var orderId = Guid.NewGuid().ToString();
-            api.Responder("GET", "order/v1.0/events:polling", 200,
-                "[{\"id\":\"ev-" + orderId + "\",\"code\":\"PLC\",\"fullCode\":\"PLACED\",\"orderId\":\"" + orderId + "\",\"merchantId\":\"" + merchant + "\",\"createdAt\":\"2024-05-01T12:00:00\"}]");
-            api.Responder("GET", "order/v1.0/orders/" + orderId, 200, "{\"id\":\"" + orderId + "\",\"displayId\":\"1234\",\"orderType\":\"TAKEOUT\",\"orderTiming\":\"IMMEDIATE\",\"salesChannel\":\"IFOOD\"," +
-                "\"createdAt\":\"2024-05-01T12:00:00\",\"preparationStartDateTime\":\"2024-05-01T12:00:00\",\"merchant\":{\"id\":\"" + merchant + "\",\"name\":\"Loja\"}," +
-                "\"takeout\":{\"mode\":\"DEFAULT\",\"takeoutDateTime\":\"2024-05-01T12:30:00\"}," +
-                "\"items\":[{\"index\":1,\"id\":\"it1\",\"uniqueId\":\"u1\",\"name\":\"Pizza\",\"externalCode\":\"\",\"unit\":\"UN\",\"quantity\":1,\"unitPrice\":40.0,\"price\":40.0,\"optionsPrice\":0,\"totalPrice\":40.0,\"options\":[]}]," +
-                "\"total\":{\"subTotal\":40.0,\"deliveryFee\":0,\"benefits\":0,\"orderAmount\":40.0,\"additionalFees\":0}," +
-                "\"payments\":{\"prepaid\":40.0,\"pending\":0,\"methods\":[{\"value\":40.0,\"currency\":\"BRL\",\"method\":\"CREDIT\",\"type\":\"ONLINE\",\"prepaid\":true,\"card\":{\"brand\":\"VISA\"}}]}}");
-            api.Responder("POST", "order/v1.0/events/acknowledgment", 202);
-            return orderId;
-        }
+        public Task DisposeAsync() => Task.CompletedTask;
+
+        /// <summary>O pedido de um cliente no iFood: entrega de uma pizza (o externalCode é o detalhe do produto).</summary>
+        private string NovoPedidoNoIfood() => Marketplaces.Ifood.NovoPedido("{\"orderType\":\"DELIVERY\",\"orderTiming\":\"IMMEDIATE\",\"merchant\":{\"id\":\"" + merchant + "\",\"name\":\"Loja\"}," +
+            "\"customer\":{\"id\":\"c-" + merchant + "\",\"name\":\"Maria Cliente\",\"documentNumber\":\"\",\"phone\":{\"number\":\"0800 000 0000\",\"localizer\":\"12345678\"}}," +
+            "\"delivery\":{\"mode\":\"DEFAULT\",\"deliveredBy\":\"MERCHANT\",\"deliveryDateTime\":\"2024-05-01T12:40:00Z\",\"deliveryAddress\":{\"streetName\":\"Rua das Flores\",\"streetNumber\":\"100\"," +
+            "\"formattedAddress\":\"Rua das Flores, 100\",\"neighborhood\":\"Centro\",\"postalCode\":\"01001000\",\"city\":\"Sao Paulo\",\"state\":\"SP\",\"country\":\"BR\",\"coordinates\":{\"latitude\":-23.55,\"longitude\":-46.63}}}," +
+            "\"items\":[{\"index\":1,\"id\":\"it1\",\"uniqueId\":\"u1\",\"name\":\"Pizza\",\"externalCode\":\"" + detalhe + "\",\"unit\":\"UN\",\"quantity\":1,\"unitPrice\":40.0,\"price\":40.0,\"optionsPrice\":0,\"totalPrice\":40.0,\"options\":[]}]," +
+            "\"total\":{\"subTotal\":40.0,\"deliveryFee\":5.0,\"benefits\":0,\"orderAmount\":45.0,\"additionalFees\":0}," +
+            "\"payments\":{\"prepaid\":45.0,\"pending\":0,\"methods\":[{\"value\":45.0,\"currency\":\"BRL\",\"method\":\"CREDIT\",\"type\":\"ONLINE\",\"prepaid\":true,\"card\":{\"brand\":\"VISA\"}}]}}");
+
+        /// <summary>O pedido do iFood como o PDV o guardou (ORDERINTEGRATION), lido de novo do banco.</summary>
+        private OrderIntegration Lida(string orderId) => new DHRepositoryFactory(conexao).CreateOrderIntegrationRepositorio().SelectWithIncludesPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
 
         [Fact]
-        public async Task EventoPlacedEhGravadoNoOrderIntegrationEReconhecido()
+        public async Task PedidoDoIfoodEhRecebidoAtendidoConfirmadoEDespachado()
         {
             var orderId = NovoPedidoNoIfood();
 
-            var eventos = await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
+            var fila = await online.IFood.ChecarEProcessarFilaPedidosAsync();
 
-            var staged = fabrica.CreateOrderIntegrationRepositorio().SelectWithIncludesPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
-            Assert.NotNull(staged);
+            Assert.True(fila.Success, fila.ErrorMessage);
+            var staged = Lida(orderId);
             Assert.Equal(StatusOrderIntegration.Placed, staged.STATUSORDER);
-            Assert.Equal("1234", staged.DISPLAYID);
             Assert.Equal(merchant, staged.MERCHANTID);
-            Assert.Single(staged.EVENTS);
             Assert.Contains(orderId, staged.JSON.ORIGINALJSON);
-            var evento = Assert.Single(eventos);
-            Assert.True(evento.Processed);
-            Assert.Equal(staged.ID, evento.OrderIntegrationId);
+            Assert.Empty((await online.IFood.ChecarEProcessarFilaPedidosAsync()).Model);
 
-            var ack = api.Recebidos.Single(r => r.Caminho == "order/v1.0/events/acknowledgment");
-            Assert.Contains("ev-" + orderId, ack.Corpo);
-            Assert.Equal("Bearer token-teste", ack.Autorizacao);
+            // Atender: o pedido local nasce do pedido do iFood e o iFood é avisado da confirmação.
+            var selecionado = online.SrvCreator.CriarPedidoOnlineDataService().SelecionarPedidoDeliveryHub(staged.ID);
+            var atendido = await online.AtenderPedido(selecionado.Model, null, 1, false);
+
+            Assert.True(atendido.Success, string.Join("; ", atendido.ErrorMessages) + atendido.ErrorMessage);
+            var pedidoLocal = atendido.Model.CodigoPedidoIntegrado;
+            Assert.Equal("CONFIRMED", Marketplaces.Ifood.Situacao(orderId));
+            Assert.True(Lida(orderId).ISINTEGRATED);
+            Assert.Equal(45m, Convert.ToDecimal(banco.Ler("select VALORTOTAL from PEDIDOS where CODIGO = @p0", pedidoLocal)));
+
+            // Saiu para entrega (a tela de entregas marca o delivery): o iFood recebe o despacho.
+            banco.Ler("update DELIVERY set STATUS = 'S' where CODIGOPEDIDO = @p0", pedidoLocal);
+            var despacho = await online.NotificarMudancaStatusDeliveryAsync(pedidoLocal);
+
+            Assert.True(despacho.Success, despacho.ErrorMessage);
+            Assert.Equal("DISPATCHED", Marketplaces.Ifood.Situacao(orderId));
         }
 
         [Fact]
-        public async Task EventoRepetidoNaoDuplicaOPedidoMasEhReconhecido()
+        public async Task PedidoCanceladoPeloClienteFicaCanceladoNoPdv()
         {
             var orderId = NovoPedidoNoIfood();
-            await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
+            await online.IFood.ChecarEProcessarFilaPedidosAsync();
+            Marketplaces.Ifood.CancelarPedido(orderId);
 
-            var segunda = await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
+            var fila = await online.IFood.ChecarEProcessarFilaPedidosAsync();
 
-            Assert.Empty(segunda);
-            Assert.Equal(1, fabrica.CreateOrderIntegrationRepositorio().SearchAll(x => x.ORIGINALID == orderId).Count());
-            Assert.Equal(2, api.Recebidos.Count(r => r.Caminho == "order/v1.0/events/acknowledgment"));
-        }
-
-        [Fact]
-        public async Task EventoCancelledMarcaOPedidoComoCancelado()
-        {
-            var orderId = NovoPedidoNoIfood();
-            await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
-            api.Responder("GET", "order/v1.0/events:polling", 200,
-                "[{\"id\":\"cx-" + orderId + "\",\"code\":\"CAN\",\"fullCode\":\"CANCELLED\",\"orderId\":\"" + orderId + "\",\"merchantId\":\"" + merchant + "\",\"createdAt\":\"2024-05-01T12:10:00\"}]");
-
-            var eventos = await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
-
-            Assert.Equal(StatusOrderIntegration.Cancelled, Assert.Single(eventos).Type);
-            var lido = new DHRepositoryFactory(fabrica.ConnectionString).CreateOrderIntegrationRepositorio().SelectWithIncludesPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
+            Assert.Equal(StatusOrderIntegration.Cancelled, Assert.Single(fila.Model).Type);
+            var lido = Lida(orderId);
             Assert.Equal(StatusOrderIntegration.Cancelled, lido.STATUSORDER);
             Assert.True(lido.ISCANCELED);
-            Assert.Contains(lido.EVENTS, e => e.ORDEREVENTID == "cx-" + orderId && e.STATUSORDER == StatusOrderIntegration.Cancelled);
-        }
-
-        [Fact]
-        public async Task PedidoConfirmadoVinculaOPedidoLocalEAvisaOIfood()
-        {
-            var orderId = NovoPedidoNoIfood();
-            await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
-            var staged = fabrica.CreateOrderIntegrationRepositorio().SelectPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
-            api.Responder("POST", "order/v1.0/orders/" + orderId + "/confirm", 202);
-
-            var pedidoLocal = new Random().Next(1000, int.MaxValue);
-
-            var resultado = await pedidos.ConfirmarPedido(staged.ID, pedidoLocal, 1, "PDV-1");
-
-            Assert.True(resultado.Success);
-            Assert.Contains(api.Recebidos, r => r.Metodo == "POST" && r.Caminho == "order/v1.0/orders/" + orderId + "/confirm");
-            var lido = new DHRepositoryFactory(fabrica.ConnectionString).CreateOrderIntegrationRepositorio().SelectPorPedido(pedidoLocal);
-            Assert.Equal(staged.ID, lido.ID);
-            Assert.Equal(StatusOrderIntegration.Confirmed, lido.STATUSORDER);
-            Assert.True(lido.ISINTEGRATED);
         }
 
         [Fact]
         public async Task ConfirmacaoRecusadaPeloIfoodVoltaComoFalha()
         {
             var orderId = NovoPedidoNoIfood();
-            await pedidos.ReceberEventos((int)OrderOriginProvider.Ifood);
-            var staged = fabrica.CreateOrderIntegrationRepositorio().SelectPorOriginalId((short)OrderOriginProvider.Ifood, orderId);
-            api.Responder("POST", "order/v1.0/orders/" + orderId + "/confirm", 400, "{\"code\":\"BadRequest\"}");
+            await online.IFood.ChecarEProcessarFilaPedidosAsync();
+            Marketplaces.Ifood.CancelarPedido(orderId);
+            var pedidos = ServiceProxy.CriarDHServiceFactoryCallback(null, conexao, new FactoryParam(new ConsumerSettingsModel("client-teste") { IfoodApiUrl = Marketplaces.Ifood.Endereco })).CreateIntegrationOrderService();
 
-            var resultado = await pedidos.ConfirmarPedido(staged.ID, null, 1, "PDV-1");
+            var resultado = await pedidos.ConfirmarPedido(Lida(orderId).ID, null, 1, "PDV-1");
 
             Assert.False(resultado.Success);
+            Assert.Equal("CANCELLED", Marketplaces.Ifood.Situacao(orderId));
         }
 
         [Fact]
-        public async Task StatusDaLojaTraduzOEstadoDoIfood()
+        public async Task StatusDaLojaDizSeOPdvEstaConectado()
         {
-            api.Responder("GET", "merchant/v1.0/merchants/" + merchant + "/status", 200,
-                "[{\"operation\":\"DELIVERY\",\"salesChannel\":\"IFOOD\",\"available\":true,\"state\":\"OK\",\"validations\":[]}," +
-                "{\"operation\":\"TAKEOUT\",\"salesChannel\":\"IFOOD\",\"available\":false,\"state\":\"CLOSED\",\"message\":{\"title\":\"Fechada\"}," +
-                "\"validations\":[{\"id\":\"v1\",\"code\":\"is-connected\",\"state\":\"ERROR\",\"message\":{\"title\":\"Sem conexão\"}}]}]");
+            var r = await online.IFood.ObterStatusLoja(OrderOriginProvider.Ifood);
+            Assert.True(r.Success, r.ErrorMessage + r.Exception);
+            var antes = r.Model.Single();
+            await online.IFood.ChecarEProcessarFilaPedidosAsync();
+            var depois = (await online.IFood.ObterStatusLoja(OrderOriginProvider.Ifood)).Model.Single();
 
-            var resposta = await ifood.ObterStatusLojaAsync();
-
-            Assert.True(resposta.Success);
-            var status = resposta.Model.ToList();
-            Assert.Equal(MerchantStatus.Ok, status[0].Status);
-            Assert.True(status[0].Acessivel);
-            Assert.Equal(MerchantStatus.Fechado, status[1].Status);
-            Assert.Equal("Fechada", status[1].Mensagem.Titulo);
-            Assert.Equal("is-connected", Assert.Single(status[1].Validacoes).Codigo);
+            Assert.Equal(MerchantStatus.Fechado, antes.Status);
+            Assert.False(antes.Acessivel);
+            Assert.Equal("is-connected", Assert.Single(antes.Validacoes).Codigo);
+            Assert.Equal(MerchantStatus.Ok, depois.Status);
+            Assert.True(depois.Acessivel);
         }
 
         [Fact]
-        public async Task FalhaNaConsultaDeEventosVoltaComoErro()
+        public async Task TokenRecusadoSemRefreshValidoDesconectaOIfoodENaoReconheceEventos()
         {
-            api.Responder("GET", "order/v1.0/events:polling", 500, "{\"code\":\"InternalError\",\"message\":\"falha\"}");
+            var orderId = NovoPedidoNoIfood();
+            var appSettings = ServiceProxy.CriarDHDataFactoryCallback(null, conexao).CreateAppSettingsService();
+            var config = appSettings.Ler((short)OrderOriginProvider.Ifood);
+            config.IfoodConfig.AccessToken = "revogado";
+            config.IfoodConfig.RefreshToken = "revogado";
+            appSettings.SalvarConfig((short)OrderOriginProvider.Ifood, config);
 
-            await Assert.ThrowsAnyAsync<Exception>(() => pedidos.ReceberEventos((int)OrderOriginProvider.Ifood));
-            Assert.DoesNotContain(api.Recebidos, r => r.Caminho == "order/v1.0/events/acknowledgment");
+            var fila = await online.IFood.ChecarEProcessarFilaPedidosAsync();
+
+            Assert.False(fila.Success);
+            Assert.Null(Lida(orderId));
+            Assert.NotNull(appSettings.Ler((short)OrderOriginProvider.Ifood).Desconexao);
+            Assert.Equal("PLACED", Marketplaces.Ifood.Situacao(orderId));
         }
     }
 }

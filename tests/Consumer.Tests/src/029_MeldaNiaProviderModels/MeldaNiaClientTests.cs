@@ -1,6 +1,7 @@
+using Consumer.Auth.Provider;
+using Consumer.Auth.Provider.Models.Auth;
 using Consumer.Tests.Suporte;
 using MeldaNia.Provider;
-using MeldaNia.Provider.Models.Logistics;
 using MeldaNia.Provider.Models.Polling;
 using System.Linq;
 using System.Net;
@@ -9,38 +10,41 @@ using Xunit;
 
 namespace Consumer.Tests.MeldaNiaProviderModels
 {
+    /// <summary>
+    /// O cliente do polling contra o stand-in do cardápio online (stubs/ServicosExternos), com o token da autenticação;
+    /// na coleção dos pedidos do cardápio online, que usam o mesmo stand-in.
+    /// </summary>
+    [Collection("ConsumerDb")]
     public class MeldaNiaClientTests
     {
+        private static readonly MeldaNiaSettings Settings = new MeldaNiaSettings { PollingApiAddress = Marketplaces.MeldaNia.Endereco + "/api/v1" };
+
         [Fact]
         public async Task PollingEnviaOTokenELeOsPedidosDoPacote()
         {
-            using (var servidor = new ServidorHttpLocal(200, "{\"pollingPackageId\":\"p1\",\"orders\":[{\"id\":\"o1\",\"totalAmount\":12.5}]}"))
-            {
-                var cliente = MeldaNiaClient.CreateClient(new MeldaNiaSettings { PollingApiAddress = servidor.Endereco });
+            var guid = Marketplaces.MeldaNia.NovoPedido("{\"ValorItens\":12.5,\"MdItensDto\":[]}");
+            var token = (await AuthClient.CreateClient(new AuthSettings { AuthApiAddress = Marketplaces.Autenticacao.Endereco + "/api/v1" }).Auth
+                .AuthenticateAsync(new AuthenticateCredentialsRequest("loja", "senha"))).AccessToken;
+            var cliente = MeldaNiaClient.CreateClient(Settings);
 
-                var resposta = await cliente.Polling.PollingAsync(new SendPollingMerchantRequest("token-1"));
+            var resposta = await cliente.Polling.PollingAsync(new SendPollingMerchantRequest(token));
 
-                var pedido = await servidor.Pedido;
-                Assert.Equal(("POST", "/api/v1/polling", "Bearer token-1"), (pedido.metodo, pedido.url, pedido.autorizacao));
-                Assert.False(resposta.HasError());
-                Assert.Equal("p1", resposta.PollingPackageId);
-                Assert.Equal(12.5m, resposta.Orders.Single().TotalAmount);
-            }
+            Assert.False(resposta.HasError(), resposta.ErrorMessage);
+            Assert.NotNull(resposta.PollingPackageId);
+            Assert.Equal(12.5m, resposta.Orders.Single(o => o.Id == guid.ToString()).TotalAmount);
+            Assert.False((await cliente.Polling.PollingAckAsync(new SendPollingAckMerchantRequest(token) { PollingPackageId = resposta.PollingPackageId })).HasError());
         }
 
         [Fact]
         public async Task RecusaDoServidorVoltaComoErroSemExcecao()
         {
-            using (var servidor = new ServidorHttpLocal(401, "{\"message\":\"token expirado\"}"))
-            {
-                var cliente = MeldaNiaClient.CreateClient(new MeldaNiaSettings { PollingApiAddress = servidor.Endereco });
+            var cliente = MeldaNiaClient.CreateClient(Settings);
 
-                var resposta = await cliente.Polling.PollingAsync(new SendPollingMerchantRequest("token-1"));
+            var resposta = await cliente.Polling.PollingAsync(new SendPollingMerchantRequest("token-1"));
 
-                Assert.True(resposta.HasError());
-                Assert.Equal(HttpStatusCode.Unauthorized, resposta.StatusCode);
-                Assert.Equal("token expirado", resposta.ErrorMessage);
-            }
+            Assert.True(resposta.HasError());
+            Assert.Equal(HttpStatusCode.Unauthorized, resposta.StatusCode);
+            Assert.Equal("Token inválido ou expirado", resposta.ErrorMessage);
         }
     }
 }
