@@ -17,6 +17,10 @@ namespace ServicosExternos
             ["fusohorario"] = porta => new ServicoFusoHorario(porta),
             ["fiscal"] = porta => new ServicoFiscal(porta),
             ["gestor"] = porta => new ServicoGestor(porta),
+            ["ifood"] = porta => new IfoodLocal(porta),
+            ["99food"] = porta => new NoveNoveFoodLocal(porta),
+            ["meldania"] = porta => new MeldaNiaLocal(porta),
+            ["auth"] = porta => new AutenticacaoLocal(porta),
         };
 
         public static int Main(string[] args)
