@@ -140,8 +140,9 @@ namespace Consumer.Logs.LiteDb
             try
             {
                 // Matches on both date properties so records carrying the old misspelled field are
-                // also purged. Records dated exactly at start are kept.
-                Expression<Func<LiteDbLogRecord, bool>> expressionDelete = r => r.OccurredAt < start || r.OcccuredAt < start;
+                // also purged. Records dated exactly at start are kept. A record without the old
+                // field has it null, and null sorts below any date, so that side needs the value.
+                Expression<Func<LiteDbLogRecord, bool>> expressionDelete = r => r.OccurredAt < start || (r.OcccuredAt != null && r.OcccuredAt < start);
                 using (var db = this.GetDb())
                 {
                     var col = db.GetCollection<LiteDbLogRecord>();

@@ -34,6 +34,9 @@ namespace Consumer.Tests.CommonLogs
             Assert.Contains("sem conexão", entrada.ExceptionMessage);
             Assert.Equal(2, provider.Select(inicio, DateTime.Now.AddSeconds(1), 10, null).Model.Count());
 
+            // A purge before the records (the retention at each start) keeps them.
+            Assert.True(provider.ClearDataBefore(inicio).Success);
+            Assert.Equal(2, provider.Select(inicio, DateTime.Now.AddSeconds(1), 10, null).Model.Count());
             Assert.True(provider.ClearDataBefore(DateTime.Now.AddSeconds(1)).Success);
             Assert.Empty(provider.Select(inicio, DateTime.Now.AddSeconds(1), 10, null).Model);
         }
