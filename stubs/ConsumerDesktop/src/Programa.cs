@@ -1,0 +1,316 @@
+// Stand-in for the desktop POS and its agent (ConsumerAgent), Windows host programs that aren't here. It opens the
+// database of the web app through the same connection file (FbConfigMobile.Path, appSetting FbConfigMobilePath),
+// creates ServiceFactory as the web app does, writes to the desktop's LiteDB log and, one command a run (the first
+// argument), makes the calls the desktop makes into the services, printing what they return. No logic of its own.
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data.Entity;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CALVONO.Common;
+using CALVONO.Common.Fiscal;
+using CALVONO.Common.Services.Cupons;
+using CALVONO.Consumer.Data.Context;
+using Consumer.Common;
+using Consumer.Common.Logs;
+using Consumer.Common.Mobile;
+using Consumer.CommonObjects.Logging;
+using Consumer.Db.Firebird.FireBirdv2;
+using Consumer.Db.Firebird.Scripts;
+using Consumer.ServiceAbstractions;
+using Consumer.ServiceAbstractions.Services;
+using Consumer.ServiceAbstractions.Services.All;
+using Consumer.ServiceAbstractions.Services.Crm.Campanhas;
+using Consumer.ServiceAbstractions.Services.Financas.CupomModels;
+using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
+using Consumer.ServiceAbstractions.Services.Geral.ManutencaoBDModels;
+using Consumer.ServiceAbstractions.Services.Pedidos;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using Consumer.Services;
+using Consumer.Services.Fiscal;
+using Consumer.Services.Fiscal.Info;
+using Consumer.Services.Fiscal.NFCe;
+using Consumer.Services.Fiscal.NFe;
+using Consumer.Services.V20;
+using Consumer.TefAbstractions;
+using Consumer.Utils.WindowsDesktop;
+using Consumer.Utils.WindowsDesktop.Licences;
+using MelvoLix;
+using MelvoLix.Commom;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace ConsumerDesktop
+{
+    public static class Programa
+    {
+        private static TextWriter saida;
+        private static ILogger logger;
+        private static ServiceFactory fabrica;
+
+        /// <summary>Os comandos: nome, argumentos e o que cada um chama.</summary>
+        private static readonly Dictionary<string, (string uso, Func<string[], bool> executar)> Comandos = new Dictionary<string, (string, Func<string[], bool>)>
+        {
+            ["agente"] = ("", a => PassarAgente()),
+            ["nfce-emitir"] = ("<pedido>", a => EmitirNFCe(int.Parse(a[0]))),
+            ["nfce-consultar"] = ("<codigo NFCE>", a => Mostrar("NFCeService.AtualizarSituacaoNotaAsync", new NFCeService(logger, Conexao).AtualizarSituacaoNotaAsync(null, ParametroTecnoSpeed(false), long.Parse(a[0])).Result)),
+            ["nfce-cancelar"] = ("<codigo NFCE> <justificativa>", a => Mostrar("NFCeService.CancelarAsync", new NFCeService(logger, Conexao).CancelarAsync(null, ParametroTecnoSpeed(false), long.Parse(a[0]), a[1]).Result)),
+            ["nfe-emitir"] = ("<pedido>", a => EmitirNFe(int.Parse(a[0]))),
+            ["nfe-consultar"] = ("<codigo NFE>", a => ConsultarNFe(long.Parse(a[0]))),
+            ["nfe-cancelar"] = ("<codigo NFE> <justificativa>", a => Mostrar("NFeService.CancelarAsync", new NFeService(logger, Conexao).CancelarAsync(null, ParametroTecnoSpeed(true), new CancelamentoParametroNFe { CodigoNFe = long.Parse(a[0]), Justificativa = a[1] }).Result)),
+            ["tef"] = ("Campo=valor ... (TefTransacao: a resposta do terminal; TefDefinicoesPagamento: CodigoPedido, CodigoCaixa, CodigoFormaPagamento, Valor, NumeroParcelas)", a => RegistrarTef(Campos(a))),
+            ["backup"] = ("<arquivo> [pasta dos utilitários do Firebird]", a => Backup(a[0], a.ElementAtOrDefault(1))),
+            ["restaurar"] = ("<arquivo> <banco> [pasta dos utilitários do Firebird]", a => Mostrar("FbManagementService.ExecuteRestore", Firebird(a.ElementAtOrDefault(2)).ExecuteRestore(a[0], a[1], true))),
+            ["validar"] = ("[pasta dos utilitários do Firebird]", a => Mostrar("FbManagementService.ValidateDatabase", Firebird(a.ElementAtOrDefault(0)).ValidateDatabase())),
+            ["script"] = ("<arquivo .sql (comandos separados por /*new*/)>", a => Mostrar("FbScriptManager.ExecuteUpdateScriptFileContent", new FbScriptManager(logger, Conexao).ExecuteUpdateScriptFileContent(File.ReadAllText(a[0]), Path.GetFileName(a[0]), false, saida.WriteLine))),
+            ["cupom-salvar"] = ("Campo=valor ... (CupomModel)", a => Mostrar("CupomService.Salvar", fabrica.CriarCupomService(null).Salvar(Campos(a).ToObject<CupomModel>()))),
+            ["cupom-validar"] = ("Campo=valor ... (ValidacaoParam: NomeCupom, OrigemPedido, CodigoCliente, ValorPedido)", a => Mostrar("ValidadorCupomService.Validar", new ValidadorCupomService(new Consumer.Services.Cupons.CupomService(logger, Conexao)).Validar(Campos(a).ToObject<ValidacaoParam>(), null))),
+            ["crm-campanha-salvar"] = ("Campo=valor ... (CampanhaDto)", a => Mostrar("CrmCampanhaService.Salvar", fabrica.CriarCrmCampanhaService(null).Salvar(Campos(a).ToObject<CampanhaDto>()))),
+            ["crm-campanhas"] = ("", a => Mostrar("CrmCampanhaService.Listar", fabrica.CriarCrmCampanhaService(null).Listar())),
+            ["fila-inserir"] = ("Campo=valor ... (NovaMensagemDto: Nome, Tag, Mensagem)", a => Mostrar("FilaMensagemService.InserirMensagem", fabrica.CriarFilaMensagemService(null).InserirMensagem(Campos(a).ToObject<NovaMensagemDto>()))),
+            ["fila-listar"] = ("[tag]", a => Mostrar("FilaMensagemService.ListarFila", fabrica.CriarFilaMensagemService(null).ListarFila(new ListagemFilaParam(a.ElementAtOrDefault(0))))),
+            ["chatbot-dados"] = ("<cliente>", a => Mostrar("ChatBotMessageService.RetornarDados", fabrica.CriarChatBotMessageService(null).RetornarDados(int.Parse(a[0])))),
+            ["backup-situacao"] = ("", a => Mostrar("ManutencaoBDService.SelecionarUltimoHistorico", fabrica.CriarManutencaoBDService(null).SelecionarUltimoHistorico())
+                & Mostrar("ManutencaoBDService.VerificarSucessoBackup", new ServiceCreator(logger, fabrica.DbSettings).CriarManutencaoBDService().VerificarSucessoBackup())),
+            ["connect-inicio"] = ("", a => Mostrar("ConnectService.RegistrarInicioSincronizacao", fabrica.CriarConnectService(null).RegistrarInicioSincronizacao())),
+            ["connect-termino"] = ("", a => Mostrar("ConnectService.RegistrarTerminoSincronizacao", fabrica.CriarConnectService(null).RegistrarTerminoSincronizacao())),
+            ["log"] = ("[minutos]", a => Mostrar("LiteDbLogProvider.Select", LiteDbLogging.GetConsumerProvider().Select(DateTime.Now.AddMinutes(-int.Parse(a.ElementAtOrDefault(0) ?? "60")), DateTime.Now, 100, null))),
+        };
+
+        private static string Conexao => fabrica.DbSettings.ConnectionString;
+
+        private static Version VersaoSistema => Assembly.GetExecutingAssembly().GetName().Version;
+
+        public static int Main(string[] args) => Executar(args, Console.Out);
+
+        /// <summary>Um comando: 0 quando cada serviço chamado respondeu com sucesso, 1 senão, 2 para um comando desconhecido.</summary>
+        public static int Executar(string[] args, TextWriter escritor)
+        {
+            saida = escritor;
+            if (args.Length == 0 || !Comandos.TryGetValue(args[0], out var comando))
+            {
+                saida.WriteLine("uso: ConsumerDesktop.exe <comando> [argumentos]");
+                foreach (var c in Comandos)
+                    saida.WriteLine($"  {c.Key} {c.Value.uso}");
+                return 2;
+            }
+
+            // O mesmo arquivo de conexão do web app (Global.asax), lido pelo mesmo código (ContextHelper).
+            var caminhoConfig = ConfigurationManager.AppSettings["FbConfigMobilePath"];
+            if (!string.IsNullOrEmpty(caminhoConfig))
+                FbConfigMobile.Path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, caminhoConfig));
+            Helper.CaminhoConfigMobile = FbConfigMobile.Path;
+
+            // O log do desktop (LiteDB) na pasta de logs que a instalação cria.
+            Directory.CreateDirectory(PathHelper.LogFolder);
+            logger = LiteDbLogging.GetConsumerProvider().Logger;
+            var settings = new DbAccessSettings { ConnectionString = ContextHelper.GetConnString(), WriteLog = false };
+            fabrica = new ServiceFactory(logger, settings) { OrigemOperacao = args[0] == "agente" ? OrigemOperacao.Agent : OrigemOperacao.Desktop };
+            ConfiguracaoFlyweight.Initialize(logger, settings);
+
+            try
+            {
+                return comando.executar(args.Skip(1).ToArray()) ? 0 : 1;
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            {
+                saida.WriteLine($"uso: ConsumerDesktop.exe {args[0]} {comando.uso}");
+                return 2;
+            }
+        }
+
+        /// <summary>Imprime a resposta de um serviço; verdadeiro quando ela tem Success (ou não o tem).</summary>
+        private static bool Mostrar(string chamada, object resposta)
+        {
+            saida.WriteLine(chamada + ":");
+            saida.WriteLine(JsonConvert.SerializeObject(resposta, Formatting.Indented, new JsonSerializerSettings
+            {
+                ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+                Converters = { new ExcecaoJson() }
+            }));
+            return (resposta?.GetType().GetProperty("Success")?.GetValue(resposta) as bool?) ?? resposta != null;
+        }
+
+        /// <summary>Campo=valor da linha de comando como um objeto JSON (convertido no modelo do serviço).</summary>
+        private static JObject Campos(string[] args)
+        {
+            var campos = new JObject();
+            foreach (var arg in args)
+            {
+                var i = arg.IndexOf('=');
+                campos[arg.Substring(0, i)] = arg.Substring(i + 1);
+            }
+            return campos;
+        }
+
+        #region Agente
+
+        /// <summary>
+        /// Uma passada do agente: cada pedido aberto do mobile (tag M-NV/M-P2) recalculado e marcado como processado,
+        /// depois as senhas dos pedidos do cardápio digital.
+        /// </summary>
+        private static bool PassarAgente()
+        {
+            var pedidoService = fabrica.CriarPedidoService(null);
+            var abertos = pedidoService.Pesquisar(new PesquisaPedidoParam { Situacao = SituacoesPedidoParam.Aberto });
+            var ok = abertos.Success || Mostrar("PedidoService.Pesquisar", abertos);
+            foreach (var pedido in abertos.Model?.Where(p => p.Tag == "M-NV" || p.Tag == "M-P2") ?? Enumerable.Empty<PedidoDto>())
+            {
+                saida.WriteLine($"Pedido {pedido.Codigo} ({pedido.Tag})");
+                ok &= Mostrar("PedidoService.AtualizarValores", pedidoService.AtualizarValores(pedido.Codigo));
+                ok &= Mostrar("PedidoService.AtualizarTagMobileProcessado", pedidoService.AtualizarTagMobileProcessado(pedido.Codigo));
+            }
+            return Mostrar("PedidoService.PrepararCardapio", pedidoService.PrepararCardapio()) && ok;
+        }
+
+        #endregion
+
+        #region Fiscal
+
+        /// <summary>
+        /// As credenciais fiscais vêm da licença (produto App Fiscal); sem licença, nenhuma (null), e o serviço fiscal
+        /// recusa. O ambiente é o da NF-e ou o da NFC-e.
+        /// </summary>
+        private static ParametroServicoTecnoSpeed ParametroTecnoSpeed(bool nfe)
+        {
+            var assinatura = LicenceService.ObterAssinatura(fabrica);
+            var fiscal = assinatura.Model?.AppFiscal;
+            if (fiscal == null)
+            {
+                Mostrar("LicenceService.ObterAssinatura", assinatura);
+                return null;
+            }
+            var config = new ServiceCreator(logger, fabrica.DbSettings).CriarConfigNFCeService().ObterConfigNF();
+            return new ParametroServicoTecnoSpeed
+            {
+                TipoAmbiente = nfe ? config.AmbienteNFe : config.Ambiente,
+                Cnpj = ConfiguracaoFlyweight.GetEstabelecimentoConfig().Cnpj?.SelecionarDigitosNumericos(),
+                Grupo = fiscal.TecnoSpeedGrupo,
+                Usuario = fiscal.TecnoSpeedUsuario,
+                Senha = fiscal.TecnoSpeedSenha
+            };
+        }
+
+        /// <summary>Pré-envio da venda: valida o pedido, calcula os impostos e grava a NFINFO a emitir.</summary>
+        private static long? PreEnviar(int pedido, ModelosDocumentoFiscal modelo)
+        {
+            var criador = new ServiceCreator(logger, fabrica.DbSettings);
+            var estacao = criador.CriarEstacaoService().SelecionarOuCadastrar(Helper.NomeEstacao);
+            if (!Mostrar("EstacaoService.SelecionarOuCadastrar", estacao))
+                return null;
+            var info = criador.CriarVendaService().ExecutarPreEnvioVenda(
+                new DadosNotaVendaParam { CodigoPedido = pedido, CodigoEstacao = estacao.Model.CODIGO, NomeEstacao = Helper.NomeEstacao, VersaoSistema = VersaoSistema }, modelo);
+            return Mostrar("VendaService.ExecutarPreEnvioVenda", info) ? info.Model : (long?)null;
+        }
+
+        /// <summary>A NFC-e vai ao servidor fiscal local (NeverStop) do CONFIGNFCE: ENDERECOSERVIDOR e PORTASERVIDOR.</summary>
+        private static bool EmitirNFCe(int pedido)
+        {
+            var fiscal = ConfiguracaoFlyweight.GetFiscalConfig();
+            var info = PreEnviar(pedido, fiscal.ModeloDocumentoFiscal);
+            if (info == null)
+                return false;
+            CALVONO.Consumer.Data.Entities.CONFIGNFCE config;
+            using (var db = new ConsumerContext(Conexao))
+                config = db.CONFIGNFCE.AsNoTracking().First();
+            var servidor = new ParametroServicoNeverStop { TipoAmbiente = fiscal.Ambiente, Endereco = config.ENDERECOSERVIDOR, Porta = config.PORTASERVIDOR };
+            return Mostrar("NFCeService.EmitirAsync", new NFCeService(logger, Conexao).EmitirAsync(null, servidor, new EnvioParametroNFCe { ModeloFiscal = fiscal.ModeloDocumentoFiscal }, info.Value).Result);
+        }
+
+        private static bool EmitirNFe(int pedido)
+        {
+            var info = PreEnviar(pedido, ModelosDocumentoFiscal.NFe);
+            return info != null
+                && Mostrar("NFeService.EmitirAsync", new NFeService(logger, Conexao).EmitirAsync(null, ParametroTecnoSpeed(true), new EnvioParametroNFe(), info.Value).Result);
+        }
+
+        /// <summary>Consulta no serviço fiscal a NF-e pela chave de acesso, com os campos que a resolução da NF-e pede.</summary>
+        private static bool ConsultarNFe(long codigo)
+        {
+            var servico = new NFeService(logger, Conexao);
+            var nota = servico.SelecionarNotaAsync(codigo).Result;
+            if (!Mostrar("NFeService.SelecionarNotaAsync", nota))
+                return false;
+            var consulta = new ConsultaParametroNFe { Campos = CamposNF.CamposConsultaNFe.Split(',').ToList() };
+            consulta.Filtros.Add(new KeyValuePair<string, string>("chave", nota.Model.CHAVEACESSO));
+            return Mostrar("NFeService.ConsultarAsync", servico.ConsultarAsync(ParametroTecnoSpeed(true), consulta).Result);
+        }
+
+        #endregion
+
+        #region TEF
+
+        /// <summary>
+        /// A resposta do terminal (TefTransacao) é gravada, confirmada e lançada como pagamento do pedido
+        /// (TefDefinicoesPagamento); o terminal em si (ITefOperacao) não é chamado.
+        /// </summary>
+        private static bool RegistrarTef(JObject campos)
+        {
+            var servico = new ServiceCreator(logger, fabrica.DbSettings).CriarTefTransacaoService();
+            var transacao = campos.ToObject<TefTransacao>();
+            var gravada = servico.Inserir(transacao);
+            if (!Mostrar("TefTransacaoService.Inserir", gravada))
+                return false;
+            var confirmacao = new TefAtualizacaoTransacao();
+            confirmacao.TranAtual.Status = StatusTransacao.Confirmada;
+            confirmacao.TranAtual.ReferenciaTransacaoLocal = transacao.RefTransacaoLocal;
+            confirmacao.TranAtual.TipoConfirmacao = transacao.TipoConfirmacao;
+            return Mostrar("TefTransacaoService.Atualizar", servico.Atualizar(transacao.PontoCaptura, confirmacao))
+                && Mostrar("TefTransacaoService.RegistrarPagamento", servico.RegistrarPagamento(gravada.Model, campos.ToObject<TefDefinicoesPagamento>()));
+        }
+
+        #endregion
+
+        #region Banco de dados
+
+        /// <summary>gbak/gfix da pasta dada (sem ela, a do Firebird no PATH: /usr/bin), pelo executor de comandos do desktop.</summary>
+        private static FbManagementService Firebird(string pastaUtilitarios)
+        {
+            var servico = new FbManagementService(Conexao, pastaUtilitarios ?? "/usr/bin") { CommandExecutor = new CommandHelper(logger), Logger = logger };
+            servico.Inicializar();
+            return servico;
+        }
+
+        /// <summary>O backup e, como o desktop faz, a situação do backup e o histórico.</summary>
+        private static bool Backup(string arquivo, string pastaUtilitarios)
+        {
+            var resultado = Firebird(pastaUtilitarios).ExecuteBackup(arquivo);
+            var ok = Mostrar("FbManagementService.ExecuteBackup", resultado);
+            var manutencao = fabrica.CriarManutencaoBDService(null);
+            ok &= Mostrar("ManutencaoBDService.ReportarExecucaoBackup", manutencao.ReportarExecucaoBackup(new ExecucaoBackupParam
+            {
+                Momento = DateTime.Now,
+                Sucesso = resultado.Success,
+                Mensagem = resultado.Message,
+                BackupStatus = resultado.Success ? BackupStatusOptions.BackupCompleted : BackupStatusOptions.BackupError,
+                CaminhoBackup = arquivo
+            }));
+            if (!resultado.Success)
+                return false;
+            var versaoBanco = fabrica.CriarDbService(null).ObterVersaoServidor();
+            return Mostrar("ManutencaoBDService.InserirHistorico", manutencao.InserirHistorico(new NovoHistoricoBackupDto
+            {
+                DataHora = DateTime.Now,
+                Arquivo = Path.GetFileName(arquivo),
+                Pasta = Path.GetDirectoryName(Path.GetFullPath(arquivo)),
+                VersaoBanco = versaoBanco.Model,
+                VersaoSistema = VersaoSistema,
+                Status = "ok"
+            })) && ok;
+        }
+
+        #endregion
+
+        /// <summary>Uma exceção na resposta: o tipo e a mensagem.</summary>
+        private class ExcecaoJson : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => typeof(Exception).IsAssignableFrom(objectType);
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => writer.WriteValue(value.GetType().Name + ": " + ((Exception)value).Message);
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => throw new NotSupportedException();
+        }
+    }
+}
