@@ -1,7 +1,8 @@
 // Stand-in for the desktop POS and its agent (ConsumerAgent), Windows host programs that aren't here. It opens the
 // database of the web app through the same connection file (FbConfigMobile.Path, appSetting FbConfigMobilePath),
-// creates ServiceFactory as the web app does, writes to the desktop's LiteDB log and, one command a run (the first
-// argument), makes the calls the desktop makes into the services, printing what they return. No logic of its own.
+// creates ServiceFactory and joins the online orders (ServiceProxyInicializador) as the web app does, writes to the
+// desktop's LiteDB log and, one command a run (the first argument), makes the calls the desktop makes into the
+// services, printing what they return. No logic of its own.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -22,6 +23,7 @@ using Consumer.Db.Firebird.Scripts;
 using Consumer.ServiceAbstractions;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.All;
+using Consumer.ServiceAbstractions.Services.Auth.AuthModels;
 using Consumer.ServiceAbstractions.Services.Crm.Campanhas;
 using Consumer.ServiceAbstractions.Services.Financas.CupomModels;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
@@ -33,10 +35,16 @@ using Consumer.Services.Fiscal;
 using Consumer.Services.Fiscal.Info;
 using Consumer.Services.Fiscal.NFCe;
 using Consumer.Services.Fiscal.NFe;
+using Consumer.Services.PedidoOnline;
+using Consumer.Services.PedidoOnline.Extensions;
+using Consumer.Services.PedidoOnline.Modelos;
 using Consumer.Services.V20;
 using Consumer.TefAbstractions;
 using Consumer.Utils.WindowsDesktop;
+using Consumer.Utils.WindowsDesktop.Extensions;
 using Consumer.Utils.WindowsDesktop.Licences;
+using DeliveryIntegration.Domain.Enumerators;
+using DeliveryIntegration.Domain.Models;
 using MelvoLix;
 using MelvoLix.Commom;
 using Newtonsoft.Json;
@@ -49,6 +57,7 @@ namespace ConsumerDesktop
         private static TextWriter saida;
         private static ILogger logger;
         private static ServiceFactory fabrica;
+        private static PedidoOnlineService online;
 
         /// <summary>Os comandos: nome, argumentos e o que cada um chama.</summary>
         private static readonly Dictionary<string, (string uso, Func<string[], bool> executar)> Comandos = new Dictionary<string, (string, Func<string[], bool>)>
@@ -76,10 +85,19 @@ namespace ConsumerDesktop
                 & Mostrar("ManutencaoBDService.VerificarSucessoBackup", new ServiceCreator(logger, fabrica.DbSettings).CriarManutencaoBDService().VerificarSucessoBackup())),
             ["connect-inicio"] = ("", a => Mostrar("ConnectService.RegistrarInicioSincronizacao", fabrica.CriarConnectService(null).RegistrarInicioSincronizacao())),
             ["connect-termino"] = ("", a => Mostrar("ConnectService.RegistrarTerminoSincronizacao", fabrica.CriarConnectService(null).RegistrarTerminoSincronizacao())),
+            ["auth-salvar"] = ("Campo=valor ... (ConsumerAuthSettings: User, Password, Code)", a => Mostrar("AuthService.SaveCredentials", new ServiceCreator(logger, fabrica.DbSettings).CriarAuthService().SaveCredentials(Campos(a).ToObject<ConsumerAuthSettings>()))),
+            ["ifood-vincular"] = ("", a => Mostrar("IFoodDHIntegracaoService.SolicitarLinkIntegracao", Online.IFood.SolicitarLinkIntegracao(OrderOriginProvider.Ifood).Result)),
+            ["ifood-autorizar"] = ("<código de autorização> <merchant>[,<merchant>...]", a => AutorizarIfood(a[0], a[1].Split(',').ToList())),
+            ["online-fila"] = ("", a => PassarFilasPedidosOnline()),
+            ["online-atender"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <usuário> [caixa]", a => AtenderPedidoOnline(a[0], a[1], int.Parse(a[2]), a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
+            ["online-status"] = ("<pedido>", a => Mostrar("PedidoOnlineService.NotificarMudancaStatusDeliveryAsync", Online.NotificarMudancaStatusDeliveryAsync(int.Parse(a[0])).Result)),
+            ["online-cancelar"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <motivo> [código do motivo (hub)]", a => CancelarPedidoOnline(a[0], a[1], a[2], a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
             ["log"] = ("[minutos]", a => Mostrar("LiteDbLogProvider.Select", LiteDbLogging.GetConsumerProvider().Select(DateTime.Now.AddMinutes(-int.Parse(a.ElementAtOrDefault(0) ?? "60")), DateTime.Now, 100, null))),
         };
 
         private static string Conexao => fabrica.DbSettings.ConnectionString;
+
+        private static PedidoOnlineService Online => online ??= new ServiceCreator(logger, fabrica.DbSettings).CriarPedidoOnlineService();
 
         private static Version VersaoSistema => Assembly.GetExecutingAssembly().GetName().Version;
 
@@ -108,6 +126,8 @@ namespace ConsumerDesktop
             logger = LiteDbLogging.GetConsumerProvider().Logger;
             var settings = new DbAccessSettings { ConnectionString = ContextHelper.GetConnString(), WriteLog = false };
             fabrica = new ServiceFactory(logger, settings) { OrigemOperacao = args[0] == "agente" ? OrigemOperacao.Agent : OrigemOperacao.Desktop };
+            // Pedidos online e marketplaces, como no início do web app; a máquina é a da pasta de dados do desktop.
+            ServiceProxyInicializador.Inicializar(logger, settings.ConnectionString, new Global(logger, PathHelper.AppDataFolder).GetMachineInfo().CriarSerialHDeCPUeMAC());
             ConfiguracaoFlyweight.Initialize(logger, settings);
 
             try
@@ -299,6 +319,56 @@ namespace ConsumerDesktop
                 VersaoSistema = VersaoSistema,
                 Status = "ok"
             })) && ok;
+        }
+
+        #endregion
+
+        #region Pedidos online
+
+        /// <summary>O vínculo da loja com o iFood: o código que a página de vínculo deu e as lojas (merchants) a integrar.</summary>
+        private static bool AutorizarIfood(string codigo, List<string> lojas)
+        {
+            return Mostrar("IFoodDHIntegracaoService.AutorizarTokenAcesso", Online.IFood.AutorizarTokenAcesso((short)OrderOriginProvider.Ifood, codigo).Result)
+                && Mostrar("IFoodDHIntegracaoService.SalvarMerchants", Online.IFood.SalvarMerchants(lojas));
+        }
+
+        /// <summary>
+        /// Uma passada das filas: os eventos do iFood e da 99Food (os pedidos ficam no ORDERINTEGRATION) e os pedidos do
+        /// MeldaNia, pelo polling da API atual quando é a versão configurada, senão os que aguardam aceite.
+        /// </summary>
+        private static bool PassarFilasPedidosOnline()
+        {
+            var ok = Mostrar("IFoodDHIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.IFood.ChecarEProcessarFilaPedidosAsync().Result);
+            ok &= Mostrar("DidiDHIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.Didi.ChecarEProcessarFilaPedidosAsync().Result);
+            return (ConfiguracaoFlyweight.GetMeldaNiaConfig().UseNewApiCurrent
+                ? Mostrar("MeldaNiaIntegracaoService.MeldaNiaPollingAsync", Online.MeldaNia.MeldaNiaPollingAsync().Result)
+                : Mostrar("MeldaNiaIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.MeldaNia.ChecarEProcessarFilaPedidosAsync().Result)) && ok;
+        }
+
+        /// <summary>Um pedido da fila como a tela de pedidos online o seleciona: o do MeldaNia pelo seu código, o do DeliveryHub pelo ORDERINTEGRATION.</summary>
+        private static PedidoOnlineViewModel SelecionarPedidoOnline(string origem, string codigo)
+        {
+            var dados = Online.SrvCreator.CriarPedidoOnlineDataService();
+            var pedido = origem == "meldania" ? dados.SelecionarPedidoMeldaNia(long.Parse(codigo))
+                : origem == "hub" ? dados.SelecionarPedidoDeliveryHub(int.Parse(codigo)) : throw new FormatException();
+            return Mostrar("PedidoOnlineDataService.SelecionarPedido", pedido) ? pedido.Model : null;
+        }
+
+        /// <summary>Atender: o pedido local nasce do pedido online e a plataforma recebe a confirmação (o aceite, no MeldaNia).</summary>
+        private static bool AtenderPedidoOnline(string origem, string codigo, int usuario, int? caixa)
+        {
+            var pedido = SelecionarPedidoOnline(origem, codigo);
+            return pedido != null && Mostrar("PedidoOnlineService.AtenderPedido", Online.AtenderPedido(pedido, caixa, usuario, false).Result);
+        }
+
+        /// <summary>O MeldaNia recusa o pedido ainda não atendido; o DeliveryHub pede o cancelamento à plataforma, com o código do motivo.</summary>
+        private static bool CancelarPedidoOnline(string origem, string codigo, string motivo, int? codigoMotivo)
+        {
+            if (origem == "hub")
+                return Mostrar("PedidoOnlineService.CancelarEntregaDeliveryHub", Online.CancelarEntregaDeliveryHub(int.Parse(codigo), true,
+                    new CancelamentoPedidoParam(codigoMotivo == null ? null : new CancellationType { Codigo = codigoMotivo.Value }, motivo)).Result);
+            var pedido = SelecionarPedidoOnline(origem, codigo);
+            return pedido != null && Mostrar("MeldaNiaIntegracaoService.RecusarPedidoMeldaNia", Online.MeldaNia.RecusarPedidoMeldaNia(pedido, motivo).Result);
         }
 
         #endregion
