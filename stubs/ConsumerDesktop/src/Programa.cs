@@ -97,7 +97,31 @@ namespace ConsumerDesktop
 
         private static string Conexao => fabrica.DbSettings.ConnectionString;
 
-        private static PedidoOnlineService Online => online ??= new ServiceCreator(logger, fabrica.DbSettings).CriarPedidoOnlineService();
+        /// <summary>
+        /// Os pedidos online como o desktop os usa: inicializados antes (VerificaInicializarPedidosOnline), cada integração
+        /// só quando pronta (Ready), o que pede a versão e a assinatura da licença; sem elas nenhuma fica pronta e o comando
+        /// para.
+        /// </summary>
+        private static PedidoOnlineService Online
+        {
+            get
+            {
+                if (online != null)
+                    return online;
+                online = new ServiceCreator(logger, fabrica.DbSettings).CriarPedidoOnlineService();
+                try
+                {
+                    Mostrar("PedidoOnlineService.VerificaInicializarPedidosOnline", online.VerificaInicializarPedidosOnline(false).Result);
+                }
+                catch (AggregateException e)
+                {
+                    Mostrar("PedidoOnlineService.VerificaInicializarPedidosOnline", e.InnerException);
+                }
+                if (!(online.MeldaNia.Ready || online.IFood.Ready || online.Didi.Ready || online.ApiTerceiro.Ready))
+                    throw new InvalidOperationException("Nenhuma integração de pedidos online pronta: a licença não deu a versão e a assinatura que elas pedem.");
+                return online;
+            }
+        }
 
         private static Version VersaoSistema => Assembly.GetExecutingAssembly().GetName().Version;
 
@@ -139,6 +163,11 @@ namespace ConsumerDesktop
                 saida.WriteLine($"uso: ConsumerDesktop.exe {args[0]} {comando.uso}");
                 return 2;
             }
+            catch (InvalidOperationException e)
+            {
+                saida.WriteLine(e.Message);
+                return 1;
+            }
         }
 
         /// <summary>Imprime a resposta de um serviço; verdadeiro quando ela tem Success (ou não o tem).</summary>
@@ -168,12 +197,13 @@ namespace ConsumerDesktop
         #region Agente
 
         /// <summary>
-        /// Uma passada do agente: cada pedido aberto do mobile (tag M-NV/M-P2) recalculado e marcado como processado,
-        /// depois as senhas dos pedidos do cardápio digital.
+        /// Uma passada do agente: cada pedido aberto do mobile (tag M-NV/M-P2) recalculado, marcado como processado e com
+        /// os itens impressos na cozinha, depois as senhas dos pedidos do cardápio digital.
         /// </summary>
         private static bool PassarAgente()
         {
             var pedidoService = fabrica.CriarPedidoService(null);
+            var itemPedidoService = fabrica.CriarItemPedidoService(null);
             var abertos = pedidoService.Pesquisar(new PesquisaPedidoParam { Situacao = SituacoesPedidoParam.Aberto });
             var ok = abertos.Success || Mostrar("PedidoService.Pesquisar", abertos);
             foreach (var pedido in abertos.Model?.Where(p => p.Tag == "M-NV" || p.Tag == "M-P2") ?? Enumerable.Empty<PedidoDto>())
@@ -181,6 +211,11 @@ namespace ConsumerDesktop
                 saida.WriteLine($"Pedido {pedido.Codigo} ({pedido.Tag})");
                 ok &= Mostrar("PedidoService.AtualizarValores", pedidoService.AtualizarValores(pedido.Codigo));
                 ok &= Mostrar("PedidoService.AtualizarTagMobileProcessado", pedidoService.AtualizarTagMobileProcessado(pedido.Codigo));
+                // A impressão da cozinha: os itens ainda não impressos saem (aqui, só listados) e ficam marcados.
+                var itens = itemPedidoService.ListarItensParaImpressao(pedido.Codigo, null);
+                ok &= Mostrar("ItemPedidoService.ListarItensParaImpressao", itens);
+                foreach (var item in itens.Model ?? new List<int>())
+                    ok &= Mostrar("ItemPedidoService.MarcarItemComoImpresso", itemPedidoService.MarcarItemComoImpresso(item, false));
             }
             return Mostrar("PedidoService.PrepararCardapio", pedidoService.PrepararCardapio()) && ok;
         }
@@ -338,11 +373,11 @@ namespace ConsumerDesktop
         /// </summary>
         private static bool PassarFilasPedidosOnline()
         {
-            var ok = Mostrar("IFoodDHIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.IFood.ChecarEProcessarFilaPedidosAsync().Result);
-            ok &= Mostrar("DidiDHIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.Didi.ChecarEProcessarFilaPedidosAsync().Result);
-            return (ConfiguracaoFlyweight.GetMeldaNiaConfig().UseNewApiCurrent
+            var ok = !Online.IFood.Ready || Mostrar("IFoodDHIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.IFood.ChecarEProcessarFilaPedidosAsync().Result);
+            ok &= !Online.Didi.Ready || Mostrar("DidiDHIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.Didi.ChecarEProcessarFilaPedidosAsync().Result);
+            return (!Online.MeldaNia.Ready || (ConfiguracaoFlyweight.GetMeldaNiaConfig().UseNewApiCurrent
                 ? Mostrar("MeldaNiaIntegracaoService.MeldaNiaPollingAsync", Online.MeldaNia.MeldaNiaPollingAsync().Result)
-                : Mostrar("MeldaNiaIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.MeldaNia.ChecarEProcessarFilaPedidosAsync().Result)) && ok;
+                : Mostrar("MeldaNiaIntegracaoService.ChecarEProcessarFilaPedidosAsync", Online.MeldaNia.ChecarEProcessarFilaPedidosAsync().Result))) && ok;
         }
 
         /// <summary>Um pedido da fila como a tela de pedidos online o seleciona: o do MeldaNia pelo seu código, o do DeliveryHub pelo ORDERINTEGRATION.</summary>

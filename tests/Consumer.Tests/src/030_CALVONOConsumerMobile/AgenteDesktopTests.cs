@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
+using static Consumer.Tests.Mobile.WebAppFixture;
+
 namespace Consumer.Tests.Mobile
 {
     /// <summary>
@@ -21,14 +23,6 @@ namespace Consumer.Tests.Mobile
         public AgenteDesktopTests(WebAppFixture fixture)
         {
             db = fixture;
-        }
-
-        private static FormUrlEncodedContent Form(params string[] pares)
-        {
-            var campos = new Dictionary<string, string>();
-            for (int i = 0; i < pares.Length; i += 2)
-                campos[pares[i]] = pares[i + 1];
-            return new FormUrlEncodedContent(campos);
         }
 
         /// <summary>Um comando do desktop: o que ele imprimiu (falha se não terminou com 0).</summary>
@@ -53,10 +47,10 @@ namespace Consumer.Tests.Mobile
         public async Task PedidoDaComandaSoEhPagoDepoisDaPassadaDoAgente()
         {
             var web = await WebAppFixture.Equipe();
-            await web.GetAsync("/Comanda/Pedido/Create?numero=17");
+            await web.GetAsync("/Comanda/Pedido/Create?numero=19");
             await web.PostAsync("/Comanda/Pedido/AddOrDel", Form("qtde", "1", "codigoProduto", db.CodigoProduto.ToString()));
-            await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "17", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Mesa"));
-            var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 17 and DATAFECHAMENTO is null and DATADELETE is null");
+            await web.PostAsync("/Comanda/Pedido/Review", Form("Pedido.Numero", "19", "Pedido.QuantidadePessoas", "1", "Pedido.TipoEnum", "Mesa"));
+            var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 19 and DATAFECHAMENTO is null and DATADELETE is null");
             var pagamento = Form("CodigoPedido", pedido.ToString(), "CodigoFormaPagto", "1", "ValorRecebido", "10");
 
             await web.PostAsync("/Comanda/Pagamento/AddPagamento", pagamento);
@@ -81,10 +75,10 @@ namespace Consumer.Tests.Mobile
             try
             {
                 var web = WebAppFixture.Navegador();
-                await web.GetAsync("/Cardapio/Login/Mesa/18");
+                await web.GetAsync("/Cardapio/Login/Mesa/20");
                 await WebAppFixture.EnviarFormulario(web, "/Cardapio/Login", "/Cardapio/Login/Opcional",
                     new Dictionary<string, string> { ["Nome"] = "Caio Senha", ["Telefone"] = "51999990002" });
-                var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 18 and DATAFECHAMENTO is null and DATADELETE is null");
+                var pedido = db.Inserir("select CODIGO from PEDIDOS where NUMERO = 20 and DATAFECHAMENTO is null and DATADELETE is null");
                 await web.PostAsync("/Cardapio/Produto/Add/" + db.CodigoDetalhe, Form("CodigoProdutoDetalhe", db.CodigoDetalhe.ToString(), "Quantidade", "1"));
 
                 var semSenha = await WebAppFixture.EnviarFormulario(web, "/Cardapio/Pedido/Review", "/Cardapio/Pedido/Review", new Dictionary<string, string> { ["SenhaValidacao"] = "" });

@@ -9,6 +9,8 @@ using Consumer.Tests.Suporte;
 using ServicosExternos;
 using Xunit;
 
+using static Consumer.Tests.Mobile.WebAppFixture;
+
 namespace Consumer.Tests.Mobile
 {
     /// <summary>
@@ -22,14 +24,6 @@ namespace Consumer.Tests.Mobile
         public TelasTests(WebAppFixture fixture)
         {
             db = fixture;
-        }
-
-        private static FormUrlEncodedContent Form(params string[] pares)
-        {
-            var campos = new Dictionary<string, string>();
-            for (int i = 0; i < pares.Length; i += 2)
-                campos[pares[i]] = pares[i + 1];
-            return new FormUrlEncodedContent(campos);
         }
 
         [Fact]

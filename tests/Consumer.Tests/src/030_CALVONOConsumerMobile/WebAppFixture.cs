@@ -93,6 +93,15 @@ namespace Consumer.Tests.Mobile
             BaseAddress = new Uri(Environment.GetEnvironmentVariable("CONSUMER_WEB_URL") ?? "http://127.0.0.1:8080")
         };
 
+        /// <summary>Os campos de um formulário, em pares nome, valor.</summary>
+        public static FormUrlEncodedContent Form(params string[] pares)
+        {
+            var campos = new Dictionary<string, string>();
+            for (int i = 0; i < pares.Length; i += 2)
+                campos[pares[i]] = pares[i + 1];
+            return new FormUrlEncodedContent(campos);
+        }
+
         /// <summary>Envia o formulário da página (com o seu token anti-forgery) e os campos dados.</summary>
         public static async Task<HttpResponseMessage> EnviarFormulario(HttpClient web, string pagina, string acao, Dictionary<string, string> campos)
         {
