@@ -78,9 +78,9 @@ namespace Consumer.Tests.Mobile
         [Fact]
         public async Task ComandaPedirContaMarcaContaSolicitadaEReabrirDesmarca()
         {
-            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 17, 0, 'D', 'N', 'N', 1, 1, 0, 0) returning CODIGO", DateTime.Now);
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 15, 0, 'D', 'N', 'N', 1, 1, 0, 0) returning CODIGO", DateTime.Now);
             var web = await WebAppFixture.Equipe();
-            async Task Seguir(string texto) => await web.GetAsync(WebUtility.HtmlDecode(Regex.Match(await web.GetStringAsync("/Comanda/Home/Details?numero=17"), "href=\"([^\"]+)\">" + texto + "<").Groups[1].Value));
+            async Task Seguir(string texto) => await web.GetAsync(WebUtility.HtmlDecode(Regex.Match(await web.GetStringAsync("/Comanda/Home/Details?numero=15"), "href=\"([^\"]+)\">" + texto + "<").Groups[1].Value));
 
             await Seguir("Pedir conta");
             Assert.Equal("S", db.Ler("select CONTASOLICITADA from PEDIDOS where CODIGO = @p0", pedido));
@@ -258,27 +258,24 @@ namespace Consumer.Tests.Mobile
             Assert.Contains(fontes, f => f.Contains("ParaEntrega/GetOrders"));
         }
 
-        // Um pedido de entrega do iFood como o atendimento do pedido online o grava (origem Delivery, ligado ao seu
+        // Um pedido de entrega do iFood como o atendimento do pedido online o grava (origem DeliveryHub, ligado ao seu
         // ORDERINTEGRATION): a Comanda o abre e leva ao pagamento, que lê a integração pelo DeliveryHub.
         [Fact]
         public async Task ComandaAbreOPedidoDeMarketplaceEVaiAoPagamento()
         {
             var agora = DateTime.Now;
-            // A linha 15 (Delivery) de PEDIDOORIGEM, enquanto o script do banco não a traz.
-            if (db.Inserir("select count(*) from PEDIDOORIGEM where CODIGO = 15") == 0)
-                db.Executar("insert into PEDIDOORIGEM (CODIGO, DESCRICAO, DATAINSERT) values (15, 'DELIVERY', @p0)", agora);
             if (db.Inserir("select count(*) from DELIVERYHUBPROVIDER where ID = 4") == 0)
                 db.Executar("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (4, 'iFood', 'S')");
-            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 18, 5, 'D', 'N', 'N', 1, 15, 10, 15) returning CODIGO", agora);
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 5, 5, 'D', 'N', 'N', 1, 7, 10, 15) returning CODIGO", agora);
             db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
-                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 15)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, agora);
+                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 7)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, agora);
             var integracao = db.Inserir("insert into ORDERINTEGRATION (STATUSORDER, STATUSITEMS, ISINTEGRATED, ISIMPORTED, ISCANCELED, ISSHIPPABLE, INSERTEDAT, PROVIDERORIGIN, ORIGINALID, DISPLAYID, MERCHANTID) "
                 + "values (1, 0, true, true, false, true, @p0, 4, @p1, '4321', 'loja-web') returning ID", agora, Guid.NewGuid().ToString());
             db.Executar("insert into ORDERINTEGRATIONLOCALLINK (ORDERINTEGRATIONID, LOCALORDERID, LOCALUSERID, INSERTEDAT) values (@p0, @p1, 1, @p2)", integracao, pedido, agora);
             var web = await WebAppFixture.Equipe();
 
-            Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/Home/Details?numero=18"));
-            var pagar = await web.GetAsync($"/Comanda/Home/PagarConta?CodigoPedido={pedido}&Numero=18");
+            Assert.Contains(WebAppFixture.Produto, await web.GetStringAsync("/Comanda/Home/Details?numero=5"));
+            var pagar = await web.GetAsync($"/Comanda/Home/PagarConta?CodigoPedido={pedido}&Numero=5");
             Assert.Contains("/Comanda/Home/Pagamento", pagar.Headers.Location.OriginalString, StringComparison.OrdinalIgnoreCase);
             Assert.Contains("id=\"restante\"", await web.GetStringAsync("/Comanda/Home/Pagamento?CodigoPedido=" + pedido));
         }
