@@ -42,9 +42,6 @@ namespace Consumer.Tests.DeliveryIntegration
         public async Task InitializeAsync()
         {
             var criador = Marketplaces.Preparar(conexao);
-            // O cadastro do iFood (ID 4) vem pronto no banco do PDV; o EF geraria outro ID.
-            if (Convert.ToInt32(banco.Ler("select count(*) from DELIVERYHUBPROVIDER where ID = @p0", (short)OrderOriginProvider.Ifood)) == 0)
-                banco.Ler("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (@p0, 'iFood', 'S')", (short)OrderOriginProvider.Ifood);
             detalhe = banco.ProdutoComDetalhe(banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('iFood', 'P', 1) returning CODIGO"), "TP-Pizza iFood", 40);
 
             ServicosLocais.Ifood.NovaLoja(merchant, "Loja " + merchant);

@@ -29,9 +29,7 @@ namespace Consumer.Tests.DeliveryIntegration
         {
             var criador = Marketplaces.Preparar(conexao);
             var banco = new TpBanco(conexao);
-            // O cadastro da 99Food (ID 9) vem pronto no banco do PDV; a loja é a da configuração da 99Food.
-            if (Convert.ToInt32(banco.Ler("select count(*) from DELIVERYHUBPROVIDER where ID = @p0", (short)OrderOriginProvider.Didi)) == 0)
-                banco.Ler("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (@p0, '99Food', 'S')", (short)OrderOriginProvider.Didi);
+            // A loja é a da configuração da 99Food.
             var loja = "loja-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var configuracoes = ServiceProxy.CriarDHDataFactoryCallback(null, conexao).CreateAppSettingsService();
             var config = configuracoes.Ler((short)OrderOriginProvider.Didi);

@@ -264,8 +264,6 @@ namespace Consumer.Tests.Mobile
         public async Task ComandaAbreOPedidoDeMarketplaceEVaiAoPagamento()
         {
             var agora = DateTime.Now;
-            if (db.Inserir("select count(*) from DELIVERYHUBPROVIDER where ID = 4") == 0)
-                db.Executar("insert into DELIVERYHUBPROVIDER (ID, NAME, ENABLED) values (4, 'iFood', 'S')");
             var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 5, 5, 'D', 'N', 'N', 1, 7, 10, 15) returning CODIGO", agora);
             db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
                 + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'N', 4, 'N', @p4, 1, 7)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, agora);
