@@ -69,9 +69,10 @@ namespace ConsumerDesktop
             ["nfe-emitir"] = ("<pedido>", a => EmitirNFe(int.Parse(a[0]))),
             ["nfe-consultar"] = ("<codigo NFE>", a => ConsultarNFe(long.Parse(a[0]))),
             ["nfe-cancelar"] = ("<codigo NFE> <justificativa>", a => Mostrar("NFeService.CancelarAsync", new NFeService(logger, Conexao).CancelarAsync(null, ParametroTecnoSpeed(true), new CancelamentoParametroNFe { CodigoNFe = long.Parse(a[0]), Justificativa = a[1] }).Result)),
-            ["tef"] = ("Campo=valor ... (TefTransacao: a resposta do terminal; TefDefinicoesPagamento: CodigoPedido, CodigoCaixa, CodigoFormaPagamento, Valor, NumeroParcelas)", a => RegistrarTef(Campos(a))),
+            ["tef"] = ("[sem-confirmar] Campo=valor ... (TefTransacao: a resposta do terminal; TefDefinicoesPagamento: CodigoPedido, CodigoCaixa, CodigoFormaPagamento, Valor, NumeroParcelas)", a => RegistrarTef(Campos(a.Where(c => c != "sem-confirmar").ToArray()), !a.Contains("sem-confirmar"))),
+            ["tef-pendentes"] = ("<ponto de captura>", a => Mostrar("TefTransacaoService.ListarPendentes", new ServiceCreator(logger, fabrica.DbSettings).CriarTefTransacaoService().ListarPendentes(a[0]))),
             ["backup"] = ("<arquivo> [pasta dos utilitários do Firebird]", a => Backup(a[0], a.ElementAtOrDefault(1))),
-            ["restaurar"] = ("<arquivo> <banco> [pasta dos utilitários do Firebird]", a => Mostrar("FbManagementService.ExecuteRestore", Firebird(a.ElementAtOrDefault(2)).ExecuteRestore(a[0], a[1], true))),
+            ["restaurar"] = ("<arquivo> <banco> <substituir: sim|nao> [pasta dos utilitários do Firebird]", a => Mostrar("FbManagementService.ExecuteRestore", Firebird(a.ElementAtOrDefault(3)).ExecuteRestore(a[0], a[1], a[2] == "sim" || (a[2] == "nao" ? false : throw new FormatException())))),
             ["validar"] = ("[pasta dos utilitários do Firebird]", a => Mostrar("FbManagementService.ValidateDatabase", Firebird(a.ElementAtOrDefault(0)).ValidateDatabase())),
             ["script"] = ("<arquivo .sql (comandos separados por /*new*/)>", a => Mostrar("FbScriptManager.ExecuteUpdateScriptFileContent", new FbScriptManager(logger, Conexao).ExecuteUpdateScriptFileContent(File.ReadAllText(a[0]), Path.GetFileName(a[0]), false, saida.WriteLine))),
             ["cupom-salvar"] = ("Campo=valor ... (CupomModel)", a => Mostrar("CupomService.Salvar", fabrica.CriarCupomService(null).Salvar(Campos(a).ToObject<CupomModel>()))),
@@ -299,15 +300,16 @@ namespace ConsumerDesktop
 
         /// <summary>
         /// A resposta do terminal (TefTransacao) é gravada, confirmada e lançada como pagamento do pedido
-        /// (TefDefinicoesPagamento); o terminal em si (ITefOperacao) não é chamado.
+        /// (TefDefinicoesPagamento); sem confirmar, o PDV para depois de gravá-la (a transação fica pendente).
+        /// O terminal em si (ITefOperacao) não é chamado.
         /// </summary>
-        private static bool RegistrarTef(JObject campos)
+        private static bool RegistrarTef(JObject campos, bool confirmar)
         {
             var servico = new ServiceCreator(logger, fabrica.DbSettings).CriarTefTransacaoService();
             var transacao = campos.ToObject<TefTransacao>();
             var gravada = servico.Inserir(transacao);
-            if (!Mostrar("TefTransacaoService.Inserir", gravada))
-                return false;
+            if (!Mostrar("TefTransacaoService.Inserir", gravada) || !confirmar)
+                return gravada.Success;
             var confirmacao = new TefAtualizacaoTransacao();
             confirmacao.TranAtual.Status = StatusTransacao.Confirmada;
             confirmacao.TranAtual.ReferenciaTransacaoLocal = transacao.RefTransacaoLocal;
