@@ -66,7 +66,7 @@ namespace ConsumerDesktop
             ["nfce-emitir"] = ("<pedido>", a => EmitirNFCe(int.Parse(a[0]))),
             ["nfce-consultar"] = ("<codigo NFCE>", a => Mostrar("NFCeService.AtualizarSituacaoNotaAsync", new NFCeService(logger, Conexao).AtualizarSituacaoNotaAsync(null, ParametroTecnoSpeed(false), long.Parse(a[0])).Result)),
             ["nfce-cancelar"] = ("<codigo NFCE> <justificativa>", a => Mostrar("NFCeService.CancelarAsync", new NFCeService(logger, Conexao).CancelarAsync(null, ParametroTecnoSpeed(false), long.Parse(a[0]), a[1]).Result)),
-            ["nfe-emitir"] = ("<pedido>", a => EmitirNFe(int.Parse(a[0]))),
+            ["nfe-emitir"] = ("<pedido> <código IBGE do município do destinatário>", a => EmitirNFe(int.Parse(a[0]), int.Parse(a[1]))),
             ["nfe-consultar"] = ("<codigo NFE>", a => ConsultarNFe(long.Parse(a[0]))),
             ["nfe-cancelar"] = ("<codigo NFE> <justificativa>", a => Mostrar("NFeService.CancelarAsync", new NFeService(logger, Conexao).CancelarAsync(null, ParametroTecnoSpeed(true), new CancelamentoParametroNFe { CodigoNFe = long.Parse(a[0]), Justificativa = a[1] }).Result)),
             ["tef"] = ("Campo=valor ... (TefTransacao: a resposta do terminal; TefDefinicoesPagamento: CodigoPedido, CodigoCaixa, CodigoFormaPagamento, Valor, NumeroParcelas)", a => RegistrarTef(Campos(a))),
@@ -168,6 +168,11 @@ namespace ConsumerDesktop
                 saida.WriteLine(e.Message);
                 return 1;
             }
+            catch (AggregateException e)
+            {
+                saida.WriteLine(e.InnerException.Message);
+                return 1;
+            }
         }
 
         /// <summary>Imprime a resposta de um serviço; verdadeiro quando ela tem Success (ou não o tem).</summary>
@@ -248,15 +253,15 @@ namespace ConsumerDesktop
             };
         }
 
-        /// <summary>Pré-envio da venda: valida o pedido, calcula os impostos e grava a NFINFO a emitir.</summary>
-        private static long? PreEnviar(int pedido, ModelosDocumentoFiscal modelo)
+        /// <summary>Pré-envio da venda: valida o pedido, calcula os impostos e grava a NFINFO a emitir (a NF-e, com o município IBGE do destinatário).</summary>
+        private static long? PreEnviar(int pedido, ModelosDocumentoFiscal modelo, int? municipioDestinatario = null)
         {
             var criador = new ServiceCreator(logger, fabrica.DbSettings);
             var estacao = criador.CriarEstacaoService().SelecionarOuCadastrar(Helper.NomeEstacao);
             if (!Mostrar("EstacaoService.SelecionarOuCadastrar", estacao))
                 return null;
             var info = criador.CriarVendaService().ExecutarPreEnvioVenda(
-                new DadosNotaVendaParam { CodigoPedido = pedido, CodigoEstacao = estacao.Model.CODIGO, NomeEstacao = Helper.NomeEstacao, VersaoSistema = VersaoSistema }, modelo);
+                new DadosNotaVendaParam { CodigoPedido = pedido, CodigoEstacao = estacao.Model.CODIGO, NomeEstacao = Helper.NomeEstacao, VersaoSistema = VersaoSistema, CodigoIbgeMunicipioDestinatario = municipioDestinatario }, modelo);
             return Mostrar("VendaService.ExecutarPreEnvioVenda", info) ? info.Model : (long?)null;
         }
 
@@ -274,9 +279,9 @@ namespace ConsumerDesktop
             return Mostrar("NFCeService.EmitirAsync", new NFCeService(logger, Conexao).EmitirAsync(null, servidor, new EnvioParametroNFCe { ModeloFiscal = fiscal.ModeloDocumentoFiscal }, info.Value).Result);
         }
 
-        private static bool EmitirNFe(int pedido)
+        private static bool EmitirNFe(int pedido, int municipioDestinatario)
         {
-            var info = PreEnviar(pedido, ModelosDocumentoFiscal.NFe);
+            var info = PreEnviar(pedido, ModelosDocumentoFiscal.NFe, municipioDestinatario);
             return info != null
                 && Mostrar("NFeService.EmitirAsync", new NFeService(logger, Conexao).EmitirAsync(null, ParametroTecnoSpeed(true), new EnvioParametroNFe(), info.Value).Result);
         }
