@@ -29,7 +29,10 @@ using Consumer.ServiceAbstractions.Services.Financas.CupomModels;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
 using Consumer.ServiceAbstractions.Services.Geral.ManutencaoBDModels;
 using Consumer.ServiceAbstractions.Services.Pedidos;
+using Consumer.ServiceAbstractions.Services.Pedidos.DeliveryModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.Services;
 using Consumer.Services.Fiscal;
 using Consumer.Services.Fiscal.Info;
@@ -92,6 +95,13 @@ namespace ConsumerDesktop
             ["online-atender"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <usuário> [caixa]", a => AtenderPedidoOnline(a[0], a[1], int.Parse(a[2]), a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
             ["online-status"] = ("<pedido>", a => Mostrar("PedidoOnlineService.NotificarMudancaStatusDeliveryAsync", Online.NotificarMudancaStatusDeliveryAsync(int.Parse(a[0])).Result)),
             ["online-cancelar"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <motivo> [código do motivo (hub)]", a => CancelarPedidoOnline(a[0], a[1], a[2], a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
+            ["delivery-criar"] = ("Campo=valor ... (NovoPedidoParam: CodigoUsuario, CodigoCliente, Origem, Observacao, ...; o tipo é Delivery)", a => CriarDelivery(Campos(a))),
+            ["delivery-item"] = ("<pedido> Campo=valor ... (CriarEstruturaItemParam: CodigoProduto ou CodigoProdutoDetalhe, Quantidade, Origem; NovoItemParam: CodigoUsuario, CodigoColaborador, Origem)", a => AdicionarItemDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
+            ["delivery-cliente"] = ("<pedido> Campo=valor ... (VincularClienteParam: CodigoCliente, IncluirDelivery)", a => VincularClienteDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
+            ["delivery-endereco"] = ("<pedido> <código do ENDERECO>", a => VincularEnderecoDelivery(int.Parse(a[0]), int.Parse(a[1]))),
+            ["delivery-tipo"] = ("<pedido> <EntregaTipos: Entregador, RetirarNoLocal, ConsumirNoLocal ou o código>", a => AtualizarTipoEntrega(int.Parse(a[0]), (EntregaTipos)Enum.Parse(typeof(EntregaTipos), a[1]))),
+            ["delivery-taxa"] = ("<pedido> [código da TAXAENTREGA (sem ele, nenhuma)]", a => ModificarTaxaEntrega(int.Parse(a[0]), a.Length > 1 ? int.Parse(a[1]) : (int?)null)),
+            ["delivery-status"] = ("<pedido> Campo=valor ... (AtualizacaoStatusParam: Status, CodigoUsuario, Momento, ...)", a => AtualizarStatusDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
             ["log"] = ("[minutos]", a => Mostrar("LiteDbLogProvider.Select", LiteDbLogging.GetConsumerProvider().Select(DateTime.Now.AddMinutes(-int.Parse(a.ElementAtOrDefault(0) ?? "60")), DateTime.Now, 100, null))),
         };
 
@@ -405,6 +415,54 @@ namespace ConsumerDesktop
             var pedido = SelecionarPedidoOnline(origem, codigo);
             return pedido != null && Mostrar("MeldaNiaIntegracaoService.RecusarPedidoMeldaNia", Online.MeldaNia.RecusarPedidoMeldaNia(pedido, motivo).Result);
         }
+
+        #endregion
+
+        #region Delivery
+
+        /// <summary>O pedido de entrega (telefone) do desktop: Criar com o tipo Delivery cria também o DELIVERY e a sua taxa.</summary>
+        private static bool CriarDelivery(JObject campos)
+        {
+            var param = campos.ToObject<NovoPedidoParam>();
+            param.Tipo = PedidosTipo.Delivery;
+            return Mostrar("VendaHubService.Criar", fabrica.CriarVendaHubService().Criar(param));
+        }
+
+        /// <summary>
+        /// Um produto no pedido, como a Comanda o monta (PedidoBridge): a estrutura nova do produto com os totais
+        /// calculados, adicionada ao pedido com o preço do tamanho.
+        /// </summary>
+        private static bool AdicionarItemDelivery(int pedido, JObject campos)
+        {
+            var vendaHub = fabrica.CriarVendaHubService();
+            var paramEstrutura = campos.ToObject<CriarEstruturaItemParam>();
+            paramEstrutura.CalcularTotais = true;
+            var estrutura = vendaHub.CriarNovaEstrutura(paramEstrutura);
+            if (!Mostrar("VendaHubService.CriarNovaEstrutura", estrutura))
+                return false;
+            var paramItem = campos.ToObject<NovoItemParam>();
+            paramItem.AtribuiPrecoTamanho = true;
+            return Mostrar("VendaHubService.AdicionarItem", vendaHub.AdicionarItem(pedido, paramItem, estrutura.Model));
+        }
+
+        /// <summary>O cliente do pedido (com IncluirDelivery, também o do DELIVERY, que perde o endereço anterior).</summary>
+        private static bool VincularClienteDelivery(int pedido, JObject campos) =>
+            Mostrar("VendaHubService.VincularCliente", fabrica.CriarVendaHubService().VincularCliente(pedido, campos.ToObject<VincularClienteParam>()));
+
+        /// <summary>O endereço do cliente na entrega, com a taxa de entrega do endereço.</summary>
+        private static bool VincularEnderecoDelivery(int pedido, int endereco) =>
+            Mostrar("VendaHubService.VincularEnderecoDelivery", fabrica.CriarVendaHubService().VincularEnderecoDelivery(pedido, endereco));
+
+        private static bool AtualizarTipoEntrega(int pedido, EntregaTipos tipo) =>
+            Mostrar("VendaHubService.AtualizarTipoEntrega", fabrica.CriarVendaHubService().AtualizarTipoEntrega(pedido, tipo));
+
+        /// <summary>A taxa de entrega (TAXAENTREGA) do pedido, e o seu valor no pedido recalculado.</summary>
+        private static bool ModificarTaxaEntrega(int pedido, int? taxa) =>
+            Mostrar("VendaHubService.ModificarTaxaEntrega", fabrica.CriarVendaHubService().ModificarTaxaEntrega(pedido, taxa));
+
+        /// <summary>O status da entrega (I novo, P em produção, A pronto, S saiu para entrega, ...).</summary>
+        private static bool AtualizarStatusDelivery(int pedido, JObject campos) =>
+            Mostrar("VendaHubService.AtualizarStatus", fabrica.CriarVendaHubService().AtualizarStatus(pedido, campos.ToObject<AtualizacaoStatusParam>()));
 
         #endregion
 
