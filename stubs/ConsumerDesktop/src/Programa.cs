@@ -20,6 +20,9 @@ using Consumer.Common.Mobile;
 using Consumer.CommonObjects.Logging;
 using Consumer.Db.Firebird.FireBirdv2;
 using Consumer.Db.Firebird.Scripts;
+using Consumer.Impressao;
+using Consumer.Impressao.Services;
+using Consumer.ImpressaoConteudo.Textos;
 using Consumer.ServiceAbstractions;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.All;
@@ -29,7 +32,8 @@ using Consumer.ServiceAbstractions.Services.Financas.CupomModels;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
 using Consumer.ServiceAbstractions.Services.Geral.ManutencaoBDModels;
 using Consumer.ServiceAbstractions.Services.Pedidos;
-using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.ItemPedidoModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.VendaModels;
 using Consumer.Services;
 using Consumer.Services.Fiscal;
 using Consumer.Services.Fiscal.Info;
@@ -58,6 +62,7 @@ namespace ConsumerDesktop
         private static ILogger logger;
         private static ServiceFactory fabrica;
         private static PedidoOnlineService online;
+        private static string maquina;
 
         /// <summary>Os comandos: nome, argumentos e o que cada um chama.</summary>
         private static readonly Dictionary<string, (string uso, Func<string[], bool> executar)> Comandos = new Dictionary<string, (string, Func<string[], bool>)>
@@ -151,7 +156,8 @@ namespace ConsumerDesktop
             var settings = new DbAccessSettings { ConnectionString = ContextHelper.GetConnString(), WriteLog = false };
             fabrica = new ServiceFactory(logger, settings) { OrigemOperacao = args[0] == "agente" ? OrigemOperacao.Agent : OrigemOperacao.Desktop };
             // Pedidos online e marketplaces, como no início do web app; a máquina é a da pasta de dados do desktop.
-            ServiceProxyInicializador.Inicializar(logger, settings.ConnectionString, new Global(logger, PathHelper.AppDataFolder).GetMachineInfo().CriarSerialHDeCPUeMAC());
+            maquina = new Global(logger, PathHelper.AppDataFolder).GetMachineInfo().CriarSerialHDeCPUeMAC();
+            ServiceProxyInicializador.Inicializar(logger, settings.ConnectionString, maquina);
             ConfiguracaoFlyweight.Initialize(logger, settings);
 
             try
@@ -197,27 +203,50 @@ namespace ConsumerDesktop
         #region Agente
 
         /// <summary>
-        /// Uma passada do agente: cada pedido aberto do mobile (tag M-NV/M-P2) recalculado, marcado como processado e com
-        /// os itens impressos na cozinha, depois as senhas dos pedidos do cardápio digital.
+        /// Uma passada do agente: os pedidos abertos do mobile (tags M-NV/M-P2) processados em lote, cada um com os itens
+        /// impressos na cozinha; as contas que a Comanda pediu para imprimir, impressas (aqui, em texto no console) e com o
+        /// pedido de impressão removido; depois as senhas dos pedidos do cardápio digital.
         /// </summary>
         private static bool PassarAgente()
         {
-            var pedidoService = fabrica.CriarPedidoService(null);
-            var itemPedidoService = fabrica.CriarItemPedidoService(null);
-            var abertos = pedidoService.Pesquisar(new PesquisaPedidoParam { Situacao = SituacoesPedidoParam.Aberto });
-            var ok = abertos.Success || Mostrar("PedidoService.Pesquisar", abertos);
-            foreach (var pedido in abertos.Model?.Where(p => p.Tag == "M-NV" || p.Tag == "M-P2") ?? Enumerable.Empty<PedidoDto>())
+            var vendaHub = fabrica.CriarVendaHubService();
+            var processados = vendaHub.ProcessarPedidosMobilePorTag(new ProcessamentoMobileParam { Tags = new[] { "M-NV", "M-P2" }, OrigemOperacao = OrigemOperacao.Agent, NomeEstacao = Helper.NomeEstacao });
+            var ok = Mostrar("VendaHubService.ProcessarPedidosMobilePorTag", processados);
+            foreach (var pedido in processados.Model ?? Enumerable.Empty<int>())
             {
-                saida.WriteLine($"Pedido {pedido.Codigo} ({pedido.Tag})");
-                ok &= Mostrar("PedidoService.AtualizarValores", pedidoService.AtualizarValores(pedido.Codigo));
-                ok &= Mostrar("PedidoService.AtualizarTagMobileProcessado", pedidoService.AtualizarTagMobileProcessado(pedido.Codigo));
-                // A impressão da cozinha: os itens ainda não impressos saem (aqui, só listados) e ficam marcados.
-                var itens = itemPedidoService.ListarItensParaImpressao(pedido.Codigo, null);
-                ok &= Mostrar("ItemPedidoService.ListarItensParaImpressao", itens);
-                foreach (var item in itens.Model ?? new List<int>())
-                    ok &= Mostrar("ItemPedidoService.MarcarItemComoImpresso", itemPedidoService.MarcarItemComoImpresso(item, false));
+                saida.WriteLine($"Pedido {pedido}");
+                // A impressão da cozinha: os itens ainda não impressos saem (aqui, em papel nenhum) e ficam marcados.
+                ok &= Mostrar("VendaHubService.MarcarItensComoImpressos", vendaHub.MarcarItensComoImpressos(pedido,
+                    new ItemPedidoImpressaoParam { OrigemOperacao = OrigemOperacao.Agent, NomeEstacao = Helper.NomeEstacao }));
             }
-            return Mostrar("PedidoService.PrepararCardapio", pedidoService.PrepararCardapio()) && ok;
+            var contas = vendaHub.ListarAguardandoImpressao();
+            ok &= Mostrar("VendaHubService.ListarAguardandoImpressao", contas);
+            foreach (var pedido in contas.Model ?? Enumerable.Empty<int>())
+                ok &= ImprimirConta(pedido) && Mostrar("VendaHubService.RemoverImpressaoMobile", vendaHub.RemoverImpressaoMobile(pedido));
+            return Mostrar("PedidoService.PrepararCardapio", fabrica.CriarPedidoService(null).PrepararCardapio()) && ok;
+        }
+
+        /// <summary>A conta do pedido como o Smart-POS do web app a monta (032 CupomContaV2, em texto), na impressão local desta máquina.</summary>
+        private static bool ImprimirConta(int pedido)
+        {
+            try
+            {
+                var parametro = ImpressaoServiceFactory.CriarContaParam();
+                parametro.VersaoSistema = VersaoSistema;
+                var cupom = new CupomContaV2(fabrica, ImpressaoServiceFactory.CriarCupomSettings(fabrica, maquina));
+                cupom.Iniciar();
+                cupom.MontarCupom(pedido, parametro);
+                var conteudo = new GerenciadorConteudo(cupom) { ConteudoTexto = new ConteudoImpressaoTexto { QuebrarLinha = true } };
+                conteudo.Executar();
+                saida.WriteLine($"CupomContaV2 (pedido {pedido}):");
+                saida.WriteLine(conteudo.ConteudoTexto);
+                return true;
+            }
+            catch (Exception e)
+            {
+                Mostrar($"CupomContaV2 (pedido {pedido})", e);
+                return false;
+            }
         }
 
         #endregion

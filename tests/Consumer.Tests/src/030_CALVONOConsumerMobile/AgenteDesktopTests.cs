@@ -56,7 +56,7 @@ namespace Consumer.Tests.Mobile
             await web.PostAsync("/Comanda/Pagamento/AddPagamento", pagamento);
             Assert.Equal(0, db.Inserir("select count(*) from PAGAMENTOS where CODIGOPEDIDO = @p0", pedido));
 
-            Assert.Contains($"Pedido {pedido} (M-NV)", Desktop("agente"));
+            Assert.Contains($"Pedido {pedido}{Environment.NewLine}", Desktop("agente"));
             Assert.Equal("M-P", db.Ler("select TAG from PEDIDOS where CODIGO = @p0", pedido));
 
             var pago = await web.PostAsync("/Comanda/Pagamento/AddPagamento", pagamento);
