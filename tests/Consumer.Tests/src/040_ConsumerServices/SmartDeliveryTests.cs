@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using CALVONO.Consumer.Data.Context;
+using Consumer.ServiceAbstractions.Services.Pedidos.DeliveryModels;
 using Consumer.Services;
 using Consumer.Services.SmartDelivery;
 using Consumer.Services.V20;
@@ -84,6 +85,21 @@ namespace Consumer.Tests.Servicos
             Assert.True(desfeito.Success, desfeito.ErrorMessage);
             Assert.Contains(Servico().ListarPedidosParaProduzir().Model, p => p.orderId == novo);
             Assert.NotNull(banco.Ler("select DATADELETE from GRUPOENTREGA where CODIGO = @p0", grupo.Model));
+        }
+
+        // Saiu para entrega (S), como o desktop o marca (VendaHubService.AtualizarStatus): o grupo vai para Para Entrega.
+        [Fact]
+        public async Task PedidoAgrupadoQueSaiuParaEntregaVaiParaEntrega()
+        {
+            var pedido = PedidoEntrega(305, "I");
+            var grupo = await Servico().AgruparPedidosManual(new[] { pedido }, usuario, null);
+
+            var saiu = new ServiceFactory(null, fixture.ConnectionString).CriarVendaHubService().AtualizarStatus(pedido, new AtualizacaoStatusParam("S"));
+
+            Assert.True(saiu.Success, saiu.Message);
+            Assert.Equal("S", banco.Ler("select STATUS from DELIVERY where CODIGOPEDIDO = @p0", pedido));
+            var paraEntrega = await Servico().ListarPedidosParaEntrega();
+            Assert.Contains(pedido, Assert.Single(paraEntrega.Model, g => g.groupId == grupo.Model).items.Select(i => i.orderId));
         }
     }
 }
