@@ -102,11 +102,11 @@ namespace ConsumerDesktop
             ["online-cancelar"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <motivo> [código do motivo (hub)]", a => CancelarPedidoOnline(a[0], a[1], a[2], a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
             ["delivery-criar"] = ("Campo=valor ... (NovoPedidoParam: CodigoUsuario, CodigoCliente, Origem, Observacao, ...; o tipo é Delivery)", a => CriarDelivery(Campos(a))),
             ["delivery-item"] = ("<pedido> Campo=valor ... (CriarEstruturaItemParam: CodigoProduto ou CodigoProdutoDetalhe, Quantidade, Origem; NovoItemParam: CodigoUsuario, CodigoColaborador, Origem)", a => AdicionarItemDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
-            ["delivery-cliente"] = ("<pedido> Campo=valor ... (VincularClienteParam: CodigoCliente, IncluirDelivery)", a => VincularClienteDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
-            ["delivery-endereco"] = ("<pedido> <código do ENDERECO>", a => VincularEnderecoDelivery(int.Parse(a[0]), int.Parse(a[1]))),
-            ["delivery-tipo"] = ("<pedido> <EntregaTipos: Entregador, RetirarNoLocal, ConsumirNoLocal ou o código>", a => AtualizarTipoEntrega(int.Parse(a[0]), (EntregaTipos)Enum.Parse(typeof(EntregaTipos), a[1]))),
-            ["delivery-taxa"] = ("<pedido> [código da TAXAENTREGA (sem ele, nenhuma)]", a => ModificarTaxaEntrega(int.Parse(a[0]), a.Length > 1 ? int.Parse(a[1]) : (int?)null)),
-            ["delivery-status"] = ("<pedido> Campo=valor ... (AtualizacaoStatusParam: Status, CodigoUsuario, Momento, ...)", a => AtualizarStatusDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
+            ["delivery-cliente"] = ("<pedido> Campo=valor ... (VincularClienteParam: CodigoCliente, IncluirDelivery)", a => Mostrar("VendaHubService.VincularCliente", fabrica.CriarVendaHubService().VincularCliente(int.Parse(a[0]), Campos(a.Skip(1).ToArray()).ToObject<VincularClienteParam>()))),
+            ["delivery-endereco"] = ("<pedido> <código do ENDERECO>", a => Mostrar("VendaHubService.VincularEnderecoDelivery", fabrica.CriarVendaHubService().VincularEnderecoDelivery(int.Parse(a[0]), int.Parse(a[1])))),
+            ["delivery-tipo"] = ("<pedido> <EntregaTipos: Entregador, RetirarNoLocal, ConsumirNoLocal ou o código>", a => Mostrar("VendaHubService.AtualizarTipoEntrega", fabrica.CriarVendaHubService().AtualizarTipoEntrega(int.Parse(a[0]), (EntregaTipos)Enum.Parse(typeof(EntregaTipos), a[1])))),
+            ["delivery-taxa"] = ("<pedido> [código da TAXAENTREGA (sem ele, nenhuma)]", a => Mostrar("VendaHubService.ModificarTaxaEntrega", fabrica.CriarVendaHubService().ModificarTaxaEntrega(int.Parse(a[0]), a.Length > 1 ? int.Parse(a[1]) : (int?)null))),
+            ["delivery-status"] = ("<pedido> Campo=valor ... (AtualizacaoStatusParam: Status, CodigoUsuario, Momento, ...)", a => Mostrar("VendaHubService.AtualizarStatus", fabrica.CriarVendaHubService().AtualizarStatus(int.Parse(a[0]), Campos(a.Skip(1).ToArray()).ToObject<AtualizacaoStatusParam>()))),
             ["log"] = ("[minutos]", a => Mostrar("LiteDbLogProvider.Select", LiteDbLogging.GetConsumerProvider().Select(DateTime.Now.AddMinutes(-int.Parse(a.ElementAtOrDefault(0) ?? "60")), DateTime.Now, 100, null))),
         };
 
@@ -479,25 +479,6 @@ namespace ConsumerDesktop
             paramItem.AtribuiPrecoTamanho = true;
             return Mostrar("VendaHubService.AdicionarItem", vendaHub.AdicionarItem(pedido, paramItem, estrutura.Model));
         }
-
-        /// <summary>O cliente do pedido (com IncluirDelivery, também o do DELIVERY, que perde o endereço anterior).</summary>
-        private static bool VincularClienteDelivery(int pedido, JObject campos) =>
-            Mostrar("VendaHubService.VincularCliente", fabrica.CriarVendaHubService().VincularCliente(pedido, campos.ToObject<VincularClienteParam>()));
-
-        /// <summary>O endereço do cliente na entrega, com a taxa de entrega do endereço.</summary>
-        private static bool VincularEnderecoDelivery(int pedido, int endereco) =>
-            Mostrar("VendaHubService.VincularEnderecoDelivery", fabrica.CriarVendaHubService().VincularEnderecoDelivery(pedido, endereco));
-
-        private static bool AtualizarTipoEntrega(int pedido, EntregaTipos tipo) =>
-            Mostrar("VendaHubService.AtualizarTipoEntrega", fabrica.CriarVendaHubService().AtualizarTipoEntrega(pedido, tipo));
-
-        /// <summary>A taxa de entrega (TAXAENTREGA) do pedido, e o seu valor no pedido recalculado.</summary>
-        private static bool ModificarTaxaEntrega(int pedido, int? taxa) =>
-            Mostrar("VendaHubService.ModificarTaxaEntrega", fabrica.CriarVendaHubService().ModificarTaxaEntrega(pedido, taxa));
-
-        /// <summary>O status da entrega (I novo, P em produção, A pronto, S saiu para entrega, ...).</summary>
-        private static bool AtualizarStatusDelivery(int pedido, JObject campos) =>
-            Mostrar("VendaHubService.AtualizarStatus", fabrica.CriarVendaHubService().AtualizarStatus(pedido, campos.ToObject<AtualizacaoStatusParam>()));
 
         #endregion
 
