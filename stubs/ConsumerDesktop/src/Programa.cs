@@ -100,12 +100,13 @@ namespace ConsumerDesktop
             ["online-atender"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <usuário> [caixa]", a => AtenderPedidoOnline(a[0], a[1], int.Parse(a[2]), a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
             ["online-status"] = ("<pedido>", a => Mostrar("PedidoOnlineService.NotificarMudancaStatusDeliveryAsync", Online.NotificarMudancaStatusDeliveryAsync(int.Parse(a[0])).Result)),
             ["online-cancelar"] = ("<meldania|hub> <código do pedido MeldaNia | ID do ORDERINTEGRATION> <motivo> [código do motivo (hub)]", a => CancelarPedidoOnline(a[0], a[1], a[2], a.Length > 3 ? int.Parse(a[3]) : (int?)null)),
-            ["delivery-criar"] = ("Campo=valor ... (NovoPedidoParam: CodigoUsuario, CodigoCliente, Origem, Observacao, ...; o tipo é Delivery)", a => CriarDelivery(Campos(a))),
+            ["delivery-criar"] = ("Campo=valor ... (NovoPedidoParam: CodigoUsuario, CodigoCliente, Origem (sem ela, Desktop), Observacao, ...; o tipo é Delivery)", a => CriarDelivery(Campos(a))),
             ["delivery-item"] = ("<pedido> Campo=valor ... (CriarEstruturaItemParam: CodigoProduto ou CodigoProdutoDetalhe, Quantidade, Origem; NovoItemParam: CodigoUsuario, CodigoColaborador, Origem)", a => AdicionarItemDelivery(int.Parse(a[0]), Campos(a.Skip(1).ToArray()))),
             ["delivery-cliente"] = ("<pedido> Campo=valor ... (VincularClienteParam: CodigoCliente, IncluirDelivery)", a => Mostrar("VendaHubService.VincularCliente", fabrica.CriarVendaHubService().VincularCliente(int.Parse(a[0]), Campos(a.Skip(1).ToArray()).ToObject<VincularClienteParam>()))),
             ["delivery-endereco"] = ("<pedido> <código do ENDERECO>", a => Mostrar("VendaHubService.VincularEnderecoDelivery", fabrica.CriarVendaHubService().VincularEnderecoDelivery(int.Parse(a[0]), int.Parse(a[1])))),
             ["delivery-tipo"] = ("<pedido> <EntregaTipos: Entregador, RetirarNoLocal, ConsumirNoLocal ou o código>", a => Mostrar("VendaHubService.AtualizarTipoEntrega", fabrica.CriarVendaHubService().AtualizarTipoEntrega(int.Parse(a[0]), (EntregaTipos)Enum.Parse(typeof(EntregaTipos), a[1])))),
             ["delivery-taxa"] = ("<pedido> [código da TAXAENTREGA (sem ele, nenhuma)]", a => Mostrar("VendaHubService.ModificarTaxaEntrega", fabrica.CriarVendaHubService().ModificarTaxaEntrega(int.Parse(a[0]), a.Length > 1 ? int.Parse(a[1]) : (int?)null))),
+            ["delivery-entregador"] = ("<pedido> Campo=valor ... (AtualizacaoColaboradorParam: CodigoColaborador, CodigoUsuario, ...)", a => Mostrar("VendaHubService.VincularColaborador", fabrica.CriarVendaHubService().VincularColaborador(int.Parse(a[0]), Campos(a.Skip(1).ToArray()).ToObject<AtualizacaoColaboradorParam>()))),
             ["delivery-status"] = ("<pedido> Campo=valor ... (AtualizacaoStatusParam: Status, CodigoUsuario, Momento, ...)", a => Mostrar("VendaHubService.AtualizarStatus", fabrica.CriarVendaHubService().AtualizarStatus(int.Parse(a[0]), Campos(a.Skip(1).ToArray()).ToObject<AtualizacaoStatusParam>()))),
             ["log"] = ("[minutos]", a => Mostrar("LiteDbLogProvider.Select", LiteDbLogging.GetConsumerProvider().Select(DateTime.Now.AddMinutes(-int.Parse(a.ElementAtOrDefault(0) ?? "60")), DateTime.Now, 100, null))),
         };
@@ -455,9 +456,11 @@ namespace ConsumerDesktop
 
         #region Delivery
 
-        /// <summary>O pedido de entrega (telefone) do desktop: Criar com o tipo Delivery cria também o DELIVERY e a sua taxa.</summary>
+        /// <summary>O pedido de entrega (telefone) do desktop, com a origem do desktop quando a linha de comando não dá outra: Criar com o tipo Delivery cria também o DELIVERY e a sua taxa.</summary>
         private static bool CriarDelivery(JObject campos)
         {
+            if (campos["Origem"] == null)
+                campos["Origem"] = nameof(PedidoOrigens.Desktop);
             var param = campos.ToObject<NovoPedidoParam>();
             param.Tipo = PedidosTipo.Delivery;
             return Mostrar("VendaHubService.Criar", fabrica.CriarVendaHubService().Criar(param));

@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using CALVONO.Common;
 using CALVONO.Consumer.Data.Context;
 using Consumer.ServiceAbstractions.Services.Pedidos.DeliveryModels;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.Services;
 using Consumer.Services.SmartDelivery;
 using Consumer.Services.V20;
@@ -100,6 +102,36 @@ namespace Consumer.Tests.Servicos
             Assert.Equal("S", banco.Ler("select STATUS from DELIVERY where CODIGOPEDIDO = @p0", pedido));
             var paraEntrega = await Servico().ListarPedidosParaEntrega();
             Assert.Contains(pedido, Assert.Single(paraEntrega.Model, g => g.groupId == grupo.Model).items.Select(i => i.orderId));
+        }
+
+        // O entregador dado a um pedido (VendaHubService.VincularColaborador, como o desktop o atribui) vai, com o Smart
+        // Delivery ativo, para os demais pedidos do grupo; o grupo que saiu mostra o seu nome.
+        [Fact]
+        public async Task EntregadorDeUmPedidoVaiParaOGrupo()
+        {
+            var a = PedidoEntrega(306, "I");
+            var b = PedidoEntrega(307, "I");
+            var entregador = banco.Inserir("insert into CONTATOS (NOME, TIPO, FONEPRINCIPAL, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) values ('TP-Entregador', 'F', '48999990000', 0, 'N', 0, 0, 0) returning CODIGO");
+            banco.Ler("update PEDIDOS set NUMERO = 0 where CODIGO in (@p0, @p1)", a, b); // o número dos pedidos de entrega
+            var grupo = await Servico().AgruparPedidosManual(new[] { a, b }, usuario, null);
+            var factory = new ServiceFactory(null, fixture.ConnectionString);
+            factory.CriarConfiguracaoService().Salvar(ParametrosEnum.SdAtivo, true);
+            ConfiguracaoFlyweight.GetSmartDeliveryConfig(true);
+            try
+            {
+                var atribuido = factory.CriarVendaHubService().VincularColaborador(a, new AtualizacaoColaboradorParam { CodigoColaborador = entregador });
+                factory.CriarVendaHubService().AtualizarStatus(a, new AtualizacaoStatusParam("S"));
+
+                Assert.True(atribuido.Success, atribuido.Message);
+                Assert.Equal(entregador, banco.Inserir("select CODIGOCOLABORADOR from PEDIDOS where CODIGO = @p0", b));
+                var paraEntrega = await Servico().ListarPedidosParaEntrega();
+                Assert.Equal("TP-Entregador", Assert.Single(paraEntrega.Model, g => g.groupId == grupo.Model).groupDeliveryManName);
+            }
+            finally
+            {
+                factory.CriarConfiguracaoService().Salvar(ParametrosEnum.SdAtivo, false);
+                ConfiguracaoFlyweight.GetSmartDeliveryConfig(true);
+            }
         }
     }
 }
