@@ -30,6 +30,7 @@ namespace MelvoLix.Commom
 
             string dataEmissao = string.Empty;
             string horaEmissao = string.Empty;
+            string chaveCancelamento = string.Empty;
             // Commas inside a value would shift every later column and trigger the count mismatch.
             string[] valores = conteudo.Split(new string[] { "," }, StringSplitOptions.None);
             if (campos.Length != valores.Length)
@@ -112,9 +113,13 @@ namespace MelvoLix.Commom
                         // 12.50.
                         item.ValorTotal = item1.Value.ToDecimalOrNullFromEnUs(2);
                     }
-                    else if (item1.Key == "nprotcanc" || item1.Key == "chavecanc")
+                    else if (item1.Key == "nprotcanc")
                     {
                         item.NumProtCancelamento = item1.Value.ToInt64OrNull();
+                    }
+                    else if (item1.Key == "chavecanc")
+                    {
+                        chaveCancelamento = item1.Value;
                     }
                     else if (item1.Key == "modoentrada")
                     {
@@ -139,7 +144,8 @@ namespace MelvoLix.Commom
                 if (!item.Serie.HasValue)
                 {
                     // Utiliza-se a chave de cancelamento, pois nesta situação o layout foi parametrizado para receber os campos de cancelamento e por estes campos terem sido solicitados, significa que desejado o retorno do cancelamento (por este motivo nao é utilizado o if).
-                    ChaveAcessoNota chaveAcesso = ChaveAcessoNF.Parse(this.logger, item.Chave, modeloDocFiscal);
+                    string chaveParse = string.IsNullOrEmpty(item.Chave) ? chaveCancelamento : item.Chave;
+                    ChaveAcessoNota chaveAcesso = ChaveAcessoNF.Parse(this.logger, chaveParse, modeloDocFiscal);
                     item.Serie = chaveAcesso.Serie;
                 }
             }
