@@ -31,7 +31,7 @@ namespace MelvoLix
                     }
                     else if (codigoStatus == 135)
                     {
-                        situacao = SituacoesNFCe.Transmitida;
+                        situacao = SituacoesNFCe.Cancelada;
                     }
                     else if (codigoStatus == 301 || codigoStatus == 302 || codigoStatus == 303)
                     {
@@ -122,6 +122,7 @@ namespace MelvoLix
                 case "110":
                 case "205":
                 case "301":
+                case "302":
                 case "303":
                     retorno = "DENEGADA";
                     break;
