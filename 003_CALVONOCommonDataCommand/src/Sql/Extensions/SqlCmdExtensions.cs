@@ -23,7 +23,8 @@ namespace CALVONO.Common.Data.Command.Sql.Extensions
                 response.SqlText = CmdHelper.CreateCondition(predicateList, existsPredicates);
                 foreach (ISqlCmdPredicate predicate in predicates)
                 {
-                    response.Parameters.AddRange(predicate.Parameters);
+                    if (predicate.Parameters != null)
+                        response.Parameters.AddRange(predicate.Parameters);
                 }
             }
 
