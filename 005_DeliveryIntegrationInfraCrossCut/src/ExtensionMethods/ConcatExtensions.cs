@@ -189,21 +189,23 @@ namespace DeliveryIntegration.Infra.CrossCutting.ExtensionMethods
         /// <returns></returns>
         public static string Concatenar(string[] valores, string separador, bool ignorarNulosVazios = true)
         {
-            // Null and empty items are always skipped, even when ignorarNulosVazios is false. A
+            // Null and empty items are skipped only when ignorarNulosVazios is true. A
             // separator is added only between items that are kept.
             var resultado = new System.Text.StringBuilder();
+            var primeiro = true;
 
             foreach (var item in valores)
             {
-                if (string.IsNullOrEmpty(item))
+                if (ignorarNulosVazios && string.IsNullOrEmpty(item))
                 {
                     continue;
                 }
 
-                if (resultado.Length > 0)
+                if (!primeiro)
                 {
                     resultado.Append(separador);
                 }
+                primeiro = false;
 
                 resultado.Append(item);
             }
