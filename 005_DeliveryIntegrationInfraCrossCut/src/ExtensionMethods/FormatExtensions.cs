@@ -224,7 +224,7 @@ namespace DeliveryIntegration.Infra.CrossCutting.ExtensionMethods
             // ToTitleCase leaves words that are already all upper-case unchanged, so call ToLower
             // first to normalise them.
             var tInfo = new CultureInfo("pt-BR", false).TextInfo;
-            return tInfo.ToTitleCase(valor);
+            return tInfo.ToTitleCase(tInfo.ToLower(valor));
         }
 
         public static string SubstituirCaracteresXml(this string valor)
