@@ -23,7 +23,8 @@ namespace Consumer.Common.Misc.Sequences
             }
             set
             {
-                lista.Insert(index, value);
+                value.Sequence = lista[index].Sequence;
+                lista[index] = value;
             }
         }
 
