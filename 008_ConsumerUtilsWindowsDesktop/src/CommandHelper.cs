@@ -86,14 +86,20 @@ namespace Consumer.Utils.WindowsDesktop
                         process.OutputDataReceived += (sender, e) =>
                         {
                             if (e.Data == null)
-                                outputWaitHandle.Set();
+                            {
+                                try { outputWaitHandle.Set(); }
+                                catch (ObjectDisposedException) { }
+                            }
                             else
                                 output.AppendLine(e.Data);
                         };
                         process.ErrorDataReceived += (sender, e) =>
                         {
                             if (e.Data == null)
-                                errorWaitHandle.Set();
+                            {
+                                try { errorWaitHandle.Set(); }
+                                catch (ObjectDisposedException) { }
+                            }
                             else
                                 error.AppendLine(e.Data);
                         };
