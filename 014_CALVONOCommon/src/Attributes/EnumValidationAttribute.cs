@@ -17,7 +17,7 @@ namespace CALVONO.Common.Attributes
             var isValid = true;
 
             // With AllowUnknown every value passes, even undefined ones.
-            if (!Enum.IsDefined(this.EnumType, value) && !AllowUnknown)
+            if (value != null && !AllowUnknown && !Enum.IsDefined(this.EnumType, value))
                 isValid = false;
 
             return isValid;
