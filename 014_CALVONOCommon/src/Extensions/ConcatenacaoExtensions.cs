@@ -165,6 +165,7 @@ namespace CALVONO.Common.Extensions
         public static String Concatenar(String[] valores, String separador, bool ignorarNulosVazios = true)
         {
             var sb = new StringBuilder();
+            var primeiro = true;
 
             foreach (var valor in valores)
             {
@@ -176,8 +177,9 @@ namespace CALVONO.Common.Extensions
                     if (ignorarNulosVazios) continue;
                 }
 
-                if (sb.Length > 0)
+                if (!primeiro)
                     sb.Append(separador);
+                primeiro = false;
 
                 sb.Append(valor);
             }
