@@ -34,10 +34,10 @@ namespace CALVONO.Common.Extensions
 
             try
             {
-                // With no separator, the last decimalPlaces digits become the fraction. With 2
-                // places, "12345" becomes "123.45", and "5" becomes ".5" because the insert
-                // position is clamped to 0.
-                if (!texto.Contains(decimalSeparator))
+                // With no separator and insertDecimalSeparatorIfNotExists set, the last decimalPlaces
+                // digits become the fraction. With 2 places, "12345" becomes "123.45", and "5" becomes
+                // ".5" because the insert position is clamped to 0.
+                if (insertDecimalSeparatorIfNotExists && !texto.Contains(decimalSeparator))
                 {
                     posicaoSeparador = (texto.Length - decimalPlaces);
                     if (posicaoSeparador < 0)
@@ -49,10 +49,11 @@ namespace CALVONO.Common.Extensions
                 posicaoSeparador = texto.IndexOf(decimalSeparator);
 
                 // Extra fraction digits are cut off, not rounded. With 2 places, "1.2399" has its
-                // separator at 1, the cut is at 4, and the result is "1.23".
+                // separator at 1, the cut is at 4, and the result is "1.23". A whole number left
+                // without a separator is not cut.
                 breakConversion = (posicaoSeparador + decimalPlaces + 1);
 
-                if (texto.Length > breakConversion)
+                if (posicaoSeparador >= 0 && texto.Length > breakConversion)
                 {
                     texto = texto.Substring(0, breakConversion);
                 }
