@@ -352,7 +352,7 @@ namespace CALVONO.Common.Extensions
             //  [Horário de Brasília (GMT-3)]
             //  Assuming that time is in Brasilia,
             //  First create a DateTimeOffset with self and timespan offset
-            DateTimeOffset localTime = new DateTimeOffset(self, new TimeSpan(-3, 0, 0));
+            DateTimeOffset localTime = new DateTimeOffset(DateTime.SpecifyKind(self, DateTimeKind.Unspecified), new TimeSpan(-3, 0, 0));
 
             //  Then call ToLocalTime() to convert to machine local time.
             localTime = localTime.ToLocalTime();
@@ -379,7 +379,7 @@ namespace CALVONO.Common.Extensions
             //  [Horário de Brasília (GMT-3)]
             //  Assuming that time is in Brasilia,
             //  First, create a DateTimeOffset with self and timespan offset
-            DateTimeOffset localTime = new DateTimeOffset(self, new TimeSpan(-3, 0, 0));
+            DateTimeOffset localTime = new DateTimeOffset(DateTime.SpecifyKind(self, DateTimeKind.Unspecified), new TimeSpan(-3, 0, 0));
 
             //  Then call ToOffSet() to convert it to other timezones.
             localTime = localTime.ToOffset(new TimeSpan(fuso, 0, 0));
