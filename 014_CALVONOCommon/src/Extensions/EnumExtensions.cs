@@ -78,11 +78,10 @@ namespace CALVONO.Common.Extensions
                 // A number is used only if it is a defined member, so "99" does not become an
                 // undefined enum value.
                 if (short.TryParse(value.ToString(), out var shortValue)
-                    && System.Enum.IsDefined(typeof(TEnum), shortValue))
+                    && System.Enum.IsDefined(typeof(TEnum), System.Enum.ToObject(typeof(TEnum), shortValue)))
                 {
-                    // Unboxing a short as TEnum only works when the enum's underlying type is
-                    // short.
-                    return (TEnum)(object)shortValue;
+                    // Enum.ToObject converts the short to the enum's own underlying type.
+                    return (TEnum)System.Enum.ToObject(typeof(TEnum), shortValue);
                 }
                 // Falls back to name parsing. Enum.TryParse also accepts numeric text, so a number
                 // outside the short range can still produce an undefined value here.
