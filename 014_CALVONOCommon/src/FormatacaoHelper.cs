@@ -86,7 +86,7 @@ namespace CALVONO.Common {
 
             parteDecimal = Convert.ToDecimal("0." + strTruncQtd, cultureEtoUs.NumberFormat);
 
-            return fracao + parteDecimal;
+            return elto < 0 ? fracao - parteDecimal : fracao + parteDecimal;
         }
 
         public static string RemoverAcentos(this string valor) {
@@ -103,9 +103,10 @@ namespace CALVONO.Common {
                 return null;
             }
             // useUserOverride false keeps user culture settings out. ToTitleCase leaves
-            // all-uppercase words as they are, e.g. "joão da SILVA" gives "João Da SILVA".
+            // all-uppercase words as they are, so the text is lower-cased first: "joão da SILVA"
+            // gives "João Da Silva".
             CultureInfo us = new CultureInfo("pt-BR", false);
-            return us.TextInfo.ToTitleCase(valor);
+            return us.TextInfo.ToTitleCase(us.TextInfo.ToLower(valor));
         }
 
         public static string SubstituirCaracteresXml(this string valor) {
