@@ -42,7 +42,7 @@ namespace CALVONO.Common
                                  && targetProperty != null
                                  && targetProperty.GetSetMethod(true) != null
                                  && !targetProperty.GetSetMethod(true).IsPrivate
-                                 && (targetProperty.GetSetMethod().Attributes & MethodAttributes.Static) == 0
+                                 && (targetProperty.GetSetMethod(true).Attributes & MethodAttributes.Static) == 0
                                  && targetProperty.PropertyType.IsAssignableFrom(srcProp.PropertyType)
                            select new { sourceProperty = srcProp, targetProperty = targetProperty };
 
@@ -581,9 +581,8 @@ namespace CALVONO.Common
 
             // Standard base64 decoder
             var bytes = Convert.FromBase64String(padded);
-            // Base64UrlEncode encodes with UTF-8, but the decoded bytes are read here as ASCII, so
-            // characters outside ASCII do not come back unchanged.
-            return Encoding.ASCII.GetString(bytes);
+            // Base64UrlEncode encodes with UTF-8, so the decoded bytes are read here as UTF-8.
+            return Encoding.UTF8.GetString(bytes);
         }
 
         /// <summary>
@@ -692,9 +691,10 @@ namespace CALVONO.Common
         /// <returns></returns>
         public static string ToDateTimeDiffAmigavelV2(this DateTime dateTime, DateTime dateTimeRef)
         {
-            // The reference argument is ignored and the difference is always measured from
-            // DateTime.Now. A negative difference makes the custom TimeSpan format throw.
-            DateTime now = DateTime.Now;
+            // The difference is measured from the reference argument. A reference before the date
+            // gives a negative span, which falls to the seconds format and shows only its seconds
+            // part, without a sign.
+            DateTime now = dateTimeRef;
             var timeDiff = now.Subtract(dateTime);
 
             var formatString = timeDiff.Days >= 1
