@@ -11,7 +11,7 @@ namespace CALVONO.Common {
         /// waitSecconds is passed as the /t delay of the shutdown command.
         /// </summary>
         public static void Restart(int waitSecconds) {
-            var p = new ProcessStartInfo("shutdown", $"/s /t {waitSecconds}") {
+            var p = new ProcessStartInfo("shutdown", $"/r /t {waitSecconds}") {
                 CreateNoWindow = true,
                 UseShellExecute = false
             };
