@@ -119,7 +119,7 @@ namespace MeldaNia.Dto
                 }
 
                 //retorna soma da contagem dos complementos
-                return MdComplementoDto.Sum(c => c.MdWizardOpcaoDto.Count);
+                return MdComplementoDto.Sum(c => c.MdWizardOpcaoDto?.Count ?? 0);
 
             }
         }
