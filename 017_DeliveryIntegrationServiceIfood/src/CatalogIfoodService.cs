@@ -176,12 +176,12 @@ namespace DeliveryIntegration.Service.Ifood
 
         public async Task<SendResult> DeleteTheStockForListOfProductsForGivenOwnerId(string token, string merchantId, string productId)
         {
-            // Sends no body and does not use productId, so the endpoint gets no product list.
+            // Sends productId as a one-item product list in the body.
             return await ReturnObjectAsync<object>(
                    token: token,
                    method: HttpMethod.Post,
                    url: "catalog/v2.0/merchants/" + merchantId + "​/inventory​/batchDelete",
-                   contentRequest: null);
+                   contentRequest: new { productIds = new List<string> { productId } });
         }
 
         public async Task<SendResult> DeleteItem(string token, string merchantId, string categoryId, string productId)
