@@ -70,8 +70,8 @@ namespace DeliveryIntegration.Service.Ifood
         }
 
         /// <summary>
-        /// Unlike GetImageEvidence, this reads the body through Send and returns raw bytes whatever
-        /// the status code, so an error body is returned as if it were the image.
+        /// Unlike GetImageEvidence, this reads the body through Send and returns raw bytes; Send
+        /// throws when the status code is not a success.
         /// </summary>
         [System.Obsolete]
         public async Task<byte[]> GetImageEvidenceAsByte(string token, string orderId, string imageId, string mediaType, string url)
