@@ -18,6 +18,7 @@ using Cash = DeliveryIntegration.Service.Ifood.Models.Request.Cash;
 using Card = DeliveryIntegration.Service.Ifood.Models.Request.Card;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace DeliveryIntegration.Service.Ifood
@@ -113,8 +114,7 @@ namespace DeliveryIntegration.Service.Ifood
                         };
 
                         // Only the literal "CASH" gets a cash block; every other method value
-                        // falls through to the card branch, which reads pagamento.cartao and
-                        // throws if it is null.
+                        // gets a card block when card data is present.
                         if (pagamento.metodo == "CASH")
                         {
                             // changeFor is set to the same amount as the payment value, so a cash
@@ -124,7 +124,7 @@ namespace DeliveryIntegration.Service.Ifood
                                 changeFor = pagamento.valor
                             };
                         }
-                        else
+                        else if (pagamento.cartao != null)
                         {
                             pagamentoRequest.card = new Card
                             {
@@ -148,8 +148,8 @@ namespace DeliveryIntegration.Service.Ifood
                     PROVIDERORIGIN = (short)OrderOriginProvider.Ifood,
                     TRACKINGURL = response.trackingUrl,
                     VALUE = orderIfood.delivery?.merchantFee,
-                    METHOD = orderIfood.payments?.methods?[0].method,
-                    BRAND = orderIfood.payments?.methods?[0].card?.brand,
+                    METHOD = orderIfood.payments?.methods?.FirstOrDefault()?.method,
+                    BRAND = orderIfood.payments?.methods?.FirstOrDefault()?.card?.brand,
                     INSERTEDAT = DateTime.Now
                 };
 
