@@ -78,6 +78,8 @@ namespace DeliveryIntegration.Service.Ifood.Utils
                     Tipo = ItemTypeForConsumer.Combo;
                 else if (split[1].StartsWith("P"))
                     Tipo = ItemTypeForConsumer.Produto;
+                else if (split[1].StartsWith("T"))
+                    Tipo = ItemTypeForConsumer.Turno;
             }
 
 
