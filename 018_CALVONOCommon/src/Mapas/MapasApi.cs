@@ -139,8 +139,8 @@ namespace CALVONO.Common.Mapas
             SingleResponse<Result> retorno = new SingleResponse<Result>();
             try
             {
-                // Uses the placeId parameter instead of address, so no variants are tried.
-                GoogleGeoCodeResponse response = await ObterGoogleGeoCodeAsync("placeId", placeId);
+                // Uses the place_id parameter instead of address, so no variants are tried.
+                GoogleGeoCodeResponse response = await ObterGoogleGeoCodeAsync("place_id", placeId);
 
                 if (response != null)
                 {
