@@ -79,8 +79,9 @@ namespace CALVONO.Common.PaymentHub
                 
                 var response = await _httpClient.SendAsync(httpRequestMessage);
 
-                // As with the saved-card call, the status code is not checked before
-                // deserializing.
+                // Unlike the saved-card call, an error status code is raised as an exception
+                // before deserializing.
+                response.EnsureSuccessStatusCode();
                 var result = await response.Content.ReadAsAsync<FinancialTransactionResponse>();
 
                 return result;
