@@ -29,8 +29,11 @@ namespace CALVONO.Common
             IAsyncResult asyncResult = webRequest.BeginGetResponse(null, null);
 
             // Blocks the calling thread until the response arrives, so this method is synchronous
-            // despite the Begin/End pair; there is no timeout beyond the request's own.
-            asyncResult.AsyncWaitHandle.WaitOne();
+            // despite the Begin/End pair; the wait is limited by the request's own timeout.
+            if (!asyncResult.AsyncWaitHandle.WaitOne(webRequest.Timeout))
+            {
+                webRequest.Abort();
+            }
 
             // EndGetResponse throws WebException on a non-success HTTP status, so a SOAP fault
             // returned with a 500 surfaces as an exception, not as returned text.
