@@ -84,8 +84,8 @@ namespace CALVONO.Common.Data.EF.Patterns.V2.Repositories
         {
             /* Define options */
             var opts = EFParamHelper.ConvertOrNewOption<TEntity>(options);
-            // Receives no options, so includes given by the caller are not applied.
-            var result = GetQuery(null).FirstOrDefault();
+            // Receives the caller's options, so includes and tracking are applied.
+            var result = GetQuery(opts).FirstOrDefault();
 
             if (opts.TrackEntity)
                 Db.RefreshEntity(result);
