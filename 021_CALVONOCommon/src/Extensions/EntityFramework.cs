@@ -24,10 +24,13 @@ namespace CALVONO.Common.Extensions
         /// </summary>
         public static void RefreshAll(this DbContext self)
         {
-            foreach (var entry in self.ChangeTracker.Entries())
+            foreach (var entry in self.ChangeTracker.Entries().ToList())
             {
-                // Every tracked entry is reloaded, including Added ones that have no database row.
-                entry.Reload();
+                // Added entries have no database row, so they are detached; all others are reloaded.
+                if (entry.State == EntityState.Added)
+                    entry.State = EntityState.Detached;
+                else
+                    entry.Reload();
             }
         }
     }
