@@ -37,7 +37,7 @@ namespace CALVONO.Common.Extensions
             // With no pagination, every row is returned and PageSize stays 0.
             if (pagination != null)
             {
-                response.Model = query.Skip(pagination.SkipCount).Take(pagination.PageSize).ToList();
+                response.Model = query.AsEnumerable().Skip(pagination.SkipCount).Take(pagination.PageSize).ToList();
             }
             else
             {
@@ -73,7 +73,7 @@ namespace CALVONO.Common.Extensions
 
             if (pagination != null)
             {
-                response.Model = query.Skip(pagination.SkipCount).Take(pagination.PageSize).ToList();
+                response.Model = query.AsEnumerable().Skip(pagination.SkipCount).Take(pagination.PageSize).ToList();
             }
             else
             {
