@@ -383,9 +383,9 @@ namespace DeliveryIntegration.Service.Didi
             if (itemExternalCode?.Tipo == ExternalCodeTipoEnum.Padrao)
             {
                 var quantity = itemDidi.Amount > 0 ? itemDidi.Amount : 1;
-                // One consumer item is built per unit, so Amount 3 yields three entries, and a
-                // non-positive Amount is treated as 1. Each entry still carries the full Amount as
-                // its Quantity.
+                // One consumer item is built per unit when a size part is found locally, so Amount
+                // 3 yields three entries; otherwise a single entry carries the full Amount as its
+                // Quantity. A non-positive Amount is treated as 1.
                 for (int iQuantity = 1; iQuantity <= quantity; iQuantity++)
                 {
                     var itemConsumer = new DeliveryIntegration.Domain.Models.Item
@@ -431,7 +431,7 @@ namespace DeliveryIntegration.Service.Didi
                     // Sums the Amount of every direct sub-option whose resolved code is one of the
                     // size-matched parts. For two halves with Amount 1 each this gives 2, and a
                     // value above 1 switches the loop below to fractional parts.
-                    var qtdPortamanho = itemDidi.SubItemList?.Where(si => porTamanhoList.Select(t => t.CODIGO).Contains(si.AppExternalId.ProductId != null ? ExternalCodeBuilder2.Create(si.AppExternalId).CodigoProdutoDetalhe ?? 0 : si.AppItemId.Create().CodigoProdutoDetalhe ?? 0)).Sum(si => si.Amount);
+                    var qtdPortamanho = itemDidi.SubItemList?.Where(si => porTamanhoList.Select(t => t.CODIGO).Contains(si.AppExternalId?.ProductId != null ? ExternalCodeBuilder2.Create(si.AppExternalId).CodigoProdutoDetalhe ?? 0 : si.AppItemId.Create().CodigoProdutoDetalhe ?? 0)).Sum(si => si.Amount);
                     itemConsumer.LocalId = null;
                     // Each size-matched part either sets the item itself (single part) or appends
                     // one fractional sub-item per unit (several parts). Only products of type 5
@@ -439,7 +439,7 @@ namespace DeliveryIntegration.Service.Didi
                     foreach (var parte in porTamanhoList)
                     {
                         itemConsumer.ItemTypeForConsumer = ItemTypeForConsumer.Padrao;
-                        var subItemOption = itemDidi.SubItemList.FirstOrDefault(si => (si.AppExternalId.ProductId != null ? ExternalCodeBuilder2.Create(si.AppExternalId).CodigoProdutoDetalhe ?? 0 : si.AppItemId.Create().CodigoProdutoDetalhe ?? 0) == parte.CODIGO);
+                        var subItemOption = itemDidi.SubItemList.FirstOrDefault(si => (si.AppExternalId?.ProductId != null ? ExternalCodeBuilder2.Create(si.AppExternalId).CodigoProdutoDetalhe ?? 0 : si.AppItemId.Create().CodigoProdutoDetalhe ?? 0) == parte.CODIGO);
                         if (qtdPortamanho > 1 && qtdPortamanho > 1)
                         {
                             // The first fractional part sets the parent's LocalId and zeroes its
@@ -456,7 +456,7 @@ namespace DeliveryIntegration.Service.Didi
                             // twice with Amount 1 still yields two fractional entries.
                             int amount = subItemOption.Amount;
                             if (amount == 1)
-                                amount = itemDidi.SubItemList.Where(si => (si.AppExternalId.ProductId != null ? ExternalCodeBuilder2.Create(si.AppExternalId).CodigoProdutoDetalhe ?? 0 : si.AppItemId.Create().CodigoProdutoDetalhe ?? 0) == parte.CODIGO).Sum(q => q.Amount);
+                                amount = itemDidi.SubItemList.Where(si => (si.AppExternalId?.ProductId != null ? ExternalCodeBuilder2.Create(si.AppExternalId).CodigoProdutoDetalhe ?? 0 : si.AppItemId.Create().CodigoProdutoDetalhe ?? 0) == parte.CODIGO).Sum(q => q.Amount);
                             for (int iAmount = 0; iAmount < amount; iAmount++)
                             {
                                 itemConsumer.SubItens.Add(new()
@@ -570,6 +570,7 @@ namespace DeliveryIntegration.Service.Didi
                     }
 
                     itens.Add(itemConsumer);
+                    if (!porTamanhoList.Any()) break;
                 }
             }
             else
