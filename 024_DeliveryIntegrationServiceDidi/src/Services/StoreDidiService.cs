@@ -119,6 +119,8 @@ namespace DeliveryIntegration.Service.Didi.Services
                 apiResponse.ThrowWhenNotSuccess();
 
                 var result = JsonSerializer.Deserialize<bool>((JsonElement)apiResponse.Data);
+                if (!result)
+                    throw new Exception("Não foi possível desvincular a loja.");
 
                 var didiconfig = _authDidiService.LerConfiguracao();
                 // Only AppId is cleared; ShopId, AppShopId and the token stay in the saved
