@@ -1,5 +1,6 @@
 using DeliveryIntegration.Service.Didi.Models;
 using System;
+using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -62,8 +63,8 @@ namespace DeliveryIntegration.Service.Didi.Utils
                 // Processa o campo data para evitar JsonElement
                 object processedData = dataElement.ValueKind switch
                 {
-                    JsonValueKind.Object => JsonSerializer.Deserialize<object>(dataElement.GetRawText(), _options),
-                    JsonValueKind.Array => JsonSerializer.Deserialize<object[]>(dataElement.GetRawText(), _options),
+                    JsonValueKind.Object => ToPlainObject(dataElement),
+                    JsonValueKind.Array => ToPlainObject(dataElement),
                     JsonValueKind.String => dataElement.GetString(),
                     JsonValueKind.Number => dataElement.GetDouble(),
                     JsonValueKind.True => dataElement.GetBoolean(),
@@ -83,6 +84,32 @@ namespace DeliveryIntegration.Service.Didi.Utils
             catch (JsonException ex)
             {
                 throw new ApiResponseException("Failed to deserialize dynamic API response", ex);
+            }
+        }
+
+        private static object ToPlainObject(JsonElement element)
+        {
+            switch (element.ValueKind)
+            {
+                case JsonValueKind.Object:
+                    var dict = new Dictionary<string, object>();
+                    foreach (var property in element.EnumerateObject())
+                        dict[property.Name] = ToPlainObject(property.Value);
+                    return dict;
+                case JsonValueKind.Array:
+                    var list = new List<object>();
+                    foreach (var item in element.EnumerateArray())
+                        list.Add(ToPlainObject(item));
+                    return list.ToArray();
+                case JsonValueKind.String:
+                    return element.GetString();
+                case JsonValueKind.Number:
+                    return element.GetDouble();
+                case JsonValueKind.True:
+                case JsonValueKind.False:
+                    return element.GetBoolean();
+                default:
+                    return null;
             }
         }
 
