@@ -67,7 +67,8 @@ namespace Consumer.Logs.Text
                         initialLine = "[";
                     //#2 Criar o arquivo e gravar a primeira linha
                     using var sw = new StreamWriter(FileNamePath, true, Encoding.UTF8);
-                    sw.WriteLine(initialLine);
+                    if (initialLine.Length > 0)
+                        sw.WriteLine(initialLine);
                 }
                 info.StatusOption = ProviderStatusOptions.Running;
                 response = new SingleResponse<LogProviderInfo>(info);
