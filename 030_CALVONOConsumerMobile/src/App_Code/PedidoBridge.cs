@@ -366,6 +366,14 @@ namespace CALVONO.Consumer.Mobile.App_Code
                         })
                         .ToList();
 
+                    foreach (var parte in model.TodasPartes)
+                    {
+                        var responseDetalheParte = serviceProdInfo.SelecionarDetalhe(parte.Codigo);
+                        responseDetalheParte.ThrowWhenFalse();
+
+                        parte.CodigoCategoria = responseDetalheParte.Model.CodigoCategoria;
+                    }
+
                     model.QtdMaximaPartes = tamanho.QtdMaximaPartes;
                 }
 
