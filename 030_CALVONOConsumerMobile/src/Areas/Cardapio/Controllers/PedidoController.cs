@@ -193,12 +193,14 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     QUANTIDADE = i.QUANTIDADE,
                     VALORUNITARIO = i.VALORUNITARIO,
                     DETALHES = i.DETALHES,
+                    CODIGOITEMPEDIDOTIPO = i.CODIGOITEMPEDIDOTIPO,
                     ITENSPEDIDOFILHOS = i.ITENSPEDIDOFILHOS.Select(f => new ITENSPEDIDO() 
                     { 
                         PRODUTODETALHE = f.PRODUTODETALHE,
                         CODIGOPRODUTODETALHE = f.CODIGOPRODUTODETALHE,
                         QUANTIDADE = f.QUANTIDADE,
-                        VALORUNITARIO = f.VALORUNITARIO
+                        VALORUNITARIO = f.VALORUNITARIO,
+                        CODIGOITEMPEDIDOTIPO = f.CODIGOITEMPEDIDOTIPO
                     }).ToList()
                 }))
                 {
