@@ -384,9 +384,9 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     {
                         comboitemopcaodoproduto.DETALHES = string.Empty;
 
-                        // Combo notes are looked up only by the categories gathered so far, which
-                        // here are the main product's category.
-                        comboItemSelecionado.OpcaoSelecionada.TodasObservacoes = db.OBSERVACOES.ListarPorEtiquetas(forBuscaObservacoes.Distinct().ToArray()).ToList();
+                        // Combo notes are looked up by the selected option's own category, the
+                        // same one they are offered from.
+                        comboItemSelecionado.OpcaoSelecionada.TodasObservacoes = db.OBSERVACOES.ListarPorEtiquetas(produtoSelecionadoDetalhe.PRODUTOS.CODIGOETIQUETA).ToList();
 
                         comboitemopcaodoproduto.DETALHES = string.Join(", ", comboItemSelecionado.OpcaoSelecionada.TodasObservacoes
                             .Where(o => observacoesDoItemDoCombo.Contains(o.CODIGO))
@@ -477,8 +477,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                             VALORUNITARIO = bb.PRECOVENDA,
                             CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Complemento,
                             CODIGOCOLABORADOR = null,
-                            CODIGO = pedido.ITENSPEDIDOFILHOS != null && pedido.ITENSPEDIDOFILHOS.Count > 0
-                                ? (pedido.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
+                            CODIGO = itemPrincipal.ITENSPEDIDOFILHOS != null && itemPrincipal.ITENSPEDIDOFILHOS.Count > 0
+                                ? (itemPrincipal.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
                                 : 1,
                             ITEMPEDIDOPAI = itemPrincipal,
                         });
@@ -495,8 +495,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                             VALORUNITARIO = cc.PRECOVENDA,
                             CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Complemento,
                             CODIGOCOLABORADOR = null,
-                            CODIGO = pedido.ITENSPEDIDOFILHOS != null && pedido.ITENSPEDIDOFILHOS.Count > 0
-                                ? (pedido.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
+                            CODIGO = itemParteInicial.ITENSPEDIDOFILHOS != null && itemParteInicial.ITENSPEDIDOFILHOS.Count > 0
+                                ? (itemParteInicial.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
                                 : 1,
                             ITEMPEDIDOPAI = itemParteInicial,
                         });
