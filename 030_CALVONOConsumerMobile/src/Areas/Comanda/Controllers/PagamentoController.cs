@@ -276,7 +276,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     {
                         formaPagamento = model.CodigoFormaPagto,
                         codigoPedido = model.CodigoPedido,
-                        valorRecebido = model.ValorRecebido.ToString("N"),
+                        valorRecebido = model.ValorRecebido.ToString(System.Globalization.CultureInfo.InvariantCulture),
                         forcarPixManual = true
                     });
                 }
@@ -318,7 +318,12 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 var pagamentoResponse = App.AppFacade.CriarServiceCreator().CriarPagamentoService().AdicionarPagamento(pagamentoDto);
                 if (!pagamentoResponse)
                 {
-                    return View(model);
+                    Danger(pagamentoResponse.Message, true, 5000);
+                    return RedirectToAction("Pagamento", "Home", new
+                    {
+                        codigopedido = model.CodigoPedido,
+
+                    });
                 }
                 return RedirectToAction("Pagamento", "Home", new
                 {
@@ -710,7 +715,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                            ? "fa fa-info-circle"
                            : "fa fa-times-circle",
                             message = adicionarPagamentoResult.Message,
-                            success = consultaTransacaoResponse.Success
+                            success = adicionarPagamentoResult.Success
                         }, JsonRequestBehavior.AllowGet);
 
                     }
