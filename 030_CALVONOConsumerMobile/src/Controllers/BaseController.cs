@@ -119,6 +119,11 @@ namespace CALVONO.Consumer.Mobile.Controllers
 
         public JsonResult GetClientes(string q)
         {
+            if (User == null || !User.IsInRole("ComandaMobile"))
+            {
+                Response.StatusCode = 401;
+                return Json(new { items = new object[0], total = 0 }, JsonRequestBehavior.AllowGet);
+            }
             var query = db.CONTATOS.ListarPorTipoAndNome("CF", q).ToList()
                 .Select(c => new { id = c.CODIGO, text = c.NomeTelefone }).ToList();
 
