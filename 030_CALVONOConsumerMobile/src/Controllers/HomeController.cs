@@ -98,6 +98,11 @@ namespace CALVONO.Consumer.Mobile.Controllers
         [HttpPost]
         public ActionResult Config(FormCollection form)
         {
+            if (System.IO.File.Exists(FbConfigMobile.Path) && !User.IsInRole("ComandaMobile") && db.CONFIG.Any())
+            {
+                return new HttpUnauthorizedResult();
+            }
+
             string linkImagemLogo = "~/Images/logo.png";
 
             if (form["DATABASE"].ToUpper().Contains("SISTEMA PEDIDOS"))
