@@ -75,7 +75,7 @@ namespace CALVONO.Consumer.Mobile.Helpers
                     break;
             }
 
-            return paymentMethodsLIOCookie.ToLower().Contains(paymentMethodCurrent);
+            return paymentMethodsLIOCookie.ToLower().Contains(paymentMethodCurrent.ToLower());
         }
 
         public static short ConverterCartaoParaInt(string bandeiraCartao)
