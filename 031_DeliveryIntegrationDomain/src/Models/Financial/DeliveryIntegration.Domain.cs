@@ -144,11 +144,11 @@ namespace DeliveryIntegration.Domain.Models.Catalogo {
         public string Template { get; set; }
         public DeliveryIntegration.Domain.Models.Responses.ErrorResponseModel Error { get; set; }
         /// <summary>
-        /// Calls ToLower on Template without a null check, so reading EhPizza on a category whose
-        /// Template was never set throws NullReferenceException. The match is a substring test, so
-        /// any template name containing "pizza" in any letter case counts as a pizza category.
+        /// Reading EhPizza on a category whose Template was never set returns false. The match is
+        /// a substring test, so any template name containing "pizza" in any letter case counts as
+        /// a pizza category.
         /// </summary>
-        public bool EhPizza => Template.ToLower().Contains("pizza");
+        public bool EhPizza => Template?.ToLower().Contains("pizza") == true;
     }
     public class PostCategoryModel {
         public string Id { get; set; }
@@ -182,13 +182,13 @@ namespace DeliveryIntegration.Domain.Models.Catalogo {
                 var catalogName = string.Empty;
 
                 if (Context != null) {
-                    // FirstOrDefault returns null when Context is an empty list, and the Equals
-                    // call on the next line then throws NullReferenceException. So an empty list
-                    // behaves differently from a null list, which returns an empty string.
+                    // FirstOrDefault returns null when Context is an empty list, which the
+                    // comparison below treats as not "DEFAULT". So an empty list maps to
+                    // "Entrega", unlike a null list, which returns an empty string.
                     catalogName = Context.FirstOrDefault();
                     // The comparison is ordinal and case-sensitive, so "default" or " DEFAULT"
                     // falls through to "Entrega".
-                    catalogName = catalogName.Equals("DEFAULT") ? "Cardápio digital" : "Entrega";
+                    catalogName = "DEFAULT".Equals(catalogName) ? "Cardápio digital" : "Entrega";
                 }
 
                 return catalogName;
