@@ -74,7 +74,8 @@ namespace Consumer.Impressao.Services.Utils
 
                         // The unit price is derived from the total, e.g. a total of 30 with
                         // quantity 3 gives 10.
-                        preco_unit = Helper.ToDecimal(preco_item / item.Quantidade);
+                        if (item.Quantidade != 0)
+                            preco_unit = Helper.ToDecimal(preco_item / item.Quantidade);
                     }
                 }
             }
