@@ -42,7 +42,7 @@ namespace Consumer.Services.Infra.Commands
                 // never adds the DATADELETE predicate.
                 if (!param.IncluirExcluidos)
                 {
-                    predicates.Add(new ColumnSqlCmdPredicate("p", "DATADELETE", FilterOperators.IsNotNull));
+                    predicates.Add(new ColumnSqlCmdPredicate("p", "DATADELETE", FilterOperators.IsNull));
                 }
             }
             if (param.Fechamento != null)
