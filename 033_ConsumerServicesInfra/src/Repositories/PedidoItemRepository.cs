@@ -98,6 +98,10 @@ namespace Consumer.Services.Infra.Repositories
         public IEnumerable<int> ListarCodigoPorPagamento(int codPagamento, bool apenasAtivos)
         {
             System.Linq.Expressions.Expression<Func<ITENSPEDIDO, bool>> condicao = r => r.CODIGOPAGAMENTO == codPagamento;
+            if (apenasAtivos)
+            {
+                condicao = condicao.And(r => r.DATADELETE == null);
+            }
 
             return Db.ITENSPEDIDO.AsNoTracking()
                                 .Where(condicao)
