@@ -70,10 +70,10 @@ namespace Consumer.Services.Infra.RepositoriesCmd
                     throw new RuleValidationException("A conexão não está aberta.");
                 }
 
-                // The reader is not in a using block, so it is closed only on the success path; if
+                // The reader is disposed on every path; if
                 // mapFunc throws, the finally block still closes the connection when this method
                 // opened it.
-                var reader = cmd.ExecuteReader();
+                using var reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
