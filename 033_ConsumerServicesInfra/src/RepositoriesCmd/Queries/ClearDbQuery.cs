@@ -212,14 +212,13 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Queries
             };
 
         /// <summary>
-        /// Runs the same two commands as CreateLimparCupom: a delete from CUPOM and a reset of
-        /// GEN_CUPOM_ID.
+        /// Only a delete of the coupon product detail rows. CUPOM and its numbering are left to
+        /// CreateLimparCupom.
         /// </summary>
         public static IEnumerable<ISqlCmd> CreateLimparCupomProdutoDetalhe()
             => new List<ISqlCmd>()
             {
-                new SqlCmd("delete from CUPOM;"),
-                new SqlCmd("set generator GEN_CUPOM_ID to 1;")
+                new SqlCmd("delete from CUPOMPRODUTODETALHE;")
             };
 
         /// <summary>
