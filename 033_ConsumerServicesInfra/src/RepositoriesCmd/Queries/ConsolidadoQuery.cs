@@ -35,10 +35,10 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Queries
             script.AppendLine("with PedidoInfo as ");
             script.AppendLine("( ");
             script.AppendLine("  select ");
-            // Orders are put in sequence by CODIGO, not by date. lag falls back to the row's own
-            // date, so the first order adds 0 days. For example, orders on day 1, day 11 and day
-            // 31 give gaps of 0, 10 and 20, which average to 10 rather than 15.
-            script.AppendLine("    datediff(day, lag(p.DATAABERTURA, 1, p.DATAABERTURA) over (order by p.CODIGO), p.DATAABERTURA) as DiasEntrePedido, ");
+            // Orders are put in sequence by CODIGO, not by date. lag gives null for the first
+            // order, which avg skips. For example, orders on day 1, day 11 and day
+            // 31 give gaps of 10 and 20, which average to 15.
+            script.AppendLine("    datediff(day, lag(p.DATAABERTURA) over (order by p.CODIGO), p.DATAABERTURA) as DiasEntrePedido, ");
             script.AppendLine("    p.VALORTOTAL ");
             script.AppendLine("  from PEDIDOS p ");
             script.AppendLine("  where ");
