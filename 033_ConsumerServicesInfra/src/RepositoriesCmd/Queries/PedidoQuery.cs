@@ -110,7 +110,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd.Queries
                     new BD.NameAlias("TIPOENTREGA", "te"),
                     new BD.NameAlias("ENDERECO", "ende"),
                     new BD.NameAlias("PEDIDOGRUPOENTREGA", "pge"),
-                    new BD.NameAlias("CONTATOS", "co"),
+                    new BD.NameAlias("CONTATOS", "ent"),
                     new BD.NameAlias("ORDERINTEGRATIONLOCALLINK", "oilink"),
                     new BD.NameAlias("ORDERINTEGRATION", "oi"),
                     new BD.NameAlias("DELIVERYHUBPROVIDER", "dhp")
