@@ -50,17 +50,17 @@ public class ClienteSearchView
             var cpf = (DocumentoID != "" ? $" ({CPFouCNPJ})" : "");
             var info = $"<b>{Nome}</b>" + cpf;
 
-            if (FonePrincipal.Trim() != "")
+            if (Helper.ToStringOrEmptyString(FonePrincipal).Trim() != "")
             {
                 info += $"\r\nFone Principal: <b>{FonePrincipal}</b>";
             }
 
-            if (FoneCelular.Trim() != "")
+            if (Helper.ToStringOrEmptyString(FoneCelular).Trim() != "")
             {
                 info += $"\r\nCelular: {FoneCelular} ";
             }
 
-            if (FoneRecados.Trim() != "")
+            if (Helper.ToStringOrEmptyString(FoneRecados).Trim() != "")
             {
                 info += $"\r\nRecados: {FoneRecados} ";
             }
