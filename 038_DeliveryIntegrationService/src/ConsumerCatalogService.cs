@@ -63,8 +63,8 @@ namespace DeliveryIntegration.Service
 
 		public COMBOITEMOPCAO AdicionarComboItemOpcao(COMBOITEMOPCAO comboItemOpcao)
 		{
-			// CODIGO is not copied from the found row, unlike in the other upserts. The edit
-			// relies on the caller having set it.
+			// CODIGO is copied from the found row, as in the other upserts, so the edit
+			// updates the stored row.
 			var comboItemOpcaoSaved = _comboItemOpcaoRepositorio.Search(c => c.CODIGOGUID.Equals(comboItemOpcao.CODIGOGUID));
 			if (comboItemOpcaoSaved.IsNull())
 			{
@@ -73,7 +73,8 @@ namespace DeliveryIntegration.Service
 			}
 			else
 			{
-				// Only DATAINSERT is carried over from the stored row.
+				// CODIGO and DATAINSERT are carried over from the stored row.
+				comboItemOpcao.CODIGO = comboItemOpcaoSaved.CODIGO;
 				comboItemOpcao.DATAINSERT = comboItemOpcaoSaved.DATAINSERT;
 				return EditarComboItemOpcao(comboItemOpcao);
 			}
