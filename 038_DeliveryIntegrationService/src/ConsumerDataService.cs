@@ -103,7 +103,7 @@ namespace DeliveryIntegration.Service
                     }
 
                     //Invalida os outros relacionamentos do cliente, caso existam.
-                    List<CLIENTEINTEGRACAO> clientesIntegracaoDuplicados = _clienteIntegracaoRepositorio
+                    List<CLIENTEINTEGRACAO> clientesIntegracaoDuplicados = cliente == null ? new List<CLIENTEINTEGRACAO>() : _clienteIntegracaoRepositorio
                         .SearchAll(x => x.CODIGOCONTATO == cliente.CODIGO && x.ORIGEM.Equals(provider.ID.ToString(), StringComparison.OrdinalIgnoreCase) && x.CODIGOINTEGRACAO != idExterno && !x.DATADELETE.HasValue)
                         .ToList();
 
@@ -334,8 +334,9 @@ namespace DeliveryIntegration.Service
             {
                 var quantity = itemIfood.quantity > 0 ? itemIfood.quantity : 1;
 
-                // One consumer item is produced per unit ordered, each still carrying the full
-                // iFood quantity and prices. A quantity of 0 or less is treated as 1.
+                // One consumer item is produced per unit ordered when the size is found locally,
+                // each still carrying the full iFood prices; otherwise a single item carries the
+                // full quantity. A quantity of 0 or less is treated as 1.
                 for (var i = 1; i <= quantity; i++)
                 {
                     var itemConsumer = new Item
@@ -517,6 +518,7 @@ namespace DeliveryIntegration.Service
                     }
 
                     listRetorno.Add(itemConsumer);
+                    if (!porTamanhoList.Any()) break;
                 }
             }
             else
