@@ -326,7 +326,7 @@ namespace DeliveryIntegration.Service.ConsumerService
                 {
                     return defaultReturn;
                 }
-                return new KeyValuePair<string, string>(paymentMethod, fp.DESCRICAO);
+                return new KeyValuePair<string, string>(paymentMethod ?? PaymentMethds.Other, fp.DESCRICAO);
             }
             else
             {
@@ -585,7 +585,7 @@ namespace DeliveryIntegration.Service.ConsumerService
                     Country = "BR",
                     State = delivery.UF,
                     City = delivery.CIDADE,
-                    District = delivery.CIDADE,
+                    District = delivery.BAIRRO,
                     Street = delivery.ENDERECO,
                     Number = delivery.NUMERO,
                     Complement = delivery.COMPLEMENTO,
