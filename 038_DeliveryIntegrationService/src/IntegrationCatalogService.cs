@@ -90,15 +90,11 @@ namespace DeliveryIntegration.Service
 
                 foreach (var itemLoja in lojas)
                 {
-                    // This call uses the caller's parameters, not itemLoja, so every kept store
-                    // gets the catalogs of integrationServiceParameters.MerchantId. Only the store
-                    // Id and name differ between rows. With 3 stores and 2 catalogs the result has
-                    // 6 rows, each catalog repeated under each store.
-                    var cardapios = await ListarCatalogos(integrationServiceParameters);
+                    // Each kept store is an IFOOD store, so its own catalogs are listed by its Id.
+                    var cardapios = await _ifoodService.ListCatalogs(itemLoja.Id);
 
-                    // ListarCatalogos returns null for any provider other than IFOOD, and
-                    // enumerating null throws a NullReferenceException. That exception is then
-                    // logged and rethrown by the catch below.
+                    // Enumerating a null result throws a NullReferenceException. That exception is
+                    // then logged and rethrown by the catch below.
                     foreach (var cardapio in cardapios)
                     {
                         var registroCardapio = new LojaCardapioModel()
@@ -124,8 +120,7 @@ namespace DeliveryIntegration.Service
         }
 
         /// <summary>
-        /// Returns null for any provider other than IFOOD, and ListarCatalogosIfoodConsumer
-        /// enumerates this result without a null check.
+        /// Returns null for any provider other than IFOOD.
         /// </summary>
         public async Task<IList<GetCatalogModel>> ListarCatalogos(IntegrationServiceParametersCatalog integrationServiceParameters)
         {
