@@ -1045,9 +1045,25 @@ namespace DeliveryIntegration.Service
                                 break;
                         }
 
-                        // Outside iFood, this path always calls the custom API service, whatever
-                        // the order's provider is.
-                        var retorno = await _customApiService?.AlterarStatusPedidoAsync(orderIntegrationId, parametroAlteracao);
+                        // Outside iFood, the status change goes to the service of the order's
+                        // provider, and unlisted providers fall back to the custom API service.
+                        IExecutionResponse retorno = null;
+
+                        switch ((OrderOriginProvider)orderIntegration.PROVIDERORIGIN)
+                        {
+                            case OrderOriginProvider.Didi:
+                                retorno = await _didiService?.AlterarStatusPedidoAsync(orderIntegrationId, parametroAlteracao);
+                                break;
+                            case OrderOriginProvider.OpenDeliveryLogistics:
+                                retorno = await _openDeliveryLogisticsService?.AlterarStatusPedidoAsync(orderIntegrationId, parametroAlteracao);
+                                break;
+                            case OrderOriginProvider.Keeta:
+                                retorno = await _keetaOrdersService?.AlterarStatusPedidoAsync(orderIntegrationId, parametroAlteracao);
+                                break;
+                            default:
+                                retorno = await _customApiService?.AlterarStatusPedidoAsync(orderIntegrationId, parametroAlteracao);
+                                break;
+                        }
 
                         retorno.ThrowWhenFalse();
 
