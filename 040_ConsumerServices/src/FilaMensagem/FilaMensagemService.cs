@@ -343,7 +343,15 @@ namespace Consumer.Services.FilaMensagem
                     CriarLogExclusao(item);
 
                 Db.Entry(item).State = System.Data.Entity.EntityState.Deleted;
-                Db.SaveChanges();
+                try
+                {
+                    Db.SaveChanges();
+                }
+                catch
+                {
+                    Db.Entry(item).State = System.Data.Entity.EntityState.Detached;
+                    throw;
+                }
                                 
                 ret = new ExecutionResponse(true, PadraoRes.ExcluidoComSucesso);
             }
