@@ -45,9 +45,9 @@ namespace Consumer.Services.Financeiro
             try
             {
 
-                // FirstOrDefault may return null for an unknown code; the next line then throws
-                // and the catch returns it as a failed response.
-                PAGAMENTOS pagamento = db.PAGAMENTOS.Include(s => s.CAIXA).Where(r => r.CODIGO == codigoPagamento)
+                // FirstOrDefault may return null for an unknown or already reversed code; the next
+                // line then throws and the catch returns it as a failed response.
+                PAGAMENTOS pagamento = db.PAGAMENTOS.Include(s => s.CAIXA).Where(r => r.CODIGO == codigoPagamento && r.DATADELETE == null)
                                     .FirstOrDefault();
 
                 CAIXA caixa = pagamento.CAIXA;
