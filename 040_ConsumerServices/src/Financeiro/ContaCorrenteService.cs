@@ -192,6 +192,7 @@ namespace Consumer.Services.Financeiro
         public ExecutionResponse EstornarPedido(int codigoPedido, int codigoUsuario, string origem, string observacao, bool ignorarSeHouveEstorno = false)
         {
             ExecutionResponse ret = null;
+            DbContextTransaction transacao = null;
 
             try
             {
@@ -215,6 +216,9 @@ namespace Consumer.Services.Financeiro
                     return ret;
                 }
 
+                if (this.db.Database.CurrentTransaction == null)
+                    transacao = this.db.Database.BeginTransaction();
+
                 foreach (int codigoContaCorrente in fiados)
                 {
 
@@ -227,8 +231,8 @@ namespace Consumer.Services.Financeiro
                         Observacao = observacao
                     };
 
-                    // Each Estornar saves on its own, so a failure partway through leaves the
-                    // earlier reversals committed.
+                    // Each Estornar saves on its own; a failure partway through rolls back the
+                    // earlier reversals through the enclosing transaction.
                     ExecutionResponse retEstornaFiado = this.Estornar(codigoContaCorrente,p);
 
                     if (!retEstornaFiado.Success)
@@ -239,11 +243,19 @@ namespace Consumer.Services.Financeiro
                 }
 
 
+                if (transacao != null)
+                    transacao.Commit();
+
                 ret = new ExecutionResponse();
             }
             catch (Exception e)
             {
                 ret = new ExecutionResponse(false, ContaCorrenteServiceRes.EstornoContaCorrentePeloPedido + " - " + e.GetInnerMostExceptionMessage());
+            }
+            finally
+            {
+                if (transacao != null)
+                    transacao.Dispose();
             }
 
             return ret;
