@@ -199,10 +199,10 @@ namespace Consumer.Services.Financeiro
                 fientrada.Valor += total.GetValueOrDefault();
             }
 
-            // Debits and credits are added together, not netted. If either sum is null (no rows),
-            // the whole total is null and ends up as 0.
-            total = db.CONTACORRENTE.Where(r => r.CODIGOPEDIDO == null && r.DATAHORA >= dataInicial && r.DATAHORA <= dataFinal).Sum(r => r.DEBITO) +
-                db.CONTACORRENTE.Where(r => r.CODIGOPEDIDO == null && r.DATAHORA >= dataInicial && r.DATAHORA <= dataFinal).Sum(r => r.CREDITO);
+            // Debits and credits are added together, not netted. A sum that is null (no values)
+            // counts as 0.
+            total = db.CONTACORRENTE.Where(r => r.CODIGOPEDIDO == null && r.DATAHORA >= dataInicial && r.DATAHORA <= dataFinal).Sum(r => r.DEBITO).GetValueOrDefault() +
+                db.CONTACORRENTE.Where(r => r.CODIGOPEDIDO == null && r.DATAHORA >= dataInicial && r.DATAHORA <= dataFinal).Sum(r => r.CREDITO).GetValueOrDefault();
             fipagamentos.Valor = total.GetValueOrDefault();
 
             GrupoDescricaoValor<decimal> grupo = new GrupoDescricaoValor<decimal> { Item = new DescricaoValor<decimal> { Descricao = "Conta Corrente (fiado)" } };
