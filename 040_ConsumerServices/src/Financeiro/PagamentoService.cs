@@ -366,6 +366,13 @@ namespace Consumer.Services.Financeiro
             {
                 var PagamentoPrevisto = this.Db.PAGAMENTOSPREVISTOS.Find(codigoPagamentoPrevisto);
 
+                // A planned payment that was already approved or deleted cannot be approved again.
+                if (PagamentoPrevisto.DATADELETE != null || PagamentoPrevisto.DATAEFETIVACAO != null)
+                {
+                    response = new SingleResponse<int>(false, PagamentoServiceRes.ImpossivelAprovarPagamentoPrevisto);
+                    return response;
+                }
+
                 // Looks for an active prazo for the operator stored on the planned payment. This
                 // goes through lazy-loaded navigation properties, so each access can reach the
                 // database.
