@@ -643,13 +643,13 @@ namespace Consumer.Services.Fiscal
 					}
 					else if (produto.TIPOALIQUOTAPIS == "V")
 					{
-						// Here the "V" type uses the net value and a percent rate, as in the "P"
-						// branch, not the quantity.
-						baseCalcPis = item.ITEMPEDIDOFISCAL.VALORLIQUIDO.Truncar(2);
-						aliquotaPis = produto.ALIQUOTAPIS.ToDecimal().Truncar(2);
-						calcPis = (baseCalcPis * (aliquotaPis / 100)).Truncar(2);
-						item.ITEMPEDIDOFISCAL.PISVALBASECALC = baseCalcPis;
-						item.ITEMPEDIDOFISCAL.PISPERC = aliquotaPis;
+						// Here the "V" type uses the quantity and a per-unit rate, as in the "03"
+						// branch.
+						baseCalcPis = item.ITEMPEDIDOFISCAL.QUANTIDADE.Truncar(4);
+						aliquotaPis = produto.ALIQUOTAPIS.ToDecimal().Truncar(4);
+						calcPis = (baseCalcPis * aliquotaPis).Truncar(2);
+						item.ITEMPEDIDOFISCAL.PISQTDBASECALC = baseCalcPis;
+						item.ITEMPEDIDOFISCAL.PISVALALIQ = aliquotaPis;
 					}
 					item.ITEMPEDIDOFISCAL.PISVAL = calcPis;
 				}
@@ -732,7 +732,7 @@ namespace Consumer.Services.Fiscal
 
 			// A by-kilo item whose total is unchanged keeps its stored unit price. Otherwise total
 			// ÷ quantity is used, for example 10.00 / 3 = 3.3333.
-			if (item.ValorTotal == valorTotal && item.PRODUTODETALHE.PRODUTOS.ITEMPORKG == "S")
+			if (item.ValorTotal == valorTotal && SelecionarProduto(item).ITEMPORKG == "S")
 				valorUnitario = item.VALORUNITARIO.ToDecimal();
 			else
 				valorUnitario = (valorTotal / quantidade).Truncar(4);
