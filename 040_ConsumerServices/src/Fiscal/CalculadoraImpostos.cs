@@ -125,7 +125,7 @@ namespace Consumer.Services.Fiscal
                         icms.N23_vICMSST = ValorTmp - icms.N17_vICMS; // Total a recolher 
  
                         AliquotaIcms = icms.N23b_pFCPST.GetValueOrDefault() / 100;
-                        icms.N23d_vFCPST = (icms.N21_vBCST * AliquotaIcms - icms.N17c_vFCP).Truncar(2);
+                        icms.N23d_vFCPST = (icms.N21_vBCST * AliquotaIcms - icms.N17c_vFCP.GetValueOrDefault()).Truncar(2);
                     }
                 }
             }
