@@ -276,13 +276,14 @@ namespace Consumer.Services.Fiscal.Info
             info.W13_vPIS = tt.W13_vPIS.RetornarNuloSe(0);
             info.W14_vCOFINS = tt.W14_vCOFINS.RetornarNuloSe(0);
             info.W15_vOutro = tt.W15_vOutro.RetornarNuloSe(0);
-            // Invoice total = products + ST + FCP-ST + freight + other − (discount + ICMS deson
-            // deducted). For example 100 + 0 + 0 + 0 + 2 − (10 + 0) = 92.
+            // Invoice total = products + ST + FCP-ST + freight + insurance + other − (discount + ICMS deson
+            // deducted). For example 100 + 0 + 0 + 0 + 0 + 2 − (10 + 0) = 92.
             info.W16_vNF =
                 tt.W07_vProd
                 + tt.W06_vST.GetValueOrDefault()
                 + tt.W06a_vFCPST.GetValueOrDefault()
                 + tt.W08_vFrete.GetValueOrDefault()
+                + tt.W09_vSeg.GetValueOrDefault()
                 + tt.W15_vOutro.GetValueOrDefault()
                 - (tt.W10_vDesc.GetValueOrDefault() + tt.W04_vICMSDesonDescNF.GetValueOrDefault());
             info.W16a_vTotTrib = tt.W16a_vTotTrib.RetornarNuloSe(0);
