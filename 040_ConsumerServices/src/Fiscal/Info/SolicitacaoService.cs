@@ -212,7 +212,7 @@ namespace Consumer.Services.Fiscal.Info
             {
                 var item = new SOLICNFINFO()
                 {
-                    INSERIDOEM = conteudo.dhEmi_B09.DateTime,
+                    INSERIDOEM = srvDb.ObterDataHoraServidor(),
                     CODNFINFO = conteudo.CodigoNFInfo,
                     ACAO = acao.GetDescription()
                 };
