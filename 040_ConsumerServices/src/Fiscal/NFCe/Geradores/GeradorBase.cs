@@ -232,20 +232,20 @@ namespace Consumer.Services.Fiscal.NFCe.Geradores
 
         /// <summary>
         /// Keeps only numeric codes of 8, 12, 13 or 14 digits. Anything else gives "". Leading
-        /// zeros are dropped by the long round-trip, so "0012345678901" becomes "12345678901",
-        /// which has 11 digits and is rejected.
+        /// zeros are kept, so "0012345678901" stays as it is and counts as 13 digits.
         /// </summary>
         protected string ExtrairCodigoEAN(string codigoPersonalizado)
         {
             string codigoBarras = "";
 
             long result;
-            if (long.TryParse(codigoPersonalizado, out result))
+            if (long.TryParse(codigoPersonalizado, out result) && codigoPersonalizado.Trim().All(char.IsDigit))
             {
-                int length = result.ToString().Length;
+                string digitos = codigoPersonalizado.Trim();
+                int length = digitos.Length;
                 if (length == 8 || length >= 12 && length <= 14)
                 {
-                    codigoBarras = result.ToString();
+                    codigoBarras = digitos;
                 }
                 else
                 {
