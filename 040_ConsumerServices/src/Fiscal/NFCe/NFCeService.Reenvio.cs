@@ -285,7 +285,7 @@ namespace Consumer.Services.Fiscal.NFCe
 			{
 				ret = respostaconfiguracao;
 			}
-			else if (respostaatualizacao != null && respostaconsulta != null && !respostaconsulta.Success)
+			else if (respostaconsulta != null && !respostaconsulta.Success)
 			{
 				ret = respostaconsulta.ToExecutionResponse();
 			}
@@ -346,12 +346,13 @@ namespace Consumer.Services.Fiscal.NFCe
 				var tratativaRetorno = new TratamentoRetornoEnvioComponente(Logger, xDoc.InnerXml.ToString());
 				var response = tratativaRetorno.TratarRetornoEnvioComponente();
 
-				// If the XML cannot be parsed, a successful response is returned whose model has
-				// Sucesso false and the default error text. Callers that check only Success will
-				// treat this as a success.
+				// If the XML cannot be parsed, a failed response is returned carrying the default
+				// error text.
 				if (!response.Success || response.Model is null)
 				{
-					ret = new SingleResponse<RetornoReenvioNFCe>(retornoReenvioNota);
+					mensagem = $"Não foi possível reenviar a nota {conteudo.nNF_B08} - Série {conteudo.serie_B07}: " + retornoReenvioNota.Mensagem;
+					Logger?.WriteInfo(mensagem);
+					ret = new SingleResponse<RetornoReenvioNFCe>(false, mensagem);
 					return ret;
 				}
 
