@@ -228,6 +228,8 @@ namespace Consumer.Services.Fiscal.NFCe
 				Numero = dadosNF.NumNF!.Value,
 				ChaveAcesso = dadosNF.Chave!,
 				SituacaoNFCe = (short)situacao,
+				Valor = dadosNF.ValorTotal.GetValueOrDefault(),
+				NumeroProtocolo = dadosNF.NumeroProtocolo,
 				ProtocoloCancelamento = dadosNF.NumProtCancelamento,
 				JustificativaCancelamento = dadosNF.JustCancelamento
 			};
