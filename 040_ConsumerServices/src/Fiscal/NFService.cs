@@ -719,6 +719,7 @@ namespace Consumer.Services.Fiscal
             catch (ResponseException ex)
             {
                 Logger?.WriteError(ex.Message);
+                response = new SingleResponse<DadosDestinatarioViewModel>(ex);
             }
             catch (Exception ex)
             {
