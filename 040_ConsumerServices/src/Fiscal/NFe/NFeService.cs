@@ -1207,7 +1207,7 @@ namespace Consumer.Services.Fiscal.NFe
                     return new ExecutionResponse(false, $"Nota NF-e {codigoNota} está com Situação AUTORIZADA e não pode ser excluída!");
 
                 descricao = $"Exclusão NF-e {nfe.NUMERO} Série {nfe.SERIE} Situacao {nfe.CODIGOSITUACAO} por {param.Usuario}. Just: '{param.Justificativa}'.";
-                codigoPedido = nfe.CODIGOPEDIDO.Value;
+                codigoPedido = nfe.CODIGOPEDIDO ?? 0;
 
                 // Desvincula as solicitações da nota
                 foreach (SOLICNFINFO solicitacao in Db.SOLICNFINFO.Where(r => r.CODNFE == nfe.CODIGO).ToList())
@@ -1218,7 +1218,7 @@ namespace Consumer.Services.Fiscal.NFe
                 }
 
                 // Sem outras notas para o pedido, desmarca a emissão
-                if (Db.NFE.Where(r => r.CODIGOPEDIDO == nfe.CODIGOPEDIDO && r.CODIGO != nfe.CODIGO).Count() == 0)
+                if (nfe.CODIGOPEDIDO.HasValue && Db.NFE.Where(r => r.CODIGOPEDIDO == nfe.CODIGOPEDIDO && r.CODIGO != nfe.CODIGO).Count() == 0)
                 {
                     PEDIDOS pedido = Db.PEDIDOS.Where(r => r.CODIGO == nfe.CODIGOPEDIDO).FirstOrDefault();
                     pedido.NOTAEMITIDA = null;
