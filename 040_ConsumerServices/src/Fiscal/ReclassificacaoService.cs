@@ -55,12 +55,11 @@ namespace Consumer.Services.Fiscal
             {
                 bool existePeriodo = true;
 
-                // A stored period matches when it contains the start or the end of the given one.
-                // For example, a stored 1–31 March is not found for 1 February to 30 April,
-                // because neither end falls inside it.
+                // A stored period matches when it overlaps the given one in any way.
+                // For example, a stored 1–31 March is found for 1 February to 30 April,
+                // because it lies inside it.
                 Expression<Func<PRODUTONFRECLAS, bool>> expressao = r =>
-                    (r.INICIOEM <= periodo.Inicio && r.TERMINOEM >= periodo.Inicio)
-                    || (r.INICIOEM <= periodo.Termino && r.TERMINOEM >= periodo.Termino);
+                    r.INICIOEM <= periodo.Termino && r.TERMINOEM >= periodo.Inicio;
 
                 // Count runs over the whole filtered search, and any number above zero means the
                 // period already exists.
@@ -314,10 +313,18 @@ namespace Consumer.Services.Fiscal
 
                 transaction = Db.Database.BeginTransaction();
 
-                // The responses from SalvarInfoNota are not checked, so the transaction commits
-                // even when a save reports failure without throwing.
-                srvInfo.SalvarInfoNota(notas.Model.NotaSaidaInsumo,false);
-                srvInfo.SalvarInfoNota(notas.Model.NotaEntradaProduto,false);
+                // The responses from SalvarInfoNota are checked, so a save that reports failure
+                // rolls the transaction back.
+                var respSaida = srvInfo.SalvarInfoNota(notas.Model.NotaSaidaInsumo,false);
+                if (!respSaida.Success)
+                {
+                    throw new ResponseException(respSaida);
+                }
+                var respEntrada = srvInfo.SalvarInfoNota(notas.Model.NotaEntradaProduto,false);
+                if (!respEntrada.Success)
+                {
+                    throw new ResponseException(respEntrada);
+                }
 
                 response = new ExecutionResponse(true, "Reclassificação criada com sucesso.");
             }
