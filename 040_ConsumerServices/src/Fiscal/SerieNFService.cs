@@ -13,6 +13,8 @@ namespace Consumer.Services.Fiscal
 {
     public class SerieNFService : ServiceContext
     {
+        private static readonly object numeroLock = new object();
+
         public SerieNFService(ILogger logger, string connectionString)
             : base(logger, connectionString)
         {
@@ -143,18 +145,23 @@ namespace Consumer.Services.Fiscal
 
             try
             {
-                // If SelecionarOuCadastrar returned null, the next line throws a
-                // NullReferenceException. The catch below turns that into an error response.
-                NFSERIE nfserie = SelecionarOuCadastrar(ModeloDocFiscal, CodEstacao);
+                // If SelecionarOuCadastrar returned null, Db.Entry below throws. The catch below
+                // turns that into an error response.
+                NFSERIE nfserie;
 
-                // Read, increment and save are separate steps with no lock or concurrency check,
-                // so two calls for the same station can read the same NUMERO and return the same
-                // number. The first call for a new station returns 1, because the default record
-                // starts at 0.
-                nfserie.NUMERO = nfserie.NUMERO + 1;
+                // Read, increment and save run under one lock, and the record is reloaded from the
+                // store first, so two calls in this process cannot return the same number. The
+                // first call for a new station returns 1, because the default record starts at 0.
+                lock (numeroLock)
+                {
+                    nfserie = SelecionarOuCadastrar(ModeloDocFiscal, CodEstacao);
+                    Db.Entry(nfserie).Reload();
 
-                Db.Entry(nfserie).State = EntityState.Modified;
-                Db.SaveChanges();
+                    nfserie.NUMERO = nfserie.NUMERO + 1;
+
+                    Db.Entry(nfserie).State = EntityState.Modified;
+                    Db.SaveChanges();
+                }
 
                 retorno = new SingleResponse<NFSERIE>()
                 {
