@@ -26,9 +26,13 @@ namespace Consumer.Services.Fiscal
 
 		public SingleResponse<CONFIGICMS> SelecionarIcms(int codigoProduto)
 		{
-			// A missing product is passed on as null, so the overload below throws
-			// NullReferenceException when it reads USACONFIGICMS.
+			// A missing product gives the not-found response without reaching
+			// the overload below.
 			PRODUTOS pRODUTOS = this.Db.PRODUTOS.Where<PRODUTOS>((PRODUTOS r) => r.CODIGO == codigoProduto).FirstOrDefault<PRODUTOS>();
+			if (pRODUTOS == null)
+			{
+				return new SingleResponse<CONFIGICMS>(false, string.Format("Produto {0} não encontrado.", codigoProduto));
+			}
 			return this.SelecionarIcms(pRODUTOS);
 		}
 
