@@ -65,13 +65,14 @@ namespace Consumer.Services.Pedido
         public List<GrupoItemPedidoViewModel> SelecionarGrupamentoItens(int codigoPedido)
         {
             // Only root items (CODIGOPAI null) that are not deleted. A root item with no product
-            // code must have one of the listed type codes, so AREA and CONSUMO roots never reach
-            // the branches below unless they carry a product code.
+            // code must have one of the listed type codes.
             var itens = Db.ITENSPEDIDO.Where(item => item.CODIGOPEDIDO == codigoPedido
 			&& item.CODIGOPAI == null && item.DATADELETE == null
 				&& (
                     item.CODIGOPRODUTO != null ||
                     item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.Pdv.TipoItensPedido.PRODUTO_NORMAL ||                    
+                    item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.Pdv.TipoItensPedido.AREA ||
+                    item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.Pdv.TipoItensPedido.CONSUMO ||
                     item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.Pdv.TipoItensPedido.POR_REFEICAO ||
                     item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.Pdv.TipoItensPedido.OUTROS ||
                     item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.Pdv.TipoItensPedido.FIGURINHA_JOGO ||
