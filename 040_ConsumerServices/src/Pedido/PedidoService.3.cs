@@ -64,9 +64,8 @@ namespace Consumer.Services.Pedido
             {
                 return null;
             }
-            // This returns the first link for the product without checking DATADELETE, even though
-            // the filter only needed one non-deleted link to exist.
-            var promocaoprodutodetalhe = produtoPromocao.PROMOCAOPRODUTODETALHE.FirstOrDefault(pd => pd.CODIGOPRODUTODETALHE == produtoDetalhe.CODIGO);
+            // This returns the first non-deleted link for the product, matching the filter above.
+            var promocaoprodutodetalhe = produtoPromocao.PROMOCAOPRODUTODETALHE.FirstOrDefault(pd => pd.CODIGOPRODUTODETALHE == produtoDetalhe.CODIGO && pd.DATADELETE == null);
 
             return promocaoprodutodetalhe;
 
@@ -142,8 +141,9 @@ namespace Consumer.Services.Pedido
                 }
                 else if (tipoPromocao == TiposPromocao.Valor && novoItem.QUANTIDADE > 0 && novoItem.VALORUNITARIO > 0 && promocaoProdutoDetahe.VALORQTDPROMOCIONAL > 0)
                 {
-                    // In this branch the price is not changed. Only the name suffix and the
-                    // promotion link are applied.
+                    // In this branch the price is set to VALORQTDPROMOCIONAL, and the name
+                    // suffix and the promotion link are applied.
+                    novoItem.VALORUNITARIO = promocaoProdutoDetahe.VALORQTDPROMOCIONAL;
                     if (novoItem.VALORUNITARIO <= 0) { novoItem.VALORUNITARIO = 0.01M; }
                     novoItem.NOMEPRODUTO += " (promo)";
                     novoItem.PROMOCAO.Add(promocaoProdutoDetahe.PROMOCAO);
