@@ -67,7 +67,7 @@ namespace Consumer.Services.Pedido
                 itemEditAtual.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == PRODUTOTIPO.ITEMFRACIONADO ||
                 promocaoItem != null)
             {
-                editQuantidade = quantidade.ToInt32();
+                editQuantidade = Math.Max(quantidade.ToInt32(), 1);
             }
 
             using (var transaction = Db.Database.BeginTransaction())
@@ -104,9 +104,11 @@ namespace Consumer.Services.Pedido
                     {
                         int posicaoItem = 1;
                         int fatorMultiplicador = 1;
+                        itemEditComposicaoInt = new ITENSPEDIDO();
 
                         foreach (var itemPedido in itensPedidoAdd)
                         {
+                            fatorMultiplicador = 1;
                             if (itemPedido.ITEMPEDIDOPAI != null &&
                                 itemPedido.ITEMPEDIDOPAI.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == PRODUTOTIPO.ITEMFRACIONADO)
                             {
