@@ -161,8 +161,9 @@ namespace Consumer.Services.Pedido
                 catch (Exception ex)
                 {
                     transaction.Rollback();
-                    // After a rollback the tracked entity still holds DATADELETE and the added
-                    // LOG. This method does not reset the context.
+                    // After a rollback the pending changes, including DATADELETE and the added
+                    // LOG, are discarded from the context.
+                    ConsumerContext.UndoingChangesDbContextLevel(Db);
                     throw;
                 }
             }
