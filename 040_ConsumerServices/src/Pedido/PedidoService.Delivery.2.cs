@@ -77,7 +77,7 @@ namespace Consumer.Services.Pedido
                         {
                             pe.PEDIDOS.CODIGOCOLABORADOR = codigoEntregador;
 
-                            var respmudancaentregadorapp = GerenciarMudancaEntregadorApp(codigoPedido, codigoEntregador);
+                            var respmudancaentregadorapp = GerenciarMudancaEntregadorApp(pe.CODIGOPEDIDO, codigoEntregador);
                             if (!respmudancaentregadorapp.Success)
                             {
                                 // App notification failures do not abort the reassignment. They
@@ -195,11 +195,12 @@ namespace Consumer.Services.Pedido
             SingleResponse<DELIVERY> resp = null;
             try
             {
-                // Attaching marks the entity Unchanged, so changes made to a detached model before
-                // this call are not written by the following SaveChanges.
+                // A detached model is attached and marked Modified, so changes made to it before
+                // this call are written by the following SaveChanges.
                 if (this.Db.Entry(modelo).State == EntityState.Detached)
                 {
                     this.Db.DELIVERY.Attach(modelo);
+                    this.Db.Entry(modelo).State = EntityState.Modified;
                 }
 
                 this.Db.SaveChanges();
