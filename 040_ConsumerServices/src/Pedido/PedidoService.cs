@@ -378,9 +378,13 @@ namespace Consumer.Services.Pedido
                         item.VALORUNITARIO = 0;
                     }
 
-                    // Items reported without stock are appended to the caller's list, so
-                    // ItensSemEstoque must not be null when Items is given.
-                    param.ItensSemEstoque.AddRange(AdicionarItemPedido(listaItens, qtd, novoPedido.CODIGO, param.CodigoColaborador.GetValueOrDefault(), separarItens, param.CodigoUsuario, novoPedido).Model);
+                    // Items reported without stock are appended to the caller's list, when one
+                    // is given.
+                    var itensSemEstoqueItem = AdicionarItemPedido(listaItens, qtd, novoPedido.CODIGO, param.CodigoColaborador.GetValueOrDefault(), separarItens, param.CodigoUsuario, novoPedido).Model;
+                    if (param.ItensSemEstoque != null)
+                    {
+                        param.ItensSemEstoque.AddRange(itensSemEstoqueItem);
+                    }
                 }
 
                 // Clearing DATADELETE makes the order visible; this is persisted by the
