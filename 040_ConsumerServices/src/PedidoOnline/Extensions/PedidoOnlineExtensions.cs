@@ -74,17 +74,16 @@ namespace Consumer.Services.PedidoOnline.Extensions
                         else if (delivery.STATUS == "S")
                             response = await self.Bloco.DeliveryHub.AlterarStatusPedido(OrderStatus.Dispatched, pedidoInt.ID);
 
-                        // A failed hub call leaves enviou null, so it is reported as "no action"
-                        // with success rather than as a failure.
-                        if (response != null && response.Success)
+                        // A failed hub call sets enviou false, so it is reported as a failure.
+                        if (response != null)
                         {
-                            enviou = true;
+                            enviou = response.Success;
                         }
                     }
                 }
 
-                // null means nothing was sent, true means sent, false only arises from MeldaNia
-                // returning false.
+                // null means nothing was sent, true means sent, false means the platform
+                // rejected or failed the change.
                 if (enviou == null)
                     response = new ExecutionResponse(true, string.Format(PedidoOnlineRes.StatusPedidoNaoGerouNenhumaAcaoNotificacao, codPedido, sistema));
                 else if (enviou == true)
@@ -130,11 +129,10 @@ namespace Consumer.Services.PedidoOnline.Extensions
                     response = await self.Bloco.DeliveryHub.SolicitarCancelamentoPedidoAsync(pedidoInt.ID, parametros);
                 }
 
-                // As above, a failed hub response ends as "no action" with success, never as the
-                // failure message.
-                if (response != null && response.Success)
+                // As above, a failed hub response ends as the failure message.
+                if (response != null)
                 {
-                    enviou = true;
+                    enviou = response.Success;
                 }
 
                 if (enviou == null)
