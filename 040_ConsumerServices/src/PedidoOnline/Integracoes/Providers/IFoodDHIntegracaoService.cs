@@ -257,7 +257,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                 // case. A missing brand is passed as an empty string. Note that response is used
                 // without a null check, so a LocalId with no matching FORMASPAGAMENTO row throws
                 // here.
-                var formaPagamentoConvenioPrazo = response.FORMAPAGAMENTOPRAZO.FirstOrDefault(p => !p.DATADELETE.HasValue && p.OPERADORACARTAO.NOME.ToLower() == PaymentUtils.GetPaymentBrandName(itemPagamentoDeliveryHub.Card.Brand ?? "").ToLower());
+                var formaPagamentoConvenioPrazo = response.FORMAPAGAMENTOPRAZO.FirstOrDefault(p => !p.DATADELETE.HasValue && p.OPERADORACARTAO.NOME.ToLower() == PaymentUtils.GetPaymentBrandName(itemPagamentoDeliveryHub.Card?.Brand ?? "").ToLower());
 
                 // A payment method that has active terms needs a matching term. Online methods may
                 // fall back to the term named "Outros". Methods without any active term pass with
