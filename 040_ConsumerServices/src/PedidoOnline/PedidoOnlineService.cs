@@ -1164,6 +1164,7 @@ namespace Consumer.Services.PedidoOnline
                             }
 
                             CALVONO.Consumer.Data.Entities.PEDIDOS novoPedido = null;
+                            bool pedidoMesaExistente = false;
 
                             try
                             {
@@ -1448,6 +1449,7 @@ namespace Consumer.Services.PedidoOnline
                                                 getPedido.ThrowWhenFalse();
 
                                                 novoPedido = getPedido.Model;
+                                                pedidoMesaExistente = true;
                                             }
                                             else
                                             {
@@ -1666,7 +1668,8 @@ namespace Consumer.Services.PedidoOnline
                                         // DeliveryHub confirmation happens after the order and
                                         // delivery are saved but before payments and items are
                                         // added. If it throws, everything saved so far is undone
-                                        // through orderIntegrationId and the method returns at
+                                        // through orderIntegrationId, except a joined open table
+                                        // order, which is kept, and the method returns at
                                         // once. Items and payments are therefore never written for
                                         // an order the hub did not accept.
                                         var ok = await Bloco.DeliveryHub.ConfirmarPedido(order.ID, novoPedido.CODIGO, codigoUsuario, Settings.ObterIdentificadorCompletoMaquina);
@@ -1674,7 +1677,7 @@ namespace Consumer.Services.PedidoOnline
                                     catch (Exception ex)
                                     {
                                         ContemErros = true;
-                                        DesfazerPedidoAndAmarracoes(db, novoPedido, orderIntegrationId: order.ID);
+                                        DesfazerPedidoAndAmarracoes(db, pedidoMesaExistente ? null : novoPedido, orderIntegrationId: order.ID);
                                         atenderViewModel.ErrorMessages.Add("Ocorreu um erro ao confirmar o pedido. Possivelmente o pedido já foi atendido.");
                                         Settings.SalvarAppendLogErro?.Invoke("DeliveryHub.txt", "PedidoOnlineHelper.AtenderPedido.Pedido", ex.RetornaExcecaoDetalhadaComInner());
                                         return atenderViewModel;
@@ -2064,7 +2067,7 @@ namespace Consumer.Services.PedidoOnline
                                 Logger?.WriteException(ex);
                                 Settings.SalvarAppendLogErro?.Invoke("DeliveryHub.txt", "PedidoOnlineHelper.AtenderPedido.Geral", ex.RetornaExcecaoDetalhadaComInner());
 
-                                DesfazerPedidoAndAmarracoes(db, novoPedido, orderIntegrationId: order.ID);
+                                DesfazerPedidoAndAmarracoes(db, pedidoMesaExistente ? null : novoPedido, orderIntegrationId: order.ID);
 
                                 atenderViewModel.Success = false;
                                 atenderViewModel.ErrorMessage = PedidoOnlineRes.ImpossivelLancarPedidoAutomaticamente;
