@@ -123,9 +123,9 @@ namespace Consumer.Services.PedidoOnline
                     }
                     else
                     {
-                        // Hours is the component within a day. For example, 25 h 10 min would show
-                        // "1 h. e 10 min."
-                        tempo = $"Há {diferenca.Hours} h. e {diferenca.Minutes} min.";
+                        // Whole hours are counted across days. For example, 25 h 10 min shows
+                        // "25 h. e 10 min."
+                        tempo = $"Há {(int)diferenca.TotalHours} h. e {diferenca.Minutes} min.";
                         corNormal = "Red";
                     }
 
