@@ -337,13 +337,13 @@ namespace Consumer.Services.Rateio
                 
                 var valorDescontado = itemRateado.ValorLiquido - diferencaRateadaNoLoop;
 
-                // An item that would fall between zero and the minimum is skipped and gets no part
-                // of the difference.
+                // An item that would fall below the minimum takes only the part of the difference
+                // that brings it down to the minimum.
                 if (valorDescontado >= this.param.ValorMinimoItem)
                 {
                     diferencaDesconto = diferencaRateadaNoLoop;
                 }
-                else if (valorDescontado <= 0)
+                else if (itemRateado.ValorLiquido > this.param.ValorMinimoItem)
                 {
                     diferencaDesconto = itemRateado.ValorLiquido - this.param.ValorMinimoItem;
                 }
