@@ -83,12 +83,11 @@ namespace Consumer.Services.SmartDelivery
                 configuracoes.Salvar(ParametrosEnum.SdAtivo, model.Ativo.ToString());
                 configuracoes.Salvar(ParametrosEnum.SdTempoLimiteEmMinutos, model.TempoLimiteEmMinutos.ToString());
                 configuracoes.Salvar(ParametrosEnum.SdAutoAgrupamentoAposSelecionar, model.AutoAgrupamentoAposSelecionar.ToString());
-                // PinSize and GrupoSugerirPor are strings, so a null value from the caller throws
-                // here; the entries written before this line stay saved and the response reports
-                // failure.
-                configuracoes.Salvar(ParametrosEnum.SdPinSize, model.PinSize.ToString());
+                // A null PinSize or GrupoSugerirPor (a text box left empty) is saved as an empty
+                // string.
+                configuracoes.Salvar(ParametrosEnum.SdPinSize, model.PinSize ?? string.Empty);
                 configuracoes.Salvar(ParametrosEnum.SdTempoAtualizacaoEmSegundos, model.TempoAtualizacaoEmSegundos.ToString());
-                configuracoes.Salvar(ParametrosEnum.SdGrupoSugerirPor, model.GrupoSugerirPor.ToString());
+                configuracoes.Salvar(ParametrosEnum.SdGrupoSugerirPor, model.GrupoSugerirPor ?? string.Empty);
                 configuracoes.Salvar(ParametrosEnum.SdGrupoDistanciaMaximaEmMetros, model.GrupoDistanciaMaximaEmMetros.ToString());
                 configuracoes.Salvar(ParametrosEnum.SdGrupoDistanciaUnificarEmMetros, model.GrupoDistanciaUnificarEmMetros.ToString());
                 configuracoes.Salvar(ParametrosEnum.SdGrupoQtdPedidosPadrao, model.GrupoQtdPedidosPadrao.ToString());
