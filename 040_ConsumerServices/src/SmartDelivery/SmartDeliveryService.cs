@@ -143,6 +143,7 @@ namespace Consumer.Services.SmartDelivery
             }
             catch (Exception e)
             {
+                ConsumerContext.UndoingChangesDbContextLevel(Db);
                 return new SingleResponse<int>(e, "Não foi possível fazer o agrupamento");
             }
         }
