@@ -125,7 +125,10 @@ namespace Consumer.Services.Tef
 
                 if (filtroCnpj != null)
                 {
-                    param.Filter = (r => r.CNPJ.ToLower().Contains(filtroCnpj.ToLower()));
+                    if (filtroSigla != null)
+                        param.Filter = (r => r.SIGLA.ToLower().Contains(filtroSigla.ToLower()) && r.CNPJ.ToLower().Contains(filtroCnpj.ToLower()));
+                    else
+                        param.Filter = (r => r.CNPJ.ToLower().Contains(filtroCnpj.ToLower()));
                 }
 
                 param.Order = (IQueryable<TEFADQUIRENTE> r) => r.OrderBy(p => p.SIGLA);
@@ -161,9 +164,10 @@ namespace Consumer.Services.Tef
             try
             {
                 // pesquisa por CNPJ 1º
-                pesquisa = Pesquisar(null, cnpj);
+                if (!string.IsNullOrEmpty(cnpj))
+                    pesquisa = Pesquisar(null, cnpj);
                 // pesquisa por Sigla 2º
-                if (!pesquisa.Success || pesquisa.Model.Count() == 0)
+                if (pesquisa == null || !pesquisa.Success || pesquisa.Model.Count() == 0)
                 {
                     pesquisa = Pesquisar(sigla, null);
                 }
