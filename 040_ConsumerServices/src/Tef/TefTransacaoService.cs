@@ -41,7 +41,7 @@ namespace Consumer.Services.Tef
         }
         /// <summary>
         /// Matches on REFTRANSACAOLOCAL even though the parameter is called codigoAutorizacao.
-        /// Returns Success with a null Model when no row matches, so callers must check both. If
+        /// Returns a failed response when no row matches. If
         /// several rows share the pair, the first one the database returns is used.
         /// </summary>
         private SingleResponse<TEFTRANPAYGO> InternalFind(string pontoCaptura, string codigoAutorizacao)
@@ -50,10 +50,13 @@ namespace Consumer.Services.Tef
 
             try
             {
-                resp = new SingleResponse<TEFTRANPAYGO>(
-                    Db.TEFTRANPAYGO
+                var item = Db.TEFTRANPAYGO
                     .Where(r => r.PONTOCAPTURA == pontoCaptura && r.REFTRANSACAOLOCAL == codigoAutorizacao)
-                    .FirstOrDefault());
+                    .FirstOrDefault();
+
+                resp = item != null
+                    ? new SingleResponse<TEFTRANPAYGO>(item)
+                    : new SingleResponse<TEFTRANPAYGO>(false, string.Format(Consumer.Resources.Services.PadraoRes.NaoLocalizado, codigoAutorizacao));
             }
             catch (Exception ex)
             {
