@@ -71,8 +71,8 @@ public static class ConfiguracaoFlyweight
     }
 
     /// <summary>
-    /// Clears the sections listed here so the next Get reloads them. configCrm, configFiscalSync
-    /// and configPedidoSenha are not in this list and keep their cached values across a Refresh.
+    /// Clears the sections listed here so the next Get reloads them. Every cached section is in
+    /// this list.
     /// </summary>
     public static void Refresh()
     {
@@ -82,10 +82,12 @@ public static class ConfiguracaoFlyweight
         configChat = null;
         configChatBot = null;
         configConnect = null;
+        configCrm = null;
         configCupom = null;
         configEndereco = null;
         configEstoque = null;
         configFiscal = null;
+        configFiscalSync = null;
         configGorjeta = null;
         configImpressao = null;
         configIntegracao = null;
@@ -96,6 +98,7 @@ public static class ConfiguracaoFlyweight
         configMonitorPreparo = null;
         configPagamento = null;
         configPedido = null;
+        configPedidoSenha = null;
         configProduto = null;
         configSmartDelivery = null;
         configTotem = null;
@@ -204,7 +207,7 @@ public static class ConfiguracaoFlyweight
     }
 
     /// <summary>
-    /// Not reset by Refresh, so only force=true reloads it once it has been loaded.
+    /// Reset by Refresh, or reloaded at once by force=true.
     /// </summary>
     public static CrmConfig GetCrmConfig(bool force = false)
     {
@@ -271,7 +274,7 @@ public static class ConfiguracaoFlyweight
     }
 
     /// <summary>
-    /// Not reset by Refresh, so only force=true reloads it once it has been loaded.
+    /// Reset by Refresh, or reloaded at once by force=true.
     /// </summary>
     public static FiscalSyncConfig GetFiscalSyncConfig(bool force = false)
     {
@@ -394,7 +397,7 @@ public static class ConfiguracaoFlyweight
     }
 
     /// <summary>
-    /// Cleared by Refresh; the PedidoSenha section below is not.
+    /// Cleared by Refresh, as is the PedidoSenha section below.
     /// </summary>
     public static PedidoConfig GetPedidoConfig(bool force = false)
     {
@@ -409,7 +412,7 @@ public static class ConfiguracaoFlyweight
     }
 
     /// <summary>
-    /// Not reset by Refresh, so only force=true reloads it once it has been loaded.
+    /// Reset by Refresh, or reloaded at once by force=true.
     /// </summary>
     public static PedidoSenhaConfig GetPedidoSenhaConfig(bool force = false)
     {
