@@ -94,12 +94,18 @@ namespace Consumer.Services.V20.Configuracoes
 
         public static void Map(this PedidoConfig source, CONFIG dest)
         {
-            // Copying properties first lets the explicit "S"/"N" write below decide
-            // REMOVERPEDIDOVAZIOAUTOMATICO, since the model holds a bool where the column holds
-            // text.
+            // Copying properties first lets the explicit writes below decide the columns whose
+            // names differ from the model, and the "S"/"N" columns where the model holds a bool.
             source.CopyPropertiesTo(dest);
 
             dest.REMOVERPEDIDOVAZIOAUTOMATICO = source.RemovePedidoVazioAutomatico ? "S" : "N";
+            dest.ATRIBUIRUSUARIONOVOPEDIDO = source.AtribuiUsuarioNovoPedido ? "S" : "N";
+            dest.ATRIBUIRUSUNOVOPEDENTREGADOR = source.AtribuiUsuarioNovoPedidoEntregador ? "S" : "N";
+            dest.TAXASERVICO = source.PercentualTaxaServico;
+            dest.IMPRIMIRCONTAAOMARCARFECHAMENTO = source.ImprimeContaAoMarcarFechamento ? "S" : "N";
+            dest.IMPRIMIRCUPOMCANCELAMENTO = source.ImprimeCupomCancelamento ? "S" : "N";
+            dest.MESAOUCOMANDA = source.Opcao == OpcoesSenha.Mesa ? "M" : "C";
+            dest.PIZZAVALORMAIOR = source.CobraPizzaMaiorValor ? "S" : "N";
         }
 
         /// <summary>
