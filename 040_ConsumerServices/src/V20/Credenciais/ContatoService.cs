@@ -246,12 +246,11 @@ namespace Consumer.Services.V20.Credenciais
             try
             {
                 var filtro = new EFSelectParam<CALVONO.Consumer.Data.Entities.CONTATOS>();
-                // The filter uses the fixed type TiposContatos.iFood, so the tipo argument does
-                // not affect the result.
-                filtro.Filter = (x => x.TIPO == TiposContatos.iFood);
+                // The filter matches contacts whose type equals the tipo argument.
+                filtro.Filter = (x => x.TIPO == tipo);
                 var contato = Options.Unit.Contato.FindFirst(filtro);
                 if (contato == null)
-                    throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, "Entrega Fácil"));
+                    throw new RuleValidationException(string.Format(PadraoRes.NaoLocalizado, tipo));
                 else
                     return new SingleResponse<ContatoDto>(MapperContato.Map(contato));
             }
