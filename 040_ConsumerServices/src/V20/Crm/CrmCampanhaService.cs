@@ -696,9 +696,9 @@ public class CrmCampanhaService : ServiceUnit , ICrmCampanhaService
             {
                 // Verifica se todos os clientes com a campanha foram enviados.
                 filter = new EFFilterParam<CRMCAMPANHACLIENTE>();
-                // A customer counts as pending while ENVIADOEM is null. A campaign with no
+                // A customer counts as pending while ENVIADOEM and EXCLUIDOEM are null. A campaign with no
                 // customer rows at all has nothing pending, so it is concluded on the first run.
-                filter.Filter = r => r.CODIGOCRMCAMPANHA == item.CODIGO && r.ENVIADOEM == null;
+                filter.Filter = r => r.CODIGOCRMCAMPANHA == item.CODIGO && r.ENVIADOEM == null && r.EXCLUIDOEM == null;
 
                 if (!Options.Unit.CrmCampanhaCliente.Exists(filter))
                 {
