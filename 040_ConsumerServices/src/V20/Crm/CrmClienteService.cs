@@ -83,7 +83,7 @@ namespace Consumer.Services.V20.Crm
                     else if (operador == Consumer.Abstractions.Data.Filters.FilterOperators.Different)
                         filtro = filtro.And(r => r.ULTIMOPEDIDOEM >= valorData);
                     else if (operador == Consumer.Abstractions.Data.Filters.FilterOperators.LessThan)
-                        filtro = filtro.Or(r => r.ULTIMOPEDIDOEM == null);
+                        filtro = filtro.And(r => r.ULTIMOPEDIDOEM == null);
                 }
                 else if (segmento.PARAMETRO == CrmSegmentoVariaveis.ValorTicketMedio)
                 {
