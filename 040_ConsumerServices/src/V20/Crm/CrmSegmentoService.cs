@@ -193,6 +193,11 @@ namespace Consumer.Services.V20.Crm
 
                 return new SingleResponse<short?>(codSeg);
             }
+            catch (ResponseException rex)
+            {
+                Logger?.WriteException(rex);
+                return rex.Response.ToSingleResponse<short?>();
+            }
             catch (Exception ex)
             {
                 Logger?.WriteException(ex);
@@ -421,6 +426,11 @@ namespace Consumer.Services.V20.Crm
                 }
 
                 return new SingleResponse<int?>(codSeg);
+            }
+            catch (ResponseException rex)
+            {
+                Logger?.WriteException(rex);
+                return rex.Response.ToSingleResponse<int?>();
             }
             catch (Exception ex)
             {
