@@ -158,6 +158,11 @@ namespace Consumer.Services.V20.Crm
 
                 return new SingleResponse<short?>(codBvs);
             }
+            catch (ResponseException e)
+            {
+                Logger?.WriteResponse(e.Response);
+                return e.Response.ToSingleResponse<short?>();
+            }
             catch (Exception e)
             {
                 Logger?.WriteException(e);
