@@ -26,12 +26,13 @@ namespace Consumer.Services.V20.Crm
                 int tamanhofone = telefone.Length;
 
                 // An exact length match wins; otherwise the first structure longer than the number
-                // is used, so a short number can still fit.
+                // whose area code and subscriber parts fit in it is used, so a short number can still fit.
                 var estrutura = estruturas.Where(r => r.Tamanho == tamanhofone).FirstOrDefault();
 
                 if (estrutura == null)
                 {
-                    estrutura = estruturas.Where(r => r.Tamanho > tamanhofone).FirstOrDefault();
+                    estrutura = estruturas.Where(r => r.Tamanho > tamanhofone && r.NumeroTelefoneDireita + r.NumeroTelefoneEsquerda + r.CodigoArea <= tamanhofone).FirstOrDefault()
+                        ?? estruturas.Where(r => r.Tamanho > tamanhofone).FirstOrDefault();
                 }
 
                 if (estrutura == null)
