@@ -61,7 +61,7 @@ namespace Consumer.Services.V20.Financas
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
             return ret;
 
@@ -96,7 +96,7 @@ namespace Consumer.Services.V20.Financas
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
             return ret;
 
