@@ -139,14 +139,14 @@ namespace Consumer.Services.V20.Financas
             {
                 dto.GetValidationResponse().ThrowWhenFalse();
 
-                PAGAMENTOS pagamento = null;
+                PAGAMENTOS pagamento = new PAGAMENTOS();
                 if (dto.Codigo != 0)
                 {
                     pagamento = this.SelecionarValidacaoInternal(dto.Codigo);
                 }
 
-                // For a new payment, pagamento is still null at this point. This line relies on
-                // Mapper.Map to fill or create the entity.
+                // For a new payment, pagamento is a fresh entity at this point. This line relies on
+                // Mapper.Map to fill the entity.
                 Mapper.Map(dto, pagamento);
 
                 pagamento.GetValidationResponse().ThrowWhenFalse();
