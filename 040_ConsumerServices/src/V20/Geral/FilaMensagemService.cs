@@ -359,11 +359,11 @@ namespace Consumer.Services.V20.Geral
                 var repoParam = new EFSelectParam<FILAMENSAGEM>()
                 {
                     Order = r => r.OrderBy(s => s.INSERIDAEM),
-                    Filter = r => r.TAG == tag
+                    Filter = r => r.TAG == tag && r.EXPIRAEM == null
                 };
 
-                // Oldest message for the tag by INSERIDAEM. Expired messages are not excluded
-                // here, unlike in VerificarExistencia and ContarExistencia.
+                // Oldest message for the tag by INSERIDAEM. Expired messages are excluded
+                // here, as in VerificarExistencia and ContarExistencia.
                 var entity = Options.Unit.FilaMensagem.FindFirst(repoParam);
 
                 MensagemInfo elt = null;
