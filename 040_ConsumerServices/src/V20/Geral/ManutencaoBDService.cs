@@ -125,10 +125,11 @@ namespace Consumer.Services.V20.Geral
                 {
                     versaotxt = versao.ToString(2);
                 }
+                string versaoPrefixo = versaotxt + ".";
                 var entity =
                     Options.Unit.HistoricoBackup.Select(new CALVONO.Common.Data.EF.Patterns.V2.Repositories.EFSelectParam<HISTORICOBACKUP>()
                     {
-                        Filter = r => r.STATUS == "ok" && r.VERSAO.StartsWith(versaotxt),
+                        Filter = r => r.STATUS == "ok" && (r.VERSAO == versaotxt || r.VERSAO.StartsWith(versaoPrefixo)),
                         Order = r => r.OrderByDescending(s => s.CODIGO)
                     }).FirstOrDefault();
 
