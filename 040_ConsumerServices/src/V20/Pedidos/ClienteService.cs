@@ -41,9 +41,8 @@ namespace Consumer.Services.V20.Pedidos
             try
             {
                 var selParam = CriarSelParam();
-                // Unlike the phone searches, the name search does not filter out rows with
-                // DATADELETE set.
-                selParam.Filter = r => r.TIPO == TiposContatos.ClienteFornecedor;
+                // Like the phone searches, the name search filters out rows with DATADELETE set.
+                selParam.Filter = r => r.TIPO == TiposContatos.ClienteFornecedor && r.DATADELETE == null;
                 // A null Conteudo lists every customer; an empty string is passed into Contains as
                 // given.
                 if (param.Conteudo != null)
