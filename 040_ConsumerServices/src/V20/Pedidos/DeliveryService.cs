@@ -407,7 +407,7 @@ namespace Consumer.Services.V20.Pedidos
                 // Precedence example: found fee 12 and address fee 9 give 12 when forcing and 9
                 // otherwise; if one side is null the other is used.
                 if (forcarAtualizacao)
-                    verificacao.CodigoTaxaEntrega = sTaxa.Model?.Codigo ?? sEndereco.Model?.CodigoTaxaEntrega;
+                    verificacao.CodigoTaxaEntrega = (sTaxa.Model?.Codigo is null or 0 ? null : sTaxa.Model?.Codigo) ?? sEndereco.Model?.CodigoTaxaEntrega;
                 else
                     verificacao.CodigoTaxaEntrega = sEndereco.Model?.CodigoTaxaEntrega ?? sTaxa.Model?.Codigo;
 
@@ -435,7 +435,9 @@ namespace Consumer.Services.V20.Pedidos
                 {
                     verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.Diferente;
                 }
-                else if (!pedidos.IsOnline() && pedidos.VALORENTREGA != sTaxa.Model?.Valor) 
+                else if (!pedidos.IsOnline() && (sTaxa.Model is null
+                    ? pedidos.VALORENTREGA != Options.Unit.TaxaEntrega.Find(delivery.CODIGOTAXAENTREGA.Value)?.VALOR
+                    : pedidos.VALORENTREGA != sTaxa.Model.Valor))
                 {
                     verificacao.Resultado = ResultadosVerificacaoTaxaEntrega.ValorDivergente;
                 }
