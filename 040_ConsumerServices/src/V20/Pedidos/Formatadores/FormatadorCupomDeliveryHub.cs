@@ -441,9 +441,8 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
                 desc = pagto.Description;
                 desc = desc.ToUpperAllFirstChar(null, 2);
 
-                // pagto.Card is dereferenced without a null check, so every method must carry a
-                // Card object.
-                if (pagto.Card.Brand != null)
+                // A method without a Card object, such as cash, is printed without a brand.
+                if (pagto.Card?.Brand != null)
                 {
                     desc = PaymentUtils.GetPaymentMethodName(pagto.Description, pagto.Prepaid, provider) + $" - " + PaymentUtils.GetPaymentBrandName(pagto.Card.Brand);
                 }
