@@ -125,8 +125,8 @@ namespace Consumer.Services.V20.Pedidos
 
         /// <summary>
         /// Computes which edits the UI may offer for one order item. Rules apply in order, so later
-        /// blocks override earlier ones: a per-kilo item ends with PermiteEditar true even when the
-        /// item is deleted and NegarTodos already ran.
+        /// blocks override earlier ones, except that a deleted per-kilo item keeps PermiteEditar
+        /// false after NegarTodos ran.
         /// </summary>
         public SingleResponse<OperacaoPermitidaItem> VerificarOperacaoPermitida(int codPedidoItem)
         {
@@ -176,7 +176,7 @@ namespace Consumer.Services.V20.Pedidos
                     model.PermiteDuplicar = false;
                     // Weighed items are changed only through the edit path, never by step
                     // increments or duplication.
-                    model.PermiteEditar = true;
+                    model.PermiteEditar = pedidoItem.DataExclusao == null;
                 }
 
                 return new SingleResponse<OperacaoPermitidaItem>(model);
