@@ -74,10 +74,10 @@ public partial class ItemPedidoService
     {
         var cloneEstrutura = estrutura.Clone();
 
-        // Max over the CobraMaior children throws InvalidOperationException when none are of that
-        // type; a child with no unit value counts as zero. Example: flavors at 40.00 and 52.00
+        // Max over the CobraMaior children is zero when none are of that type; a child with no
+        // unit value counts as zero. Example: flavors at 40.00 and 52.00
         // both end up charged 52.00.
-        var maiorPreco = cloneEstrutura.Filhos.Where(r => r.Content.Item.TipoItem == PedidoItemTipos.CobraMaior).Max(r => r.Content.Item.ValorUnitario.GetValueOrDefault());
+        var maiorPreco = cloneEstrutura.Filhos.Where(r => r.Content.Item.TipoItem == PedidoItemTipos.CobraMaior).Select(r => r.Content.Item.ValorUnitario.GetValueOrDefault()).DefaultIfEmpty().Max();
 
         foreach (var filho in cloneEstrutura.Filhos)
         {
