@@ -132,7 +132,7 @@ namespace Consumer.Services.V20.Pedidos
             estruturaClone.Principal = itemCalculado;
 
             if (usarQtdPai)
-                qtdFilho = qtdPai ?? QTD_BASE * estruturaClone.Principal.Item.Quantidade;
+                qtdFilho = (qtdPai ?? QTD_BASE) * estruturaClone.Principal.Item.Quantidade;
 
             if (estruturaClone.Filhos != null)
             {
@@ -356,7 +356,7 @@ namespace Consumer.Services.V20.Pedidos
                 EFFilterParam<CALVONO.Consumer.Data.Entities.ITENSPEDIDO> filterParam = new EFFilterParam<CALVONO.Consumer.Data.Entities.ITENSPEDIDO>
                 {
                     Filter = r => r.CODIGOPEDIDO == codPedido &&
-                                   r.PRODUTODETALHE.CODIGOPRODUTO == itemParam.CodigoProdutoDetalhe
+                                   r.CODIGOPRODUTODETALHE == itemParam.CodigoProdutoDetalhe
                 };
                 CALVONO.Consumer.Data.Entities.ITENSPEDIDO gorjeta = Options.Unit.PedidoItem.FindFirst(filterParam);
                 // If no item for this product exists yet, a new single-quantity tip item is built
