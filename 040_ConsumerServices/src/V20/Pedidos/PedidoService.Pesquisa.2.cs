@@ -124,8 +124,8 @@ namespace Consumer.Services.V20.Pedidos
 
                 // Every configured number ends up in exactly one of the two lists: open or
                 // available. Numbers not in the configuration are never listed, even if an open
-                // order uses them.
-                foreach (var numero in configsMesas.NumerosDisponiveis)
+                // order uses them. A filter number keeps only its own configured number.
+                foreach (var numero in configsMesas.NumerosDisponiveis.Where(n => !numeroMesaOuComanda.HasValue || n == numeroMesaOuComanda))
                 {
                     // A table counts as occupied when an open order carries its number directly or
                     // through one of its linked tables in PEDIDOMESAS. If several orders match,
@@ -155,14 +155,6 @@ namespace Consumer.Services.V20.Pedidos
 
                         retorno.MesasAbertas.Add(mesaAberta);
                     }
-                }
-
-                // The filter runs after both full lists are built, so a number outside the
-                // configuration gives two empty lists rather than an error.
-                if(numeroMesaOuComanda.HasValue) 
-                {
-                    retorno.MesasAbertas = retorno.MesasAbertas.Where(n => n.Numero == numeroMesaOuComanda).ToList();
-                    retorno.MesasDisponiveis = retorno.MesasDisponiveis.Where(n => n.Numero == numeroMesaOuComanda).ToList();
                 }
 
                 return new SingleResponse<Mesas>(retorno);
