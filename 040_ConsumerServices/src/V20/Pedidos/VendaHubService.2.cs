@@ -601,6 +601,8 @@ namespace Consumer.Services.V20.Pedidos
                 var service = Factory.CriarPedidoService(options);
                 var comum = Factory.CriarComumPedidoService(options);
 
+                transaction = options.Unit.StartTransaction();
+
                 service.DefinirStatusFechamento(codPedido, param)
                     .ThrowWhenFalse();
 
