@@ -131,8 +131,8 @@ namespace Consumer.Services.V20.Pedidos
 				string log = $"Itens para marcar: {string.Join(",", pendentes.Model)}";
 				Logger?.WriteInfo(log);
 
-				// Each item is marked on its own. The response of one item is not checked after
-				// the retry, so the loop goes on to the next item either way.
+				// Each item is marked on its own. The response of one item is checked after the
+				// retry, and a failure stops the loop and reaches the catch.
 				foreach (var intItemPedido in pendentes.Model)
 				{
 					// Execução principal
@@ -149,6 +149,8 @@ namespace Consumer.Services.V20.Pedidos
 						response = itemService.MarcarItemComoImpresso(intItemPedido,
 							param.MarcarComoProduzidoEntregue);
 					}
+
+					response.ThrowWhenFalse();
 				}
 
 				// The notification is only created when requested. If it fails, the exception
