@@ -192,9 +192,11 @@ namespace Consumer.Services.V20.Pedidos
 
         public IExecutionResponse VincularEnderecoDelivery(int codPedido, int codEndereco)
         {
+            IUnitOptions options = null;
+
             try
             {
-                var options = UnitUtils.Create(Logger, DbSettings);
+                options = UnitUtils.Create(Logger, DbSettings);
 
                 var deliveryService = Factory.CriarDeliveryService(options);
                 var comumPedidoService = Factory.CriarComumPedidoService(options);
@@ -209,13 +211,19 @@ namespace Consumer.Services.V20.Pedidos
                 Logger?.WriteException(ex);
                 return new ExecutionResponse(ex);
             }
+            finally
+            {
+                options?.Disconnect();
+            }
         }
 
         public IExecutionResponse AtualizarTipoEntrega(int codPedido, EntregaTipos tipo)
         {
+            IUnitOptions options = null;
+
             try
             {
-                var options = UnitUtils.Create(Logger, DbSettings);
+                options = UnitUtils.Create(Logger, DbSettings);
 
                 var deliveryService = Factory.CriarDeliveryService(options);
 
@@ -225,6 +233,10 @@ namespace Consumer.Services.V20.Pedidos
             {
                 Logger?.WriteException(ex);
                 return new ExecutionResponse(ex);
+            }
+            finally
+            {
+                options?.Disconnect();
             }
         }
 
