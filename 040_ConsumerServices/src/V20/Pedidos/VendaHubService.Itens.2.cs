@@ -41,7 +41,7 @@ namespace Consumer.Services.V20.Pedidos
                 // ToInt32 on a fractional quantity: a quantity below 1 gives qtd 0, so the loop
                 // adds nothing and the fallback below keeps the original structure.
                 qtd = estrutura.Principal.Item.Quantidade.ToInt32();
-                qtdNew = 0M;
+                qtdNew = 1M;
             }
             else
             {
@@ -264,7 +264,7 @@ namespace Consumer.Services.V20.Pedidos
 
             //Reorganiza os Complementos para estrutura de perguntas
             if (VerificarEstruturaPergunta(estrutura)) 
-            { estruturaWorking = ReorganizarComplementosEstruturaPergunta(estrutura); }
+            { estruturaWorking = ReorganizarComplementosEstruturaPergunta(estruturaWorking); }
 
 
             // Each split structure is adjusted, validated, priced and saved on its own. The
