@@ -183,15 +183,21 @@ namespace Consumer.Services.V20.Pedidos
         /// </summary>
         public SingleResponse<ItemModel> CriarItem(CriarItemParam param)
         {
+            IUnitOptions options = null;
+
             try
             {
-                var options = UnitUtils.Create(Logger, DbSettings);
+                options = UnitUtils.Create(Logger, DbSettings);
                 return new SingleResponse<ItemModel>(CriarItemInternal(options, param));
             }
             catch (Exception error)
             {
                 Logger?.WriteException(error);
                 return new SingleResponse<ItemModel>(error);
+            }
+            finally
+            {
+                options?.Disconnect();
             }
         }
 
@@ -204,9 +210,11 @@ namespace Consumer.Services.V20.Pedidos
         /// </summary>
         public SingleResponse<ItemGrupoModel> CriarGrupo(CriarGrupoParam param)
         {
+            IUnitOptions options = null;
+
             try
             {
-                var options = UnitUtils.Create(Logger, DbSettings);
+                options = UnitUtils.Create(Logger, DbSettings);
                 return new SingleResponse<ItemGrupoModel>(new ItemGrupoModel()
                 {
                     Item = CriarItemInternal(options, param.CriarItem),
@@ -217,6 +225,10 @@ namespace Consumer.Services.V20.Pedidos
             {
                 Logger?.WriteException(error);
                 return new SingleResponse<ItemGrupoModel>(error);
+            }
+            finally
+            {
+                options?.Disconnect();
             }
         }
 
@@ -234,13 +246,12 @@ namespace Consumer.Services.V20.Pedidos
 
             try
             {
-                var serv = Factory.CriarItemPedidoService(options);
-
                 // A zero or negative quantity falls back to one. For example, 0 becomes 1 and 2.5
                 // stays 2.5.
                 if (param.Quantidade > decimal.Zero) quantidade = param.Quantidade;
 
                 options = UnitUtils.Create(Logger, DbSettings);
+                var serv = Factory.CriarItemPedidoService(options);
                 PRODUTODETALHE produto;
                 string strProduto;
 
