@@ -40,7 +40,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -65,7 +65,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -104,7 +104,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -129,7 +129,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -163,7 +163,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
