@@ -84,9 +84,9 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                // If UnitUtils.Create throws, unit is still null here and this call throws from
-                // the finally block, replacing the response built in the catch.
-                unit.Disconnect();
+                // If UnitUtils.Create throws, unit is still null here and there is nothing to
+                // disconnect, so the response built in the catch is kept.
+                unit?.Disconnect();
             }
             return ret;
         }
@@ -118,7 +118,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
             return ret;
         }
