@@ -45,13 +45,15 @@ namespace Consumer.Services.V20.Pedidos
         }
 
         /// <summary>
-        /// Creates a unit but never disconnects it, unlike Selecionar.
+        /// Creates a unit and disconnects it afterwards, like Selecionar.
         /// </summary>
         public SingleResponse<PedidoMobileModel> SelecionarNumeroAberto(int numero)
         {
+            IUnitOptions unit = null;
+
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var pedidoService = Factory.CriarPedidoService(unit);
 
@@ -62,6 +64,10 @@ namespace Consumer.Services.V20.Pedidos
                 Logger?.WriteException(ex);
 
                 return new SingleResponse<PedidoMobileModel>(ex);
+            }
+            finally
+            {
+                unit?.Disconnect();
             }
         }
 
@@ -115,7 +121,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
 
             // Timing happens after finally, so the time includes disconnecting.
@@ -264,13 +270,15 @@ namespace Consumer.Services.V20.Pedidos
         #region Observação
 
         /// <summary>
-        /// Not wrapped in a transaction, and the unit is not disconnected afterwards.
+        /// Not wrapped in a transaction; the unit is disconnected afterwards.
         /// </summary>
         public IExecutionResponse AtualizarObservacao(int codPedido, string observacao)
         {
+            IUnitOptions unit = null;
+
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var pedidoService = Factory.CriarPedidoService(unit);
 
@@ -281,6 +289,10 @@ namespace Consumer.Services.V20.Pedidos
                 Logger?.WriteException(ex);
 
                 return new ExecutionResponse(ex);
+            }
+            finally
+            {
+                unit?.Disconnect();
             }
         }
 
@@ -388,9 +400,11 @@ namespace Consumer.Services.V20.Pedidos
         #region Mesas
         public SingleResponse<bool> VerificarMesaComandaDisponivel(int mesaComanda)
         {
+            IUnitOptions unit = null;
+
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var pedidoService = Factory.CriarPedidoService(unit);
 
@@ -401,6 +415,10 @@ namespace Consumer.Services.V20.Pedidos
                 Logger?.WriteException(ex);
 
                 return new SingleResponse<bool>(ex);
+            }
+            finally
+            {
+                unit?.Disconnect();
             }
         }
         #endregion
@@ -414,10 +432,11 @@ namespace Consumer.Services.V20.Pedidos
         public IExecutionResponse AlterarSomenteValorTaxaEntrega(int codPedido, double? valorTaxaEntrega)
         {
             IExecutionResponse response = null;
+            IUnitOptions unit = null;
 
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var service = Factory.CriarPedidoService(unit);
 
@@ -442,6 +461,10 @@ namespace Consumer.Services.V20.Pedidos
 
                 return new ExecutionResponse(ex);
             }
+            finally
+            {
+                unit?.Disconnect();
+            }
         }
 
         /// <summary>
@@ -449,9 +472,11 @@ namespace Consumer.Services.V20.Pedidos
         /// </summary>
         public IExecutionResponse CriarMensagensAppEntregador(int codPedido)
         {
+            IUnitOptions unit = null;
+
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var retorno = Factory.CriarComumPedidoService(unit).GerenciarFilaEnvioComEntregadorAtual(codPedido);
 
@@ -464,6 +489,10 @@ namespace Consumer.Services.V20.Pedidos
                 // IExecutionResponse.
                 return new SingleResponse<bool>(ex);
             }
+            finally
+            {
+                unit?.Disconnect();
+            }
         }
 
         #endregion
@@ -475,9 +504,11 @@ namespace Consumer.Services.V20.Pedidos
         /// </summary>
         public SingleResponse<Mesas> ListarMesas(int? numeroMesaOuComanda)
         {
+            IUnitOptions unit = null;
+
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var pedidoService = Factory.CriarPedidoService(unit);
 
@@ -489,6 +520,10 @@ namespace Consumer.Services.V20.Pedidos
 
                 return new SingleResponse<Mesas>(ex);
             }
+            finally
+            {
+                unit?.Disconnect();
+            }
         }
 
         /// <summary>
@@ -497,9 +532,11 @@ namespace Consumer.Services.V20.Pedidos
         /// </summary>
         public async System.Threading.Tasks.Task<SingleResponse<int?>> RetornaPedidoEmAberto(int mesaComanda)
         {
+            IUnitOptions unit = null;
+
             try
             {
-                var unit = UnitUtils.Create(Logger, DbSettings);
+                unit = UnitUtils.Create(Logger, DbSettings);
 
                 var pedidoService = Factory.CriarPedidoService(unit);
 
@@ -510,6 +547,10 @@ namespace Consumer.Services.V20.Pedidos
                 Logger?.WriteException(ex);
 
                 return new SingleResponse<int?>(ex);
+            }
+            finally
+            {
+                unit?.Disconnect();
             }
         }
 
