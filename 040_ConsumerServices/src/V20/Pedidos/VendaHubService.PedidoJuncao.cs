@@ -140,9 +140,8 @@ namespace Consumer.Services.V20.Pedidos
 
                 AdicionarItemInternal(options, codPedidoDestino, novoItem, itemEstruturaModel);
 
-                // The delete result is not checked, so a failed delete leaves the item in both
-                // orders.
-                servicoItemPedido.Excluir(codigo, excluirItem);
+                // A failed delete stops the merge, so the item is never left in both orders.
+                servicoItemPedido.Excluir(codigo, excluirItem).ThrowWhenFalse();
             }
         }
 
