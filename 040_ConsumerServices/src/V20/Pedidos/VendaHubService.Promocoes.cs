@@ -64,9 +64,9 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                // If UnitUtils.Create throws, unit is still null here and this call throws from
-                // finally, replacing the logged error response.
-                unit.Disconnect();
+                // If UnitUtils.Create throws, unit is still null here and the call is skipped, so
+                // the logged error response is kept.
+                unit?.Disconnect();
             }
         }
 
