@@ -82,9 +82,8 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                // With unit still null after a failed Create this throws, and the stopwatch
-                // registration below never runs.
-                unit.Disconnect();
+                // Unit stays null after a failed Create, so it is disconnected only when created.
+                unit?.Disconnect();
             }
             // Elapsed time is registered for failed calls too, since the catch blocks do not
             // return early.
