@@ -163,7 +163,7 @@ namespace Consumer.Services.V20.Pedidos
       }
       finally
       {
-        options.Disconnect();
+        options?.Disconnect();
       }
 
       return response;
@@ -230,7 +230,7 @@ namespace Consumer.Services.V20.Pedidos
           }
         }
 
-        options.Disconnect();
+        options?.Disconnect();
       }
 
       return response;
@@ -325,7 +325,7 @@ namespace Consumer.Services.V20.Pedidos
           }
         }
 
-        options.Disconnect();
+        options?.Disconnect();
       }
       return response;
     }
