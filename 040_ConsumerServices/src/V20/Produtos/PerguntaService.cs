@@ -44,7 +44,7 @@ namespace Consumer.Services.V20.Produtos
             }
 
             // No answer minimum: with no maximums either, the text is just "(Opcional)"; otherwise
-            // it states the answer maximum, e.g. max 3 gives "(Opcional) Escolha no máximo 3
+            // it states the answer maximum when set, e.g. max 3 gives "(Opcional) Escolha no máximo 3
             // itens".
             if (pergunta.QTDRESPOSTASMIN == 0)
             {
@@ -53,15 +53,17 @@ namespace Consumer.Services.V20.Produtos
                     return minimo;
                 }
 
-                r = string.Format("{0} Escolha no máximo {1} {2}", minimo, pergunta.QTDRESPOSTASMAX, pergunta.QTDRESPOSTASMAX > 1 ? "itens" : "item");
+                r = pergunta.QTDRESPOSTASMAX > 0 ? string.Format("{0} Escolha no máximo {1} {2}", minimo, pergunta.QTDRESPOSTASMAX, pergunta.QTDRESPOSTASMAX > 1 ? "itens" : "item") : minimo;
                 if (pergunta.QTDITENSMAX > 0)
                 {
-                    r += string.Format(" e defina no máximo {0} {1}.", pergunta.QTDITENSMAX, pergunta.QTDITENSMAX > 1 ? "quantidades" : "quantidade");
+                    r += string.Format(pergunta.QTDRESPOSTASMAX > 0 ? " e defina no máximo {0} {1}." : " Defina no máximo {0} {1}.", pergunta.QTDITENSMAX, pergunta.QTDITENSMAX > 1 ? "quantidades" : "quantidade");
                 }
             }
             else if (pergunta.QTDRESPOSTASMIN != pergunta.QTDRESPOSTASMAX)
             {
-                r = string.Format("Escolha de {0} a {1} {2} {3}", pergunta.QTDRESPOSTASMIN, pergunta.QTDRESPOSTASMAX, categoriaMax, minimo);
+                r = pergunta.QTDRESPOSTASMAX > 0
+                    ? string.Format("Escolha de {0} a {1} {2} {3}", pergunta.QTDRESPOSTASMIN, pergunta.QTDRESPOSTASMAX, categoriaMax, minimo)
+                    : string.Format("Escolha {0} {1} ou mais {2}", pergunta.QTDRESPOSTASMIN, categoriaMin, minimo);
                 // Equal quantity minimum and maximum is phrased as an exact total; different ones
                 // as a range. No quantity text is added when the quantity minimum is zero.
                 if (pergunta.QTDITENSMIN > 0 && pergunta.QTDITENSMIN == pergunta.QTDITENSMAX)
