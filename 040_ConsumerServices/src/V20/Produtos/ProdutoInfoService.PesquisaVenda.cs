@@ -283,9 +283,9 @@ namespace Consumer.Services.V20.Produtos
                     return new SingleResponse<CodigoBarrasInfo>();
                 }
 
-                // Going through long removes leading zeros. A code starting with 0 becomes shorter
-                // than 13 digits, which shifts the fixed offsets below or makes them throw.
-                var codigoEan = codInteiro.ToString();
+                // Going through long removes leading zeros, so the code is padded back to 13
+                // digits to keep the fixed offsets below aligned.
+                var codigoEan = codInteiro.ToString("D13");
                 CodigoBarrasInfo infoCodigo = null;
 
                 var config = ConfiguracaoFlyweight.GetProdutoConfig(false);
