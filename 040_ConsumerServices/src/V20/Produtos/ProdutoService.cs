@@ -651,7 +651,7 @@ namespace Consumer.Services.V20.Produtos
                 var pd = new EFSelectParam<PRODUTODETALHECOMPLEMENTO>();
                 pd.Filter = r => codigos.Contains(r.CODIGOPRODUTODETALHE) &&
                                  r.PRODUTODETALHE_COMPLEMENTO.DATADELETE == null &&
-                                 r.PRODUTODETALHE.DATAPAUSADO == null &&
+                                 r.PRODUTODETALHE_COMPLEMENTO.DATAPAUSADO == null &&
                                  r.PRODUTODETALHE_COMPLEMENTO.PRODUTOS.DESCONTINUADO == "N" &&
                                  r.PRODUTODETALHE_COMPLEMENTO.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Complemento;
                 switch (plataforma)
