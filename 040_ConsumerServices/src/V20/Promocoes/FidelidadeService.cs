@@ -130,6 +130,7 @@ namespace Consumer.Services.V20.Promocoes
         private decimal EstornarCashbackUtilizadoInternal(int codPedido, EstornoExtratoParam param)
         {
             decimal valorEstorno = 0;
+            decimal valorTotalEstorno = 0;
             decimal saldoFinal = 0;            
             decimal saldoCashback = 0;
             var dataServidor = Options.Unit.Db.ObterDataHoraServidor();
@@ -162,6 +163,7 @@ namespace Consumer.Services.V20.Promocoes
                         
                     var usuario = Options.Unit.Usuario.Selecionar(param.CodigoUsuario).LOGIN;
                     valorEstorno = itemCashBack.VALORDEBITO.GetValueOrDefault();
+                    valorTotalEstorno += valorEstorno;
                     // Example: balance 40 and a used debit of 15 give a new balance of 55.
                     saldoFinal = saldoCashback + valorEstorno;
                     
@@ -195,9 +197,9 @@ namespace Consumer.Services.V20.Promocoes
                     Options.Unit.CampanhaExtrato.Modify(itemCashBack);
                 }
             }
-            // Only the last debit processed is returned, not the sum, when an order has debits on
+            // The sum of all debits processed is returned, even when an order has debits on
             // several contacts.
-            return valorEstorno;
+            return valorTotalEstorno;
 
         }
 
