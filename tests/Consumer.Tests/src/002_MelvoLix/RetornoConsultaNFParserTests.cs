@@ -36,6 +36,18 @@ namespace Consumer.Tests.MelvoLix
             Assert.Single(resposta.Model.Itens);
         }
 
+        // Só os campos de cancelamento pedidos: a série vem da chave de cancelamento e o protocolo fica o seu.
+        [Fact]
+        public void RespostaSoComCamposDeCancelamento()
+        {
+            var resposta = Parser().Parse("135260000000001,41260311111111111111650010000001241000001240", "nprotcanc,chavecanc");
+
+            Assert.True(resposta.Success, resposta.ErrorMessage);
+            var nota = Assert.Single(resposta.Model.Itens);
+            Assert.Equal(135260000000001L, nota.NumProtCancelamento);
+            Assert.Equal(1, nota.Serie);
+        }
+
         [Theory]
         [InlineData("EXCEPTION,EspdManSaaSException,Grupo inexistente", false)]
         [InlineData("Nenhum registro encontrado", true)]
