@@ -60,11 +60,16 @@ public class CrmCampanhaService : ServiceUnit , ICrmCampanhaService
 
             return new SingleResponse<int?>(codigo);
         }
+        catch (ResponseException ex)
+        {
+            Logger?.WriteResponse(ex.Response);
+            return ex.Response.ToSingleResponse<int?>();
+        }
         catch (Exception ex)
         {
             Logger?.WriteException(ex);
-            // Every failure, including validation, collapses into a false response with the
-            // generic save message. The exception itself is only logged.
+            // Any other failure collapses into a false response with the generic save message.
+            // The exception itself is only logged.
             return new SingleResponse<int?>(false, Resources.Services.PadraoRes.ErroAoSalvar);
         }
     }
@@ -214,6 +219,11 @@ public class CrmCampanhaService : ServiceUnit , ICrmCampanhaService
 
             return new SingleResponse<int?>(codigo);
         }
+        catch (ResponseException ex)
+        {
+            Logger?.WriteResponse(ex.Response);
+            return ex.Response.ToSingleResponse<int?>();
+        }
         catch (Exception ex)
         {
             Logger?.WriteException(ex);
@@ -229,6 +239,11 @@ public class CrmCampanhaService : ServiceUnit , ICrmCampanhaService
             // Only the campaign and customer codes are passed on. Any other DTO field is ignored
             // here, though the whole DTO must still pass validation first.
             return new SingleResponse<int?>(Options.CmdUnit.CrmCampanhaClienteCmd.SalvarCliente(dto.CodigoCampanha, dto.CodigoCliente));
+        }
+        catch (ResponseException ex)
+        {
+            Logger?.WriteResponse(ex.Response);
+            return ex.Response.ToSingleResponse<int?>();
         }
         catch (Exception ex)
         {
@@ -625,6 +640,11 @@ public class CrmCampanhaService : ServiceUnit , ICrmCampanhaService
             }
 
             return new SingleResponse<int?>(codigo);
+        }
+        catch (ResponseException ex)
+        {
+            Logger?.WriteResponse(ex.Response);
+            return ex.Response.ToSingleResponse<int?>();
         }
         catch (Exception ex)
         {
