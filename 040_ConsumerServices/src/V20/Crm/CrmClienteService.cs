@@ -322,6 +322,11 @@ namespace Consumer.Services.V20.Crm
                 }
                 return new SingleResponse<int?>(codigo);
             }
+            catch (ResponseException rex)
+            {
+                Logger?.WriteResponse(rex.Response);
+                return rex.Response.ToSingleResponse<int?>();
+            }
             catch (Exception exc)
             {
                 Logger?.WriteException(exc);
