@@ -62,5 +62,27 @@ namespace Consumer.Tests.Servicos
                 new[] { campanha.NomeCanalEnvio, campanha.NomeSegmento, campanha.NomeTipoCampanha, campanha.NomeStatusCampanha });
             Assert.Contains(crm.ListarTodasCampanhas().Model, c => c.Codigo == salva.Model);
         }
+
+        // ConcluirEnviadas conclui a campanha ativa cujos clientes foram todos enviados ou retirados (InativarCliente).
+        [Fact]
+        public void CampanhaComClientesEnviadosOuRetiradosEConcluida()
+        {
+            var crm = factory.CriarCrmCampanhaService(null);
+            var salva = crm.Salvar(new CampanhaDto
+            {
+                Nome = "TP-Concluir", Mensagem = "Volte logo", CodigoCanalEnvio = (short)CanaisEnvio.WhatsApp,
+                CodigoSegmento = (short)CrmSegmentos.ClientesInativos, CodigoTipoCampanha = (short)TiposCampanha.Reativacao,
+                CodigoStatusCampanha = (short)CampanhaStatus.Ativa
+            });
+            Assert.True(salva.Success, salva.Message);
+            banco.Inserir("insert into CRMCAMPANHACLIENTE (CODIGOCLIENTE, CODIGOCRMCAMPANHA, ENVIADOEM) values (1, @p0, @p1) returning CODIGO", salva.Model, DateTime.Now);
+            var retirado = banco.Inserir("insert into CRMCAMPANHACLIENTE (CODIGOCLIENTE, CODIGOCRMCAMPANHA) values (2, @p0) returning CODIGO", salva.Model);
+            Assert.True(crm.InativarCliente(retirado, new InativacaoParam()).Success);
+
+            var concluir = crm.ConcluirEnviadas(new[] { TiposCampanha.Reativacao });
+
+            Assert.True(concluir.Success, concluir.Message);
+            Assert.Equal((int)CampanhaStatus.Concluida, Convert.ToInt32(banco.Ler("select CODIGOCRMSTATUSCAMPANHA from CRMCAMPANHA where CODIGO = @p0", salva.Model)));
+        }
     }
 }

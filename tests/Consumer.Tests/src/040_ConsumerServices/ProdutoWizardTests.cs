@@ -100,6 +100,29 @@ namespace Consumer.Tests.Servicos
         }
 
         // Limites da pergunta (respostas) e da opção (QTDMAX) somam as mensagens; dentro deles não há erro.
+        // Complementos à venda do detalhe (ListarComplementosPorProdutoDetalheVenda): o complemento pausado fica de fora.
+        [Fact]
+        public void ComplementoPausadoNaoEstaAVenda()
+        {
+            var etiqueta = banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('TP-Complementos', 'P', 1) returning CODIGO");
+            var pizza = banco.ProdutoComDetalhe(etiqueta, "TP-Pizza", 40m);
+            int Complemento(string nome, DateTime? pausado)
+            {
+                var produto = banco.Produto(etiqueta, nome, 4m);
+                banco.Ler("update PRODUTOS set CODIGOPRODUTOTIPO = @p0 where CODIGO = @p1", (int)ProdutoTipos.Complemento, produto);
+                var complemento = banco.Detalhe(produto, 4m, pausado);
+                banco.Inserir("insert into PRODUTODETALHECOMPLEMENTO (CODIGOPRODUTODETALHE, CODIGOPRODUTODETALHECOMPLEMENTO) values (@p0, @p1) returning CODIGO", pizza, complemento);
+                return complemento;
+            }
+            var borda = Complemento("TP-Borda", null);
+            Complemento("TP-Catupiry", DateTime.Now);
+
+            var complementos = factory.CriarProdutoService().ListarComplementosPorProdutoDetalheVenda(new[] { pizza }, PlataformaVendaProdutos.ComandaMobile);
+
+            Assert.True(complementos.Success, complementos.Message);
+            Assert.Equal(new[] { borda }, complementos.Model.Select(c => c.CodigoProdutoDetalhe).ToArray());
+        }
+
         [Fact]
         public void ValidarPerguntaAplicaLimitesDaPerguntaEDaOpcao()
         {
