@@ -151,6 +151,10 @@ namespace Consumer.Services.V20.Pedidos
                 Logger?.WriteException(ex);
                 response = new ExecutionResponse(ex);
             }
+            finally
+            {
+                unitOptions?.Disconnect();
+            }
             return response;
         }
 
