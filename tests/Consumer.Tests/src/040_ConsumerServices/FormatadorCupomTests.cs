@@ -64,6 +64,30 @@ namespace Consumer.Tests.Formatadores
             Assert.Contains(linhas, l => l.Contains(FormatadorCupomIFoodRes.ToTotal));
         }
 
+        // A cash payment carries no Card object: its line and the sections after it (observations) still print.
+        [Fact]
+        public void CupomDeEntregaImprimePagamentoEmDinheiroSemCartao()
+        {
+            var pedido = new PedidoModel
+            {
+                Origin = (int)OrderOriginProvider.Didi, OrderType = OrderType.Delivery, DisplayId = "1234", CreatedAt = DateTime.UtcNow,
+                Merchant = new Merchant { Name = "Loja" }, Customer = new Customer { Name = "Ana" },
+                DeliveryDetails = new Delivery
+                {
+                    Mode = "DEFAULT", DeliveredBy = "MERCHANT", DeliveryDateTime = DateTime.UtcNow,
+                    DeliveryAddress = new DeliveryAddress { StreetName = "Rua A" }
+                },
+                Items = new List<Item>(), Total = new Total { OrderAmount = 30m },
+                Payments = new Payments { Methods = new List<Method> { new Method { Description = "CASH", Value = 30m } } },
+            };
+
+            var linhas = new FormatadorCupomDeliveryHub().FormatarPedido(pedido).ToString()
+                .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.Contains(linhas, l => l.StartsWith("Dinheiro") && l.EndsWith(30m.ToString("N2")));
+            Assert.Contains(FormatadorCupomIFoodRes.Observacoes, linhas);
+        }
+
         // Cupom and cashback print as deductions, zero lines are skipped, total = itens + entrega - cupom - cashback.
         [Fact]
         public void CupomMeldaNiaDeduzCupomEOmiteLinhasZeradas()

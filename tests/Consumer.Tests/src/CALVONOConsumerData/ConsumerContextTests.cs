@@ -48,6 +48,28 @@ namespace Consumer.Tests.Data
             Assert.DoesNotContain(mesas.MesasDisponiveis, m => m.Numero == 22);
         }
 
+        // ListarMesas filtrada pelo número da mesa junta acha o pedido, com o número do pedido (o que Details abre).
+        [Fact]
+        public void MesaJuntaFiltradaPeloNumeroAchaOPedido()
+        {
+            var factory = new ServiceFactory(null, conexao);
+            new TpBanco(conexao).Configurar(factory);
+            var pedido = NovoPedido("Mesa 131", 131);
+            using (var db = new ConsumerContext(conexao))
+            {
+                db.PEDIDOS.Add(pedido);
+                db.PEDIDOMESAS.Add(new PEDIDOMESAS { PEDIDOS = pedido, NUMERO = 132 });
+                db.SaveChanges();
+            }
+
+            var mesas = factory.CriarVendaHubService().ListarMesas(132).Model;
+
+            var aberta = Assert.Single(mesas.MesasAbertas);
+            Assert.Equal(pedido.CODIGO, aberta.CodigoPedido);
+            Assert.Equal(131, aberta.Numero);
+            Assert.Empty(mesas.MesasDisponiveis);
+        }
+
         // PedidoService.GerarSenha (a senha de um pedido novo, pela GERASENHAUNICA do banco) pula a senha de um pedido aberto.
         [Fact]
         public void GeraSenhaUnicaPulaSenhaDePedidoAberto()
