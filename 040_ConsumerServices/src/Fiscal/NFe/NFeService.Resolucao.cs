@@ -383,9 +383,12 @@ namespace Consumer.Services.Fiscal.NFe
                 {
                     Message = $"Situação da nota fiscal {item.NUMERO} atualizada para {situacao.ToString()}.",
                 };
-                var respostaSituacao = srvPedido.AtualizarSituacaoEmissaoNotaPedido(item.CODIGOPEDIDO.Value);
-                if (!respostaSituacao.Success)
-                    Logger?.WriteResponse(respostaSituacao);
+                if (item.CODIGOPEDIDO.HasValue)
+                {
+                    var respostaSituacao = srvPedido.AtualizarSituacaoEmissaoNotaPedido(item.CODIGOPEDIDO.Value);
+                    if (!respostaSituacao.Success)
+                        Logger?.WriteResponse(respostaSituacao);
+                }
             }
             catch (Exception ex)
             {
