@@ -32,5 +32,25 @@ namespace Consumer.Tests.Fiscal
             Assert.Equal((decimal?)vIcmsSt, icms.N23_vICMSST);
             Assert.Equal((decimal?)vCred, icms.N30_vCredICMSSN);
         }
+
+        // CSOSN 900 não tem FCP próprio: o FCP-ST é a base da ST vezes o percentual (1400 x 2% = 28).
+        [Fact]
+        public void FcpStSemFcpProprio()
+        {
+            var info = new InfoIcms
+            {
+                SituacaoTributaria_N12 = "900",
+                AliquotaIcms_N16 = 18m,
+                ModalidadeBaseCalculoIcmsST_N18 = 4,
+                PercentualMVAST_N19 = 40m,
+                AliquotaIcmsST_N22 = 18m,
+                PercentualFCPST_N23b = 2m,
+            };
+
+            var icms = CalculadoraImpostos.CalcularIcms(info, 1000m, null, 0);
+
+            Assert.Equal(1400m, icms.N21_vBCST);
+            Assert.Equal(28m, icms.N23d_vFCPST);
+        }
     }
 }
