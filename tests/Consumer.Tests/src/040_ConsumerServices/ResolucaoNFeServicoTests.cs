@@ -89,5 +89,18 @@ namespace Consumer.Tests.Servicos
             Assert.True(resposta.Success, resposta.Message + " " + string.Join(" | ", log.Erros));
             Assert.Equal((short)SituacoesNFCe.Cancelada, Convert.ToInt16(banco.Ler("select CODIGOSITUACAO from NFE where CODNFINFO = @p0", info)));
         }
+
+        // Uma NF-e não autorizada sem pedido (CODIGOPEDIDO nulo, como as da reclassificação) pode ser excluída.
+        [Fact]
+        public void NotaSemPedidoEhExcluida()
+        {
+            var nota = banco.Inserir("insert into NFE (DATAHORAEMISSAO, CODIGOSITUACAO, SERIE, NUMERO, CHAVEACESSO, VALOR, CODIGOTIPODOCUMENTO, NUMERODOCUMENTODESTINATARIO) "
+                + "values (@p0, 3, 1, 7101, '', 19, 0, '') returning CODIGO", DateTime.Now);
+
+            var resposta = new NFeService(log, fixture.ConnectionString).ExcluirRegistroNota(nota, new ExcluirRegistroNotaParam { Justificativa = "Teste", Usuario = "u" });
+
+            Assert.True(resposta.Success, resposta.Message + " " + resposta.ErrorMessage);
+            Assert.Equal(0, Convert.ToInt32(banco.Ler("select count(*) from NFE where CODIGO = @p0", nota)));
+        }
     }
 }
