@@ -179,7 +179,7 @@ namespace Consumer.Services.V20.Pedidos
                 }
 
                 // The connection is released on every path, whether the sale succeeded or not.
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -325,7 +325,7 @@ namespace Consumer.Services.V20.Pedidos
                         options.Unit.RollbackTransaction(transaction);
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -349,7 +349,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -373,7 +373,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -397,7 +397,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -421,7 +421,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -459,7 +459,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -483,7 +483,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -507,7 +507,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -531,7 +531,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -555,7 +555,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -579,7 +579,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -639,7 +639,7 @@ namespace Consumer.Services.V20.Pedidos
                         options.Unit.RollbackTransaction(transaction);
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;

@@ -71,7 +71,7 @@ namespace Consumer.Services.V20.Pedidos
 						options.Unit.RollbackTransaction(transactionKey);
 				}
 
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -100,7 +100,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -176,7 +176,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -201,7 +201,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -249,7 +249,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -274,7 +274,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 
 			return response;
@@ -316,7 +316,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 		}
 
@@ -341,7 +341,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 		}
 
@@ -368,7 +368,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 		}
 
@@ -395,7 +395,7 @@ namespace Consumer.Services.V20.Pedidos
 			}
 			finally
 			{
-				options.Disconnect();
+				options?.Disconnect();
 			}
 			return response;
 

@@ -63,7 +63,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -128,7 +128,7 @@ namespace Consumer.Services.V20.Pedidos
                     }
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -184,7 +184,7 @@ namespace Consumer.Services.V20.Pedidos
                     }
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -299,7 +299,7 @@ namespace Consumer.Services.V20.Pedidos
                     }
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -324,7 +324,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -349,7 +349,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -380,7 +380,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -482,7 +482,7 @@ namespace Consumer.Services.V20.Pedidos
                     }
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;
@@ -536,7 +536,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return response;

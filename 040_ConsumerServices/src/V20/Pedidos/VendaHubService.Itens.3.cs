@@ -179,7 +179,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return result;
@@ -366,7 +366,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return result;
@@ -522,7 +522,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return result;
@@ -616,7 +616,7 @@ namespace Consumer.Services.V20.Pedidos
                     }
                 }
 
-                options.Disconnect();
+                options?.Disconnect();
             }
 
             return result;

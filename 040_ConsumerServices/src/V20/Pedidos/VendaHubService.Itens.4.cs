@@ -61,7 +61,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
         }
@@ -320,7 +320,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
 
         }
@@ -347,7 +347,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -385,7 +385,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -423,7 +423,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -460,7 +460,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -484,7 +484,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -526,7 +526,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 
@@ -601,7 +601,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
         #endregion
@@ -627,7 +627,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                options.Disconnect();
+                options?.Disconnect();
             }
         }
 

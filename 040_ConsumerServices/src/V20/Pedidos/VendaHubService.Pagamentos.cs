@@ -42,7 +42,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -75,7 +75,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -124,7 +124,7 @@ namespace Consumer.Services.V20.Pedidos
                     else
                         unitOptions.Unit.RollbackTransaction(trans);
                 }
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
 
             return response;
@@ -208,7 +208,7 @@ namespace Consumer.Services.V20.Pedidos
                     else
                         unitOptions.Unit.RollbackTransaction(trans);
                 }
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
 
             return response;
@@ -251,7 +251,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -273,7 +273,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -335,7 +335,7 @@ namespace Consumer.Services.V20.Pedidos
                     else
                         unitOptions.Unit.RollbackTransaction(trans);
                 }
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
             return response;
         }
@@ -395,7 +395,7 @@ namespace Consumer.Services.V20.Pedidos
                     else
                         unitOptions.Unit.RollbackTransaction(trans);
                 }
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
             return response;
         }
@@ -442,7 +442,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -464,7 +464,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -506,7 +506,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
         }
 
@@ -545,7 +545,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
             return response;
         }
@@ -623,7 +623,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unitOptions.Disconnect();
+                unitOptions?.Disconnect();
             }
             return response;
         }

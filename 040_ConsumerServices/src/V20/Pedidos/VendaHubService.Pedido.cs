@@ -40,7 +40,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
 
@@ -151,7 +151,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
 
@@ -175,7 +175,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
 
@@ -211,7 +211,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
 
@@ -262,7 +262,7 @@ namespace Consumer.Services.V20.Pedidos
                         ((IUnitOfWork)unit.Unit).RollbackTransaction(unitOfWorkKey);
                 }
 
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
         #endregion
@@ -333,7 +333,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
         #endregion
@@ -392,7 +392,7 @@ namespace Consumer.Services.V20.Pedidos
                         ((IUnitOfWork)unit.Unit).RollbackTransaction(unitOfWorkKey);
                 }
 
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
         #endregion

@@ -93,7 +93,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
         }
     }

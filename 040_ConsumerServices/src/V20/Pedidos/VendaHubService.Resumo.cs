@@ -124,7 +124,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
             return ret;
         }
@@ -282,7 +282,7 @@ namespace Consumer.Services.V20.Pedidos
             }
             finally
             {
-                unit.Disconnect();
+                unit?.Disconnect();
             }
             return ret;
         }

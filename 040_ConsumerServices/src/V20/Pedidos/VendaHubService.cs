@@ -508,7 +508,7 @@ namespace Consumer.Services.V20.Pedidos
       }
       finally
       {
-        options.Disconnect();
+        options?.Disconnect();
       }
 
       return response;
@@ -536,7 +536,7 @@ namespace Consumer.Services.V20.Pedidos
       }
       finally
       {
-        options.Disconnect();
+        options?.Disconnect();
       }
 
       return response;
