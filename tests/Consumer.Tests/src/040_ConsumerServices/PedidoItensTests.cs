@@ -151,6 +151,34 @@ namespace Consumer.Tests.Servicos
         }
 
         /// <summary>
+        /// Produto pesado (R$ 7,50 o quilo) com a promoção "leve 3, ganhe 1" ativa a toda hora de todo dia, vendido no
+        /// cardápio digital com menos de meio quilo (PedidoService.CriarNovoPedido com o item): o item é lançado com o peso
+        /// dado.
+        /// </summary>
+        [Fact]
+        public void ItemPesadoEmPromocaoAbaixoDeMeioQuiloEhLancado()
+        {
+            var agora = DateTime.Now;
+            var etiqueta = Ler("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Pesados Pedido', 'P', 1) returning CODIGO");
+            var prod = Ler("insert into PRODUTOS (COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMPORKG, ITEMCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values ('S', 'S', 'N', @p0, 'TP-Queijo Pesado', 7.5, 0, 0, 'N', 'N', 'S', 'N', 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta);
+            var detalhe = Convert.ToInt32(Ler("insert into PRODUTODETALHE (CODIGOPRODUTO, PRECOVENDA, ESTOQUECONTROLADO, DATAINSERT, DESKTOP, COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, TOTEM) values (@p0, 7.5, false, @p1, true, true, true, false, false) returning CODIGO", prod, agora));
+            var promocao = Ler("insert into PROMOCAO (NOME, TIPO, STATUS, DATAINSERT, CARDAPIODIGITAL, COMANDAMOBILE, DESKTOP, MELDANIA) values ('TP-Leve 3', 'Item Grátis', 'Ativa', @p0, true, true, true, true) returning CODIGO", agora);
+            Ler("insert into PROMOCAOPRODUTODETALHE (CODIGOPROMOCAO, CODIGOPRODUTODETALHE, VALORQTDPROMOCIONAL, DATAINSERT, TIPO) values (@p0, @p1, 3, @p2, 'Item Grátis')", promocao, detalhe, agora);
+            for (int dia = 0; dia < 7; dia++)
+                Ler("insert into PROMOCAOAGENDA (CODIGOPROMOCAO, DIASEMANA, HORAINICIO, HORAFIM, DATAINSERT) values (@p0, @p1, '00:00:00', '23:59:59', @p2)", promocao, dia, agora);
+
+            using (var db = new CALVONO.Consumer.Data.Context.ConsumerContext(banco.ConnectionString))
+            {
+                var item = new CALVONO.Consumer.Data.Entities.ITENSPEDIDO { PRODUTODETALHE = db.PRODUTODETALHE.Find(detalhe), QUANTIDADE = 0.3m, VALORUNITARIO = 7.5m, CODIGOPEDIDOORIGEM = (int)PedidoOrigens.CardapioDigital };
+                var pedido = new Consumer.Services.Pedido.PedidoService(null, db).CriarNovoPedido(numero: 0, nome: "", codigoCliente: null, codigoColaborador: null,
+                    origem: PedidoOrigens.CardapioDigital, qtdPessoas: 1, items: new List<CALVONO.Consumer.Data.Entities.ITENSPEDIDO> { item }, codigoUsuario: 0);
+
+                Assert.Equal(0.3m, Convert.ToDecimal(Ler("select sum(QUANTIDADE) from ITENSPEDIDO where CODIGOPEDIDO = @p0 and DATADELETE is null", pedido.CODIGO)));
+            }
+        }
+
+        /// <summary>
         /// Os pedidos que o PedidoOnlineService importa do MeldaNia e do DeliveryHub (PedidoService.CriarNovoPedido com as
         /// origens MELDANIA e DELIVERY) gravam as origens do programa.
         /// </summary>
