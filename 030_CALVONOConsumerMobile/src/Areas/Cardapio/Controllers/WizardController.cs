@@ -117,6 +117,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                         .Select(c => new ProdutoTamanhoViewModel
                         {
                             Codigo = c.CODIGO,
+                            CodigoCategoria = c.PRODUTOS.CODIGOETIQUETA,
                             Descricao = c.PRODUTOS.NOME,
                             Valor = c.PRECOVENDA,
                             CodigoTamanho = c.PRODUTOTAMANHO.CODIGO,
@@ -197,9 +198,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 }
 
                 // The note categories cover the main product's category plus the categories of
-                // every possible part, and duplicates are removed before the lookup. The parts
-                // list built after line 111 does not set CodigoCategoria, so those entries
-                // contribute 0.
+                // every possible part, and duplicates are removed before the lookup.
                 List<int> codigosCategoriasMeioMeio = model.TodasPartes?.Select(p => p.CodigoCategoria).ToList() ?? new List<int>();
                 codigosCategoriasMeioMeio.Add(produtoDetalheDb.PRODUTOS.CODIGOETIQUETA);
 
