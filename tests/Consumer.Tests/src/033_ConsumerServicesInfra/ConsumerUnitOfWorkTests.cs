@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
+using CALVONO.Common;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.Services.Infra;
+using Consumer.Services.Infra.Commands;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
@@ -85,6 +88,47 @@ namespace Consumer.Tests.ServicesInfra
             Assert.Equal(0, cmdUnit.CrmCampanhaClienteCmd.SalvarCliente(campanha, 5));
             Assert.Equal(1, cmdUnit.CrmCampanhaClienteCmd.SalvarCliente(campanha, 6));
             cmdUnit.Dispose();
+        }
+
+        [Fact]
+        public void HistoricoPorAberturaSemExcluidosTrazOsPedidosVivos()
+        {
+            var inicio = DateTime.Now.AddMinutes(-1);
+            var vivo = Gravar("UowHist", 7020);
+            var excluido = Gravar("UowHist", 7021, exclusao: DateTime.Now);
+            var gerador = new PedidoHistoricoGenerator();
+            var param = new PesquisaPedidoHistoricoParam { Abertura = new Intervalo<DateTime> { Inicio = inicio, Termino = DateTime.Now.AddMinutes(1) } };
+
+            var cmdUnit = new ConsumerUnitOfWorkCmd<FbConnection>(conexao);
+            var codigos = cmdUnit.DbCmd.GetData(gerador.CreateCommand(param), gerador.Map).Select(h => h.Codigo).ToList();
+            cmdUnit.Dispose();
+            Assert.Contains(vivo.CODIGO, codigos);
+            Assert.DoesNotContain(excluido.CODIGO, codigos);
+        }
+
+        [Fact]
+        public void MediaDeDiasEntrePedidosContaSoOsIntervalos()
+        {
+            var cliente = new Random().Next(100000, 900000);
+            var inicio = DateTime.Today.AddDays(-40);
+            using (var db = new ConsumerContext(conexao))
+            {
+                foreach (var dia in new[] { 1, 11, 31 })
+                {
+                    db.PEDIDOS.Add(new PEDIDOS
+                    {
+                        NOME = "UowConsolidado", NUMERO = 7030, DATAABERTURA = inicio.AddDays(dia), CODIGOCONTATOCLIENTE = cliente, VALORTOTAL = 10m,
+                        TAG = "T", CONTASOLICITADA = "N", IMPRESSAOSOLICITADA = "N", CODIGOPEDIDOORIGEM = 1
+                    });
+                    db.SaveChanges();
+                }
+            }
+
+            var cmdUnit = new ConsumerUnitOfWorkCmd<FbConnection>(conexao);
+            var consolidado = cmdUnit.ConsolidadoCmd.SelecionarConsolidadoPedido(cliente, inicio).Single();
+            cmdUnit.Dispose();
+            Assert.Equal(3, consolidado.QuantidadePedido);
+            Assert.Equal(15, consolidado.MediaDiasEntrePedido);
         }
     }
 }
