@@ -294,6 +294,24 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(0x89, (await png.Content.ReadAsByteArrayAsync())[0]);
         }
 
+        // Pix online lançado na tela de pagamento com 1500: a tela do Pix recebe o valor num formato que ela lê.
+        [Fact]
+        public async Task PixOnlineDeMilOuMaisAbreATelaDoPixComOValor()
+        {
+            db.Executar("update CONFIGURACAO set VALOR = 'tok-web' where PARAMETRO = 'PaymentHubUserToken'");
+            db.Executar("update or insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (21, 'PIX ONLINE', 1, 17, 1) matching (CODIGO)");
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL) values (@p0, 22, 0, 'D', 'N', 'N', 1, 1, 2000, 2000) returning CODIGO", DateTime.Now);
+            db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, @p3, 1, 2000, 2000, 2000, '', 'S', 4, 'N', @p4, 1, 1)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, DateTime.Now);
+            var web = await WebAppFixture.Equipe();
+
+            var pix = await web.PostAsync("/Comanda/Pagamento/AddPagamento", Form("CodigoPedido", pedido.ToString(), "CodigoFormaPagto", "21", "ValorRecebido", "1500"));
+            Assert.Contains("/Comanda/Pagamento/AddPagamentoPix", pix.Headers.Location.OriginalString, StringComparison.OrdinalIgnoreCase);
+            var tela = await web.GetAsync(pix.Headers.Location);
+            Assert.Equal(HttpStatusCode.OK, tela.StatusCode);
+            Assert.Contains("name=\"valorRecebido\" value=\"1500\"", await tela.Content.ReadAsStringAsync());
+        }
+
         // Os serviços externos pelas telas: o Pix online da Comanda mostra o QR-Code da cobrança criada no PaymentHub, que
         // fica pendente sem lançar pagamento; o cadastro do Cardápio com CEP grava o endereço que o serviço de CEP dá.
         [Fact]
