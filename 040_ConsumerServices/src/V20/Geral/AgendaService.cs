@@ -200,6 +200,11 @@ namespace Consumer.Services.V20.Geral
                 }
                 return new SingleResponse<short?>(result);
             }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteException(ex);
+                return ex.Response.ToSingleResponse<short?>();
+            }
             catch (Exception ex)
             {
                 Logger?.WriteException(ex);
