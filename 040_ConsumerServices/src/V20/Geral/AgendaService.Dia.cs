@@ -106,6 +106,11 @@ namespace Consumer.Services.V20.Geral
 
                 return new SingleResponse<int?>(result);
             }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteException(ex);
+                return ex.Response.ToSingleResponse<int?>();
+            }
             catch (Exception ex)
             {
                 Logger?.WriteException(ex);
