@@ -267,6 +267,11 @@ namespace Consumer.Services.V20.Connect
 
 				return new ExecutionResponse();
 			}
+			catch (ResponseException resEx)
+			{
+				Logger?.WriteResponse(resEx.Response);
+				return resEx.Response.ToExecutionResponse();
+			}
 			catch (Exception ex)
 			{
 				Logger?.WriteException(ex);
@@ -377,6 +382,11 @@ namespace Consumer.Services.V20.Connect
 					return new ExecutionResponse(false, "Ocorreram erros ao refazer a sincronização do Connect.");
 				}
 			}
+			catch (ResponseException resEx)
+			{
+				Logger?.WriteResponse(resEx.Response);
+				return resEx.Response.ToExecutionResponse();
+			}
 			catch (Exception ex)
 			{
 				Logger?.WriteException(ex);
@@ -409,6 +419,11 @@ namespace Consumer.Services.V20.Connect
 					Logger?.WriteAlert(String.Format(ConnectServiceRes.OcorreramErrosAtualizacao, qtdErros));
 					return new ExecutionResponse(false, "Ocorreram erros ao refazer a sincronização do Connect.");
 				}
+			}
+			catch (ResponseException resEx)
+			{
+				Logger?.WriteResponse(resEx.Response);
+				return resEx.Response.ToExecutionResponse();
 			}
 			catch (Exception ex)
 			{
