@@ -45,6 +45,12 @@ namespace Consumer.Services.V20.Configuracoes
                 }
                 return new ExecutionResponse(true, PadraoRes.SalvoComSucesso);
             }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteResponse(ex.Response);
+                Logger?.WriteInfo($"Identificador: '{valor}'");
+                return ex.Response.ToExecutionResponse();
+            }
             catch (Exception ex)
             {
                 Logger?.WriteError(ex, Acao.Salvar);
@@ -75,6 +81,11 @@ namespace Consumer.Services.V20.Configuracoes
                 }
                 return new ExecutionResponse(true, PadraoRes.SalvoComSucesso);
             }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteResponse(ex.Response);
+                return ex.Response.ToExecutionResponse();
+            }
             catch (Exception ex)
             {
                 Logger?.WriteError(ex, Acao.Salvar);
@@ -101,6 +112,11 @@ namespace Consumer.Services.V20.Configuracoes
                     db.SaveChanges();
                 }
                 return new ExecutionResponse(true, PadraoRes.SalvoComSucesso);
+            }
+            catch (ResponseException ex)
+            {
+                Logger?.WriteResponse(ex.Response);
+                return ex.Response.ToExecutionResponse();
             }
             catch (Exception ex)
             {
