@@ -65,14 +65,17 @@ namespace Consumer.Services.V20.Produtos
                     ? string.Format("Escolha de {0} a {1} {2} {3}", pergunta.QTDRESPOSTASMIN, pergunta.QTDRESPOSTASMAX, categoriaMax, minimo)
                     : string.Format("Escolha {0} {1} ou mais {2}", pergunta.QTDRESPOSTASMIN, categoriaMin, minimo);
                 // Equal quantity minimum and maximum is phrased as an exact total; different ones
-                // as a range. No quantity text is added when the quantity minimum is zero.
+                // as a range, or as "N or more" when no quantity maximum is set. No quantity text is
+                // added when the quantity minimum is zero.
                 if (pergunta.QTDITENSMIN > 0 && pergunta.QTDITENSMIN == pergunta.QTDITENSMAX)
                 {
                     r += string.Format(" e defina um total de {0} {1}.", pergunta.QTDITENSMIN, pergunta.QTDITENSMIN > 1 ? "quantidades obrigatórias" : "quantidade obrigatória");
                 }
                 if (pergunta.QTDITENSMIN > 0 && pergunta.QTDITENSMIN != pergunta.QTDITENSMAX)
                 {
-                    r += string.Format(" e defina um total de {0} a {1} {2} {3}", pergunta.QTDITENSMIN, pergunta.QTDITENSMAX, pergunta.QTDITENSMIN >= 1 ? "quantidades" : "quantidade", minimoItens);
+                    r += pergunta.QTDITENSMAX > 0
+                        ? string.Format(" e defina um total de {0} a {1} {2} {3}", pergunta.QTDITENSMIN, pergunta.QTDITENSMAX, pergunta.QTDITENSMIN >= 1 ? "quantidades" : "quantidade", minimoItens)
+                        : string.Format(" e defina um total de {0} {1} ou mais {2}", pergunta.QTDITENSMIN, pergunta.QTDITENSMIN > 1 ? "quantidades" : "quantidade", minimoItens);
                 }
             }
             else
@@ -85,7 +88,9 @@ namespace Consumer.Services.V20.Produtos
                 }
                 if (pergunta.QTDITENSMIN > 0 && pergunta.QTDITENSMIN != pergunta.QTDITENSMAX)
                 {
-                    r += string.Format(" e defina um total de {0} a {1} {2} {3}", pergunta.QTDITENSMIN, pergunta.QTDITENSMAX, pergunta.QTDITENSMIN >= 1 ? "quantidades" : "quantidade", minimoItens);
+                    r += pergunta.QTDITENSMAX > 0
+                        ? string.Format(" e defina um total de {0} a {1} {2} {3}", pergunta.QTDITENSMIN, pergunta.QTDITENSMAX, pergunta.QTDITENSMIN >= 1 ? "quantidades" : "quantidade", minimoItens)
+                        : string.Format(" e defina um total de {0} {1} ou mais {2}", pergunta.QTDITENSMIN, pergunta.QTDITENSMIN > 1 ? "quantidades" : "quantidade", minimoItens);
                 }
             }
 
