@@ -1,5 +1,5 @@
 // Stand-in for the Google Maps Geocoding API that 018 MapasApi calls under the MapasApiUrlBase setting
-// (geocode/json?address=...&key=... or ?placeId=...&key=...), for the delivery fee (040 TaxaEntregaService) and the
+// (geocode/json?address=...&key=... or ?place_id=...&key=...), for the delivery fee (040 TaxaEntregaService) and the
 // addresses of the Comanda and Cardapio. The address searched is matched against the stand-in's data file
 // (Enderecos): its street and city give an exact match; a street whose CEP differs, a CEP alone or a city alone give
 // a partial match (partial_match); nothing gives ZERO_RESULTS, and a request without a key REQUEST_DENIED.
@@ -25,7 +25,7 @@ namespace ServicosExternos
 
             Endereco endereco;
             bool parcial;
-            var placeId = pedido.QueryString["placeId"];
+            var placeId = pedido.QueryString["place_id"];
             if (placeId != null)
             {
                 endereco = Enderecos.Todos.FirstOrDefault(e => "local-" + e.Cep == placeId);
