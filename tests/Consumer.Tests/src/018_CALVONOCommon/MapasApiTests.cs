@@ -33,6 +33,21 @@ namespace Consumer.Tests.Common
         }
 
         [Fact]
+        public async Task GeocodingByPlaceIdFindsThePlaceOfAnEarlierLookup()
+        {
+            ServicosLocais.Iniciar();
+            var mapas = new MapasApi("chave");
+            var endereco = await mapas.ObterLatitudeLongitudeAsync("Rua Felipe Schmidt", "10", "Centro", "Florianópolis", "SC", "88010000");
+            Assert.True(endereco.Success, endereco.ErrorMessage);
+
+            var lugar = await mapas.ObterLatitudeLongitudeAsync(endereco.Model.place_id);
+
+            Assert.True(lugar.Success, lugar.ErrorMessage);
+            Assert.Equal(-27.59691, lugar.Model.geometry.location.lat);
+            Assert.Equal(-48.55027, lugar.Model.geometry.location.lng);
+        }
+
+        [Fact]
         public void IfoodPaymentCodeMapsToLocalPaymentType()
         {
             var conhecido = PaymentHelper.GetPara(new Payment { code = "VIREST" });
