@@ -130,6 +130,20 @@ namespace Consumer.Tests.DeliveryIntegration
         }
 
         [Fact]
+        public void ItemDeTamanhoSemSaborCadastradoViraUmItemComAQuantidadeToda()
+        {
+            var dados = new ConsumerDataService(null, new DHRepositoryFactory(conexao));
+
+            var itens = dados.MapearItemIfood(new global::DeliveryIntegration.Domain.Models.Responses.Item
+            {
+                id = "i-1", name = "Pizza G", externalCode = "T999999", quantity = 2, price = 40, totalPrice = 80,
+                options = new List<global::DeliveryIntegration.Domain.Models.Responses.Option>()
+            });
+
+            Assert.Equal(2, Assert.Single(itens).Quantity);
+        }
+
+        [Fact]
         public async Task StatusDaLojaDizSeOPdvEstaConectado()
         {
             var r = await online.IFood.ObterStatusLoja(OrderOriginProvider.Ifood);
