@@ -32,7 +32,7 @@ namespace Consumer.Services.Fiscal.NFCe
 {
 	public partial class NFCeService
 	{
-#if false // Another version of ImportarNotaOnlineAsync, on members this service does not hold; the one in NFCeService.Importar.2.cs builds and is the one used.
+#if false // Another version of ImportarNotaOnlineAsync, on members this service does not hold; the one in NFCeService.ImportarOnlineENotasEmitir.cs builds and is the one used.
 		/// <summary>
 		/// Imports a sale into the platform or the local component. Before importing it checks that
 		/// the order exists, is not cancelled (status 5) and has a nonzero total, and marks the job
