@@ -886,7 +886,7 @@ namespace CALVONO.Gestor.ApiServices.Api
         /// </summary>
         public async Task<SaaSResultDto> UpdateDataAndDoc(int cId, string cnpj, string grupo, string authBase64, string producao, string CSCtoken, string CSCtokenID, bool utilizaA3)
         {
-            HttpClient httpClient = new HttpClient { Timeout = new TimeSpan(0, 0, (int)30) };
+            HttpClient httpClient = new HttpClient { Timeout = new TimeSpan(0, 0, 30) };
             httpClient.DefaultRequestHeaders.Accept.Clear();
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", authBase64);
@@ -928,7 +928,7 @@ namespace CALVONO.Gestor.ApiServices.Api
         /// </summary>
         public async Task<SaaSResultDto> UpdateSettingsAndDoc(string authBase64, string cnpj, string grupo, string parametros, bool producao)
         {
-            HttpClient httpClient = new HttpClient { Timeout = new TimeSpan(0, 0, (int)30) };
+            HttpClient httpClient = new HttpClient { Timeout = new TimeSpan(0, 0, 30) };
             httpClient.DefaultRequestHeaders.Accept.Clear();
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", authBase64);
