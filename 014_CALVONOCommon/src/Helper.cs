@@ -1293,7 +1293,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Int64?)null;
+                return null;
             }
         }
 
@@ -1310,7 +1310,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Int64)0;
+                return 0;
             }
         }
 
@@ -1328,7 +1328,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Int16?)null;
+                return null;
             }
         }
 
@@ -1345,7 +1345,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Int16)0;
+                return 0;
             }
         }
 
@@ -1367,7 +1367,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Int32?)null;
+                return null;
             }
         }
 
@@ -1403,7 +1403,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (UInt16?)null;
+                return null;
             }
         }
 
@@ -1420,7 +1420,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (UInt16)0;
+                return 0;
             }
         }
 
@@ -1438,7 +1438,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (UInt32?)null;
+                return null;
             }
         }
 
@@ -1455,7 +1455,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (UInt32)0;
+                return 0;
             }
         }
 
@@ -1473,7 +1473,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (UInt64?)null;
+                return null;
             }
         }
 
@@ -1490,7 +1490,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (UInt64)0;
+                return 0;
             }
         }
 
@@ -1508,7 +1508,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Decimal?)null;
+                return null;
             }
         }
 
@@ -1525,7 +1525,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Decimal)0;
+                return 0;
             }
         }
 
@@ -1592,7 +1592,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Double?)null;
+                return null;
             }
         }
 
@@ -1627,7 +1627,7 @@ where T : IComparable<T>
             }
             catch (Exception)
             {
-                return (Char?)null;
+                return null;
             }
         }
 
