@@ -43,8 +43,7 @@ namespace MelvoLix
                     }
                     else if (codigoStatus == 8888)
                     {
-                        // 8888 has no named member and is passed through as a raw enum value.
-                        situacao = (SituacoesNFCe)8888;
+                        situacao = SituacoesNFCe.Indefinida;
                     }
 
                     break;
