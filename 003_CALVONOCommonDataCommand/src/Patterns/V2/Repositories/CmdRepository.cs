@@ -22,14 +22,14 @@ namespace CALVONO.Common.Data.Command.Patterns.V2.Repositories
         /// </summary>
         protected bool AbrirConexao()
         {
-            bool flag = false;
+            bool abriu = false;
             if (Connection.State == ConnectionState.Closed)
             {
-                flag = true;
+                abriu = true;
                 Connection.Open();
             }
 
-            return flag;
+            return abriu;
         }
     }
 }
