@@ -272,8 +272,7 @@ namespace MelvoLix.NFCe
                 if (resp != null)
                 {
                     var streamResp = new StreamReader(resp.GetResponseStream());
-                    var responseString = streamResp.ReadToEnd();
-                    return responseString;
+                    return streamResp.ReadToEnd();
                 }
             }
             catch { }
@@ -874,8 +873,7 @@ namespace MelvoLix.NFCe
         {
             // Empty entries are dropped, so consecutive dividers do not shift the field positions,
             // and an empty string returns an empty array.
-            var retorno = conteudo.Split(new[] { divisor }, StringSplitOptions.RemoveEmptyEntries);
-            return retorno;
+            return conteudo.Split(new[] { divisor }, StringSplitOptions.RemoveEmptyEntries);
         }
     }
 }
