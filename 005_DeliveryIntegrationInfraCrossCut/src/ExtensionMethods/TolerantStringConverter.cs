@@ -46,8 +46,7 @@ namespace DeliveryIntegration.Infra.CrossCutting.ExtensionMethods
                     // fallback: converte qualquer outro objeto/array em seu texto bruto
                     using (var doc = JsonDocument.ParseValue(ref reader))
                     {
-                        var raw = doc.RootElement.GetRawText();
-                        return raw;
+                        return doc.RootElement.GetRawText();
                     }
             }
         }
