@@ -23,8 +23,7 @@ namespace Consumer.Common
             {
                 // ProgramW6432 points to the 64-bit Program Files folder from both 32 and 64-bit
                 // processes.
-                var path = Environment.ExpandEnvironmentVariables("%ProgramW6432%");
-                return path;
+                return Environment.ExpandEnvironmentVariables("%ProgramW6432%");
             }
         }
         /// <summary>
