@@ -19,8 +19,7 @@ namespace CALVONO.Common {
             System.TimeSpan ts = stopWatch.Elapsed;
             // Milliseconds / 10 gives hundredths, e.g. 1h 2m 3s 456ms becomes "01:02:03.45". Whole
             // days are not shown.
-            string formatTime = string.Format("{0:00}:{1:00}:{2:00}.{3:00}", ts.Hours, ts.Minutes, ts.Seconds, ts.Milliseconds / 10);
-            return formatTime;
+            return string.Format("{0:00}:{1:00}:{2:00}.{3:00}", ts.Hours, ts.Minutes, ts.Seconds, ts.Milliseconds / 10);
         }
 
         //instancia classe pronta para uso, ja com inicio chamado

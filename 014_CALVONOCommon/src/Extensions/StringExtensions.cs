@@ -299,8 +299,7 @@ namespace CALVONO.Common.Extensions
             // Keeps only printable ASCII from space to tilde, so accented letters, tabs and line
             // breaks are all replaced.
             var regex = new Regex(@"[^ -~]+");
-            var textoSemCaracteresNaoAscii = regex.Replace(self, substituirCom);
-            return textoSemCaracteresNaoAscii;
+            return regex.Replace(self, substituirCom);
         }
 
         public static bool Contains(this string source, string value, StringComparison comparisonType)
