@@ -138,8 +138,7 @@ namespace CALVONO.Common.EF.Patterns
 
         public IEnumerable<TEntity> GetAll()
         {
-            var objSet = Set.ToList();
-            return objSet;
+            return Set.ToList();
         }
 
         public IEnumerable<TEntity> GetAll<TProperty>(Expression<Func<TEntity, TProperty>> include)
