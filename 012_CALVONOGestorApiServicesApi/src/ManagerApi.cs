@@ -912,14 +912,11 @@ namespace CALVONO.Gestor.ApiServices.Api
             // the body is not read.
             if (response.IsSuccessStatusCode)
             {
-                SaaSResultDto r = new SaaSResultDto() { Sucesso = true };
-                return r;
+                return new SaaSResultDto() { Sucesso = true };
             }
             else
             {
-                SaaSResultDto r = new SaaSResultDto() { Sucesso = false, Mensagem = response.ReasonPhrase };
-
-                return r;
+                return new SaaSResultDto() { Sucesso = false, Mensagem = response.ReasonPhrase };
             }
         }
         /// <summary>
@@ -948,14 +945,11 @@ namespace CALVONO.Gestor.ApiServices.Api
             HttpResponseMessage response = await httpClient.GetAsync("/ManagerAPIWeb/nfce/modo?&cnpj=" + cnpj + "&grupo=" + grupo + "&" + parametros);
             if (response.IsSuccessStatusCode)
             {
-                SaaSResultDto r = new SaaSResultDto() { Sucesso = true };
-                return r;
+                return new SaaSResultDto() { Sucesso = true };
             }
             else
             {
-                SaaSResultDto r = new SaaSResultDto() { Sucesso = false, Mensagem = response.ReasonPhrase };
-
-                return r;
+                return new SaaSResultDto() { Sucesso = false, Mensagem = response.ReasonPhrase };
             }
         }
 
