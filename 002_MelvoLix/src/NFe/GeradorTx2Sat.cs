@@ -60,7 +60,7 @@ namespace MelvoLix.NFe
                 return;
 
             // A buyer whose document type is 0 gets no buyer lines at all, not even the name.
-            if (Conteudo.BlocoE.TipoDocumentoDestinatario == 0)
+            if (Conteudo.BlocoE.TipoDocumentoDestinatario == TiposDocumentoDestinatario.Nenhum)
                 return;
 
             switch (Conteudo.BlocoE.TipoDocumentoDestinatario)
