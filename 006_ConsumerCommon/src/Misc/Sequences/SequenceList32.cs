@@ -56,7 +56,7 @@ namespace Consumer.Common.Misc.Sequences
 
         public IEnumerator<Sequence32<TType>> GetEnumerator()
         {
-            return ((IEnumerator<Sequence32<TType>>)lista.GetEnumerator());
+            return lista.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
