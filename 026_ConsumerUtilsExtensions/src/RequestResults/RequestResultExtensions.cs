@@ -8,8 +8,7 @@ namespace Consumer.Utils.Extensions.RequestResults
         {
             // Only status code zero counts as success; every other value, including negatives, is
             // failure.
-            var r = self.StatusCode == 0;
-            return r;
+            return self.StatusCode == 0;
         }
     }
 }
