@@ -29,7 +29,7 @@ namespace DeliveryIntegration.Service.Ifood
             {
                 var pedidoModel = new PedidoModel
                 {
-                    Origin = 4,
+                    Origin = (int)OrderOriginProvider.Ifood,
                     ExternalId = orderDetails.id,
                     DisplayId = orderDetails.displayId,
                     CreatedAt = orderDetails.createdAt,
@@ -53,7 +53,7 @@ namespace DeliveryIntegration.Service.Ifood
                         // The customer lookup here uses the delivery street name and number. The
                         // same lookup runs again below with rua and numero, so both calls see the
                         // same address values.
-                        var idClienteLista = _consumerDataService.PesquisaCliente(4, orderDetails.customer.id, orderDetails.customer.documentNumber, orderDetails.customer.name, orderDetails.delivery.deliveryAddress.streetName, orderDetails.delivery.deliveryAddress.streetNumber.ToString());
+                        var idClienteLista = _consumerDataService.PesquisaCliente((int)OrderOriginProvider.Ifood, orderDetails.customer.id, orderDetails.customer.documentNumber, orderDetails.customer.name, orderDetails.delivery.deliveryAddress.streetName, orderDetails.delivery.deliveryAddress.streetNumber.ToString());
                         // A null address id means no local address matched. That null drives
                         // CustomerAddressAlreadyExists below.
                         var idclienteendereco = _consumerDataService.PesquisaClienteEndereco(idClienteLista, deliveryAddress.postalCode, deliveryAddress.streetName, deliveryAddress.streetNumber, deliveryAddress.complement);
@@ -152,7 +152,7 @@ namespace DeliveryIntegration.Service.Ifood
                     pedidoModel.Customer = new Customer
                     {
                         ExternalId = orderDetails.customer.id,
-                        LocalId = _consumerDataService.PesquisaCliente(4, orderDetails.customer.id, orderDetails.customer.documentNumber, orderDetails.customer.name, rua, numero),
+                        LocalId = _consumerDataService.PesquisaCliente((int)OrderOriginProvider.Ifood, orderDetails.customer.id, orderDetails.customer.documentNumber, orderDetails.customer.name, rua, numero),
                         Phone = orderDetails.customer.phone?.number,
                         Localizer = orderDetails.customer.phone?.localizer,
                         DocumentType = orderDetails.customer.documentType ?? "CPF",
