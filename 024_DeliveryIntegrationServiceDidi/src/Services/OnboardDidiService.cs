@@ -14,7 +14,7 @@ namespace DeliveryIntegration.Service.Didi.Services
     /// </summary>
     public class OnboardDidiService : DidiBaseService, IOnboardDidiService
     {
-        private const short PROVIDERID = (short)9;
+        private const short PROVIDERID = 9;
 
         private readonly IAuthDidiService2 _srvAuthDidi;
         private readonly IApiOnboardDidiService _srvOnboardDidi;
