@@ -1,5 +1,6 @@
 using Consumer.CommonObjects;
 using Consumer.CommonObjects.Logging;
+using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Interfaces.Services;
 using DeliveryIntegration.Domain.Models;
 using DeliveryIntegration.Domain.Models.Didi;
@@ -30,7 +31,7 @@ namespace DeliveryIntegration.Service.Didi.Services
         /// <summary>
         /// Provider id used for every settings read and write and by the renewal control.
         /// </summary>
-        private short providerid = 9;
+        private short providerid = (short)OrderOriginProvider.Didi;
 
         public AuthDidiService2(
             ILogger logger,
