@@ -28,8 +28,8 @@ namespace DeliveryIntegration.Service.Didi.Services
         public async Task<SendResult> TokenAuthorization(AuthRequestParams parameters)
         {
             string url = "v1/auth/authtoken/get";
-            string url2 = $"?app_id={parameters.app_id}&app_secret={parameters.app_secret}&app_shop_id={parameters.app_shop_id}";
-            using (var request = new HttpRequestMessage(HttpMethod.Get, url + url2))
+            string query = $"?app_id={parameters.app_id}&app_secret={parameters.app_secret}&app_shop_id={parameters.app_shop_id}";
+            using (var request = new HttpRequestMessage(HttpMethod.Get, url + query))
             {
                 request.Headers.Add("Accept", "application/json");
                 // Content-Type is a content header, so Headers.Add would throw for it on a
@@ -46,8 +46,8 @@ namespace DeliveryIntegration.Service.Didi.Services
         public async Task<SendResult> TokenRefresh(AuthRequestParams parameters)
         {
             string url = "v1/auth/authtoken/refresh";
-            string url2 = $"?app_id={parameters.app_id}&app_secret={parameters.app_secret}&app_shop_id={parameters.app_shop_id}";
-            using (var request = new HttpRequestMessage(HttpMethod.Get, url + url2))
+            string query = $"?app_id={parameters.app_id}&app_secret={parameters.app_secret}&app_shop_id={parameters.app_shop_id}";
+            using (var request = new HttpRequestMessage(HttpMethod.Get, url + query))
             {
                 request.Headers.Add("Accept", "application/json");
                 request.Headers.TryAddWithoutValidation("Content-Type", "application/json");
