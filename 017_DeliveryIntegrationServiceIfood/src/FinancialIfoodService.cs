@@ -71,9 +71,9 @@ namespace DeliveryIntegration.Service.Ifood
             // ".../2024-01-01T00:00.csv" becomes "2024-01-01T00_00.csv". A file with the same name
             // is overwritten.
             string filename = new Uri(url).LocalPath.Split('/').Last().Replace(":", "_");
-            string str = Path.Combine(localPath, filename);
-            File.WriteAllBytes(str, array);
-            return str;
+            string filePath = Path.Combine(localPath, filename);
+            File.WriteAllBytes(filePath, array);
+            return filePath;
         }
 
         public async Task<SendResult> GenerateReconciliationOnDemand(string token, string merchantId, string competence)
