@@ -779,7 +779,7 @@ namespace DeliveryIntegration.Service.Didi
 
                 var method = new Method()
                 {
-                    LocalId = (int)getPagamentoDidi.FormaPagamento,
+                    LocalId = getPagamentoDidi.FormaPagamento,
                     Description = getPagamentoDidi.TipoPagamento,
                     Prepaid = getPagamentoDidi.Prepaid,
                     Currency = "",
