@@ -60,10 +60,10 @@ namespace Consumer.ImpressaoConteudo.Textos
 
                 // Divide a linha atual em chunks de tamanho colunasMax
                 var subLinhas = new List<string>();
-                int met = colunasMax;
+                int larguraTexto = colunasMax;
                 // If the price slot takes all the columns (colunasMax <= 0), the line is kept as
                 // one chunk instead of looping with a zero or negative step.
-                int tamanhoBloco = met > 0 ? met : linha.Length;
+                int tamanhoBloco = larguraTexto > 0 ? larguraTexto : linha.Length;
                 
                 for (int i = 0; i < linha.Length; i += tamanhoBloco)
                 {
@@ -81,7 +81,7 @@ namespace Consumer.ImpressaoConteudo.Textos
                      {
                          // Left-aligned chunks are padded to the full text width, so the price
                          // appended afterwards always starts in the same column.
-                         curLine = curLine.PadRight(met, ' ');
+                         curLine = curLine.PadRight(larguraTexto, ' ');
                      }
 
                      subLinhas[i] = curLine;
@@ -102,10 +102,10 @@ namespace Consumer.ImpressaoConteudo.Textos
                     string txt = subLinha;
                     if (centralizar)
                     {
-                        int calcMetade = Convert.ToInt32(met / 2);
+                        int calcMetade = Convert.ToInt32(larguraTexto / 2);
                         int calcTextoMetade = Convert.ToInt32(txt.Length / 2);
                         // The value is the total width passed to PadLeft, not a count of spaces.
-                        // For example, with met=45 and a 10-character text, it is 22-5+10 = 27,
+                        // For example, with larguraTexto=45 and a 10-character text, it is 22-5+10 = 27,
                         // which gives 17 leading spaces.
                         int paddingLeft = calcMetade - calcTextoMetade + txt.Length;
                         
