@@ -35,8 +35,7 @@ namespace Consumer.Logs.Text.Formatters
         /// </summary>
         public ILogEntry Transform(string source)
         {
-            var entry = new LogEntry();
-            return entry;
+            return new LogEntry();
         }
     }
 }
