@@ -308,13 +308,13 @@ namespace Consumer.Services.V20.Configuracoes
 			}
 			catch (DataException ex)
 			{
-				Logger?.WriteInfo((string)config.Parametro);
+				Logger?.WriteInfo(config.Parametro);
 				Logger?.WriteException(ex);
 				throw;
 			}
 			catch (Exception ex)
 			{
-				Logger?.WriteInfo((string)config.Parametro);
+				Logger?.WriteInfo(config.Parametro);
 				Logger?.WriteException(ex);
 				throw;
 			}
@@ -357,13 +357,13 @@ namespace Consumer.Services.V20.Configuracoes
 			}
 			catch (DataException ex)
 			{
-				Logger?.WriteInfo((string)config.Parametro);
+				Logger?.WriteInfo(config.Parametro);
 				Logger?.WriteException(ex);
 				throw;
 			}
 			catch (Exception ex)
 			{
-				Logger?.WriteInfo((string)config.Parametro);
+				Logger?.WriteInfo(config.Parametro);
 				Logger?.WriteException(ex);
 				throw;
 			}
