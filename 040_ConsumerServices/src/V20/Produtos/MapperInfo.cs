@@ -11,27 +11,24 @@ namespace Consumer.Services.V20.Produtos
 	/// </summary>
 	public static class MapperInfo
 	{
-            /// <summary>
-            /// CODIGO is cast to int, so the key must fit in Int32.
-            /// </summary>
             public static ItemExibicaoInt32 MapExibicao(this ETIQUETAS source)
             {
                 var result = source.MapObject<ItemExibicaoInt32>();
-                result.Chave = (int) source.CODIGO;
+                result.Chave = source.CODIGO;
                 result.Descricao = source.DESCRICAO;
                 return result;
             }
             public static ItemExibicaoInt32 MapExibicao(this OBSERVACOES source)
             {
                 var result = source.MapObject<ItemExibicaoInt32>();
-                result.Chave = (int)source.CODIGO;
+                result.Chave = source.CODIGO;
                 result.Descricao = source.DESCRICAO;
                 return result;
             }
             public static ItemExibicaoInt32 MapExibicao(this PRODUTODETALHE source)
             {
                 var result = source.MapObject<ItemExibicaoInt32>();
-                result.Chave = (int) source.CODIGO;
+                result.Chave = source.CODIGO;
                 // The description uses the parent product's extended name, so PRODUTOS must be
                 // loaded or this throws.
                 result.Descricao = source.PRODUTOS.NomeExtendido;
