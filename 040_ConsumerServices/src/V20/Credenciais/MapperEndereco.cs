@@ -1,5 +1,5 @@
 using Consumer.ServiceAbstractions.Services.Credenciais;
-using apica = CALVONO.Consumer.Data.Entities;
+using Entities = CALVONO.Consumer.Data.Entities;
 using domain = Consumer.ServiceAbstractions.Services.Credenciais;
 using CALVONO.Common.Extensions;
 
@@ -12,7 +12,7 @@ namespace Consumer.Services.V20.Credenciais
         /// Maps by matching property names and then fills empty address fields with "N/D", so
         /// displays never show a blank street, district or city. A null field counts as empty too.
         /// </summary>
-        public static EnderecoDto Map(this apica.ENDERECO source)
+        public static EnderecoDto Map(this Entities.ENDERECO source)
         {
             EnderecoDto result = source.MapObject<EnderecoDto>();
             if (string.IsNullOrEmpty(result.Logradouro))
@@ -28,7 +28,7 @@ namespace Consumer.Services.V20.Credenciais
         /// Copies every matching property onto the existing entity, including empty values. The
         /// "N/D" defaults are not reversed when mapping back.
         /// </summary>
-        public static void Map(this EnderecoDto source, apica.ENDERECO dest)
+        public static void Map(this EnderecoDto source, Entities.ENDERECO dest)
         {
             source.CopyPropertiesTo(dest);
         }
