@@ -306,17 +306,17 @@ namespace Consumer.Services.V20.Financas
                     {
                         foreach (var pagamento in pagamentos)
                         {
-                            var isDeliveryNumeroZeroTipoEntrega2 = false;
-                            // The flag's name says delivery type 2, but the test is
+                            var isDeliveryNumeroZeroTipoEntrega1 = false;
+                            // The test is
                             // CODIGOTIPOENTREGA == 1 on an order with NUMERO 0. Orders that match
                             // skip every check below.
                             if (pagamento.PEDIDOS != null && pagamento.PEDIDOS.NUMERO == 0 && pagamento.PEDIDOS.DELIVERY != null
                                 && pagamento.PEDIDOS.DELIVERY.CODIGOTIPOENTREGA == 1)
                             {
-                                isDeliveryNumeroZeroTipoEntrega2 = true;
+                                isDeliveryNumeroZeroTipoEntrega1 = true;
                             }
 
-                            if (!isDeliveryNumeroZeroTipoEntrega2)
+                            if (!isDeliveryNumeroZeroTipoEntrega1)
                             {
                                 // For the card and voucher fiscal codes RequerDadosPagamento asks a POS for, either a POS code or a PayGo TEF
                                 // transaction satisfies the device check. An authorization number
