@@ -126,7 +126,7 @@ namespace Consumer.Services.V20.Pedidos
             try
             {
                 // Every processed item receives this fixed timestamp rather than the current time.
-                var data999912312359 = new DateTime(1999, 12, 31, 23, 59, 59);
+                var data199912312359 = new DateTime(1999, 12, 31, 23, 59, 59);
                 MonitorPreparoConfig prefixoConfig = ConfiguracaoFlyweight.GetMonitorPreparoConfig(false);
                 // The window starts at the first minute of the day that was TempoVisibilidade
                 // hours ago, so older items from that same day are included too.
@@ -134,11 +134,11 @@ namespace Consumer.Services.V20.Pedidos
 
                 if (acao == AcaoProducao)
                 {
-                    total = this.ProduzirInternal(codCozinha, inicioEm, data999912312359, codColaborador);
+                    total = this.ProduzirInternal(codCozinha, inicioEm, data199912312359, codColaborador);
                 }
                 else if (acao == AcaoEntrega)
                 {
-                    total = this.EntregarInternal(codCozinha, inicioEm, data999912312359, codColaborador);
+                    total = this.EntregarInternal(codCozinha, inicioEm, data199912312359, codColaborador);
                 }
 
                 Logger?.WriteInfo($"Itens processados: {total}");
