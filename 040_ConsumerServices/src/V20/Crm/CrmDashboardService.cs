@@ -5,6 +5,7 @@ using Consumer.ServiceAbstractions.RepositoriesCmd.CrmCmd;
 using Consumer.ServiceAbstractions.Services;
 using Consumer.ServiceAbstractions.Services.Crm;
 using Consumer.ServiceAbstractions.Services.Crm.Dashboard;
+using Consumer.ServiceAbstractions.Services.Crm.StatusCampanha;
 using Consumer.Utils.Extensions;
 using Consumer.Utils.Extensions.Logging;
 using Consumer.Utils.Extensions.Responses;
@@ -31,7 +32,7 @@ namespace Consumer.Services.V20.Crm
                 // Only campaigns whose status code is 1 are counted as active.
                 var filtroCampanhaAtiva = new EFSelectParam<CRMCAMPANHA>
                 {
-                    Filter = r => r.CODIGOCRMSTATUSCAMPANHA == 1
+                    Filter = r => r.CODIGOCRMSTATUSCAMPANHA == (short)CampanhaStatus.Ativa
                 };
                 var numeroCampanhasAtivas = Options.Unit.CrmCampanha.Count(filtroCampanhaAtiva);
 
