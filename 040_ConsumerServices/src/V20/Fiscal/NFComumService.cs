@@ -86,7 +86,7 @@ namespace Consumer.Services.V20.Fiscal
             // Only undeleted top-level items that have a product detail and whose product type is
             // not 3 are grouped; children are loaded per parent further down.
             param.Filter = r => r.CODIGOPEDIDO == codPedido && r.CODIGOPAI == null && r.DATADELETE == null &&
-                r.CODIGOPRODUTODETALHE != null && r.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO != 3;
+                r.CODIGOPRODUTODETALHE != null && r.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO != (int)CALVONO.Common.ProdutoTipos.Complemento;
             param.Order = r => r.OrderBy(s => s.CODIGO);
 
             foreach (var item in Options.Unit.PedidoItem.Select(param))
@@ -107,15 +107,15 @@ namespace Consumer.Services.V20.Fiscal
                     pai.ConsideraFilhos = false;
                     pai.EmiteNotaFiscal = true;
                 }
-                else if (item.CODIGOITEMPEDIDOTIPO == 1)
+                else if (item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.PedidoItemTipos.Produto)
                 {
                     pai.EmiteNotaFiscal = true;
                 }
-                else if (item.CODIGOITEMPEDIDOTIPO == 5)
+                else if (item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.PedidoItemTipos.ProdutoTamanho)
                 {
                     pai.EmiteNotaFiscal = true;
                 }
-                else if (item.CODIGOITEMPEDIDOTIPO == 8)
+                else if (item.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.PedidoItemTipos.Servico)
                 {
                     // Type 8 behaves like a product item: invoiced alone, without children.
                     pai.ConsideraFilhos = false;
