@@ -43,7 +43,7 @@ namespace Consumer.Services.V20.Pedidos
                 {
                     item = mapper.Invoke(filho);
 
-                    if (filho.CODIGOITEMPEDIDOTIPO == 2)
+                    if (filho.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.PedidoItemTipos.Complemento)
                     {
                         // Add-ons are wrapped as the mapped item itself, while groups below get a
                         // MapObject copy.
@@ -71,7 +71,7 @@ namespace Consumer.Services.V20.Pedidos
                     {
                         item = mapper.Invoke(filho);
 
-                        if (filho.CODIGOITEMPEDIDOTIPO == 2)
+                        if (filho.CODIGOITEMPEDIDOTIPO == (int)CALVONO.Common.PedidoItemTipos.Complemento)
                         {
                             var filhoEstInternal = new Common.Misc.Sequences.Sequence32<TItem>(item);
                             filhoEst.Content.Complementos.Add(filhoEstInternal);
