@@ -374,7 +374,7 @@ namespace Consumer.Services.V20.Pedidos
                         CODIGOPRODUTODETALHE = pd.CODIGO,
                         NOMEPRODUTO = pd.PRODUTOS.NOME,
                         CODIGOCOLABORADOR = itemParam.CodigoColaborador,
-                        CODIGOITEMPEDIDOTIPO = 8,
+                        CODIGOITEMPEDIDOTIPO = (int)PedidoItemTipos.Servico,
                         ITEMPEDIDOPAI = null,
                         DATAHORACADASTRO = DateTime.Now,
                         IMPRESSO = "N",
