@@ -334,7 +334,7 @@ namespace Consumer.Services.V20.Pedidos
                 );
                 // Product type 5 marks the main item as a whole pizza. A non-null Partes list
                 // replaces this just below.
-                if (Options.Unit.ProdutoDetalhe.Find(parentAnswer.CodigoProdutoDetalhe.Value).PRODUTOS.CODIGOPRODUTOTIPO == 5)
+                if (Options.Unit.ProdutoDetalhe.Find(parentAnswer.CodigoProdutoDetalhe.Value).PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoTamanho)
                 {
                     principal.Principal.Item.TipoItem = PedidoItemTipos.PEDIDOITEM_PIZZA;
                 }
