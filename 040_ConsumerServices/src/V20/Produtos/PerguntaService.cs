@@ -144,12 +144,12 @@ namespace Consumer.Services.V20.Produtos
             {
                 if (item.CODIGOPRODUTODETALHE != null)
                 {
-                    if (item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == 1
-                        || item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == 5)
+                    if (item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoComum
+                        || item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.ProdutoTamanho)
                     {
                         tipo = WizardTiposRespostas.TipoProduto;
                     }
-                    else if (item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == 3)
+                    else if (item.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Complemento)
                     {
                         tipo = WizardTiposRespostas.TipoTamanho;
                     }
