@@ -311,7 +311,7 @@ namespace Consumer.Services.V20.Financas
                             // CODIGOTIPOENTREGA == 1 on an order with NUMERO 0. Orders that match
                             // skip every check below.
                             if (pagamento.PEDIDOS != null && pagamento.PEDIDOS.NUMERO == 0 && pagamento.PEDIDOS.DELIVERY != null
-                                && pagamento.PEDIDOS.DELIVERY.CODIGOTIPOENTREGA == 1)
+                                && pagamento.PEDIDOS.DELIVERY.CODIGOTIPOENTREGA == (int)EntregaTipos.DeliveryEntregarNoEndereco)
                             {
                                 isDeliveryNumeroZeroTipoEntrega1 = true;
                             }
