@@ -25,7 +25,7 @@ namespace Consumer.Services.V20.Financas
 			dest.CodigoCaixa = source.CODIGOCAIXA;
 			dest.FormaPagamento = source.FormaPagamentoOperadoraCartao;
 			// A missing payment method counts as not online.
-			dest.Online = source.FORMASPAGAMENTO?.ONLINE == 1;
+			dest.Online = source.FORMASPAGAMENTO?.ONLINE == (int)CALVONO.Common.SimNao.Sim;
 
 			return dest;
 		}
