@@ -111,7 +111,7 @@ namespace Consumer.Services.Fiscal
                 CodigoProfudoNFReclas = nfInfo.CODPRODUTONFRECLAS,
                 versao_A02 = nfInfo.A02_VERSAO,
                 Id_A03 = 0,
-                cUF_B02 = (int)nfInfo.B02_CUF,
+                cUF_B02 = nfInfo.B02_CUF,
                 cNF_B03 = nfInfo.B03_CNF,
                 natOp_B04 = nfInfo.B04_NATOP,
                 mod_B06 = nfInfo.B06_MOD,
@@ -176,7 +176,7 @@ namespace Consumer.Services.Fiscal
             conteudo.indFinal_B25a = (IndicaresOperacaoConsumidor)nfInfo.B25A_INDFINAL;
             conteudo.indPres_B25b = (MelvoLix.Commom.NFeNFCe.IndicadoresPresenca)nfInfo.B25B_INDPRES;
             conteudo.indIntermed_B25c = (MelvoLix.Commom.NFeNFCe.IndicadoresIntermediacao)nfInfo.B25C_INDINTERMED;
-            conteudo.procEmi_B26 = (int)nfInfo.B26_PROCEMI;
+            conteudo.procEmi_B26 = nfInfo.B26_PROCEMI;
             conteudo.verProc_B27 = nfInfo.B27_VERPROC;
 
             // Order matters: the emitter must be filled before the SAT block, which overwrites its
@@ -345,7 +345,7 @@ namespace Consumer.Services.Fiscal
                 codBarra = this.ObterCodigoBarras(conteudo.ModeloFiscal, detalhe.CODIGOBARRA);
                 conteudoEmissaoItem = new ConteudoEmissaoItem
                 {
-                    nItem_H02 = (int)item.H02_NITEM,
+                    nItem_H02 = item.H02_NITEM,
                     cProd_I02 = item.I02_CPROD,
                     cEAN_I03 = codBarra,
                     xProd_I04 = listaProdutos,
@@ -363,7 +363,7 @@ namespace Consumer.Services.Fiscal
                     vUnTrib_I14a = item.I14A_VUNTRIB,
                     vDesc_I17 = item.I17_VDESC.GetValueOrDefault(0m),
                     vOutro_I17a = item.I17A_VOUTRO.GetValueOrDefault(0m),
-                    indTot_I17b = (int)item.I17B_INDTOT,
+                    indTot_I17b = item.I17B_INDTOT,
                 };
 
                 if (!string.IsNullOrEmpty(produto.EXTIPI))
@@ -374,7 +374,7 @@ namespace Consumer.Services.Fiscal
                 conteudoEmissaoItem.vTotTrib_M02 = item.M02_VTOTTRIB.GetValueOrDefault();
 
                 #region tag N01
-                conteudoEmissaoItem.orig_N11 = (int)item.NFITEMICMS.N11_ORIG;
+                conteudoEmissaoItem.orig_N11 = item.NFITEMICMS.N11_ORIG;
 
                 CST = item.NFITEMICMS.N12_CST;
 

@@ -263,7 +263,7 @@ namespace Consumer.Services.Fiscal
                 (int)MeiosPgtoFiscal.cartaoLoja
             };
 
-            if (meiosPgtos.Contains((int)codigoFiscal))
+            if (meiosPgtos.Contains(codigoFiscal))
             {
                 aceitaCartao = true;
             }

@@ -160,7 +160,7 @@ namespace Consumer.Services.Fiscal
                 xMun_C11 = config.CIDADE.TratarCaracteresEspeciais().LadoEsquerdo(60).Trim(),
                 UF_C12 = config.UF.LadoEsquerdo(2).Trim(),
                 CEP_C13 = config.CEP.Trim().SelecionarDigitosNumericos().Trim().LadoEsquerdo(8),
-                cPais_C14 = (int)ConstantesFiscal.CodigoPais,
+                cPais_C14 = ConstantesFiscal.CodigoPais,
                 xPais_C15 = ConstantesFiscal.NomePais,
                 fone_C16 = config.TELEFONE.SelecionarDigitosNumericos().LadoEsquerdo(14).Trim(),
                 IE_C17 = config.IE.SelecionarDigitosNumericos().LadoEsquerdo(14).Trim(),
@@ -319,7 +319,7 @@ namespace Consumer.Services.Fiscal
 
                         // Delivery addresses always take the store's municipality code, because
                         // the delivery row has no code of its own here.
-                        destinatario.E10_cMun = (int?)config.CODIGOMUNICIPIO ?? 0;
+                        destinatario.E10_cMun = config.CODIGOMUNICIPIO ?? 0;
                         destinatario.E11_xMun = pedido.DELIVERY.CIDADE.TratarCaracteresEspeciais().LadoEsquerdo(60, true);
                         destinatario.E12_UF = pedido.DELIVERY.UF;
 
@@ -353,11 +353,11 @@ namespace Consumer.Services.Fiscal
                         // state, so a code from another state is never mixed in.
                         if (!destinatario.E10_cMun.HasValue && destinatario.E12_UF == config.UF)
                         {
-                            destinatario.E10_cMun = (int?)config.CODIGOMUNICIPIO ?? 0;
+                            destinatario.E10_cMun = config.CODIGOMUNICIPIO ?? 0;
                         }
                     }
 
-                    destinatario.E14_cPais = (int)ConstantesFiscal.CodigoPais;
+                    destinatario.E14_cPais = ConstantesFiscal.CodigoPais;
                     destinatario.E15_xPais = ConstantesFiscal.NomePais;
 
                     // Foreign recipients get fixed exterior values that overwrite whatever the
@@ -535,7 +535,7 @@ namespace Consumer.Services.Fiscal
             destinatario.E09_xBairro = contatocliente.BAIRRO.TratarCaracteresEspeciais().LadoEsquerdo(60, true);
             destinatario.E11_xMun = contatocliente.CIDADE.TratarCaracteresEspeciais().LadoEsquerdo(60, true);
             destinatario.E12_UF = contatocliente.UF;
-            destinatario.E14_cPais = (int)ConstantesFiscal.CodigoPais;
+            destinatario.E14_cPais = ConstantesFiscal.CodigoPais;
             destinatario.E15_xPais = ConstantesFiscal.NomePais;
             destinatario.E10_cMun = contatocliente.CODIGOMUNICIPIO;
 

@@ -50,7 +50,7 @@ namespace Consumer.Services.Fiscal
 			else
 			{
 				int? nCODIGO = produto.CONFIGICMS;
-				cONFIGICM = this.Db.CONFIGICMS.Where<CONFIGICMS>((CONFIGICMS r) => (int?)r.CODIGO == nCODIGO).FirstOrDefault<CONFIGICMS>();
+				cONFIGICM = this.Db.CONFIGICMS.Where<CONFIGICMS>((CONFIGICMS r) => r.CODIGO == nCODIGO).FirstOrDefault<CONFIGICMS>();
 			}
 			if (cONFIGICM == null)
 			{
@@ -133,7 +133,7 @@ namespace Consumer.Services.Fiscal
 			{
 				SituacaoTributaria_N12 = IcmsSitTrib.Cst90
 			};
-			decimal? nullable = new decimal?((decimal)0);
+			decimal? nullable = new decimal?(0);
 			infoIcm.AliquotaIcms_N16 = nullable;
 			InfoIcms infoIcm1 = infoIcm;
 			if (regime == 1)

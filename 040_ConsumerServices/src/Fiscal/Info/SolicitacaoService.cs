@@ -447,7 +447,7 @@ namespace Consumer.Services.Fiscal.Info
                 }
 
                 // A null counter starts from zero, so the first increment stores 1.
-                item.NROTENTATIVA = (short)((short)(item.NROTENTATIVA ?? 0) + 1);
+                item.NROTENTATIVA = (short)((item.NROTENTATIVA ?? 0) + 1);
 
                 Db.Entry(item).State = EntityState.Modified;
 

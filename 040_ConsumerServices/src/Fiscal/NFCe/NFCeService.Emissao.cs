@@ -146,7 +146,7 @@ namespace Consumer.Services.Fiscal.NFCe
                 {
                     chave.Chave = $"{conteudo.BlocoC?.CNPJ_C02}{Convert.ToString(conteudo.nNF_B08)}{Convert.ToString(conteudo.serie_B07)}";
                     chave.Numero = conteudo.nNF_B08;
-                    chave.Serie = (int)conteudo.serie_B07;
+                    chave.Serie = conteudo.serie_B07;
                 }
 
                 // conteudo.CodigoPedido.Value throws if the content has no order; the catch below

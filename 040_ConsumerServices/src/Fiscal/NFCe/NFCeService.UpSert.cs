@@ -155,7 +155,7 @@ namespace Consumer.Services.Fiscal.NFCe
 						CODIGONUMERICOALEATORIO = modelo.CodigoNumericoAleatorio,
 						SERIE = modelo.Serie,
 						NUMERO = modelo.Numero,
-						TIPOEMISSAO = (short)modelo.TipoEmissao,
+						TIPOEMISSAO = modelo.TipoEmissao,
 						CODIGOESTACAO = codigoEstacao
 					};
 				}
