@@ -179,7 +179,7 @@ namespace Consumer.Services.Financeiro
                 // Percentage of the overall paid amount, for example 150 / 600 * 100 = 25. A zero
                 // or null total gives 0 for every row.
                 var percentual = valorTotalGeral > 0
-                    ? (decimal?)(detalhe.ValorTotal.GetValueOrDefault() / valorTotalGeral) * percentualBase
+                    ? (detalhe.ValorTotal.GetValueOrDefault() / valorTotalGeral) * percentualBase
                     : 0;
 
                 resultado.DetalhesPorFormaPagamento.Add(
@@ -594,7 +594,7 @@ namespace Consumer.Services.Financeiro
 
             // Totals cover every product after the category filter, not only the TopProdutos
             // shown. DefaultIfEmpty keeps Sum and Average at 0 when nothing is left.
-            resultado.ValorTotalVendido = produtosQuery.Select(p => (decimal)p.QuantidadeVendida * p.PrecoVenda).DefaultIfEmpty(0).Sum();
+            resultado.ValorTotalVendido = produtosQuery.Select(p => p.QuantidadeVendida * p.PrecoVenda).DefaultIfEmpty(0).Sum();
             resultado.LucroTotal = produtosQuery.Select(p => p.LucroLiquido).DefaultIfEmpty(0).Sum();
             resultado.MargemMedia = produtosQuery.Where(p => p.PrecoCusto > 0).Select(p => p.MargemLucro).DefaultIfEmpty(0).Average();
 
@@ -665,7 +665,7 @@ namespace Consumer.Services.Financeiro
             if (provider.HasValue)
             {
                 bool aplicou = false;
-                switch ((int)provider.Value) {
+                switch (provider.Value) {
                     case 0: // Venda Direta
                         query += " AND P.CODIGOPEDIDOORIGEM = 1";
                         aplicou = true;
@@ -719,7 +719,7 @@ namespace Consumer.Services.Financeiro
             if (provider.HasValue)
             {
                 bool aplicou = false;
-                switch ((int)provider.Value) {
+                switch (provider.Value) {
                     case 0: // Venda Direta
                         query += " AND P.CODIGOPEDIDOORIGEM = 1";
                         aplicou = true;
@@ -798,7 +798,7 @@ namespace Consumer.Services.Financeiro
             if (provider.HasValue)
             {
                 bool aplicou = false;
-                switch ((int)provider.Value) {
+                switch (provider.Value) {
                     case 0: // Venda Direta
                         query += " AND PEDIDOS.CODIGOPEDIDOORIGEM = 1";
                         aplicou = true;
