@@ -107,7 +107,7 @@ namespace Consumer.Services.Extensoes
         public static IExecutionResponse VerificarNotaEmitida(this PEDIDOS self, bool incluiIdentificador)
         {
             // Only the value 1 counts as invoice issued; null or other values pass.
-            if ((int?)self.NOTAEMITIDA == 1)
+            if (self.NOTAEMITIDA == 1)
             {
                 string mensagem = "Nota fiscal emitida";
                 if (incluiIdentificador)

@@ -296,7 +296,7 @@ public class FidelidadeService : ServiceContext
                             CODIGOCAMPANHACONTATO = campanhaContato.CODIGO,
                             CODIGOITEMPEDIDO = item.CODIGO,
                             SALDOANTERIOR = saldoAnterior,
-                            VALORCREDITO = (decimal)item.QUANTIDADE.ToInt32() * campanha.PONTUACAOCOMPRA,
+                            VALORCREDITO = item.QUANTIDADE.ToInt32() * campanha.PONTUACAOCOMPRA,
                             VALORDEBITO = null
                         };
 

@@ -1439,7 +1439,7 @@ namespace Consumer.Services.PedidoOnline
                                             // This lookup uses a new ServiceFactory on the
                                             // inherited Db connection string. It does not use the
                                             // local db context.
-                                            var mesa = await ((Consumer.ServiceAbstractions.Services.IServiceFactory)new ServiceFactory(Logger, Db.Database.Connection.ConnectionString)).CriarVendaHubService().RetornaPedidoEmAberto(codigoMesa);
+                                            var mesa = await new ServiceFactory(Logger, Db.Database.Connection.ConnectionString).CriarVendaHubService().RetornaPedidoEmAberto(codigoMesa);
 
                                             mesa.ThrowWhenFalse();
 

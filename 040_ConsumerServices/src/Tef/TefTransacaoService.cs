@@ -371,7 +371,7 @@ namespace Consumer.Services.Tef
                     CodigoPedido = pgDef.CodigoPedido,
                     CodigoFormaPagamento = pgDef.CodigoFormaPagamento,
                     Valor = pgDef.Valor,
-                    NroParcelas = (short)pgDef.NumeroParcelas,
+                    NroParcelas = pgDef.NumeroParcelas,
                     NumeroAutorizacao = tran.CODIGOAUTORIZACAO,
                     NsuTransacao = Helper.ToInt64OrNull(tran.REFTRANSACAOPROVEDOR),
                     Adquirente = tran.NOMEPROVEDOR?.Trim(),
