@@ -9,8 +9,7 @@ namespace Consumer.Services.Fiscal
         /// </summary>
         public static ResultadoProcessamentoNota Concatenar(this ResultadoProcessamentoNota self, params ResultadoProcessamentoNota[] args)
         {
-            ResultadoProcessamentoNota r = self ?? new ResultadoProcessamentoNota();
-            return r;
+            return self ?? new ResultadoProcessamentoNota();
         }
     }
 }

@@ -656,8 +656,7 @@ namespace Consumer.Services.Fiscal.NFCe
         private Decimal CalcularBase(Int32 codPedido)
         {
             var calculadora = new CalculadoraFiscalService(null, Db);
-            var res = calculadora.SomarBaseCalculoIcms(codPedido);
-            return res;
+            return calculadora.SomarBaseCalculoIcms(codPedido);
         }
 
         public SingleResponse<Int32?> VerificarPagamentosNaoFinalizados(int codPedido)

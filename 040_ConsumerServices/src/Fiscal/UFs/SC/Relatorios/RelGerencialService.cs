@@ -83,8 +83,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Relatorios
                     };
                     lstDtos.Add(dto);
                 }
-                var response = new ListResponse<NFEmitirDto>(lstDtos);
-                return response;
+                return new ListResponse<NFEmitirDto>(lstDtos);
             }
             catch (Exception ex)
             {
@@ -136,8 +135,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Relatorios
                         lstDtos.Add(dto);
                     }
                 }
-                var response = new ListResponse<ItemTransferidoDto>(lstDtos);
-                return response;
+                return new ListResponse<ItemTransferidoDto>(lstDtos);
             }
             catch (Exception ex)
             {

@@ -343,8 +343,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
             // The P2 list is emptied once consumed, so a later call on the same instance does not
             // list these products again.
             regsP2.Clear();
-            var exec = new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroE2.Tipo));
-            return exec;
+            return new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroE2.Tipo));
         }
 
         /// <summary>
@@ -481,8 +480,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
             // The order codes are cleared after use, so a later call on the same instance starts
             // with an empty list.
             this.regD2Codigo.Clear();
-            var exec = new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroD3.Tipo));
-            return exec;
+            return new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroD3.Tipo));
         }
 
         /// <summary>
@@ -590,8 +588,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
 
             // Cleared after use, so S3 items are produced only for the S2 records of this call.
             regsS2.Clear();
-            var exec = new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroS3.Tipo));
-            return exec;
+            return new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroS3.Tipo));
         }
 
         /// <summary>
@@ -729,8 +726,7 @@ namespace Consumer.Services.Fiscal.UFs.SC.Arquivos.PafNfce
             // Cleared after use, so a later call on the same instance does not repeat these
             // receipts' items.
             regsJ1.Clear();
-            var exec = new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroJ2.Tipo));
-            return exec;
+            return new ExecutionResponse(true, string.Format(GeradoSucesso, RegistroJ2.Tipo));
         }
 
         #region Auxiliares
