@@ -19,8 +19,7 @@ namespace Consumer.Services.Pedido
         public List<PdvModel> Listar()
         {
             // The order name is placed in Observacao.
-            var listaPdvModel = _pedidoRepo.GetAll().Select(s => new PdvModel { Id = s.CODIGO, Observacao = s.NOME }).ToList();
-            return listaPdvModel;
+            return _pedidoRepo.GetAll().Select(s => new PdvModel { Id = s.CODIGO, Observacao = s.NOME }).ToList();
         }
     }
 

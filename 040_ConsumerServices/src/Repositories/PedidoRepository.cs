@@ -31,8 +31,7 @@ namespace Consumer.Services.Repositories
         public PEDIDOS Selecionar(int codigo)
         {
             var query = base.Set.Where(r => r.CODIGO == codigo);
-            var pedido = query.FirstOrDefault();
-            return pedido;
+            return query.FirstOrDefault();
         }
 
     }

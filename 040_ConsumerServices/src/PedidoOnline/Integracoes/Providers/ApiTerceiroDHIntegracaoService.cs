@@ -172,8 +172,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
 
                 var mensagem = string.Format(PedidoOnlineRes.EventosPedidosAdicionadosIntegrados, qtdEventos, pedidosAdicionados.Count, qtdIntegrados);
 
-                var result = new ListResponse<EventoModel>(sucesso, mensagem, pedidosAdicionados);
-                return result;
+                return new ListResponse<EventoModel>(sucesso, mensagem, pedidosAdicionados);
 
             }
             catch (Exception e)
