@@ -179,7 +179,7 @@ namespace Consumer.Services.Estoque
                 {
                     var movimentacaoAgrupadaProduto = itemPedido.ESTOQUEMOVIMENTACAO
                                                                 .Where(x => (x.TIPO == "S" || x.TIPO == "D")
-                                                                        && x.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == 2
+                                                                        && x.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo
                                                                         && x.DATADELETE == null)
                                                                 .GroupBy(x => new
                                                                 {
@@ -224,11 +224,11 @@ namespace Consumer.Services.Estoque
                 {
                     // Recipe-based return: each controlled ingredient gets back the item quantity
                     // times the recipe quantity at the moment of the call.
-                    if (itemPedido.PRODUTODETALHE.ITENSDAFICHA.Count(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == 2) > 0)
+                    if (itemPedido.PRODUTODETALHE.ITENSDAFICHA.Count(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo) > 0)
                     {
                         if (Math.Abs(itemPedido.QUANTIDADE ?? 0) > 0)
                         {
-                            foreach (var itemFicha in itemPedido.PRODUTODETALHE.ITENSDAFICHA.Where(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == 2))
+                            foreach (var itemFicha in itemPedido.PRODUTODETALHE.ITENSDAFICHA.Where(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo))
                             {
                                 if (itemFicha.PRODUTODETALHEITEM.ESTOQUECONTROLADO)
                                 {
@@ -335,7 +335,7 @@ namespace Consumer.Services.Estoque
                     decimal quantidadeOriginal = 0;
                     quantidadeOriginal += quantidade + (itemPedido.QUANTIDADE ?? 0);
                     var movimentacaoAgrupadaProduto = itemPedido.ESTOQUEMOVIMENTACAO.Where(x => (x.TIPO == "S" || x.TIPO == "D")
-                                                                        && x.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == 2
+                                                                        && x.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo
                                                                         && x.DATADELETE == null)
                                                                         .GroupBy(x => new
                                                                         {
@@ -382,9 +382,9 @@ namespace Consumer.Services.Estoque
                 // quantidade times the recipe quantity.
                 if (quantidade < 0 || !DevolverItensUsandoEstoqueMovimentacao)
                 {
-                    if (itemPedido.PRODUTODETALHE.ITENSDAFICHA.Count(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == 2) > 0 && Math.Abs(quantidade) > 0)
+                    if (itemPedido.PRODUTODETALHE.ITENSDAFICHA.Count(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo) > 0 && Math.Abs(quantidade) > 0)
                     {
-                        foreach (var itemFicha in itemPedido.PRODUTODETALHE.ITENSDAFICHA.Where(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == 2))
+                        foreach (var itemFicha in itemPedido.PRODUTODETALHE.ITENSDAFICHA.Where(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo))
                         {
                             if (itemFicha.PRODUTODETALHEITEM.ESTOQUECONTROLADO)
                             {
@@ -502,11 +502,11 @@ namespace Consumer.Services.Estoque
 
             // Counts type-2 ingredients with no quantity check. A zero item quantity records no
             // ingredient movement.
-            if (produtoDetalhe.ITENSDAFICHA.Count(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == 2) > 0)
+            if (produtoDetalhe.ITENSDAFICHA.Count(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo) > 0)
             {
                 if (Math.Abs(itemPedido.QUANTIDADE ?? 0) > 0)
                 {
-                    foreach (var itemFicha in produtoDetalhe.ITENSDAFICHA.Where(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == 2))
+                    foreach (var itemFicha in produtoDetalhe.ITENSDAFICHA.Where(i => i.PRODUTODETALHEITEM.PRODUTOS.CODIGOPRODUTOTIPO == (int)ProdutoTipos.Insumo))
                     {
                         bool ingredienteEstaNaFicha = true;
 
