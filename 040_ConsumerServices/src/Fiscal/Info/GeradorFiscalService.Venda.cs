@@ -606,7 +606,7 @@ namespace Consumer.Services.Fiscal.Info
 
             // Orders of origin 7 take the intermediary from the delivery hub provider. The CNPJ is
             // reduced to digits and fitted to 14 positions.
-            if (pedido.CODIGOPEDIDOORIGEM == 7)
+            if (pedido.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.DeliveryHub)
             {
                 try
                 {

@@ -676,7 +676,7 @@ namespace Consumer.Services.PedidoOnline.Integracoes.Providers
                 // Orders with origin 7 go through SolicitarEntregador with only the code, payment
                 // and log; every other origin needs the full address, phone and shared item list
                 // built below.
-                if (pedido.CODIGOPEDIDOORIGEM == 7)
+                if (pedido.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.DeliveryHub)
                 {
                     response.Model = await this.BlocoDH.DeliveryHub.SolicitarEntregador(codPedido, Settings.CodigoUsuario, formaPagamento, logSobDemandaModel);
                 }
