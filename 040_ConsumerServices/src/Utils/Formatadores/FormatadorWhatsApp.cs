@@ -90,41 +90,41 @@ namespace Consumer.Services.Utils.Formatadores
                     // it is zero or less. Notes go on a new line after four spaces and an
                     // asterisk. Each complement goes four spaces deeper than its item, for example
                     // "    2x Bacon" under a top-level item.
-                    Func<ResumoItemPai, int, string> fui = (ResumoItemPai resumopai, int espacos) =>
+                    Func<ResumoItemPai, int, string> formatarItem = (ResumoItemPai resumopai, int espacos) =>
                      {
-                         StringBuilder rrrrrr = new StringBuilder();
-                         string y = new string(' ', espacos);
+                         StringBuilder linhas = new StringBuilder();
+                         string texto = new string(' ', espacos);
                          if (resumopai.Quantidade > 0)
                          {
-                             y += string.Format("{0}x ", resumopai.Quantidade);
+                             texto += string.Format("{0}x ", resumopai.Quantidade);
                          }
-                         y += resumopai.Nome;
+                         texto += resumopai.Nome;
                          if (!string.IsNullOrEmpty(resumopai.Observacao))
                          {
-                             y = y + Environment.NewLine + new string(' ', 4) + "*" + resumopai.Observacao;
+                             texto = texto + Environment.NewLine + new string(' ', 4) + "*" + resumopai.Observacao;
                          }
-                         rrrrrr.AppendLine(y);
+                         linhas.AppendLine(texto);
                          // Complementos is enumerated without a null check, so each item must
                          // carry a list, even an empty one.
                          foreach (var resumoitemfilho in resumopai.Complementos)
                          {
-                             y = string.Format("{0}{1}x {2}", new string(' ', espacos + 4), resumoitemfilho.Quantidade, resumoitemfilho.Nome);
-                             rrrrrr.AppendLine(y);
+                             texto = string.Format("{0}{1}x {2}", new string(' ', espacos + 4), resumoitemfilho.Quantidade, resumoitemfilho.Nome);
+                             linhas.AppendLine(texto);
                          }
-                         y = rrrrrr.ToString();
-                         return y;
+                         texto = linhas.ToString();
+                         return texto;
                      };
                     builder.Append("*Itens*");
                     builder.Append(Environment.NewLine);
                     foreach (var resumopai in resumo.Itens)
                     {
-                        value = fui(resumopai, 0);
+                        value = formatarItem(resumopai, 0);
                         builder.Append(value);
                         // Children are written at indent 4, so their complements end up at indent
                         // 8.
                         foreach (var resumopai2 in resumopai.Filhos)
                         {
-                            value = fui(resumopai2, 4);
+                            value = formatarItem(resumopai2, 4);
                             builder.Append(value);
                         }
                     }
