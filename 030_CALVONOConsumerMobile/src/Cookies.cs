@@ -25,7 +25,7 @@ namespace CALVONO.Consumer.Mobile
             get
             {
                 var valor = Ler(nameof(DesativacaoAvisoEntregaMonitor));
-                return valor == null ? (DateTime?)null : new DateTime(Convert.ToInt64(valor));
+                return valor == null ? null : new DateTime(Convert.ToInt64(valor));
             }
             set => Gravar(nameof(DesativacaoAvisoEntregaMonitor), value?.Ticks.ToString());
         }

@@ -423,7 +423,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     CODIGO = pedido.ITENSPEDIDOFILHOS != null && pedido.ITENSPEDIDOFILHOS.Count > 0
                         ? (pedido.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
                         : 1,
-                    QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(1m / (decimal)totalPartes, 2),
+                    QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(1m / totalPartes, 2),
                     VALORUNITARIO = default(decimal),
                     CODIGOPRODUTODETALHE = pedido.CODIGOPRODUTODETALHE,
                     PRODUTODETALHE = pedido.PRODUTODETALHE,
@@ -450,7 +450,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 itemParteInicial.CODIGOPRODUTODETALHE = produtoDetalheSelecionadoParte.CODIGO;
                 itemParteInicial.PRODUTODETALHE = produtoDetalheSelecionadoParte;
                 itemParteInicial.ITEMPEDIDOPAI = pedido;
-                itemParteInicial.QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(1m / (decimal)totalPartes, 2);
+                itemParteInicial.QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(1m / totalPartes, 2);
                 pedido.ITENSPEDIDOFILHOS.Add(itemParteInicial);
 
                 //busca de observações da parte principal para todos os complementos selecionados

@@ -26,7 +26,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
             // items.
             ViewBag.MonitorPreparoSolicitarConfirmacao = configs.RetornarConfiguracao<bool>(ParametrosEnum.MonitorPreparoSolicitarConfirmacao).Model;
 
-            return View(((IEnumerable<COZINHAS>)db.COZINHAS).ToList());
+            return View(db.COZINHAS.ToList());
         }
 
         public PartialViewResult Produzir(int id, string acao = "Produzir")

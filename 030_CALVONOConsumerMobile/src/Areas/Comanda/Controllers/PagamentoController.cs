@@ -379,7 +379,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 }
                 var codigoCaixa = caixaAbertoResponse.Model.Value;
 
-                var valorPagamento = (decimal)model.ValorEmCentavos / (decimal)100.0;
+                var valorPagamento = model.ValorEmCentavos / (decimal)100.0;
 
                 if (valorPagamento <= 0)
                 {
