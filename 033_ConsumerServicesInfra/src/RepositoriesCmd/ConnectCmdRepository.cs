@@ -35,7 +35,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd
         public string SelecionarId()
         {
             // With "as", a query object of another type gives null here and not a cast exception.
-            var selecionarParam = ConnectQuery.CreateSelecaoDbID() as SqlExecData<ISqlCmdParam>;
+            var selecionarParam = ConnectQuery.CreateSelecaoDbID();
             var result = ExecutarSelectInterno(selecionarParam, ConnectMap.MapToDbID);
             string id = null;
 
@@ -68,7 +68,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd
         /// <returns>Retorna as pendências de sincronização.</returns>
         public IEnumerable<PendenciaSincronizacaoInfo> ListarPendencias()
         {
-            var cmdPendencias = ConnectQuery.CreateSelecaoPendencias() as SqlExecData<ISqlCmdParam>;
+            var cmdPendencias = ConnectQuery.CreateSelecaoPendencias();
             return ExecutarSelectInterno(cmdPendencias, ConnectMap.MapToPendenciaSincronizacao);
         }
 

@@ -60,7 +60,7 @@ namespace Consumer.Services.Infra.RepositoriesCmd
         /// <returns>Retorna a data e hora do banco de dados.</returns>
         public DateTime ObterDataHora()
         {
-            var selecaoSql = DbQuery.CreateSelecaoDataHora() as SqlExecData<ISqlCmdParam>;
+            var selecaoSql = DbQuery.CreateSelecaoDataHora();
             // With no rows, FirstOrDefault gives default(DateTime), that is DateTime.MinValue, and
             // not an error.
             var data = ExecutarSelectInterno(selecaoSql, DbMap.MapToDataHora).FirstOrDefault();
