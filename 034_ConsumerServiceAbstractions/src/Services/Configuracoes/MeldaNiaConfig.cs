@@ -12,6 +12,6 @@ namespace Consumer.ServiceAbstractions.Services.Configuracoes
         /// <summary>
         /// Se deve utilizar a Api Atual do MeldaNia (quando MeldaniaVersao for 1 ou 2)
         /// </summary>
-        public bool UseNewApiCurrent => MeldaniaVersao is (short)1 or (short)2;
+        public bool UseNewApiCurrent => MeldaniaVersao is 1 or 2;
     }
 }
