@@ -64,7 +64,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                 // appear only once DATAFECHAMENTO is set.
                 var consulta = db.ITENSPEDIDO.ListarCozinhaProducao(id)
                     .Where(i => i.DATAHORACADASTRO >= dataInicial &&
-                                (i.PEDIDOS.CODIGOPEDIDOORIGEM != 8 || (i.PEDIDOS.CODIGOPEDIDOORIGEM == 8 && i.PEDIDOS.DATAFECHAMENTO != null))
+                                (i.PEDIDOS.CODIGOPEDIDOORIGEM != (int)PedidoOrigens.Totem || (i.PEDIDOS.CODIGOPEDIDOORIGEM == (int)PedidoOrigens.Totem && i.PEDIDOS.DATAFECHAMENTO != null))
                     )
                 .Where(i => //pedido não é delivery OU
                             //(pedido é delivery E não agendado) OU
@@ -81,7 +81,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                     // When the delivery system is on, excludes orders with NUMERO 0 that have no
                     // PEDIDOGRUPOENTREGA and whose CODIGOTIPOENTREGA is 1; every other order
                     // passes.
-                    consulta = consulta.Where(q => q.PEDIDOS.NUMERO != 0 || q.PEDIDOS.PEDIDOGRUPOENTREGA != null || q.PEDIDOS.DELIVERY.CODIGOTIPOENTREGA != 1);
+                    consulta = consulta.Where(q => q.PEDIDOS.NUMERO != 0 || q.PEDIDOS.PEDIDOGRUPOENTREGA != null || q.PEDIDOS.DELIVERY.CODIGOTIPOENTREGA != (int)EntregaTipos.DeliveryEntregarNoEndereco);
                 }
 
                 itens = consulta.ToList();
