@@ -2,6 +2,7 @@ using Consumer.CommonObjects;
 using Consumer.ServiceAbstractions.Commom;
 using Consumer.ServiceAbstractions.Repositories;
 using Consumer.ServiceAbstractions.Repositories.Models;
+using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
@@ -295,7 +296,7 @@ namespace Consumer.Services.Infra.Repositories
 
             if (filtroItem != null && filtroItem.IgnorarItensServico)
             {
-                condicao = condicao.And(r => r.CODIGOITEMPEDIDOTIPO != 8);
+                condicao = condicao.And(r => r.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.Servico);
             }
 
 
@@ -383,11 +384,11 @@ namespace Consumer.Services.Infra.Repositories
             }
             if (tipo == TiposItemFilho.SomenteFilhosInterno)
             {
-                condicao = condicao.And(r => r.CODIGOITEMPEDIDOTIPO != 2);
+                condicao = condicao.And(r => r.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.Complemento);
             }
             else if (tipo == TiposItemFilho.SomenteFilhosExterno)
             {
-                condicao = condicao.And(r => r.CODIGOITEMPEDIDOTIPO == 2);
+                condicao = condicao.And(r => r.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.Complemento);
             }
 
 
@@ -484,7 +485,7 @@ namespace Consumer.Services.Infra.Repositories
             System.Linq.Expressions.Expression<Func<ITENSPEDIDO, bool>> condicao = r => (r.CODIGOPAI == codItemPai)
                                && (r.DATADELETE == null)
                               && r.QUANTIDADE > 0
-                              && (r.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO != 3)
+                              && (r.PRODUTODETALHE.PRODUTOS.CODIGOPRODUTOTIPO != (int)ProdutoTipos.Complemento)
                               && ((r.VALORUNITARIO > 0)
                                   || (r.VALORTOTAL > 0));
 
