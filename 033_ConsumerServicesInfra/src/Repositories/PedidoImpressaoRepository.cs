@@ -3,6 +3,7 @@ using CALVONO.Common.Extensions;
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using Consumer.ServiceAbstractions.Repositories;
+using Consumer.ServiceAbstractions.Services.Pedidos.PedidoImpressaoModels;
 using System;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
@@ -32,7 +33,7 @@ namespace Consumer.Services.Infra.Repositories
             if (apenasPendentes)
             {
                 // Status code 2 is the value this query treats as pending.
-                db = db.And(r => r.CODIGOSITUACAOIMPRESSAO == 2);
+                db = db.And(r => r.CODIGOSITUACAOIMPRESSAO == (short)SituacoesImpressao.Autorizado);
             }
 
             // Read-only results without tracking, ordered by code so jobs come back in creation
