@@ -1,6 +1,7 @@
 using CALVONO.Consumer.Data.Context;
 using CALVONO.Consumer.Data.Entities;
 using DeliveryIntegration.Domain.Entities;
+using DeliveryIntegration.Domain.EnumsConsumer;
 using DeliveryIntegration.Domain.Interfaces.Repositories;
 using System;
 using System.Collections.Generic;
@@ -101,8 +102,8 @@ namespace DeliveryIntegration.Data.Repositories
     {
         public PedidoItemRepositorio(ConsumerContext context) : base(context) { }
 
-        public IEnumerable<ITENSPEDIDO> SelecionarComplementos(int cODIGO) => Set.Where(x => x.CODIGOPAI == cODIGO && x.CODIGOITEMPEDIDOTIPO == 2).ToList();
-        public IEnumerable<ITENSPEDIDO> SelecionarFilhos(int cODIGO) => Set.Where(x => x.CODIGOPAI == cODIGO && x.CODIGOITEMPEDIDOTIPO != 2).ToList();
+        public IEnumerable<ITENSPEDIDO> SelecionarComplementos(int cODIGO) => Set.Where(x => x.CODIGOPAI == cODIGO && x.CODIGOITEMPEDIDOTIPO == (int)PedidoItemTipos.Complemento).ToList();
+        public IEnumerable<ITENSPEDIDO> SelecionarFilhos(int cODIGO) => Set.Where(x => x.CODIGOPAI == cODIGO && x.CODIGOITEMPEDIDOTIPO != (int)PedidoItemTipos.Complemento).ToList();
         public IEnumerable<ITENSPEDIDO> SelecionarRaizPorPedido(int localOrderId) => Set.Where(x => x.CODIGOPEDIDO == localOrderId && x.CODIGOPAI == null).ToList();
     }
 }
