@@ -15,6 +15,7 @@ using Consumer.CommonObjects.Responses;
 using DeliveryIntegration.Domain.Models;
 using Consumer.Services.PedidoOnline.Modelos;
 using Consumer.ServiceAbstractions.Services.Geral.FilaMensagemModels;
+using Consumer.ServiceAbstractions.Services;
 
 namespace Consumer.Services.PedidoOnline.Extensions
 {
@@ -29,10 +30,12 @@ namespace Consumer.Services.PedidoOnline.Extensions
             IExecutionResponse response = null;
             bool? enviou = null;
             var sistema = "";
+            IUnitOptions options = null;
 
             try
             {
-                var unidade = UnitUtils.Create(self.Logger, self.DbSettings).Unit;
+                options = UnitUtils.Create(self.Logger, self.DbSettings);
+                var unidade = options.Unit;
                 var delivery = unidade.Delivery.Selecionar(codPedido);
                 if (delivery == null) throw new ResponseException(string.Format(UtilPedidoOnlineRes.PedidoNaoLocalizado, codPedido));
 
@@ -96,6 +99,10 @@ namespace Consumer.Services.PedidoOnline.Extensions
             catch (Exception e)
             {
                 response = new ExecutionResponse(e);
+            }
+            finally
+            {
+                options?.Disconnect();
             }
 
             return response;
