@@ -188,7 +188,7 @@ namespace Consumer.Services.V20.Financas
                         Model = new TransacaoPagamentoPix
                         {
                             CodigoPedido = DefinicoesPagtoPix.CodigoPedido,
-                            ValorPix = DefinicoesPagtoPix.ValorPix,
+                            ValorPix = responsePayment.Amount,
                             PagamentoId = responsePayment.Id.ToString(),
                             Status = responsePayment.Status.ToString(),
                             PixTransactionId = responsePayment.Details.Pix.PixTransactionId.ToString(),

@@ -348,5 +348,32 @@ namespace Consumer.Tests.Mobile
             Assert.Equal($"{endereco.Logradouro}, 100 - {endereco.Bairro} - {endereco.Cidade}/{endereco.UF}", db.Ler("select e.LOGRADOURO || ', ' || e.NUMERO || ' - ' || e.BAIRRO || ' - ' || e.CIDADE || '/' || e.UF "
                 + "from ENDERECO e join CONTATOS c on c.CODIGO = e.CODIGOCONTATO where c.FONEPRINCIPAL = '51988880000' and e.PRINCIPAL"));
         }
+
+        // Pix online pago: a verificação e o cancelamento (que acha o Pix já pago) lançam o valor pago no PaymentHub,
+        // não o valorRecebido que a tela manda.
+        [Fact]
+        public async Task PixOnlinePagoLancaOValorDaCobrancaNaVerificacaoENoCancelamento()
+        {
+            db.Executar("update CONFIGURACAO set VALOR = 'tok-web' where PARAMETRO = 'PaymentHubUserToken'");
+            db.Executar("update or insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (21, 'PIX ONLINE', 1, 17, 1) matching (CODIGO)");
+            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, EMAIL, CNPJOUCPF, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) "
+                + "values ('Cliente Pix Pago', 'CF', 'pago@cliente.com', '12345678909', 0, 'N', 0, 0, 0) returning CODIGO");
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL, CODIGOCONTATOCLIENTE) values (@p0, 23, 0, 'D', 'N', 'N', 1, 1, 10, 10, @p1) returning CODIGO", DateTime.Now, cliente);
+            db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'S', 4, 'N', @p4, 1, 1)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, DateTime.Now);
+            var web = await WebAppFixture.Equipe();
+            async Task<string> PixPago(string valor)
+            {
+                var pagina = await web.GetStringAsync($"/Comanda/Pagamento/AddPagamentoPix?formaPagamento=21&codigoPedido={pedido}&valorRecebido={valor}&gerarQRCodePix=true");
+                var id = Regex.Match(pagina, "pagamentoIdPix: \"([^\"]+)\"").Groups[1].Value;
+                ServicosLocais.PaymentHub.MarcarPago(id);
+                return id;
+            }
+
+            Assert.Contains("\"success\":true", await web.GetStringAsync($"/Comanda/Pagamento/VerificarPagamentoPix?codigoPedido={pedido}&pagamentoIdPix={await PixPago("4")}&valorRecebido=1"));
+            await web.PostAsync("/Comanda/Pagamento/CancelarPix", Form("codigoPedido", pedido.ToString(), "pagamentoIdPix", await PixPago("6"), "valorRecebido", "1"));
+
+            Assert.Equal(10m, Convert.ToDecimal(db.Ler("select sum(VALOR) from PAGAMENTOS where CODIGOPEDIDO = @p0 and CODIGOFORMAPAGAMENTO = 21", pedido)));
+        }
     }
 }

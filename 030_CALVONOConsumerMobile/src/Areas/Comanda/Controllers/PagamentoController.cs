@@ -688,7 +688,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                         CodigoPedido = codigoPedido,
                         CodigoFormaPagto = (short)FormasPagamento.PixOnline,
                         CodigoOperadoraCartao = (short)CodigoCartao.Pix,
-                        ValorRecebido = valorRecebido,
+                        ValorRecebido = transacaoResult.ValorPix,
                         TransacaoPagtoPix = transacaoResult,
                         NumeroAutorizacaoCartao = transacaoResult.PagamentoId
                     };
@@ -764,7 +764,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers
                         CodigoPedido = codigoPedido,
                         CodigoFormaPagto = (short)FormasPagamento.PixOnline,
                         CodigoOperadoraCartao = (short)CodigoCartao.Pix,
-                        ValorRecebido = valorRecebido,
+                        ValorRecebido = transacaoResult.ValorPix,
                         TransacaoPagtoPix = transacaoResult,
                         NumeroAutorizacaoCartao = transacaoResult.PagamentoId
                     };
