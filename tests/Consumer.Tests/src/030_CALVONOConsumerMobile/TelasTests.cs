@@ -375,5 +375,18 @@ namespace Consumer.Tests.Mobile
 
             Assert.Equal(10m, Convert.ToDecimal(db.Ler("select sum(VALOR) from PAGAMENTOS where CODIGOPEDIDO = @p0 and CODIGOFORMAPAGAMENTO = 21", pedido)));
         }
+
+        // A Comanda sem pedido na sessão: o combo de opções únicas não entra, e a tela do combo abre em vez de se
+        // redirecionar a si mesma.
+        [Fact]
+        public async Task ComboQueNaoEntraSozinhoAbreOFormularioSemRedirecionar()
+        {
+            var web = await WebAppFixture.Equipe();
+
+            var combo = await web.GetAsync("/Comanda/Pedido/AddCombo/" + db.CodigoCombo);
+
+            Assert.Equal(HttpStatusCode.OK, combo.StatusCode);
+            Assert.Contains("ComboItens[0].OpcaoSelecionada.Produto.Codigo", await combo.Content.ReadAsStringAsync());
+        }
     }
 }

@@ -420,9 +420,9 @@ namespace CALVONO.Consumer.Mobile.Areas.Comanda.Controllers {
                 }
                 catch (Exception ex) {
                     Danger(string.Format(PedidoControllerRes.ErroAddPedido, ex.Message));
-                    // On failure this redirects to the same GET action. If the auto-add keeps
-                    // failing, the user is sent back here again.
-                    return RedirectToAction("AddCombo", new { id });
+                    // On failure the form is shown, so the user can choose the options and
+                    // post them instead of being sent back to this action again.
+                    return View(model);
                 }
             }
 
