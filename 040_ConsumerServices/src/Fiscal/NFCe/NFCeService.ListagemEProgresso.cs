@@ -28,8 +28,8 @@ namespace Consumer.Services.Fiscal.NFCe
 			try
 			{
 				IQueryable<NFCE> iQueryable = Db.NFCE.AsQueryable();
-				// Filters on the receipt's issue time unless the caller asks for the closing-date
-				// filter, which actually compares the order's DATAABERTURA; both bounds are
+				// Filters on the receipt's issue time unless the caller asks for the order-opening
+				// filter (AberturaPedido), which compares the order's DATAABERTURA; both bounds are
 				// inclusive and span whole days.
 				iQueryable = ((parametro.FiltroData != FiltrosDataNFEmitida.AberturaPedido) ? iQueryable.Where((NFCE r) => r.DATAHORAEMISSAO >= dhinicio && r.DATAHORAEMISSAO <= dhtermino) : iQueryable.Where((NFCE r) => r.PEDIDOS.DATAABERTURA >= dhinicio && r.PEDIDOS.DATAABERTURA <= dhtermino));
 				if (!string.IsNullOrEmpty(parametro.NroDocumento))
