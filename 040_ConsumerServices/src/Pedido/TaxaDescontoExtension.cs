@@ -6,9 +6,8 @@ namespace Consumer.Services.Pedido
     {
         public static bool PossuiServico(this TaxaDesconto taxaDesconto)
         {
-            // Any percentage of zero or more counts as having service, so a zero rate with a zero
-            // total still returns true.
-            return taxaDesconto.TotalServico > 0 || taxaDesconto.PercentualTaxaServico >= 0;
+            // A service total or a service percentage above zero counts as having service.
+            return taxaDesconto.TotalServico > 0 || taxaDesconto.PercentualTaxaServico > 0;
         }
     }
 }

@@ -196,5 +196,13 @@ namespace Consumer.Tests.Servicos
                 Assert.Equal("DeliveryHub", Ler(origem, deliveryHub.CODIGO));
             }
         }
+
+        /// <summary>Pedido sem taxa de serviço (total e percentual zero) não tem serviço; com percentual, tem.</summary>
+        [Fact]
+        public void SemTaxaDeServicoNaoPossuiServico()
+        {
+            Assert.False(Consumer.Services.Pedido.TaxaDescontoExtension.PossuiServico(new CALVONO.Consumer.Data.DbClient.TaxaDesconto { TotalServico = 0, PercentualTaxaServico = 0 }));
+            Assert.True(Consumer.Services.Pedido.TaxaDescontoExtension.PossuiServico(new CALVONO.Consumer.Data.DbClient.TaxaDesconto { PercentualTaxaServico = 10 }));
+        }
     }
 }
