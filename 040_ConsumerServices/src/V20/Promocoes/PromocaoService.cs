@@ -141,20 +141,22 @@ namespace Consumer.Services.V20.Promocoes
                 // collection. Duplicate codes raise this count, which can then never be reached.
                 var qtdcodigos = listaCodProdutoDetalhe.Count();
 
-                // Rows are grouped by promotion and promotional quantity. A group qualifies only
-                // when its row count equals the list size. For example, three sizes need three
-                // matching rows under the same promotion and value. Ties go to the highest
+                // Rows are grouped by promotion, promotional quantity and type. A group qualifies
+                // only when its row count equals the list size. For example, three sizes need three
+                // matching rows under the same promotion, value and type. Ties go to the highest
                 // promotion code.
                 var codigopromocao = promocoestemporarias
                     .GroupBy(r => new
                     {
                         r.CODIGOPROMOCAO,
-                        r.VALORQTDPROMOCIONAL
+                        r.VALORQTDPROMOCIONAL,
+                        r.TIPO
                     })
                     .Select(r => new
                     {
                         Codigo = r.Key.CODIGOPROMOCAO,
                         ValorQtdPromocional = r.Key.VALORQTDPROMOCIONAL,
+                        Tipo = r.Key.TIPO,
                         Qtd = r.Count()
                     })
                     .Where(r => r.Qtd == qtdcodigos)
@@ -165,7 +167,8 @@ namespace Consumer.Services.V20.Promocoes
                 {
                     var promocao = Options.Unit.Promocao.Find(codigopromocao.Codigo, new EFSelectOptions<PROMOCAO>(false));
                     promocaoAtiva = promocao.Map();
-                    // The quantity comes from the detail rows, not from the promotion record.
+                    // Quantity and type come from the detail rows, not from the promotion record.
+                    promocaoAtiva.TipoPromo = codigopromocao.Tipo.FromDescription<TiposPromocao>();
                     promocaoAtiva.ValorQtdPromocional = codigopromocao.ValorQtdPromocional;
                 }
 

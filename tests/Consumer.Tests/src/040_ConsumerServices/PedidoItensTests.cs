@@ -204,5 +204,25 @@ namespace Consumer.Tests.Servicos
             Assert.False(Consumer.Services.Pedido.TaxaDescontoExtension.PossuiServico(new CALVONO.Consumer.Data.DbClient.TaxaDesconto { TotalServico = 0, PercentualTaxaServico = 0 }));
             Assert.True(Consumer.Services.Pedido.TaxaDescontoExtension.PossuiServico(new CALVONO.Consumer.Data.DbClient.TaxaDesconto { PercentualTaxaServico = 10 }));
         }
+
+        /// <summary>Promoção "Item Grátis" que cobre os dois tamanhos de um produto fracionado: a verificação devolve o seu tipo.</summary>
+        [Fact]
+        public void PromocaoDoProdutoFracionadoTrazOTipo()
+        {
+            var agora = DateTime.Now;
+            var tp = new TpBanco(banco.ConnectionString);
+            var prod = tp.Produto(tp.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Pizzas Pedido', 'P', 1) returning CODIGO"), "TP-Pizza Meia", 40m);
+            var tamanhos = new[] { tp.Detalhe(prod, 40m), tp.Detalhe(prod, 50m) };
+            var promocao = tp.Inserir("insert into PROMOCAO (NOME, TIPO, STATUS, DATAINSERT, CARDAPIODIGITAL, COMANDAMOBILE, DESKTOP, MELDANIA) values ('TP-Pizza', 'Item Grátis', 'Ativa', @p0, true, true, true, true) returning CODIGO", agora);
+            foreach (var tamanho in tamanhos)
+                Ler("insert into PROMOCAOPRODUTODETALHE (CODIGOPROMOCAO, CODIGOPRODUTODETALHE, VALORQTDPROMOCIONAL, DATAINSERT, TIPO) values (@p0, @p1, 2, @p2, 'Item Grátis')", promocao, tamanho, agora);
+            for (int dia = 0; dia < 7; dia++)
+                Ler("insert into PROMOCAOAGENDA (CODIGOPROMOCAO, DIASEMANA, HORAINICIO, HORAFIM, DATAINSERT) values (@p0, @p1, '00:00:00', '23:59:59', @p2)", promocao, dia, agora);
+
+            var ativa = Ok(fabrica.CriarPromocaoService(null).VerificarPromocaoAtivaProdutoFracionado(tamanhos));
+
+            Assert.Equal(promocao, ativa.Codigo);
+            Assert.Equal(Consumer.ServiceAbstractions.Services.Promocoes.PromocaoModels.TiposPromocao.ItemGratis, ativa.TipoPromo);
+        }
     }
 }
