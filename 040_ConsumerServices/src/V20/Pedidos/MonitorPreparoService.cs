@@ -125,8 +125,8 @@ namespace Consumer.Services.V20.Pedidos
             int total = 0;
             try
             {
-                // Every processed item receives this fixed timestamp rather than the current time.
-                var data199912312359 = new DateTime(1999, 12, 31, 23, 59, 59);
+                // Every processed item receives the same timestamp, the current time.
+                var dataHora = DateTime.Now;
                 MonitorPreparoConfig prefixoConfig = ConfiguracaoFlyweight.GetMonitorPreparoConfig(false);
                 // The window starts at the first minute of the day that was TempoVisibilidade
                 // hours ago, so older items from that same day are included too.
@@ -134,11 +134,11 @@ namespace Consumer.Services.V20.Pedidos
 
                 if (acao == AcaoProducao)
                 {
-                    total = this.ProduzirInternal(codCozinha, inicioEm, data199912312359, codColaborador);
+                    total = this.ProduzirInternal(codCozinha, inicioEm, dataHora, codColaborador);
                 }
                 else if (acao == AcaoEntrega)
                 {
-                    total = this.EntregarInternal(codCozinha, inicioEm, data199912312359, codColaborador);
+                    total = this.EntregarInternal(codCozinha, inicioEm, dataHora, codColaborador);
                 }
 
                 Logger?.WriteInfo($"Itens processados: {total}");

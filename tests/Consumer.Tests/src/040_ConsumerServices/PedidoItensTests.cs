@@ -205,6 +205,25 @@ namespace Consumer.Tests.Servicos
             Assert.True(Consumer.Services.Pedido.TaxaDescontoExtension.PossuiServico(new CALVONO.Consumer.Data.DbClient.TaxaDesconto { PercentualTaxaServico = 10 }));
         }
 
+        /// <summary>"Limpar todos" do monitor de preparo (MonitorPreparoService.LimparPorCozinha, produção) marca o item como produzido agora.</summary>
+        [Fact]
+        public void LimparTodosDoMonitorMarcaProduzidoAgora()
+        {
+            var agora = DateTime.Now;
+            var cozinha = Convert.ToInt32(Ler("insert into COZINHAS (DESCRICAO, IMPRESSORA, PORTA, IP) values ('TP-Cozinha Limpar', '', '', '') returning CODIGO"));
+            var etiqueta = Ler("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values ('Cozinha Pedido', 'P', 1) returning CODIGO");
+            var prod = Ler("insert into PRODUTOS (COMANDAMOBILE, CARDAPIODIGITAL, MELDANIA, CODIGOETIQUETA, NOME, PRECOVENDA, ESTOQUEMINIMO, ESTOQUEATUAL, ESTOQUECONTROLADO, DESCONTINUADO, ITEMCOZINHA, CODIGOCOZINHA, ISENTOTAXASERVICO, UTILIZANFCE, USACONFIGICMS, PERSONALIZAVEL, ORDEM, CODIGOPRODUTOTIPO) "
+                + "values ('S', 'S', 'N', @p0, 'TP-Prato', 20, 0, 0, 'N', 'N', 'S', @p1, 'N', 0, 0, false, 1, 1) returning CODIGO", etiqueta, cozinha);
+            var detalhe = new TpBanco(banco.ConnectionString).Detalhe(Convert.ToInt32(prod), 20m);
+            var pedido = Ler("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM) values (@p0, 105, 0, 'D', 'N', 'N', 1, 1) returning CODIGO", agora);
+            var item = Ler("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, 'TP-Prato', 1, 20, 20, 20, '', 'N', 0, 'N', @p3, 1, 1) returning CODIGO", pedido, prod, detalhe, agora);
+
+            Assert.True(fabrica.CriarMonitorPreparoService(null).LimparPorCozinha(cozinha, "Produção", 1).Success, string.Join(" | ", log.Erros));
+
+            Assert.True(Convert.ToDateTime(Ler("select DATAHORAPRODUZIDO from ITENSPEDIDO where CODIGO = @p0", item)) > agora.AddHours(-1));
+        }
+
         /// <summary>Promoção "Item Grátis" que cobre os dois tamanhos de um produto fracionado: a verificação devolve o seu tipo.</summary>
         [Fact]
         public void PromocaoDoProdutoFracionadoTrazOTipo()
