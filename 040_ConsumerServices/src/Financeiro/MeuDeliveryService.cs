@@ -637,7 +637,7 @@ namespace Consumer.Services.Financeiro
                 IIF(PRODUTOTAMANHO.CODIGO > 0, 
                     PRODUTOS.NOME || ' ' || PRODUTOTAMANHO.DESCRICAO, 
                     PRODUTOS.NOME) AS Nome,
-                PRODUTODETALHE.PRECOCUSTO,
+                COALESCE(PRODUTODETALHE.PRECOCUSTO, 0) AS PrecoCusto,
                 PRODUTODETALHE.PRECOVENDA,
                 ItensPedido.Quantidade AS QuantidadeVendida,
                 ItensPedido.Quantidade * ItensPedido.ValorUnitario AS LucroBruto,
@@ -699,7 +699,7 @@ namespace Consumer.Services.Financeiro
                 0 AS CodigoProdutoDetalhe,
                 PRODUTOS.CODIGOETIQUETA AS CodigoCategoria,
                 PRODUTOS.NOME,
-                PRODUTOS.PRECOCUSTO,
+                COALESCE(PRODUTOS.PRECOCUSTO, 0) AS PrecoCusto,
                 PRODUTOS.PRECOVENDA,
                 ItensPedido.Quantidade AS QuantidadeVendida,
                 ItensPedido.Quantidade * ItensPedido.ValorUnitario AS LucroBruto,
@@ -777,8 +777,8 @@ namespace Consumer.Services.Financeiro
         {
             var query = @"
         SELECT DELIVERY.CODIGOCONTATO, CONTATOS.NOME, COALESCE(CONTATOS.DATAINSERT, CURRENT_DATE) AS CADASTRO, 
-               SUM(VALORTOTAL) AS VALORTOTAL, COUNT(PEDIDOS.CODIGO) AS QUANTIDADE,
-               SUM(VALORTOTAL) / COUNT(PEDIDOS.CODIGO) AS TICKETMEDIO,
+               COALESCE(SUM(VALORTOTAL), 0) AS VALORTOTAL, COUNT(PEDIDOS.CODIGO) AS QUANTIDADE,
+               COALESCE(SUM(VALORTOTAL), 0) / COUNT(PEDIDOS.CODIGO) AS TICKETMEDIO,
                MAX(pedidos.DATAABERTURA) as UltimaCompra
         FROM PEDIDOS
         JOIN DELIVERY ON PEDIDOS.CODIGO = DELIVERY.CODIGOPEDIDO

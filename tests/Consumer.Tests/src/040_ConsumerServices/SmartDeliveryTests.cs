@@ -45,6 +45,18 @@ namespace Consumer.Tests.Servicos
             return pedido;
         }
 
+        /// <summary>Item vendido no pedido, de um produto novo com esse nome (o tamanho sem preço de custo).</summary>
+        private void ItemVendido(int pedido, string nome)
+        {
+            var detalhe = banco.ProdutoComDetalhe(banco.Inserir("insert into ETIQUETAS (DESCRICAO, TIPO, ORDEM) values (@p0, 'P', 1) returning CODIGO", nome), nome, 12m);
+            banco.Ler("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, 2, 12, 12, 24, '', 'N', 5, 'N', @p3, 1, 1)", pedido, detalhe, nome, DateTime.Now);
+        }
+
+        /// <summary>O painel Meu Delivery, como o desktop o cria.</summary>
+        private Consumer.Services.Financeiro.MeuDeliveryService Painel() =>
+            new ServiceCreator(null, new ConsumerContext(fixture.ConnectionString)).CriarMeuDeliveryService();
+
         // Para Produzir -> agrupar (DoGroup) -> Em Produção com a sequência do grupo.
         [Fact]
         public async Task PedidosParaProduzirAgrupadosVaoParaEmProducao()
@@ -132,6 +144,16 @@ namespace Consumer.Tests.Servicos
                 factory.CriarConfiguracaoService().Salvar(ParametrosEnum.SdAtivo, false);
                 ConfiguracaoFlyweight.GetSmartDeliveryConfig(true);
             }
+        }
+
+        // Painel Meu Delivery: um tamanho sem preço de custo e um pedido de entrega ainda sem total entram nos rankings.
+        [Fact]
+        public void RankingsAceitamTamanhoSemCustoEPedidoSemTotal()
+        {
+            ItemVendido(PedidoEntrega(309, "I"), "TP-Sem Custo");
+
+            Assert.Contains(Painel().GetRankingProdutos(DateTime.Today, DateTime.Today.AddDays(1), null, null, default, null, 1000, true).TopProdutos, p => p.Nome == "TP-Sem Custo");
+            Assert.Contains(Painel().GetRankingClientes(DateTime.Today, DateTime.Today.AddDays(1), null, null, default, 1000, true).TopClientes, c => c.Nome == "TP-Cliente 309");
         }
     }
 }
