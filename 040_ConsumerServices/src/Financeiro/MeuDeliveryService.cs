@@ -15,13 +15,13 @@ namespace Consumer.Services.Financeiro
     public class MeuDeliveryService : ServiceContext
     {
         /// <summary>
-        /// Static fields: one cached list shared by every instance of this service. It is filled on
-        /// the first call and reused until a caller passes forcarAtualizacao = true. Later calls
-        /// with a different period, provider or delivery type get the old rows unless the refresh
-        /// flag is set.
+        /// Cached lists of this instance, each with the filter it was read with. A call with another
+        /// period, provider or delivery type reads them again, as does forcarAtualizacao = true;
+        /// category, ordering and top count are applied to the cached rows.
         /// </summary>
-        static List<ProdutoVenda> produtos;
-        static List<ClienteInfo> clientes;
+        List<ProdutoVenda> produtos;
+        List<ClienteInfo> clientes;
+        Tuple<DateTime, DateTime, int?, CALVONO.Common.EntregaTipos?> filtroProdutos, filtroClientes;
 
         public MeuDeliveryService() : base() { }
 
@@ -566,8 +566,12 @@ namespace Consumer.Services.Financeiro
         {
             var resultado = new RankingProdutosPainel();
 
-            if (produtos == null || forcarAtualizacao)            
+            var filtro = Tuple.Create(dataInicio, dataFim, provider, tipoEntrega);
+            if (produtos == null || forcarAtualizacao || !filtro.Equals(filtroProdutos))
+            {
                 produtos = ObterDadosProdutosVendidos(dataInicio, dataFim, provider, tipoEntrega);            
+                filtroProdutos = filtro;
+            }
 
             if (!produtos.Any()) return resultado;
 
@@ -752,8 +756,12 @@ namespace Consumer.Services.Financeiro
         {
             var resultado = new RankingClientesPainel();
 
-            if (clientes == null || forcarAtualizacao)            
+            var filtro = Tuple.Create(dataInicio, dataFim, provider, tipoEntrega);
+            if (clientes == null || forcarAtualizacao || !filtro.Equals(filtroClientes))
+            {
                 clientes = ObterDadosClientes(dataInicio, dataFim, provider, tipoEntrega);            
+                filtroClientes = filtro;
+            }
 
             if (!clientes.Any()) return resultado;
 

@@ -155,5 +155,19 @@ namespace Consumer.Tests.Servicos
             Assert.Contains(Painel().GetRankingProdutos(DateTime.Today, DateTime.Today.AddDays(1), null, null, default, null, 1000, true).TopProdutos, p => p.Nome == "TP-Sem Custo");
             Assert.Contains(Painel().GetRankingClientes(DateTime.Today, DateTime.Today.AddDays(1), null, null, default, 1000, true).TopClientes, c => c.Nome == "TP-Cliente 309");
         }
+
+        // Painel Meu Delivery: o ranking de produtos de outro período lê os pedidos desse período, sem forçar a atualização.
+        [Fact]
+        public void RankingDeProdutosSegueOPeriodoDado()
+        {
+            var nome = "TP-Ranking " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            ItemVendido(PedidoEntrega(308, "E"), nome);
+            var painel = Painel();
+
+            painel.GetRankingProdutos(new DateTime(2000, 1, 1), new DateTime(2000, 1, 2), null, null, default, null, 1000, false);
+            var ranking = painel.GetRankingProdutos(DateTime.Today, DateTime.Today.AddDays(1), null, null, default, null, 1000, false);
+
+            Assert.Contains(ranking.TopProdutos, p => p.Nome == nome);
+        }
     }
 }
