@@ -64,8 +64,12 @@ namespace DeliveryIntegration.Service.Ifood
         {
             try
             {
-                // The local record is updated before the confirmation is sent, so if the API call
-                // fails or returns false, the entity has already been changed to confirmed.
+                // The confirmation is sent first, so a failed or refused call leaves the local
+                // record unchanged and writes no local link.
+                var result = await _orderIfoodService.ConfirmAnOrder(await TokenIfood(), orderIntegration.ORIGINALID);
+                if (!result.Success)
+                    return false;
+
                 orderIntegration.ISINTEGRATED = true;
                 orderIntegration.STATUSORDER = NewEnums.StatusOrderIntegration.Confirmed;
                 _orderIntegrationRepositorio.Update(orderIntegration);
@@ -84,9 +88,6 @@ namespace DeliveryIntegration.Service.Ifood
                     };
                     _orderIntegrationLocalLinkRepositorio.Insert(orderIntegrationLocalLink);
                 }
-                // The API result is returned, not thrown, so a false result leaves the local
-                // changes above in place.
-                var result = await _orderIfoodService.ConfirmAnOrder(await TokenIfood(), orderIntegration.ORIGINALID);
                 return result.Success;
             }
             catch (Exception ex)

@@ -130,6 +130,22 @@ namespace Consumer.Tests.DeliveryIntegration
         }
 
         [Fact]
+        public async Task ConfirmacaoRecusadaNaoMarcaOPedidoComoIntegradoNemVinculaOPedidoLocal()
+        {
+            var orderId = NovoPedidoNoIfood();
+            await online.IFood.ChecarEProcessarFilaPedidosAsync();
+            ServicosLocais.Ifood.CancelarPedido(orderId);
+            var pedidos = ServiceProxy.CriarDHServiceFactoryCallback(null, conexao, new FactoryParam(new ConsumerSettingsModel("client-teste") { IfoodApiUrl = ServicosLocais.Ifood.Endereco })).CreateIntegrationOrderService();
+
+            Assert.False((await pedidos.ConfirmarPedido(Lida(orderId).ID, 1, 1, "PDV-1")).Success);
+
+            var lido = Lida(orderId);
+            Assert.False(lido.ISINTEGRATED);
+            Assert.Equal(StatusOrderIntegration.Placed, lido.STATUSORDER);
+            Assert.Null(lido.LOCALLINK);
+        }
+
+        [Fact]
         public void ItemDeTamanhoSemSaborCadastradoViraUmItemComAQuantidadeToda()
         {
             var dados = new ConsumerDataService(null, new DHRepositoryFactory(conexao));
