@@ -139,7 +139,7 @@ namespace DeliveryIntegration.Service.Didi.Services
             catch (DidiException ex)
             {
                 _logger?.WriteException(ex);
-                eventoProcessado = evento.Criar((short)OrderOriginProvider.Didi, StatusOrderIntegration.Placed, ex);
+                eventoProcessado = evento.Criar((short)OrderOriginProvider.Didi, status, ex);
                 respAlteraStatus = new SingleResponse<EventoModel>(eventoProcessado);
             }
             catch (UnauthorizedAccessException uaacEx)
