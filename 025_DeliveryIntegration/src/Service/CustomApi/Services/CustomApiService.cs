@@ -68,6 +68,7 @@ namespace DeliveryIntegration.Service.CustomApi.Services
         throw new Exception("Não foi possível obter as configurações do serviço.");
       }
       _config = settings.DeliveryCustomApiConfig;
+      _orderCustomApiService.SetProvider(_config);
     }
 
     /// <summary>
@@ -77,6 +78,7 @@ namespace DeliveryIntegration.Service.CustomApi.Services
     {
       _provider = provider;
       _config = config;
+      _orderCustomApiService.SetProvider(_config);
     }
 
     #endregion
