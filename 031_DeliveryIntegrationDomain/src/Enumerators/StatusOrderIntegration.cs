@@ -192,12 +192,8 @@ namespace DeliveryIntegration.Domain.Enumerators
         [Description("Falha na solicitação de entregador")]
         RequestDriverFailed = 51,
 
-        /// <summary>
-        /// Shares -1 with Pending, so a stored -1 reads back as either name, and parsing or
-        /// ToString may return the other.
-        /// </summary>
         [Description("Solicitação de detalhes do pedido (API Parceiro)")]
-        OrderDetailsRequested = -1,
+        OrderDetailsRequested = 55,
 
         [Description("Confirmação de recebimento do pagamento em dinheiro (99 Food)")]
         ConfirmCashCollection = 52,

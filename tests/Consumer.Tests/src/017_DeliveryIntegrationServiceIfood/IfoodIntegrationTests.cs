@@ -146,6 +146,17 @@ namespace Consumer.Tests.DeliveryIntegration
         }
 
         [Fact]
+        public async Task AtendimentoDesfeitoDeixaOPedidoAguardandoAtendimento()
+        {
+            var orderId = NovoPedidoNoIfood();
+            await online.IFood.ChecarEProcessarFilaPedidosAsync();
+
+            ServiceProxy.CriarDHDataFactoryCallback(null, conexao).CreateIntegrationOrderDataService().DesfazerAtendimentoPedido(1, Lida(orderId).ID);
+
+            Assert.Equal("Aguardando atendimento", CALVONO.Common.EnumHelper.GetDescription(Lida(orderId).STATUSORDER));
+        }
+
+        [Fact]
         public void ItemDeTamanhoSemSaborCadastradoViraUmItemComAQuantidadeToda()
         {
             var dados = new ConsumerDataService(null, new DHRepositoryFactory(conexao));
