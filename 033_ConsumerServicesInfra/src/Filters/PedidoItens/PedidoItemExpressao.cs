@@ -56,22 +56,22 @@ namespace Consumer.Services.Infra.Filters.PedidoItens
             switch (filtro.Operator)
             {
                 case FilterOperators.Equal:
-                    expressao = r => r.CODIGO == valor;
+                    expressao = r => r.CODIGOPEDIDO == valor;
                     break;
                 case FilterOperators.NotEqual:
-                    expressao = r => r.CODIGO != valor;
+                    expressao = r => r.CODIGOPEDIDO != valor;
                     break;
                 case FilterOperators.LessThan:
-                    expressao = r => r.CODIGO < valor;
+                    expressao = r => r.CODIGOPEDIDO < valor;
                     break;
                 case FilterOperators.LessThanOrEqual:
-                    expressao = r => r.CODIGO <= valor;
+                    expressao = r => r.CODIGOPEDIDO <= valor;
                     break;
                 case FilterOperators.MoreThan:
-                    expressao = r => r.CODIGO > valor;
+                    expressao = r => r.CODIGOPEDIDO > valor;
                     break;
                 case FilterOperators.MoreThanOrEqual:
-                    expressao = r => r.CODIGO >= valor;
+                    expressao = r => r.CODIGOPEDIDO >= valor;
                     break;
             }
 

@@ -7,6 +7,9 @@ using CALVONO.Common;
 using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.Services.Infra;
 using Consumer.Services.Infra.Commands;
+using Consumer.Services.Infra.Filters.PedidoItens;
+using Consumer.Abstractions.Data.Filters;
+using Consumer.Common.Filters.Values;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
@@ -77,6 +80,15 @@ namespace Consumer.Tests.ServicesInfra
             Assert.Equal(12.5m, cmdUnit.PedidoItemCmd.SomarItensPrincipais(pedido.CODIGO));
             Assert.Null(cmdUnit.PedidoItemCmd.SomarItensPrincipais(vazio.CODIGO));
             cmdUnit.Dispose();
+        }
+
+        [Fact]
+        public void FiltroPorCodigoDoPedidoTrazOsItensDoPedido()
+        {
+            var pedido = Gravar("UowFiltro", 7012, itens: new[] { Item(1m), Item(2m) });
+            var filtro = new PedidoItemExpressao().CriarCodigoPedido(new Int32FilterItem(PedidoItemColunas.CodigoPedido, FilterOperators.Equal, pedido.CODIGO));
+            using (var db = new ConsumerContext(conexao))
+                Assert.Equal(2, db.ITENSPEDIDO.Where(filtro).Count());
         }
 
         [Fact]
