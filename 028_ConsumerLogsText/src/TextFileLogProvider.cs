@@ -184,10 +184,12 @@ namespace Consumer.Logs.Text
             var length = DateTime.Now.ToStringUniversal().Length;
             try
             {
-                // Both bounds are inclusive, and at most rowCount matching lines are read, in file
-                // order.
+                // Both bounds are inclusive, a given status keeps only the lines whose status field
+                // (after the timestamp) is that status, and at most rowCount matching lines are read,
+                // in file order.
                 var filterLines = File.ReadLines(FileNamePath).Where(r => Helper.ToDateTime(r.Substring(0, length)) >= start
-                 && Helper.ToDateTime(r.Substring(0, length)) <= end).Take(rowCount);
+                 && Helper.ToDateTime(r.Substring(0, length)) <= end
+                 && (status == null || r.Substring(length).StartsWith(";" + status + ";"))).Take(rowCount);
                 foreach (var item in filterLines)
                 {
                     ILogEntry entry = null;

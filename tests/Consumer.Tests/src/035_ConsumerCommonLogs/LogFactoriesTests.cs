@@ -59,6 +59,19 @@ namespace Consumer.Tests.CommonLogs
         }
 
         [Fact]
+        public void PlainTextLogSelectKeepsOnlyTheGivenStatus()
+        {
+            var provider = TextFileFactory.CreateProvider("Texto.log", NovaPasta(), FileOccurences.One, TextContentTypes.PlainText);
+            provider.Prepare();
+            var inicio = DateTime.Now.AddSeconds(-1);
+
+            provider.Logger.WriteLog(EntryStatus.Error, "Pedido", "falhou", null, "ana");
+            provider.Logger.WriteLog(EntryStatus.Info, "Pedido", "aberto", null, null);
+
+            Assert.Single(provider.Select(inicio, DateTime.Now.AddSeconds(1), 10, EntryStatus.Error).Model);
+        }
+
+        [Fact]
         public void OldLogFilesAreClearedAndRecentOnesKept()
         {
             var pasta = NovaPasta();
