@@ -19,9 +19,8 @@ namespace Consumer.CommonObjects.Responses
             {
                 int returnValue = 1;
 
-                // A PageSize of 0 with items present makes the decimal division throw
-                // DivideByZeroException.
-                if (ItemsCount > PageSize)
+                // A PageSize of 0 (no pagination: every item in one page) also gives 1.
+                if (PageSize > 0 && ItemsCount > PageSize)
                 {
                     decimal pageCount = ((decimal)ItemsCount / (decimal)PageSize);
                     returnValue = (int)pageCount;

@@ -24,5 +24,13 @@ namespace Consumer.Tests.CALVONOCommonEF
             Assert.Equal((5, 2), (desc.ItemsCount, desc.PageSize));
             Assert.Equal(new[] { 5 }, asc.Model.Select(p => p.Numero).ToArray());
         }
+
+        [Fact]
+        public void WithoutPaginationEveryRowIsOnOnePage()
+        {
+            var todos = new[] { 1, 2, 3 }.Select(n => new Pedido { Numero = n }).AsQueryable().GetPagedResponse(null, null);
+
+            Assert.Equal((3, 1), (todos.Model.Count(), todos.PageCount));
+        }
     }
 }
