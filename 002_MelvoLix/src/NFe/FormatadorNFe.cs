@@ -88,6 +88,9 @@ namespace MelvoLix.NFe
 			paresChaveValor.Add("Ordem".Concatenar(self.Ordem));
 			// Origem is sent as its integer value.
 			paresChaveValor.Add("Origem".Concatenar((int)self.Origem));
+			// The view goes out only when one is asked for.
+			if (!string.IsNullOrEmpty(self.Visao))
+				paresChaveValor.Add("Visao".Concatenar(self.Visao));
 
 			return FormatacaoHelper.FormatarQueryString(paresChaveValor);
 		}

@@ -1,5 +1,6 @@
 using CALVONO.Common.Fiscal;
 using MelvoLix.Commom;
+using MelvoLix.NFe;
 using Xunit;
 
 namespace Consumer.Tests.MelvoLix
@@ -25,6 +26,14 @@ namespace Consumer.Tests.MelvoLix
             Assert.Equal("AUTORIZADA", nota.Situacao);
             Assert.Equal("Autorizado o uso da NF-e", nota.Motivo);
             Assert.Equal("CANCELADA", resposta.Model.Itens[1].Situacao);
+        }
+
+        [Fact]
+        public void ConsultaDaNFeLevaAVisaoPedida()
+        {
+            var consulta = new DadosConsultaNFe { Grupo = "edoc", Cnpj = "08187168000160", Visao = "TspdNFeVWConsulta" };
+
+            Assert.Contains("&Visao=TspdNFeVWConsulta", consulta.RetornarQueryString());
         }
 
         [Fact]
