@@ -195,6 +195,9 @@ namespace MelvoLix.NFSe
                 "Filtro".Concatenar(dados.Filtro),
                 "Campos".Concatenar(dados.Campos)
             };
+            // The view goes out only when one is asked for.
+            if (!string.IsNullOrEmpty(dados.Visao))
+                valores.Add("Visao".Concatenar(dados.Visao));
 
             return valores.FormatarQueryString();
         }

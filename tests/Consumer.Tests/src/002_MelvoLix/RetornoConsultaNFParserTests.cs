@@ -1,6 +1,7 @@
 using CALVONO.Common.Fiscal;
 using MelvoLix.Commom;
 using MelvoLix.NFe;
+using MelvoLix.NFSe;
 using Xunit;
 
 namespace Consumer.Tests.MelvoLix
@@ -34,6 +35,14 @@ namespace Consumer.Tests.MelvoLix
             var consulta = new DadosConsultaNFe { Grupo = "edoc", Cnpj = "08187168000160", Visao = "TspdNFeVWConsulta" };
 
             Assert.Contains("&Visao=TspdNFeVWConsulta", consulta.RetornarQueryString());
+        }
+
+        [Fact]
+        public void ConsultaDaNFSeLevaAVisaoPedida()
+        {
+            var consulta = new DadosConsulta { Grupo = "edoc", Cnpj = "08187168000160", Visao = "TspdNFSeVWConsulta" };
+
+            Assert.Contains("&Visao=TspdNFSeVWConsulta", consulta.RetornarQueryString());
         }
 
         [Fact]
