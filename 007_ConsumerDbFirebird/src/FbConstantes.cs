@@ -8,7 +8,8 @@ namespace Consumer.Db.Firebird
     {
         public static string Database { get { return "CONSUMER.FDB"; } }
         public static string FbUser { get { return "sysdba"; } }
-        public static string FbPass { get { return "masterkey"; } }
+        // ISC_PASSWORD (the Firebird tools' setting) names another SYSDBA password; without it the product's own.
+        public static string FbPass { get { return System.Environment.GetEnvironmentVariable("ISC_PASSWORD") ?? "masterkey"; } }
         
         public static string FbPassModificado { get { return "<MODIFIED_PASSWORD>"; } }
 

@@ -37,6 +37,22 @@ namespace Consumer.Tests.DbFirebird
         }
 
         [Fact]
+        public void DefaultInstanceUsesTheSysdbaPasswordOfTheSetting()
+        {
+            var anterior = Environment.GetEnvironmentVariable("ISC_PASSWORD");
+            Environment.SetEnvironmentVariable("ISC_PASSWORD", "outra-senha");
+            try
+            {
+                var connectionString = FbConnectionBuilder.GetConnectionString(InstanciasFirebird.Default, "/tmp/CONSUMER.FDB");
+                Assert.Equal("outra-senha", new FbConnectionStringBuilder(connectionString).Password);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ISC_PASSWORD", anterior);
+            }
+        }
+
+        [Fact]
         public void PoolMessagesAreAFullPoolAndOtherErrorsAreNotClassified()
         {
             var content = FbExceptionHandler.HandleException(new Exception("x", new InvalidOperationException("Timeout expired. The connection pool is full.")));
