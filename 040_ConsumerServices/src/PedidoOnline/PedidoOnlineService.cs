@@ -1661,18 +1661,20 @@ namespace Consumer.Services.PedidoOnline
                                     db.SaveChanges();
                                     #endregion Comanda
 
-                                    // The value returned by ConfirmarPedido is not checked. Only
-                                    // an exception counts as a failed confirmation.
+                                    // A confirmation the platform refuses counts as failed, as
+                                    // an exception does.
                                     try
                                     {
                                         // DeliveryHub confirmation happens after the order and
                                         // delivery are saved but before payments and items are
-                                        // added. If it throws, everything saved so far is undone
+                                        // added. If it fails, everything saved so far is undone
                                         // through orderIntegrationId, except a joined open table
                                         // order, which is kept, and the method returns at
                                         // once. Items and payments are therefore never written for
                                         // an order the hub did not accept.
                                         var ok = await Bloco.DeliveryHub.ConfirmarPedido(order.ID, novoPedido.CODIGO, codigoUsuario, Settings.ObterIdentificadorCompletoMaquina);
+                                        if (!ok.Success)
+                                            throw new Exception("A plataforma não confirmou o pedido " + order.ID + ".");
                                     }
                                     catch (Exception ex)
                                     {
@@ -2042,7 +2044,9 @@ namespace Consumer.Services.PedidoOnline
                                 {
                                     try
                                     {
-                                        await Bloco.DeliveryHub.ConfirmarPedido(order.ID, null, codigoUsuario, Settings.ObterIdentificadorCompletoMaquina);
+                                        var ok = await Bloco.DeliveryHub.ConfirmarPedido(order.ID, null, codigoUsuario, Settings.ObterIdentificadorCompletoMaquina);
+                                        if (!ok.Success)
+                                            throw new Exception("A plataforma não confirmou o pedido " + order.ID + ".");
 
                                         atenderViewModel.Model.AbrirPedido = false;
                                         atenderViewModel.Success = true;

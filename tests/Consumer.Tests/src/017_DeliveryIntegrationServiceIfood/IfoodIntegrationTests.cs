@@ -157,6 +157,21 @@ namespace Consumer.Tests.DeliveryIntegration
         }
 
         [Fact]
+        public async Task AtenderPedidoQueOIfoodRecusaConfirmarFalhaENaoDeixaPedidoLocal()
+        {
+            var orderId = NovoPedidoNoIfood();
+            await online.IFood.ChecarEProcessarFilaPedidosAsync();
+            ServicosLocais.Ifood.CancelarPedido(orderId);
+            var selecionado = online.SrvCreator.CriarPedidoOnlineDataService().SelecionarPedidoDeliveryHub(Lida(orderId).ID);
+
+            var atendido = await online.AtenderPedido(selecionado.Model, null, 1, false);
+
+            Assert.NotEmpty(atendido.ErrorMessages);
+            Assert.Equal(0, atendido.Model.CodigoPedidoIntegrado);
+            Assert.False(Lida(orderId).ISINTEGRATED);
+        }
+
+        [Fact]
         public void ItemDeTamanhoSemSaborCadastradoViraUmItemComAQuantidadeToda()
         {
             var dados = new ConsumerDataService(null, new DHRepositoryFactory(conexao));
