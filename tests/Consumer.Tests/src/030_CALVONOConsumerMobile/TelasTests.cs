@@ -312,18 +312,25 @@ namespace Consumer.Tests.Mobile
             Assert.Contains("name=\"valorRecebido\" value=\"1500\"", await tela.Content.ReadAsStringAsync());
         }
 
+        /// <summary>Pedido de um cliente com um item de 10, com o Pix online (PaymentHub) ligado.</summary>
+        private int PedidoDeDezComPixOnline(string nome, string email, int numero)
+        {
+            db.Executar("update CONFIGURACAO set VALOR = 'tok-web' where PARAMETRO = 'PaymentHubUserToken'");
+            db.Executar("update or insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (21, 'PIX ONLINE', 1, 17, 1) matching (CODIGO)");
+            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, EMAIL, CNPJOUCPF, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) "
+                + "values (@p0, 'CF', @p1, '12345678909', 0, 'N', 0, 0, 0) returning CODIGO", nome, email);
+            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL, CODIGOCONTATOCLIENTE) values (@p0, @p1, 0, 'D', 'N', 'N', 1, 1, 10, 10, @p2) returning CODIGO", DateTime.Now, numero, cliente);
+            db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
+                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'S', 4, 'N', @p4, 1, 1)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, DateTime.Now);
+            return pedido;
+        }
+
         // Os serviços externos pelas telas: o Pix online da Comanda mostra o QR-Code da cobrança criada no PaymentHub, que
         // fica pendente sem lançar pagamento; o cadastro do Cardápio com CEP grava o endereço que o serviço de CEP dá.
         [Fact]
         public async Task PixOnlineDaComandaFicaPendenteECadastroComCepPreencheOEndereco()
         {
-            db.Executar("update CONFIGURACAO set VALOR = 'tok-web' where PARAMETRO = 'PaymentHubUserToken'");
-            db.Executar("update or insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (21, 'PIX ONLINE', 1, 17, 1) matching (CODIGO)");
-            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, EMAIL, CNPJOUCPF, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) "
-                + "values ('Cliente Pix', 'CF', 'pix@cliente.com', '12345678909', 0, 'N', 0, 0, 0) returning CODIGO");
-            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL, CODIGOCONTATOCLIENTE) values (@p0, 17, 0, 'D', 'N', 'N', 1, 1, 10, 10, @p1) returning CODIGO", DateTime.Now, cliente);
-            db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
-                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'S', 4, 'N', @p4, 1, 1)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, DateTime.Now);
+            var pedido = PedidoDeDezComPixOnline("Cliente Pix", "pix@cliente.com", 17);
             var web = await WebAppFixture.Equipe();
 
             // Com o token do PaymentHub, o Pix da tela de pagamento vira Pix online.
@@ -354,13 +361,7 @@ namespace Consumer.Tests.Mobile
         [Fact]
         public async Task PixOnlinePagoLancaOValorDaCobrancaNaVerificacaoENoCancelamento()
         {
-            db.Executar("update CONFIGURACAO set VALOR = 'tok-web' where PARAMETRO = 'PaymentHubUserToken'");
-            db.Executar("update or insert into FORMASPAGAMENTO (CODIGO, DESCRICAO, ATIVO, CODIGOFISCAL, ONLINE) values (21, 'PIX ONLINE', 1, 17, 1) matching (CODIGO)");
-            var cliente = db.Inserir("insert into CONTATOS (NOME, TIPO, EMAIL, CNPJOUCPF, LIMITECREDITOCONTACORRENTE, BLOQUEARVENDAAPOSLIMITE, SALDOATUALCONTACORRENTE, COMISSAOCOLABORADOR, ICMSDESONDIMINUIVALORNF) "
-                + "values ('Cliente Pix Pago', 'CF', 'pago@cliente.com', '12345678909', 0, 'N', 0, 0, 0) returning CODIGO");
-            var pedido = db.Inserir("insert into PEDIDOS (DATAABERTURA, NUMERO, VALORENTREGA, TAG, CONTASOLICITADA, IMPRESSAOSOLICITADA, QUANTIDADEPESSOAS, CODIGOPEDIDOORIGEM, VALORTOTALITENS, VALORTOTAL, CODIGOCONTATOCLIENTE) values (@p0, 23, 0, 'D', 'N', 'N', 1, 1, 10, 10, @p1) returning CODIGO", DateTime.Now, cliente);
-            db.Executar("insert into ITENSPEDIDO (CODIGOPEDIDO, CODIGOPRODUTO, CODIGOPRODUTODETALHE, NOMEPRODUTO, QUANTIDADE, VALORUNITARIO, VALORITEM, VALORTOTAL, DETALHES, IMPRESSO, PRECOCUSTO, JUNCAOMESA, DATAHORACADASTRO, CODIGOITEMPEDIDOTIPO, CODIGOPEDIDOORIGEM) "
-                + "values (@p0, @p1, @p2, @p3, 1, 10, 10, 10, '', 'S', 4, 'N', @p4, 1, 1)", pedido, db.CodigoProduto, db.CodigoDetalhe, WebAppFixture.Produto, DateTime.Now);
+            var pedido = PedidoDeDezComPixOnline("Cliente Pix Pago", "pago@cliente.com", 23);
             var web = await WebAppFixture.Equipe();
             async Task<string> PixPago(string valor)
             {
