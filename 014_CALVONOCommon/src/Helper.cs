@@ -1237,9 +1237,9 @@ where T : IComparable<T>
         {
             var resultado = false;
 
-            // This is false whenever quantidadeMinima is null, so a minimum has to be passed for
-            // any string to count as valid. Length is measured after trimming.
-            if (!string.IsNullOrEmpty(valor) && quantidadeMinima != null && valor.Trim().Length >= quantidadeMinima)
+            // Without quantidadeMinima any non-empty string is valid. Length is measured after
+            // trimming.
+            if (!string.IsNullOrEmpty(valor) && (quantidadeMinima == null || valor.Trim().Length >= quantidadeMinima))
             {
                 resultado = true;
             }
