@@ -35,14 +35,16 @@ namespace CALVONO.Common.Extensions
             try
             {
                 // With no separator and insertDecimalSeparatorIfNotExists set, the last decimalPlaces
-                // digits become the fraction. With 2 places, "12345" becomes "123.45", and "5" becomes
-                // ".5" because the insert position is clamped to 0.
+                // digits become the fraction. With 2 places, "12345" becomes "123.45", and "5" is
+                // padded with zeros to ".05".
                 if (insertDecimalSeparatorIfNotExists && !texto.Contains(decimalSeparator))
                 {
                     posicaoSeparador = (texto.Length - decimalPlaces);
                     if (posicaoSeparador < 0)
                     {
                         posicaoSeparador = 0;
+                        if (texto.Length > 0)
+                            texto = texto.PadLeft(decimalPlaces, '0');
                     }
                     texto = texto.Insert(posicaoSeparador, decimalSeparator);
                 }
