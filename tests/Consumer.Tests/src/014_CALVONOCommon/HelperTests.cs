@@ -1,6 +1,7 @@
 using CALVONO.Common;
 using CALVONO.Common.Extensions;
 using System;
+using System.Linq.Expressions;
 using Xunit;
 
 namespace Consumer.Tests.Common
@@ -44,6 +45,23 @@ namespace Consumer.Tests.Common
             Assert.Equal("-02:00", new FusoHorarioHelper().ObterFuso(new DateTime(2012, 2, 20, 12, 0, 0), "SP"));
             Assert.Equal("-03:00", new FusoHorarioHelper().ObterFuso(new DateTime(2012, 2, 27, 12, 0, 0), "SP"));
             Assert.Equal("-03:00", new FusoHorarioHelper().ObterFuso(new DateTime(2012, 2, 20, 12, 0, 0), "BA"));
+        }
+
+        [Fact]
+        public void TextAndExpressionHelpers()
+        {
+            Assert.True("a".EhValido());
+            Assert.False("".EhValido());
+            Assert.False("a".EhValido(2));
+
+            // Sem separador as últimas casas são a fração: "5" com duas casas é 0,05.
+            Assert.Equal(0.05m, "5".ToDecimalOrNullFromEnUs(2));
+            Assert.Equal(123.45m, "12345".ToDecimalOrNullFromEnUs(2));
+            Assert.Null("".ToDecimalOrNullFromEnUs(2));
+
+            Expression<Func<int, int>> dobro = x => x * 2;
+            Expression<Func<int, string>> texto = y => "n" + y;
+            Assert.Equal("n6", dobro.Combine(texto).Compile()(3));
         }
     }
 }
