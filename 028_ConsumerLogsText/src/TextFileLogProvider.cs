@@ -124,15 +124,13 @@ namespace Consumer.Logs.Text
         {
             SingleResponse<LogProviderInfo> response;
             var info = new LogProviderInfo();
-            // Every line is assumed to start with a timestamp the same length as ToStringUniversal
-            // produces now; that prefix is parsed as the entry date.
-            var length = DateTime.Now.ToStringUniversal().Length;
             try
             {
                 var tempFile = Path.GetTempFileName();
-                // Lines shorter than the prefix, or whose prefix does not parse, make the whole
-                // call fail with the file left untouched.
-                var filterLines = File.ReadLines(FileNamePath).Where(r => Helper.ToDateTime(r.Substring(0, length)) >= start);
+                // A line without a timestamp (the Json file's "[", or a further line of a logged
+                // exception) goes with the entry above it; lines before the first entry are kept.
+                var manter = true;
+                var filterLines = File.ReadLines(FileNamePath).Where(r => manter = DataDaLinha(r) is DateTime data ? data >= start : manter);
                 // Kept lines go to a temp file first, and the original is replaced only after the
                 // write succeeds.
                 File.WriteAllLines(tempFile, filterLines);
@@ -184,12 +182,12 @@ namespace Consumer.Logs.Text
             var length = DateTime.Now.ToStringUniversal().Length;
             try
             {
-                // Both bounds are inclusive, a given status keeps only the lines whose status field
-                // (after the timestamp) is that status, and at most rowCount matching lines are read,
-                // in file order.
-                var filterLines = File.ReadLines(FileNamePath).Where(r => Helper.ToDateTime(r.Substring(0, length)) >= start
-                 && Helper.ToDateTime(r.Substring(0, length)) <= end
-                 && (status == null || r.Substring(length).StartsWith(";" + status + ";"))).Take(rowCount);
+                // Both bounds are inclusive, lines without a timestamp are skipped, a given status
+                // keeps only the lines whose status field (after the timestamp, or the Json "status")
+                // is that status, and at most rowCount matching lines are read, in file order.
+                var filterLines = File.ReadLines(FileNamePath).Where(r => DataDaLinha(r) >= start
+                 && DataDaLinha(r) <= end
+                 && (status == null || (loggerSettings.ContentType == TextContentTypes.Json ? r.Contains("\"status\":\"" + status + "\"") : r.Substring(length).StartsWith(";" + status + ";")))).Take(rowCount);
                 foreach (var item in filterLines)
                 {
                     ILogEntry entry = null;
@@ -216,6 +214,17 @@ namespace Consumer.Logs.Text
             }
 
             return response;
+        }
+
+        /// <summary>
+        /// The timestamp a line starts with (in a Json record, the "data" value), the same length
+        /// as ToStringUniversal produces; null for a line that does not start with one.
+        /// </summary>
+        private DateTime? DataDaLinha(string linha)
+        {
+            var inicio = loggerSettings.ContentType == TextContentTypes.Json ? "{\"data\":\"".Length : 0;
+            var length = DateTime.Now.ToStringUniversal().Length;
+            return linha.Length >= inicio + length ? linha.Substring(inicio, length).ToDateTimeOrNull() : null;
         }
     }
 }

@@ -56,6 +56,11 @@ namespace Consumer.Tests.CommonLogs
             var registro = JObject.Parse(linhas[1].TrimEnd(','));
             Assert.Equal(("Error", "Pedido", "falhou", "ana"), ((string)registro["status"], (string)registro["source"], (string)registro["message"], (string)registro["user"]));
             Assert.Contains("sem conexão", (string)registro["exception"]);
+
+            provider.Logger.WriteLog(EntryStatus.Info, "Pedido", "aberto", null, null);
+            Assert.Single(provider.Select(DateTime.Now.AddMinutes(-1), DateTime.Now.AddSeconds(1), 10, EntryStatus.Error).Model);
+            Assert.True(provider.ClearDataBefore(DateTime.Now.AddSeconds(1)).Success);
+            Assert.Equal(new[] { "[" }, File.ReadAllLines(provider.FileNamePath));
         }
 
         [Fact]
@@ -65,10 +70,14 @@ namespace Consumer.Tests.CommonLogs
             provider.Prepare();
             var inicio = DateTime.Now.AddSeconds(-1);
 
-            provider.Logger.WriteLog(EntryStatus.Error, "Pedido", "falhou", null, "ana");
+            provider.Logger.WriteLog(EntryStatus.Error, "Pedido", "falhou", new InvalidOperationException("sem conexão"), "ana");
             provider.Logger.WriteLog(EntryStatus.Info, "Pedido", "aberto", null, null);
 
             Assert.Single(provider.Select(inicio, DateTime.Now.AddSeconds(1), 10, EntryStatus.Error).Model);
+            // The exception's further lines stay with their entry.
+            var linhas = File.ReadAllLines(provider.FileNamePath);
+            Assert.True(provider.ClearDataBefore(inicio).Success);
+            Assert.Equal(linhas, File.ReadAllLines(provider.FileNamePath));
         }
 
         [Fact]
