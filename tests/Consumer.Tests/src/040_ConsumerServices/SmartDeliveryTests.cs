@@ -8,6 +8,7 @@ using Consumer.ServiceAbstractions.Services.Pedidos.PedidoModels;
 using Consumer.Services;
 using Consumer.Services.SmartDelivery;
 using Consumer.Services.V20;
+using Consumer.Services.V20.Geral.Extensions;
 using Consumer.Tests.Data;
 using Xunit;
 
@@ -56,6 +57,15 @@ namespace Consumer.Tests.Servicos
         /// <summary>O painel Meu Delivery, como o desktop o cria.</summary>
         private Consumer.Services.Financeiro.MeuDeliveryService Painel() =>
             new ServiceCreator(null, new ConsumerContext(fixture.ConnectionString)).CriarMeuDeliveryService();
+
+        // A mudança de status vai para a fila do agente: uma inserção que falha (aqui, banco ausente) não é "enfileirado".
+        [Fact]
+        public void StatusQueNaoEntraNaFilaDoAgenteFalha()
+        {
+            var fila = new ServiceFactory(null, fixture.ConnectionString.Replace(".fdb", "_ausente.fdb")).CriarFilaMensagemService();
+
+            Assert.False(fila.InserirPedidoStatus(1, "P").Success);
+        }
 
         // Para Produzir -> agrupar (DoGroup) -> Em Produção com a sequência do grupo.
         [Fact]

@@ -139,9 +139,9 @@ namespace Consumer.Services.V20.Geral.Extensions
                 var msgDto = new NovaMensagemDto(opcaoFila, FilaTags.Agent);
                 msgDto.Mensagem = JsonConvert.SerializeObject(model);
 
-                // The result of InserirMensagem is ignored here, so Model is true whenever no
-                // exception is thrown.
-                self.InserirMensagem(msgDto);
+                // A failed insert throws its response, so Model is true only once the message is
+                // queued.
+                self.InserirMensagem(msgDto).ThrowWhenFalse();
                 return new SingleResponse<bool>() { Model = true };
             }
             catch (ResponseException ex)
