@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Consumer.Resources.App.Forms;
+using Consumer.ServiceAbstractions.Services.Pedidos.IntegracaoPedidoModels;
 using Consumer.Services.V20.Pedidos.Formatadores;
 using DeliveryIntegration.Domain.Enumerators;
 using DeliveryIntegration.Domain.Models;
 using MeldaNia.Dto;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Consumer.Tests.Formatadores
@@ -43,7 +45,7 @@ namespace Consumer.Tests.Formatadores
         }
 
         // Column titles are padded for 3/4/5-character labels and the price column holds 10 characters
-        // (currency symbol included): a longer price text stops the receipt at the first item.
+        // (currency symbol included): a longer price text fails the receipt at the first item.
         [Fact]
         public void CupomDeEntregaAlinhaItensSobTitulos()
         {
@@ -86,6 +88,22 @@ namespace Consumer.Tests.Formatadores
 
             Assert.Contains(linhas, l => l.StartsWith("Dinheiro") && l.EndsWith(30m.ToString("N2")));
             Assert.Contains(FormatadorCupomIFoodRes.Observacoes, linhas);
+        }
+
+        // An order without a field the receipt needs (the customer) fails the receipt, also with the status
+        // history, so the caller reports the error instead of a cut receipt.
+        [Fact]
+        public void CupomDeEntregaSemClienteFalha()
+        {
+            var pedido = new PedidoModel
+            {
+                Origin = (int)OrderOriginProvider.Didi, OrderType = OrderType.TAKEOUT, DisplayId = "1234", CreatedAt = DateTime.UtcNow,
+                Merchant = new Merchant { Name = "Loja" }, Takeout = new Takeout { Mode = "DEFAULT", TakeoutDateTime = DateTime.UtcNow },
+                Items = new List<Item>(), Payments = new Payments { Methods = new List<Method>() }, Total = new Total { OrderAmount = 25m },
+            };
+
+            Assert.Throws<NullReferenceException>(() => new FormatadorCupomDeliveryHub().FormatarPedido(pedido));
+            Assert.Throws<NullReferenceException>(() => new FormatadorCupomDeliveryHub().FormatarPedido(new ProvedorPedidoModel { Json = JsonConvert.SerializeObject(pedido) }));
         }
 
         // Cupom and cashback print as deductions, zero lines are skipped, total = itens + entrega - cupom - cashback.

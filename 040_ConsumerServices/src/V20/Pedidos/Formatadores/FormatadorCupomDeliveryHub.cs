@@ -26,8 +26,8 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
         public StringBuilder FormatarPedido(PedidoModel pedido)
         {
             var sb = new StringBuilder();
-            // Sections are appended in receipt order. An exception in any section is swallowed,
-            // and the receipt comes back holding only the sections written before it.
+            // Sections are appended in receipt order. An exception in any section reaches the
+            // caller, so a receipt is never returned cut short.
             try
             {
                 FormatarCabecalhoPedidoDeliveryHub(sb, pedido);
@@ -38,7 +38,7 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             return sb;
         }
@@ -61,7 +61,7 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             return sb;
         }
@@ -165,8 +165,8 @@ namespace Consumer.Services.V20.Pedidos.Formatadores
             }
             else if (p.Takeout != null)
             {
-                // TakeoutDateTime.Value throws when the time is absent, and the exception aborts
-                // the rest of the receipt.
+                // TakeoutDateTime.Value throws when the time is absent, and the exception fails
+                // the whole receipt.
                 sb.AppendLine(FormatadorCupomIFoodRes.PrevisaoRetirada + " " + DateTime.SpecifyKind(p.Takeout.TakeoutDateTime.Value, DateTimeKind.Utc).ToLocalTimeIf(p.Origin == (int)OrderOriginProvider.Ifood));
             }
             else if (p.Indoor != null)
