@@ -607,9 +607,9 @@ namespace Consumer.Services.Financeiro
 
         List<ProdutoVenda> ObterDadosProdutosVendidos(DateTime dataInicio, DateTime dataFim, int? provider, CALVONO.Common.EntregaTipos? tipoEntrega)
         {
-            // Each item row is counted once per branch whose joins it satisfies. The first branch
-            // takes the price from PRODUTODETALHE through CODIGOPRODUTODETALHE. The second takes
-            // it from PRODUTOS through ITENSPEDIDO.CODIGOPRODUTO and uses 0 as
+            // Each item row is counted in one branch. The first branch takes the price from
+            // PRODUTODETALHE through CODIGOPRODUTODETALHE. The second takes items without a detail,
+            // with the price from PRODUTOS through ITENSPEDIDO.CODIGOPRODUTO, and uses 0 as
             // CodigoProdutoDetalhe, so both branches group into separate rows. MargemLucro is
             // margin over revenue. For example, 10 units sold at 20 with a cost of 12 give (200 -
             // 120) / 200 * 100 = 40.00.
@@ -715,6 +715,7 @@ namespace Consumer.Services.Financeiro
             LEFT JOIN ORDERINTEGRATION OI ON OI.ID = OILL.ORDERINTEGRATIONID
             JOIN PRODUTOS ON ITENSPEDIDO.CODIGOPRODUTO = PRODUTOS.CODIGO
             WHERE ITENSPEDIDO.DATADELETE IS NULL 
+              AND ITENSPEDIDO.CODIGOPRODUTODETALHE IS NULL
               AND ITENSPEDIDO.QUANTIDADE > 0
               AND P.DATADELETE IS NULL 
               AND PRODUTOS.CODIGOPRODUTOTIPO IN (1,5)

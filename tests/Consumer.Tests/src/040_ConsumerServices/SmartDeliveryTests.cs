@@ -179,5 +179,18 @@ namespace Consumer.Tests.Servicos
 
             Assert.Contains(ranking.TopProdutos, p => p.Nome == nome);
         }
+
+        // Painel Meu Delivery: um item que tem o detalhe e também o código do produto conta uma vez no ranking de produtos.
+        [Fact]
+        public void ItemComDetalheECodigoDoProdutoContaUmaVez()
+        {
+            var nome = "TP-Ranking " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            ItemVendido(PedidoEntrega(310, "E"), nome);
+            banco.Ler("update ITENSPEDIDO set CODIGOPRODUTO = (select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = ITENSPEDIDO.CODIGOPRODUTODETALHE) where NOMEPRODUTO = @p0", nome);
+
+            var ranking = Painel().GetRankingProdutos(DateTime.Today, DateTime.Today.AddDays(1), null, null, default, null, 1000, true);
+
+            Assert.Equal(2, Assert.Single(ranking.TopProdutos, p => p.Nome == nome).QuantidadeVendida);
+        }
     }
 }
