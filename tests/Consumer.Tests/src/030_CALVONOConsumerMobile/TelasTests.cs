@@ -217,6 +217,37 @@ namespace Consumer.Tests.Mobile
             Assert.Equal(2, db.Inserir("select count(*) from ITENSPEDIDO where CODIGOPAI = @p0 and QUANTIDADE = 2 and CODIGOPRODUTODETALHE in (@p1, @p2)", item, granola, db.CodigoDetalhe));
         }
 
+        // Wizard/Add de duas pizzas meio a meio (40,00 e 50,00): as metades levam a quantidade (2 x 45,00); os dois
+        // outros produtos escolhidos entram como linhas à parte, cada uma com o seu código no carrinho.
+        [Fact]
+        public async Task CardapioWizardPizzaMeioAMeioEmQuantidadeComOutrosProdutos()
+        {
+            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
+            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Familia', 'F', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
+            var frango = db.ProdutoComDetalhe("Frango", 40, 5);
+            var milho = db.ProdutoComDetalhe("Milho", 50, 5);
+            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, frango, milho);
+            db.Executar("insert into PRODUTODETALHEWIZARD (CODIGOPRODUTODETALHE, TITULO, STATUS, DATAINSERT) values (@p0, 'Bebidas', 1, @p1)", frango, DateTime.Now);
+            var pergunta = db.Inserir("insert into WIZARDPERGUNTAS (DESCRICAO, QTDRESPOSTASMIN, QTDRESPOSTASMAX, QTDITENSMIN, QTDITENSMAX, DATAINSERT) values ('Leve junto', 0, 2, 0, 0, @p0) returning CODIGO", DateTime.Now);
+            db.Executar("insert into WIZARD (CODIGOPRODUTODETALHE, CODIGOWIZARDPERGUNTA, DATAINSERT, ORDEM) values (@p0, @p1, @p2, 0)", frango, pergunta, DateTime.Now);
+            var campos = new Dictionary<string, string> { ["CodigoProduto"] = "0", ["CodigoProdutoDetalhe"] = frango.ToString(), ["Quantidade"] = "2", ["SelectedPartes[0]"] = milho.ToString(), ["Perguntas[0].CodigoPergunta"] = pergunta.ToString() };
+            var outros = new[] { db.CodigoDetalhe, db.ProdutoComDetalhe("Suco Teste", 5, 1) };
+            for (int i = 0; i < outros.Length; i++)
+                campos[$"Perguntas[0].OpcoesEscolhidas[{i}].CodigoOpcao"] = db.Inserir("insert into WIZARDOPCOES (CODIGOWIZARDPERGUNTA, CODIGOPRODUTODETALHE, QTDMIN, QTDMAX, MULTIPLODE, DATAINSERT) values (@p0, @p1, 0, 1, 1, @p2) returning CODIGO", pergunta, outros[i], DateTime.Now).ToString();
+            var web = WebAppFixture.Navegador();
+            await web.GetAsync("/Cardapio/Login/Mesa/17");
+            await WebAppFixture.EnviarFormulario(web, "/Cardapio/Login", "/Cardapio/Login/Opcional", new Dictionary<string, string> { ["Nome"] = "Rui Pizza", ["Telefone"] = "51999990003" });
+
+            Assert.Contains("Adicionado!", await (await web.PostAsync("/Cardapio/Wizard/Add/0", new FormUrlEncodedContent(campos))).Content.ReadAsStringAsync());
+            var carrinho = await web.GetStringAsync("/Cardapio/Pedido/Review");
+            Assert.Matches("Frango[^<]*</td><td>[^<]*90[.,]00<", carrinho);
+            var codigos = Regex.Matches(carrinho, @"editar\((\d+), 0\)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(3, codigos.Distinct().Count());
+            Assert.Equal(3, codigos.Count);
+            await WebAppFixture.EnviarFormulario(web, "/Cardapio/Pedido/Review", "/Cardapio/Pedido/Review", new Dictionary<string, string>());
+            Assert.Equal(90m, Convert.ToDecimal(db.Ler("select sum(i.QUANTIDADE * i.VALORUNITARIO) from ITENSPEDIDO i join PEDIDOS p on p.CODIGO = i.CODIGOPEDIDO where p.NUMERO = 17 and i.CODIGOPRODUTODETALHE in (@p0, @p1)", frango, milho)));
+        }
+
         // Um pedido de entrega novo (status I) está em Para Produzir; agrupado (DoGroup) pelo garçom logado, passa para Em Produção.
         [Fact]
         public async Task SmartDeliveryDaConfiguracoesEPedidosParaProduzir()

@@ -318,11 +318,12 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
 
                         foreach (var r in respostasPartes)
                         {
-                            // Each share is 1 divided by the number of shares, with the main item
-                            // counted as one share: main item plus two chosen parts gives 3 shares
-                            // of 0.3333 each. Because of the rounding to 4 places, the shares can
-                            // sum to slightly less than 1.
-                            r.Quantidade = Math.Round(1 / qtdPartes, 4);
+                            // Each share is the ordered quantity divided by the number of shares,
+                            // with the main item counted as one share: main item plus two chosen
+                            // parts gives 3 shares of 0.3333 each for quantity 1, 0.6667 for 2.
+                            // Because of the rounding to 4 places, the shares can sum to slightly
+                            // less than the quantity.
+                            r.Quantidade = Math.Round(respostasEscolhidas[0].Quantidade.Value / qtdPartes, 4);
 
                             // O preco eh o maior entre todos da parte
                             r.ValorUnitario = maisCaroPorPizza ? respostasPartes.Max(m => m.ValorUnitario) : r.ValorUnitario;
@@ -424,9 +425,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 foreach (var itemWizard in itens.Skip(1))
                 {
                     // A child's code is one more than the highest code among the item's current
-                    // children. Items that go to the order as separate lines get their code here
-                    // too, but they are never added to ITENSPEDIDOFILHOS, so two of them can end
-                    // up with the same code.
+                    // children. Items that go to the order as separate lines get an order code
+                    // when they are added to the order below.
                     itemWizard.CODIGO = itemPizza.ITENSPEDIDOFILHOS != null && itemPizza.ITENSPEDIDOFILHOS.Count > 0 ? itemPizza.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1 : 1;
                     itemWizard.OpcaoWizardSelecionada = 1;     
                     // An item that has a parent is nested under the main item. An item without one
@@ -512,6 +512,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 // Itens avulsos de meio a meio
                 foreach (var itemAvulso in itensPedidoAvulsos)
                 {
+                    itemAvulso.CODIGO = pedido.ITENSPEDIDO.Max(i => i.CODIGO) + 1;
                     pedido.ITENSPEDIDO.Add(itemAvulso);
                 }
 
