@@ -1286,11 +1286,10 @@ namespace DeliveryIntegration.Service
                             var lastPIzzaPrincipal = itemConsumer.SubItens.LastOrDefault(x => x.LocalId.HasValue && x.ItemTypeForConsumer != ItemTypeForConsumer.OPTION_COMPLEMENTO);
                             if (lastPIzzaPrincipal != null)
                             {
-                                // Under a principal sub-item, the wizard observation is
-                                // overwritten with the raw option name. The cup observation and
-                                // the quantity prefix apply only when the note goes on the parent
-                                // item.
-                                lastPIzzaPrincipal.Observations = optionI.name;
+                                // Under a principal sub-item, the cup observation is joined to the
+                                // ones before it. The quantity prefix applies only when the note
+                                // goes on the parent item.
+                                lastPIzzaPrincipal.Observations = lastPIzzaPrincipal.Observations == null ? observacaoOpcao : string.Join(",", new[] { observacaoOpcao, lastPIzzaPrincipal.Observations });
                             }
                             else
                             {
