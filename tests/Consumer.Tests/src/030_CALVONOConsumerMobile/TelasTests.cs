@@ -164,7 +164,7 @@ namespace Consumer.Tests.Mobile
         }
 
         // Carrinho (Pedido/Review): o combo (pai a 0,00) e a pizza de dois sabores (pai de quantidade 0) mostram
-        // cada um o valor com os filhos: a opção do combo a 6,00 e as metades de 40,00 e 50,00.
+        // cada um o valor com os filhos: a opção do combo a 6,00 e as metades de 40,00 e 50,00 (duas pizzas: 90,00).
         [Fact]
         public async Task CardapioCarrinhoMostraComboEPizzaComOsFilhos()
         {
@@ -180,10 +180,12 @@ namespace Consumer.Tests.Mobile
 
             await web.PostAsync("/Cardapio/Produto/Add/" + db.CodigoCombo, Form("CodigoProdutoDetalhe", detalheCombo.ToString(), "ComboItens[0].Codigo", db.Inserir("select CODIGO from COMBOITEM where CODIGOPRODUTODETALHE = @p0", detalheCombo).ToString(), "ComboItens[0].OpcaoSelecionada.Produto.Codigo", db.CodigoDetalhe.ToString()));
             await web.PostAsync("/Cardapio/Produto/Add/" + atum, Form("CodigoProdutoDetalhe", atum.ToString(), "TodasPartes[0].Codigo", bacon.ToString()));
+            await web.PostAsync("/Cardapio/Produto/Add/" + atum, Form("CodigoProdutoDetalhe", atum.ToString(), "TodasPartes[0].Codigo", bacon.ToString(), "Quantidade", "2"));
             var carrinho = await web.GetStringAsync("/Cardapio/Pedido/Review");
 
             Assert.Matches("Combo Teste</td><td>[^<]*6[.,]00<", carrinho);
             Assert.Matches("Atum[^<]*</td><td>[^<]*45[.,]00<", carrinho);
+            Assert.Matches("Atum[^<]*</td><td>[^<]*90[.,]00<", carrinho);
         }
 
         // Wizard/Add: a observação escolhida vai para os detalhes do item; o complemento e o outro produto

@@ -230,7 +230,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
         public ActionResult Add(ItemPedidoTamanhoViewModels model)
         {
             // This is both the default order quantity and the base unit used for complement
-            // scaling and for the half-and-half total.
+            // scaling.
             const int quantidadeItensSelecionados = 1;
 
             var factory = AppFacade.CriarServiceFactory();
@@ -413,7 +413,8 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 }
 
                 // Only two parts are built here, the selected product and one other part, so each
-                // child gets 1/2 = 0.5 after rounding to two decimals.
+                // child gets half the ordered quantity, 0.5 for one item, after rounding to two
+                // decimals.
                 var totalPartes = 2;
 
                 //ITEM PRINCIPAL MEIO A MEIO
@@ -423,7 +424,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                     CODIGO = pedido.ITENSPEDIDOFILHOS != null && pedido.ITENSPEDIDOFILHOS.Count > 0
                         ? (pedido.ITENSPEDIDOFILHOS.Max(i => i.CODIGO) + 1)
                         : 1,
-                    QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(1m / totalPartes, 2),
+                    QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(model.Quantidade.Value / totalPartes, 2),
                     VALORUNITARIO = default(decimal),
                     CODIGOPRODUTODETALHE = pedido.CODIGOPRODUTODETALHE,
                     PRODUTODETALHE = pedido.PRODUTODETALHE,
@@ -450,7 +451,7 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
                 itemParteInicial.CODIGOPRODUTODETALHE = produtoDetalheSelecionadoParte.CODIGO;
                 itemParteInicial.PRODUTODETALHE = produtoDetalheSelecionadoParte;
                 itemParteInicial.ITEMPEDIDOPAI = pedido;
-                itemParteInicial.QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(1m / totalPartes, 2);
+                itemParteInicial.QUANTIDADE = CALVONO.Common.Helper.ToDecimalRound(model.Quantidade.Value / totalPartes, 2);
                 pedido.ITENSPEDIDOFILHOS.Add(itemParteInicial);
 
                 //busca de observações da parte principal para todos os complementos selecionados
@@ -526,10 +527,10 @@ namespace CALVONO.Consumer.Mobile.Areas.Cardapio.Controllers
 
 
                 var add = pedido.ITENSPEDIDOFILHOS.FirstOrDefault();
-                // The first child absorbs the rounding gap so the children sum to exactly one
-                // whole item. Example: two halves are 0.5 each, sum 1.0, so nothing changes; with
-                // three parts at 0.33 each the first would become 0.34.
-                add.QUANTIDADE = pedido.ITENSPEDIDOFILHOS.FirstOrDefault().QUANTIDADE + (quantidadeItensSelecionados - pedido.ITENSPEDIDOFILHOS.Sum(i => i.QUANTIDADE));
+                // The first child absorbs the rounding gap so the children sum to exactly the
+                // ordered quantity. Example: two halves are 0.5 each, sum 1.0, so nothing changes;
+                // with three parts at 0.33 each the first would become 0.34.
+                add.QUANTIDADE = pedido.ITENSPEDIDOFILHOS.FirstOrDefault().QUANTIDADE + (model.Quantidade.Value - pedido.ITENSPEDIDOFILHOS.Sum(i => i.QUANTIDADE));
 
                 decimal? valorMaiorPartes = default(decimal?);
 
