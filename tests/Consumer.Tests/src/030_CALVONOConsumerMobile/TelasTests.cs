@@ -54,11 +54,7 @@ namespace Consumer.Tests.Mobile
         [Fact]
         public async Task ComandaLancaPizzaInteiraEDeDoisSabores()
         {
-            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
-            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Grande', 'G', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
-            var calabresa = db.ProdutoComDetalhe("Calabresa", 40, 5);
-            var mussarela = db.ProdutoComDetalhe("Mussarela", 50, 5);
-            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, calabresa, mussarela);
+            var (tamanho, calabresa, mussarela) = PizzaDeDoisSabores("Calabresa", "Mussarela");
             db.Executar("update PRODUTOS set PERSONALIZAVEL = true where CODIGO in (select CODIGOPRODUTO from PRODUTODETALHE where CODIGO in (@p0, @p1))", calabresa, mussarela);
             var produto = db.Inserir("select CODIGOPRODUTO from PRODUTODETALHE where CODIGO = @p0", calabresa).ToString();
             var web = await WebAppFixture.Equipe();
@@ -168,11 +164,7 @@ namespace Consumer.Tests.Mobile
         [Fact]
         public async Task CardapioCarrinhoMostraComboEPizzaComOsFilhos()
         {
-            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
-            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Media', 'M', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
-            var atum = db.ProdutoComDetalhe("Atum", 40, 5);
-            var bacon = db.ProdutoComDetalhe("Bacon", 50, 5);
-            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, atum, bacon);
+            var (tamanho, atum, bacon) = PizzaDeDoisSabores("Atum", "Bacon");
             var detalheCombo = db.Inserir("select CODIGO from PRODUTODETALHE where CODIGOPRODUTO = @p0", db.CodigoCombo);
             var web = WebAppFixture.Navegador();
             await web.GetAsync("/Cardapio/Login/Mesa/18");
@@ -224,11 +216,7 @@ namespace Consumer.Tests.Mobile
         [Fact]
         public async Task CardapioWizardPizzaMeioAMeioEmQuantidadeComOutrosProdutos()
         {
-            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
-            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Familia', 'F', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
-            var frango = db.ProdutoComDetalhe("Frango", 40, 5);
-            var milho = db.ProdutoComDetalhe("Milho", 50, 5);
-            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, frango, milho);
+            var (tamanho, frango, milho) = PizzaDeDoisSabores("Frango", "Milho");
             db.Executar("insert into PRODUTODETALHEWIZARD (CODIGOPRODUTODETALHE, TITULO, STATUS, DATAINSERT) values (@p0, 'Bebidas', 1, @p1)", frango, DateTime.Now);
             var pergunta = db.Inserir("insert into WIZARDPERGUNTAS (DESCRICAO, QTDRESPOSTASMIN, QTDRESPOSTASMAX, QTDITENSMIN, QTDITENSMAX, DATAINSERT) values ('Leve junto', 0, 2, 0, 0, @p0) returning CODIGO", DateTime.Now);
             db.Executar("insert into WIZARD (CODIGOPRODUTODETALHE, CODIGOWIZARDPERGUNTA, DATAINSERT, ORDEM) values (@p0, @p1, @p2, 0)", frango, pergunta, DateTime.Now);
@@ -343,6 +331,16 @@ namespace Consumer.Tests.Mobile
             var tela = await web.GetAsync(pix.Headers.Location);
             Assert.Equal(HttpStatusCode.OK, tela.StatusCode);
             Assert.Contains("name=\"valorRecebido\" value=\"1500\"", await tela.Content.ReadAsStringAsync());
+        }
+
+        /// <summary>Um tamanho de pizza de duas partes com dois sabores nele, de 40 e de 50.</summary>
+        private (int, int, int) PizzaDeDoisSabores(string sabor40, string sabor50)
+        {
+            var personalizado = db.Inserir("insert into PRODUTOPERSONALIZADO (DESCRICAO, DATAINSERT) values ('Pizza', @p0) returning CODIGO", DateTime.Now);
+            var tamanho = db.Inserir("insert into PRODUTOTAMANHO (CODIGOPRODUTOPERSONALIZADO, DESCRICAO, SIGLA, DATAINSERT, QTDMAXIMAPARTES) values (@p0, 'Grande', 'G', @p1, 2) returning CODIGO", personalizado, DateTime.Now);
+            var sabores = (db.ProdutoComDetalhe(sabor40, 40, 5), db.ProdutoComDetalhe(sabor50, 50, 5));
+            db.Executar("update PRODUTODETALHE set CODIGOPRODUTOTAMANHO = @p0 where CODIGO in (@p1, @p2)", tamanho, sabores.Item1, sabores.Item2);
+            return (tamanho, sabores.Item1, sabores.Item2);
         }
 
         /// <summary>Pedido de um cliente com um item de 10, com o Pix online (PaymentHub) ligado.</summary>
